@@ -1,0 +1,121 @@
+using System;
+using System.Data;
+using RAMSSqlConnect;
+using ra.port.DocClass;
+
+namespace ra.port.eGatewayLib.CompareCode
+{
+	/// <summary>
+	/// Collects shifting-cargo codes and shipping agents missing from the master tables into
+	/// caller-owned tables shown for review.
+	/// </summary>
+	public class CompareSCIC
+	{
+		private ApplyShiftCargo       appSC    = new ApplyShiftCargo();
+	
+		private DataTable			 dtNewCode 			= new DataTable();
+		private DataTable			 dtTraderCode		= new DataTable();
+
+		private InternalSqlMethod	 intSql				= new InternalSqlMethod();
+
+
+		public	string		 ErrMsg		= "";
+		public CompareSCIC(ref ApplyShiftCargo app, ref DataTable dtNew, ref DataTable dtTrader)
+		{
+			appSC				= app;
+			dtNewCode			= dtNew;
+			dtTraderCode		= dtTrader;
+			
+			
+		}
+		/// <summary>
+		/// Both tables are cleared first, so rows from an earlier run never count toward bEnable.
+		/// </summary>
+		public bool Start(ref bool bEnable)
+		{
+			bool bResult = false;
+			dtNewCode.Rows.Clear();
+			dtTraderCode.Rows.Clear();
+
+			bResult = this.CompareInternalCode(ref bEnable);
+			return bResult;
+		}
+		/// <summary>
+		/// True means the check ran; lShow says whether anything was found. An exception returns
+		/// false with lShow false.
+		/// </summary>
+		public bool CompareInternalCode(ref bool lShow)
+		{
+			bool bResult = false;
+			try
+			{
+				this.StandardCode(ref appSC.shiftLst);
+				this.InternalTraderCode();
+				if (dtNewCode.Rows.Count>0 || dtTraderCode.Rows.Count>0) 
+				{ 
+					bResult = true;
+					lShow   = true;
+				}
+				else 
+				{
+					bResult = true;
+					lShow   = false;
+				}
+			}
+			catch(Exception err)
+			{
+				bResult = false;
+				lShow   = false;
+				ErrMsg = "3001 - Error catched CompareInternalCode() -> "+ err.Source+", " +err.Message;
+			}
+			return bResult;
+		}
+		public void  StandardCode(ref ShiftCargoLst shiftLst)
+		{
+			
+				
+				try
+				{
+					// The loop body is empty, so no standard codes are added to dtNewCode here.
+					for (int i=0;i<shiftLst.Count;i++)
+					{
+					}
+				}
+				catch(Exception err)
+				{
+					this.ErrMsg =	err.TargetSite+"- "+err.Message;
+				}
+		
+		}
+		public void InternalTraderCode()
+		{
+
+			// A null agent or an empty code is not checked, and nothing is reported for it.
+			Partner			Agent = appSC.sa;
+			if (Agent!=null)
+				if (Agent.code!="")
+					if (!intSql.MasterRecordExist("MW_Ship_Agent_File",Agent.code)) AddToTraderCodeTable("SA Code","Invalid SA Code.");
+		}
+		private void AddToNewCodeTable(string TableName, string code_type, string Code, string desc, string Remark)
+		{
+			if (Code=="") return;
+			DataRow dr  = this.dtNewCode.NewRow();
+			dr["TableName"] = TableName;
+			dr["Type"]		= code_type;
+			dr["Code"]		= Code;
+			dr["Description"]= desc;
+			dr["code_desc"]= Remark;
+			this.dtNewCode.Rows.Add(dr);
+		}
+		private void AddToTraderCodeTable(string type, string remark)
+		{
+			DataRow dr  = this.dtTraderCode.NewRow();
+			// The id is a 1-based sequence: with 2 rows already present, the new row gets 3.
+			dr["id"]	= this.dtTraderCode.Rows.Count + 1;
+			dr["type"]  = type;
+			dr["remark"]= remark;
+			this.dtTraderCode.Rows.Add(dr);
+		
+		}
+	}
+}

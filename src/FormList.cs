@@ -1,0 +1,3 @@
+namespace ra.port.eGatewayLib
+{
+}

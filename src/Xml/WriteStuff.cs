@@ -1,0 +1,167 @@
+using System;
+using System.Xml;
+using System.Data;
+using ra.port.DocClass;
+
+namespace ra.port.eGatewayLib.Xml
+{
+	/// <summary>
+	/// Builds a STATUS reply XML for the stuffing request named by ownRefNo and writes it into
+	/// outboxDir. Set ownRefNo, senderMailbox and outboxDir before calling Start.
+	/// </summary>
+	public class WriteStuff
+	{
+		private WriteXmlUtil				xmlUtil = new WriteXmlUtil();
+		private Status						status = new Status();
+		private XmlDocument					doc = new XmlDocument();
+		private ra.port.DocClass.Stuff		app = new ra.port.DocClass.Stuff();
+		public  string						ownRefNo = "";
+		public  string						fileName = "";
+		public  string						senderMailbox = "";
+		public	string						outboxDir = "";
+		public  string						errMsg = "";
+		
+		public WriteStuff()
+		{
+		}
+
+		/// <summary>
+		/// Runs lookup, node building and saving in that order, because each step reads fields the
+		/// step before it filled. Stops at the first failure with errMsg set, so no file is written
+		/// unless all three succeed.
+		/// </summary>
+		public bool Start()
+		{
+			bool	bRet = false;
+			try
+			{
+				if (!GetStuffVar()) return bRet;
+				if (!GenerateNodes()) return bRet;
+				if (!SaveXmlDoc()) return bRet;
+				bRet = true;
+			}
+			catch(Exception ex)
+			{
+				errMsg = "2002 - " + ex.Message;
+			}
+			return bRet;
+		}
+
+		private bool GenerateNodes()
+		{
+			bool	bRet = false;
+			try
+			{
+				XmlElement	root = doc.CreateElement("STATUS");
+				// Children go under STATUS in a fixed order: sender, authentication, status, then
+				// stuff details. The root is attached to the document only after all four succeed.
+				if (!xmlUtil.SetSenderInfo(ref doc, ref root, ref status.sender, ref errMsg)) return bRet;
+				if (!xmlUtil.SetAuthentication(ref doc, ref root, ref status.auth, ref errMsg)) return bRet;
+				if (!xmlUtil.SetStatus(ref doc, ref root, ref status.appStatus, ref errMsg)) return bRet;
+				if (!xmlUtil.SetInstructionStuffInfo(ref doc, ref root, ref app, ref errMsg)) return bRet;
+				doc.AppendChild(root);
+				bRet = true;
+			}
+			catch(Exception ex)
+			{
+				errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
+			}
+			return bRet;
+		}
+
+
+		private bool GetStuffVar()
+		{
+			bool			bRet = false;
+			DataSet			ds = new DataSet();
+			eGatewayAdapter	gw	= new eGatewayAdapter();
+			try
+			{
+				gw.SetGeneralAd();
+				// own_refno is placed inside the SQL text, so single quotes are doubled by
+				// EscapeSql first.
+				string	sqlStr = "Select * from stuff_hdr where own_refno = '" + EscapeSql(ownRefNo) + "'";
+				if (!PortSqlMethod.sqlEGateway.OpenTable("stuff_hdr", sqlStr, ref ds, ref gw.adGeneral))
+				{
+					errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
+					return bRet;
+				}
+
+				// Only the first matching header row is used. With no row, no reply is built.
+				if (ds.Tables["stuff_hdr"].Rows.Count > 0)
+				{
+					status.sender.fromID = senderMailbox;
+					status.sender.toID = ds.Tables["stuff_hdr"].Rows[0]["from_id"].ToString();
+					status.sender.docID = "ST";
+					status.sender.sendDate = "";
+					status.sender.snrf = ds.Tables["stuff_hdr"].Rows[0]["snrf"].ToString();
+					
+					status.auth.refNo = ds.Tables["stuff_hdr"].Rows[0]["refNo"].ToString();
+					status.auth.applyDate = ds.Tables["stuff_hdr"].Rows[0]["prepared_on"].ToString();
+					status.auth.rocNo = ds.Tables["stuff_hdr"].Rows[0]["roc_no"].ToString();
+					status.auth.userId = ds.Tables["stuff_hdr"].Rows[0]["user_id"].ToString();
+
+					// Stuffing replies carry an empty status and remark, unlike the opening-time
+					// reply, which copies the approval fields.
+					status.appStatus.status = "";
+					status.appStatus.remark = "";
+				}
+				else
+				{
+					errMsg = "Cannot find OwnRefNo:<" + ownRefNo + "> in ApplyStuffTb to generate Stuff.";
+					return bRet;
+				}
+
+				// This second lookup fills the stuff detail object that GenerateNodes writes under
+				// the root.
+				ProcessStuff	process = new ProcessStuff();
+				if (!process.GetStuffInfo(ownRefNo))
+				{
+					errMsg = "Cannot find OwnRefNo:<" + ownRefNo + "> in ApplyStuffTb to generate Stuff.";
+					return bRet;
+				}
+				
+				app = process.appStuff;
+
+				bRet = true;
+			}
+			catch(Exception ex)
+			{
+				errMsg = ex.Source + "\n" + ex.Message;
+				bRet = false;
+			}
+			finally
+			{
+				gw = null;
+				ds = null;
+			}
+			return bRet;
+		}
+
+		private bool SaveXmlDoc()
+		{
+			bool bRet = false;
+			try
+			{
+				// The name is "ST" + refNo + current time + ".xml". outboxDir is joined by plain
+				// concatenation, so it must end with a path separator.
+				fileName = "ST" + status.auth.refNo + Utility.GetNowInString() + ".xml";
+				doc.Save(outboxDir + fileName);
+				bRet = true;
+			}
+			catch(Exception ex)
+			{
+				errMsg = "2002 - " + ex.Message;
+			}
+			return bRet;
+		}
+
+		/// <summary>
+		/// Doubles each single quote, so O'Neil becomes O''Neil. Null becomes an empty string.
+		/// </summary>
+		private static string EscapeSql(string value)
+		{
+			return value == null ? "" : value.Replace("'", "''");
+		}
+	}
+}
