@@ -3,9 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
-using RAMClassLib.SqlConnection;
-using StdUI;
-using RAMUISys;
 using ra.port.DocClass;
 
 namespace ra.port.eGatewayLib

@@ -3,7 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 
 using ra.port.DocClass;
-using ra.port.Sql;
 
 namespace ra.port.eGatewayLib
 {

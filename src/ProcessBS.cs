@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using ra.port.DocClass;
-using RAMSSqlConnect;
 using System.Data.SqlClient;
 
 namespace ra.port.eGatewayLib

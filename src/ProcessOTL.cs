@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 
 using ra.port.DocClass;
-using ra.standard.TextLib;
 
 namespace ra.port.eGatewayLib
 {

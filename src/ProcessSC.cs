@@ -1,9 +1,7 @@
 using System;
 using System.Windows.Forms;
-using ra.port.DataClass;
 using ra.port.DocClass;
 using ra.port.eGatewayLib;
-using ra.port.SqlConnect;
 using System.Data;
 
 namespace ra.port.eGatewayLib

@@ -4,8 +4,6 @@ namespace ra.port.eGatewayLib
 	using System.Data;
 	using System.Data.SqlClient;
 	using ra.port.eGatewayLib;
-	using ra.port.eGatewayLib.EdiLib;
-	using ra.error.ediGW;
 	using ra.port.DocClass;
 	/// <summary>
 	/// Handles incoming SKI instructions: checks the apply status, records the file with an

@@ -2,8 +2,6 @@ using System;
 using System.Data.SqlClient;
 using ra.port.DocClass;
 using System.Data;
-using StandardUI;
-using ra.port.PortEdi;
 
 
 namespace ra.port.eGatewayLib

@@ -1,9 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using RAMSSqlConnect;
 using ra.port.DocClass;
-using ra.port.StandardUI.ProcessForm;
 
 namespace ra.port.eGatewayLib
 {

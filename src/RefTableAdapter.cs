@@ -4,12 +4,8 @@ using System.Data.SqlClient;
 using System.Data.Common;
 using System.Xml.Serialization;
 using System.ComponentModel;
-using RAMS.StandardUILib;
-using Infragistics.Win.UltraWinGrid;
 using System.Windows.Forms;
-using RAMS.Dot.RamsSqlLib;
 using System.Net.Mail;
-using DocumentClassLIB;
 
 
 

@@ -2,10 +2,6 @@ using System;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 
-using Infragistics.Win.UltraWinGrid;
-using RAMClassLib.SqlConnection;
-using StdUI;
-using RAMUISys;
 using ra.port.DocClass;
 
 namespace ra.port.eGatewayLib

@@ -1,10 +1,9 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using PortSqlMethod;
+using static ra.port.eGatewayLib.PortSqlMethod;
 
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinGrid;
 
 namespace ra.port.eGatewayLib
 {

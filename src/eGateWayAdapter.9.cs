@@ -1,11 +1,7 @@
 using System;
 using System.Collections.Generic;
-using ra.com.classlibrary;
-using ra.sql.library;
-using ra.common.library;
 using System.Data.SqlClient;
 using System.Data;
-using Infragistics.Win.UltraWinGrid;
 using System.Windows.Forms;
 
 namespace ra.port.eGatewayLib

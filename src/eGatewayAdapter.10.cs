@@ -3,8 +3,6 @@ using System.Collections.Generic;
 using System.Data.SqlClient;
 using System.Data.SqlTypes;
 using System.Data;
-using ClassLib;
-using RAMSGlobeSetup;
 
 namespace ra.port.eGatewayLib {
     public partial class eGatewayAdapter {

@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Windows.Forms;
 using System.Data.OleDb;
-using StandardUI;
-using ra.port.StdFunction;
 
 namespace ra.port.eGatewayLib
 {

@@ -7,12 +7,6 @@ namespace ra.port.eGatewayLib
 {
     public partial class eGatewayAdapter
     {
-        public SqlDataAdapter adBookPilot;
-        public SqlDataAdapter adBookWaterHdr;
-        public SqlDataAdapter adBookWaterItm;
-        public SqlDataAdapter adBookFoodItm;
-        public SqlDataAdapter adBookMachineHdr;
-        public SqlDataAdapter adBookMachineItm;
 
         #region Book Sim food Header + Itm
 

@@ -3,16 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 using System.Windows.Forms;
-using Infragistics.Win;
-using Infragistics.Win.Misc;
-using Infragistics.Win.UltraWinGrid;
-using Infragistics.Win.UltraWinToolbars;
-using Infragistics.Win.UltraWinListView;
-using Infragistics.Win.UltraWinTabControl;
-using Infragistics.Win.UltraWinStatusBar;
 using System.Xml.Serialization;
-using DocClassLib;
-using StandardUI;
 
 namespace ra.port.eGatewayLib {
     public partial class eGatewayAdapter {

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.Data.SqlClient;
 using ra.port;
-using RAMSSqlConnect;
 
 
 namespace ra.port.eGatewayLib

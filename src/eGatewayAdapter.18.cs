@@ -3,8 +3,6 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.Common;
 
-using RaLib;
-using ra.port.std.db;
 
 namespace ra.port.eGatewayLib
 {

@@ -1,6 +1,5 @@
 using System.Data;
 using System.Data.SqlClient;
-using PortClass.Oracle;
 
 namespace ra.port.eGatewayLib
 {

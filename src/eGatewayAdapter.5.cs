@@ -5,23 +5,8 @@ using System.Data;
 
 namespace ra.port.eGatewayLib
 {
-    public class eGatewayAdapter
+    public partial class eGatewayAdapter
     {
-        /// <summary>
-        /// The four adapters stay null until their Set method succeeds. The gang pair and the water
-        /// pair are built separately, so one pair can exist without the other.
-        /// </summary>
-        public SqlDataAdapter adMasterGangHdr;
-        public SqlDataAdapter adMasterGangItm;
-        public SqlDataAdapter adMasterWaterHdr;
-        public SqlDataAdapter adMasterWaterItm;
-
-        /// <summary>
-        /// errMsg holds the last setup failure from either Set method. It is shared, so a water
-        /// failure overwrites a gang message.
-        /// </summary>
-        public string errMsg;
-
         /// <summary>
         /// Builds both gang booking adapters and gives them insert, update and delete commands. No
         /// SelectCommand is set, so Fill cannot be called on them until one is assigned. The method

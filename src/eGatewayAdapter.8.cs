@@ -3,22 +3,8 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using System.Data.SqlClient;
-using Infragistics.Win;
-using Infragistics.Win.UltraWinGrid;
-using StdUILib;
-using ra.port.PubCommConst;
 
 
-using PortSqlDAL = ra.port.sqlDALLib.connSQLDALClass;
-using PortSqlMethod = ra.port.sqlMethodClass.MSSQLMethodClass;
-using PortFrmMethod = ra.port.frmMethodString.frmMethodClass;
-using PortDateMethod = ra.port.dateMethodString.dateMethodClass;
-using PortDataGridMethod = ra.port.eFormMethod.DataGridMethodClass;
-using PortStringMethod = ra.port.eFormMethod.StringMethodClass;
-using PortAlertLib = ra.port.alertLib.alertSvLib.classAlert;
-using PortExportMethod = ra.port.eFormMethod.eFormExportToExcel;
-using PortReportMethod = ra.port.eFormMethod.eFormCrystalReport;
-using PortCommLib = ra.port.eFormMethod.eFormCommMethod;
 
 #endregion
 

@@ -2,7 +2,6 @@ namespace ra.port.eGatewayLib
 {
 	using System.Data.SqlClient;
 	using System.Data;
-	using ra.port.SqlMethodLib;
 
 	public partial class eGatewayAdapter
 	{

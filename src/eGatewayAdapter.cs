@@ -1,8 +1,8 @@
 using System;
 using System.Data;
+using System.Data.Common;
 using System.Data.SqlClient;
 using System.Windows.Forms;
-using Infragistics.Win.UltraWinGrid;
 using System.Collections.Generic;
 
 namespace ra.port.eGatewayLib

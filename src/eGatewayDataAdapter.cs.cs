@@ -5,14 +5,11 @@ using System.Data;
 using System.Data.SqlClient;
 using System.Data.OleDb;
 
-using RAMSSqlConnect;
 
 namespace ra.port.eGatewayLib
 {
     public partial class eGatewayAdapter
     {
-        public SqlDataAdapter adBookSimultaneousHdr, adBookSimultaneousItm, adBookOTLHdr, adBookOTLItm;
-
         /// <summary>
         /// Builds the header adapter for simultaneous-operation bookings from stored procedures.
         /// Each command must get its own instance because the helper replaces it, and each kind

@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Data; 
 using System.Data.SqlClient;
-using PortSqlMethod;
 using ra.port.eGatewayLib;
 using ra.port.DocClass;
 

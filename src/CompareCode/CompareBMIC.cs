@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using System.Data;
 
 using ra.port.DocClass;
-using StandardUI;
 
 namespace ra.port.eGatewayLib.CompareCode
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using RAMSSqlConnect;
 using ra.port.DocClass;
 
 namespace ra.port.eGatewayLib.CompareCode

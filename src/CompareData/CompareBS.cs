@@ -3,7 +3,7 @@ using System.Data;
 using System.Data.SqlClient;
 using ra.port.eGatewayLib;
 using ra.port.DocClass;
-using PortSqlMethod;
+using static ra.port.eGatewayLib.PortSqlMethod;
 
 
 namespace ra.port.eGatewayLib.CompareData

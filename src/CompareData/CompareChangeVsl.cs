@@ -2,7 +2,7 @@ using System;
 using System.Data;
 using System.Windows.Forms;
 using ra.port.DocClass;
-using PortSqlMethod;
+using static ra.port.eGatewayLib.PortSqlMethod;
 
 namespace ra.port.eGatewayLib.CompareData
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using Infragistics.Win.UltraWinGrid ;
 using ra.port.DocClass; 
 
 namespace ra.port.eGatewayLib.CompareData

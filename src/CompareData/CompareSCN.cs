@@ -1,7 +1,6 @@
 using System;
 using System.Data.SqlClient;
 using System.Data;
-using StandardUI;
 using ra.port;
 using ra.port.DocClass;
 

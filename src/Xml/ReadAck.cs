@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Xml;
-using StandardUI;
 using ra.port.DocClass;
 
 

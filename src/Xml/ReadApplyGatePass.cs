@@ -3,7 +3,6 @@ using System.IO;
 using System.Xml;
 using System.Windows.Forms;
 
-using StandardUI;
 using ra.port.DocClass;
 
 namespace ra.port.eGatewayLib.Xml

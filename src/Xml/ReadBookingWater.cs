@@ -1,7 +1,6 @@
 using System;
 using System.Xml;
 using System.Data.SqlClient;
-using PortSqlMethod;
 using ra.port.eGatewayLib;
 using ra.port.DocClass;
 

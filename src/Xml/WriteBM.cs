@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.Xml;
 
 using ra.port.eGatewayLib;
-using ra.error.ediGW;
 using ra.port.DocClass;
 namespace ra.port.eGatewayLib.Xml
 {

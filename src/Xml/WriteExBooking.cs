@@ -2,7 +2,6 @@ using System;
 using System.Data;
 using System.Xml;
 using ra.port.DocClass;
-using RAMSSqlConnect;
 
 namespace ra.port.eGatewayLib.Xml
 {

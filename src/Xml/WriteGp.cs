@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.Data;
 using System.Data.SqlClient;
-using PortSqlMethod;
+using static ra.port.eGatewayLib.PortSqlMethod;
 using ra.port.eGatewayLib;
 using ra.port.DocClass;
 

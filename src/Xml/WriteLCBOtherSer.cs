@@ -1,7 +1,7 @@
 using System;
 using System.Xml;
 using ra.port.DocClass;
-using PortSqlMethod;
+using static ra.port.eGatewayLib.PortSqlMethod;
 using System.Data;
 
 namespace ra.port.eGatewayLib.Xml

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using System.Data.SqlClient;
-using PortSqlMethod;
+using static ra.port.eGatewayLib.PortSqlMethod;
 
 
 namespace ra.port.eGatewayLib.edi
