@@ -141,8 +141,8 @@ namespace ra.port.eGatewayLib
 					PortSqlMethod.sqlEGateway.BeginTrans();
 					// Both adapters must be attached to the transaction before Update. Otherwise
 					// their commands would run outside it.
-					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContChgStatusHdr);
-					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContChgStatusItm);
+					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContChgStatusHdr, true, true, true);
+					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContChgStatusItm, true, true, true);
 				
 					//===============Header
 					if (!PortSqlMethod.sqlCont.UpdateTable("chgstatushdr", ref ContAdapter.adContChgStatusHdr, ref ds))
@@ -170,8 +170,8 @@ namespace ra.port.eGatewayLib
 			}
 			finally
 			{
-				gwSql.RemoveSqlTrans(ref ContAdapter.adContChgStatusHdr);
-				gwSql.RemoveSqlTrans(ref ContAdapter.adContChgStatusItm);
+				gwSql.RemoveSqlTrans(ref ContAdapter.adContChgStatusHdr, true, true, true);
+				gwSql.RemoveSqlTrans(ref ContAdapter.adContChgStatusItm, true, true, true);
 			}
 
 			return valid;
@@ -226,8 +226,8 @@ namespace ra.port.eGatewayLib
 					}
 				
 					PortSqlMethod.sqlEGateway.BeginTrans();
-					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkeldHdr);
-					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkeldItm);
+					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkeldHdr, true, true, true);
+					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkeldItm, true, true, true);
 				
 					//===============Header
 					if (!PortSqlMethod.sqlCont.UpdateTable("Contexporthdr", ref ContAdapter.adContSkeldHdr, ref ds))
@@ -254,8 +254,8 @@ namespace ra.port.eGatewayLib
 			}
 			finally
 			{
-				gwSql.RemoveSqlTrans(ref ContAdapter.adContSkeldHdr);
-				gwSql.RemoveSqlTrans(ref ContAdapter.adContSkeldItm);
+				gwSql.RemoveSqlTrans(ref ContAdapter.adContSkeldHdr, true, true, true);
+				gwSql.RemoveSqlTrans(ref ContAdapter.adContSkeldItm, true, true, true);
 			}
 
 			return valid;
@@ -308,8 +308,8 @@ namespace ra.port.eGatewayLib
 					}
 				
 					PortSqlMethod.sqlEGateway.BeginTrans();
-					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkidsHdr);
-					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkidsItm);
+					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkidsHdr, true, true, true);
+					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkidsItm, true, true, true);
 				
 					//===============Header
 					if (!PortSqlMethod.sqlCont.UpdateTable("Contimporthdr", ref ContAdapter.adContSkidsHdr, ref ds))
@@ -336,8 +336,8 @@ namespace ra.port.eGatewayLib
 			}
 			finally
 			{
-				gwSql.RemoveSqlTrans(ref ContAdapter.adContSkidsHdr);
-				gwSql.RemoveSqlTrans(ref ContAdapter.adContSkidsItm);
+				gwSql.RemoveSqlTrans(ref ContAdapter.adContSkidsHdr, true, true, true);
+				gwSql.RemoveSqlTrans(ref ContAdapter.adContSkidsItm, true, true, true);
 			}
 			return valid;
 		}
@@ -401,8 +401,8 @@ namespace ra.port.eGatewayLib
 					}
 				
 					PortSqlMethod.sqlEGateway.BeginTrans();
-					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContStuffHdr);
-					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContStuffItm);
+					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContStuffHdr, true, true, true);
+					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContStuffItm, true, true, true);
 				
 					//===============Header
 					if (!PortSqlMethod.sqlCont.UpdateTable("ContStuffhdr", ref ContAdapter.adContStuffHdr, ref ds))
@@ -429,8 +429,8 @@ namespace ra.port.eGatewayLib
 			}
 			finally
 			{
-				gwSql.RemoveSqlTrans(ref ContAdapter.adContStuffHdr);
-				gwSql.RemoveSqlTrans(ref ContAdapter.adContStuffItm);
+				gwSql.RemoveSqlTrans(ref ContAdapter.adContStuffHdr, true, true, true);
+				gwSql.RemoveSqlTrans(ref ContAdapter.adContStuffItm, true, true, true);
 			}
 			return valid;
 		}
@@ -480,8 +480,8 @@ namespace ra.port.eGatewayLib
 					}
 				
 					PortSqlMethod.sqlEGateway.BeginTrans();
-					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContUnstuffHdr);
-					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContUnstuffItm);
+					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContUnstuffHdr, true, true, true);
+					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContUnstuffItm, true, true, true);
 				
 					//===============Header
 					if (!PortSqlMethod.sqlCont.UpdateTable("ContUnstuffhdr", ref ContAdapter.adContUnstuffHdr, ref ds))
@@ -508,8 +508,8 @@ namespace ra.port.eGatewayLib
 			}
 			finally
 			{
-				gwSql.RemoveSqlTrans(ref ContAdapter.adContUnstuffHdr);
-				gwSql.RemoveSqlTrans(ref ContAdapter.adContUnstuffItm);
+				gwSql.RemoveSqlTrans(ref ContAdapter.adContUnstuffHdr, true, true, true);
+				gwSql.RemoveSqlTrans(ref ContAdapter.adContUnstuffItm, true, true, true);
 			}
 			return valid;
 		}

@@ -82,10 +82,10 @@ namespace ra.port.eGatewayLib
                 // transaction, so a failure at any table rolls back all of them; each adapter must
                 // be enlisted before its UpdateTable call.
                 PortSqlMethod.sqlEGateway.BeginTrans();
-                gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming);
-                gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adStuffHdr);
-                gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adStuffItm);
-                gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adOutgoing);
+                gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming, true, true, true);
+                gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adStuffHdr, true, true, true);
+                gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adStuffItm, true, true, true);
+                gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adOutgoing, true, true, true);
 
                 if (!PortSqlMethod.sqlEGateway.UpdateTable("Incoming", ref gwAdapter.adIncoming, ref ds))
                 {
@@ -122,10 +122,10 @@ namespace ra.port.eGatewayLib
             {
                 // Runs on every path, success or failure, so the shared adapters do not keep a
                 // finished transaction for the next call.
-                gwSql.RemoveSqlTrans(ref gwAdapter.adIncoming);
-                gwSql.RemoveSqlTrans(ref gwAdapter.adStuffHdr);
-                gwSql.RemoveSqlTrans(ref gwAdapter.adStuffItm);
-                gwSql.RemoveSqlTrans(ref gwAdapter.adOutgoing);
+                gwSql.RemoveSqlTrans(ref gwAdapter.adIncoming, true, true, true);
+                gwSql.RemoveSqlTrans(ref gwAdapter.adStuffHdr, true, true, true);
+                gwSql.RemoveSqlTrans(ref gwAdapter.adStuffItm, true, true, true);
+                gwSql.RemoveSqlTrans(ref gwAdapter.adOutgoing, true, true, true);
             }
             return iRet;
         }

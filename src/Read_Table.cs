@@ -2103,6 +2103,20 @@ try{
 		}
 
 		/// <summary>
+		/// Returns a new VesselInfo read by Mw_Vessel_File from the first row of ds's
+		/// "MW_Vessel_File" table. With no such table or no row the vessel stays empty; if the read
+		/// fails, the fields read so far are kept and s_errMsg holds the reason.
+		/// </summary>
+		public VesselInfo Compose_MW_Vessel_File(ref DataSet ds)
+		{
+			VesselInfo vsl = new VesselInfo();
+			DataTable dt = ds == null ? null : ds.Tables["MW_Vessel_File"];
+			if (dt != null)
+				Mw_Vessel_File(ref vsl, ref dt);
+			return vsl;
+		}
+
+		/// <summary>
 		/// Batch voyage reader. Most fields are trimmed, and the optional ones are written only
 		/// when non-blank, so existing values survive blanks.
 		/// </summary>

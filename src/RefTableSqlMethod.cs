@@ -1,4 +1,4 @@
-using ra.port.StandardUI; using System; using System.Collections.Generic; using System.Data; using System.Data.SqlClient; using System.IO; using System.Linq; using System.Text; using System.Threading.Tasks; using System.Windows.Forms; using ra.port.DocClass; using System.Xml; using Infragistics.Win.UltraWinGrid; namespace ra.port.eGatewayLib {
+using System; using System.Collections.Generic; using System.Data; using System.Data.SqlClient; using System.IO; using System.Linq; using System.Text; using System.Threading.Tasks; using System.Windows.Forms; using ra.port.DocClass; using System.Xml; namespace ra.port.eGatewayLib {
     /// <summary>
     /// Class for Update Method related with Reference Table
     /// </summary>

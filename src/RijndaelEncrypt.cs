@@ -75,8 +75,8 @@ namespace ra.port.eGatewayLib
 				if (sKey.Length > keySize) sTemp = sKey.Substring(0, keySize);
 				else 
 				{
-					if ( sKey.Length > minKeySize && sKey.Length < KeySkipSize + minKeySize ) 
-						sTemp = sKey.PadRight( KeySkipSize + minKeySize, ' ');
+					if ( sKey.Length > minKeySize ) 
+						sTemp = sKey.PadRight( minKeySize + (sKey.Length - minKeySize + KeySkipSize - 1) / KeySkipSize * KeySkipSize, ' ');
 							else sTemp = sKey.PadRight( minKeySize, ' ');
 				}
 			}

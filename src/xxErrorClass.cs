@@ -36,7 +36,7 @@ namespace ra.port.eGatewayLib
                 gwAdapter.SetIncomingErrorAd();
                 gwSql.gwAdapter = gwAdapter;
                 //GetOwnRefNo
-                if (!(gwSql.GetOwnRefNo(out error.ownRefNo, error.docType)))
+                if (!(gwSql.GetOwnRefNo(ref error.ownRefNo, error.docType)))
                 {
                     errMsg = gwSql.errMsg;
                     return rtn;
