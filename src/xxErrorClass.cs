@@ -68,8 +68,8 @@ namespace ra.port.eGatewayLib
                 newRow["user_id"] = error.userId;
                 newRow["agency_name"] = error.agencyName;
                 newRow["file_name"] = error.fileName;
-                newRow["recv_on"] = Utility.ConvertStrToDateTime(error.recvOn);
-                newRow["apply_date"] = Utility.ConvertStrToDateTime(error.applyDate);
+                if (error.recvOn != "") newRow["recv_on"] = Utility.ConvertStrToDateTime(error.recvOn);
+                if (error.applyDate != "") newRow["apply_date"] = Utility.ConvertStrToDateTime(error.applyDate);
                 newRow["err_descr"] = error.errDescr;
                 newRow["doc_type"] = error.docType;
                 newRow["enough_info"] = error.enoughInfo;

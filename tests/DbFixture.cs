@@ -62,6 +62,42 @@ namespace eGatewayLib.Tests
 		}
 	}
 
+	/// <summary>
+	/// The gateway program's settings on fresh folders, and its receive and send pass.
+	/// </summary>
+	public static class Gateway
+	{
+		public static Config Folders()
+		{
+			string dir = Path.Combine(Path.GetTempPath(), "egw-run-" + Guid.NewGuid().ToString("N"));
+			Config cfg = new Config();
+			cfg.inbox = Path.Combine(dir, "inbox");
+			cfg.read = Path.Combine(dir, "read");
+			cfg.invalid = Path.Combine(dir, "invalid");
+			cfg.outbox = Path.Combine(dir, "outbox");
+			cfg.sent = Path.Combine(dir, "sent");
+			cfg.user = "TESTUSER";
+			cfg.GLEXSender = "PORTGW";
+			cfg.CustomSender = "PORTGW";
+			cfg.CustomMailbox = "CUSTOMS";
+			cfg.customPwd = "custpwd";
+			foreach (string folder in new[] { cfg.inbox, cfg.read, cfg.invalid, cfg.outbox, cfg.sent })
+				Directory.CreateDirectory(folder);
+			return cfg;
+		}
+
+		/// <summary>
+		/// Puts the file into the inbox (under the given name) and runs one receive and send pass.
+		/// </summary>
+		public static void Pass(Config cfg, string file = null, string name = null)
+		{
+			if (file != null)
+				File.Copy(file, Path.Combine(cfg.inbox, name ?? Path.GetFileName(file)), true);
+			new ra.port.eGatewayLib.Gateway.Receive(cfg).Start();
+			new ra.port.eGatewayLib.Gateway.Send(cfg).Start();
+		}
+	}
+
 	[CollectionDefinition("db")]
 	public class DbCollection : ICollectionFixture<DbFixture>
 	{

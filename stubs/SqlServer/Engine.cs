@@ -1,0 +1,1280 @@
+// Stand-in for Microsoft SQL Server (for testing and running the library here; not the real product).
+// Engine.cs: databases (one SQLite file per catalog), sessions and transactions, and the executor that runs
+// T-SQL batches and stored procedures statement by statement on SQLite.
+
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Threading;
+using Microsoft.Data.Sqlite;
+using SQLitePCL;
+
+namespace SqlServerStandIn
+{
+    /// <summary>Value conversions. Values inside the engine are SQLite's: null, long, double, string, byte[];
+    /// datetimes are text "yyyy-MM-dd HH:mm:ss.fff" (sortable), bits are 0/1.</summary>
+    public static class Values
+    {
+        static readonly CultureInfo Inv = CultureInfo.InvariantCulture;
+        public static readonly DateTime BaseDate = new DateTime(1900, 1, 1);
+
+        public static string DateToText(DateTime d) => d.ToString("yyyy-MM-dd HH:mm:ss.fff", Inv);
+
+        static readonly string[] DateFormats =
+        {
+            "yyyy-MM-dd HH:mm:ss.FFFFFFF", "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd HH:mm", "yyyy-MM-dd", "yyyy-MM-ddTHH:mm:ss.FFFFFFF",
+            "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-ddTHH:mm", "yyyyMMdd", "yyyyMMdd HH:mm:ss.FFF", "yyyyMMdd HH:mm:ss", "yyyyMMdd HH:mm",
+            "d/MMM/yyyy", "d/MMM/yy", "d/MMM/yyyy h:mm:ss tt", "d/MMM/yy h:mm:ss tt", "d/MMM/yyyy H:mm:ss", "d/MMM/yy H:mm:ss",
+            "d/MMM/yyyy h:mm tt", "d/MMM/yy h:mm tt", "d/MMM/yyyy H:mm", "d/MMM/yy H:mm", "d/MMM/yyyy H:mm:ss.FFF",
+            "d-MMM-yyyy", "d-MMM-yy", "d-MMM-yyyy H:mm:ss", "d-MMM-yyyy h:mm:ss tt", "d-MMM-yy h:mm:ss tt", "d-MMM-yy H:mm:ss",
+            "d MMM yyyy", "d MMM yy", "d MMM yyyy H:mm:ss", "d MMM yyyy h:mm:ss tt", "d MMM yyyy H:mm", "d MMMM yyyy",
+            "MMM d yyyy h:mmtt", "MMM d yyyy h:mm tt", "MMM d yyyy", "MMM d yyyy H:mm:ss", "MMM d yyyy h:mm:ss tt", "MMM d, yyyy",
+            "MMMM d, yyyy", "MMMM d yyyy",
+            // numeric month first (SQL Server's us_english dateformat mdy), then day first when that cannot be a date
+            "M/d/yyyy", "M/d/yyyy h:mm:ss tt", "M/d/yyyy H:mm:ss", "M/d/yyyy h:mm tt", "M/d/yyyy H:mm", "M/d/yyyy H:mm:ss.FFF",
+            "M/d/yyyy h:mm:ss.FFF tt", "M/d/yy", "M/d/yy h:mm:ss tt", "M/d/yy H:mm:ss", "M/d/yy H:mm", "M-d-yyyy", "M-d-yyyy H:mm:ss",
+            "M.d.yyyy", "d/M/yyyy", "d/M/yyyy h:mm:ss tt", "d/M/yyyy H:mm:ss", "d/M/yyyy H:mm", "d/M/yy", "d/M/yy H:mm:ss",
+            "d.M.yyyy", "d.M.yyyy H:mm:ss", "d-M-yyyy", "yyyy/M/d", "yyyy/M/d H:mm:ss", "yyyy/M/d h:mm:ss tt", "yyyy.M.d",
+            "H:mm:ss", "H:mm", "h:mm:ss tt", "h:mm tt"
+        };
+
+        public static bool TryParseDate(string s, out DateTime d)
+        {
+            s = s.Trim();
+            if (s.Length == 23 && s[4] == '-' && s[10] == ' ' &&
+                DateTime.TryParseExact(s, "yyyy-MM-dd HH:mm:ss.fff", Inv, DateTimeStyles.None, out d)) return true;
+            if (DateTime.TryParseExact(s, DateFormats, Inv, DateTimeStyles.AllowWhiteSpaces | DateTimeStyles.NoCurrentDateDefault, out d))
+            {
+                if (d.Year == 1 && d.Month == 1 && d.Day == 1) d = BaseDate.Add(d.TimeOfDay);   // time only: SQL Server's date part is 1900-01-01
+                return true;
+            }
+            return DateTime.TryParse(s, Inv, DateTimeStyles.AllowWhiteSpaces, out d);
+        }
+
+        public static DateTime ParseDate(string s)
+        {
+            if (TryParseDate(s, out var d)) return d;
+            throw new SqlError(241, "Conversion failed when converting date and/or time from character string.");
+        }
+
+        public static bool IsCanonicalDate(string s) =>
+            s.Length == 23 && s[4] == '-' && s[7] == '-' && s[10] == ' ' && s[13] == ':' && s[16] == ':' && s[19] == '.' && char.IsDigit(s[0]) && char.IsDigit(s[22]);
+
+        public static bool ToBit(string s)
+        {
+            string x = s.Trim();
+            if (x.Equals("true", StringComparison.OrdinalIgnoreCase)) return true;
+            if (x.Equals("false", StringComparison.OrdinalIgnoreCase) || x.Length == 0) return false;
+            if (double.TryParse(x, NumberStyles.Float, Inv, out var v)) return v != 0;
+            throw new SqlError(245, "Conversion failed when converting the varchar value '" + s + "' to data type bit.");
+        }
+
+        /// <summary>A CLR value from a TDS parameter to an engine value.</summary>
+        public static object FromClr(object v)
+        {
+            switch (v)
+            {
+                case null: return null;
+                case DBNull _: return null;
+                case bool b: return b ? 1L : 0L;
+                case byte or short or int or long or sbyte or ushort or uint: return Convert.ToInt64(v, Inv);
+                case ulong u: return (long)u;
+                case float f: return (double)f;
+                case double d: return d;
+                case decimal m: return (double)m;
+                case DateTime dt: return DateToText(dt);
+                case DateTimeOffset dto: return DateToText(dto.DateTime);
+                case TimeSpan ts: return DateToText(BaseDate.Add(ts));
+                case Guid g: return g.ToString().ToUpperInvariant();
+                case string s: return s;
+                case byte[] bytes: return bytes;
+                default: return Convert.ToString(v, Inv);
+            }
+        }
+
+        public static string ToText(object v)
+        {
+            switch (v)
+            {
+                case null: return null;
+                case string s: return s;
+                case long l: return l.ToString(Inv);
+                case double d: return d.ToString("R", Inv);
+                case byte[] b: return "0x" + Convert.ToHexString(b);
+                default: return Convert.ToString(v, Inv);
+            }
+        }
+
+        public static long ToLong(object v, string typeName = "int")
+        {
+            switch (v)
+            {
+                case long l: return l;
+                case double d: return (long)Math.Truncate(d);
+                case string s:
+                    {
+                        var x = s.Trim();
+                        if (long.TryParse(x, NumberStyles.Integer, Inv, out var l)) return l;
+                        if (typeName != "int" && double.TryParse(x, NumberStyles.Float, Inv, out var d)) return (long)Math.Truncate(d);
+                        throw new SqlError(245, "Conversion failed when converting the nvarchar value '" + s + "' to data type " + typeName + ".");
+                    }
+                case byte[] b: { long r = 0; foreach (var x in b) r = (r << 8) | x; return r; }
+            }
+            throw new SqlError(245, "Conversion failed when converting to data type " + typeName + ".");
+        }
+
+        public static double ToDouble(object v)
+        {
+            switch (v)
+            {
+                case long l: return l;
+                case double d: return d;
+                case string s:
+                    if (double.TryParse(s.Trim(), NumberStyles.Float, Inv, out var r)) return r;
+                    if (s.Trim().Length == 0) return 0;
+                    throw new SqlError(8114, "Error converting data type nvarchar to numeric.");
+            }
+            throw new SqlError(8114, "Error converting data type to numeric.");
+        }
+
+        public static DateTime ToDate(object v)
+        {
+            switch (v)
+            {
+                case string s: return s.Trim().Length == 0 ? BaseDate : ParseDate(s);
+                case long l: return BaseDate.AddDays(l);
+                case double d: return BaseDate.AddDays(d);
+            }
+            throw new SqlError(241, "Conversion failed when converting date and/or time from character string.");
+        }
+
+        /// <summary>Converts an engine value to the stored form for a declared type.</summary>
+        public static object Coerce(object v, SqlType t)
+        {
+            if (v == null || t == null) return v;
+            if (t.IsText) return ToText(v);
+            if (t.IsDateTime) return DateToText(ToDate(v));
+            if (t.IsBit) return v is string s ? (ToBit(s) ? 1L : 0L) : (ToDouble(v) != 0 ? 1L : 0L);
+            if (t.IsInteger) return ToLong(v, t.Name);
+            if (t.IsApprox) return ToDouble(v);
+            if (t.IsExact) return Math.Round(ToDouble(v), t.Scale);
+            if (t.IsBinary) return v is string s2 ? Encoding.Unicode.GetBytes(s2) : v;
+            return v;
+        }
+
+        /// <summary>The type of a result column that has no declared type (an expression), from its values.</summary>
+        public static SqlType Infer(List<object[]> rows, int col)
+        {
+            bool anyLong = false, anyDouble = false, anyText = false, anyBlob = false, allDates = true, intRange = true;
+            int maxLen = 0;
+            foreach (var r in rows)
+            {
+                switch (r[col])
+                {
+                    case long l: anyLong = true; if (l < int.MinValue || l > int.MaxValue) intRange = false; break;
+                    case double _: anyDouble = true; break;
+                    case string s: anyText = true; maxLen = Math.Max(maxLen, s.Length); if (!IsCanonicalDate(s)) allDates = false; break;
+                    case byte[] _: anyBlob = true; break;
+                }
+            }
+            if (anyBlob) return new SqlType { Name = "varbinary", Length = -1 };
+            if (anyText) return allDates && !anyLong && !anyDouble ? SqlType.DateTime : (maxLen > 4000 ? SqlType.NVarCharMax : SqlType.NVarChar(4000));
+            if (anyDouble) return SqlType.Float;
+            if (anyLong) return intRange ? SqlType.Int : SqlType.BigInt;
+            return SqlType.Int;
+        }
+
+        // ---- SQLite functions used by the translation
+        public static object Add(object a, object b)
+        {
+            if (a == null || b == null || a is DBNull || b is DBNull) return null;
+            bool an = a is long || a is double, bn = b is long || b is double;
+            if (an && bn)
+            {
+                if (a is long x && b is long y) { try { return checked(x + y); } catch (OverflowException) { return (double)x + y; } }
+                return ToDouble(a) + ToDouble(b);
+            }
+            if (!an && !bn) return ToText(a) + ToText(b);
+            var str = (an ? b : a) as string;
+            var num = an ? a : b;
+            if (str != null && IsCanonicalDate(str)) return DateToText(ParseDate(str).AddDays(ToDouble(num)));
+            if (str != null && long.TryParse(str.Trim(), NumberStyles.Integer, Inv, out var sl) && num is long nl) return sl + nl;
+            if (str != null && double.TryParse(str.Trim(), NumberStyles.Float, Inv, out var sd)) return sd + ToDouble(num);
+            throw Fail(245, "Conversion failed when converting the varchar value '" + str + "' to data type int.");
+        }
+
+        public static object DateFn(object a)
+        {
+            if (a == null || a is DBNull) return null;
+            try { return DateToText(ToDate(a)); }
+            catch (SqlError e) { throw Fail(e.Number, e.Message); }
+        }
+
+        public static object BitFn(object a)
+        {
+            if (a == null || a is DBNull) return null;
+            try { return a is string s ? (ToBit(s) ? 1L : 0L) : (ToDouble(a) != 0 ? 1L : 0L); }
+            catch (SqlError e) { throw Fail(e.Number, e.Message); }
+        }
+
+        /// <summary>An error raised inside a SQLite function; Lite.MapError turns it back into a SqlError.</summary>
+        static Exception Fail(int number, string msg) => new InvalidOperationException("\u0001" + number + "\u0001" + msg);
+    }
+
+    /// <summary>Runs one SQLite statement through the raw API (for the full declared types of result columns).</summary>
+    public static class Lite
+    {
+        public sealed class Result
+        {
+            public string[] Names = Array.Empty<string>();
+            public string[] DeclTypes = Array.Empty<string>();
+            public List<object[]> Rows = new List<object[]>();
+            public int Changes;
+        }
+
+        /// <summary>SQLITE_BUSY: another connection holds the write lock.</summary>
+        public sealed class Busy : Exception { }
+        static bool IsBusy(int rc) => (rc & 0xFF) == raw.SQLITE_BUSY || (rc & 0xFF) == raw.SQLITE_LOCKED;
+
+        public static Result Run(sqlite3 db, string sql, Func<string, object> bind, bool dml)
+        {
+            int prc = raw.sqlite3_prepare_v2(db, sql, out sqlite3_stmt stmt, out string tail);
+            if (IsBusy(prc)) throw new Busy();
+            if (prc != raw.SQLITE_OK) throw MapError(raw.sqlite3_errmsg(db).utf8_to_string(), sql);
+            if (stmt == null) return new Result();
+            try
+            {
+                if (!string.IsNullOrWhiteSpace(tail) && tail.Trim() != ";") throw new SqlError(50000, "Internal: more than one statement in '" + sql + "'.");
+                int np = raw.sqlite3_bind_parameter_count(stmt);
+                for (int i = 1; i <= np; i++)
+                {
+                    string name = raw.sqlite3_bind_parameter_name(stmt, i).utf8_to_string();
+                    object v = bind(name);
+                    switch (v)
+                    {
+                        case null: raw.sqlite3_bind_null(stmt, i); break;
+                        case long l: raw.sqlite3_bind_int64(stmt, i, l); break;
+                        case double d: raw.sqlite3_bind_double(stmt, i, d); break;
+                        case string s: raw.sqlite3_bind_text(stmt, i, s); break;
+                        case byte[] b: raw.sqlite3_bind_blob(stmt, i, b); break;
+                        default: raw.sqlite3_bind_text(stmt, i, Values.ToText(v)); break;
+                    }
+                }
+                var r = new Result();
+                int nc = raw.sqlite3_column_count(stmt);
+                r.Names = new string[nc];
+                r.DeclTypes = new string[nc];
+                for (int i = 0; i < nc; i++)
+                {
+                    r.Names[i] = raw.sqlite3_column_name(stmt, i).utf8_to_string();
+                    r.DeclTypes[i] = raw.sqlite3_column_decltype(stmt, i).utf8_to_string();
+                }
+                int rc;
+                while ((rc = raw.sqlite3_step(stmt)) == raw.SQLITE_ROW)
+                {
+                    var row = new object[nc];
+                    for (int i = 0; i < nc; i++)
+                    {
+                        switch (raw.sqlite3_column_type(stmt, i))
+                        {
+                            case raw.SQLITE_INTEGER: row[i] = raw.sqlite3_column_int64(stmt, i); break;
+                            case raw.SQLITE_FLOAT: row[i] = raw.sqlite3_column_double(stmt, i); break;
+                            case raw.SQLITE_TEXT: row[i] = raw.sqlite3_column_text(stmt, i).utf8_to_string(); break;
+                            case raw.SQLITE_BLOB: row[i] = raw.sqlite3_column_blob(stmt, i).ToArray(); break;
+                            default: row[i] = null; break;
+                        }
+                    }
+                    r.Rows.Add(row);
+                }
+                if (IsBusy(rc)) throw new Busy();
+                if (rc != raw.SQLITE_DONE) throw MapError(raw.sqlite3_errmsg(db).utf8_to_string(), sql);
+                if (dml) r.Changes = raw.sqlite3_changes(db);
+                return r;
+            }
+            finally { raw.sqlite3_finalize(stmt); }
+        }
+
+        public static void Exec(sqlite3 db, string sql)
+        {
+            int rc = raw.sqlite3_exec(db, sql, out string err);
+            if (IsBusy(rc)) throw new Busy();
+            if (rc != raw.SQLITE_OK) throw MapError(err, sql);
+        }
+
+        static string After(string msg, string prefix) => msg.Substring(msg.IndexOf(prefix, StringComparison.Ordinal) + prefix.Length).Trim();
+
+        public static SqlError MapError(string msg, string sql)
+        {
+            msg ??= "unknown SQLite error";
+            int mark = msg.IndexOf('\u0001');
+            if (mark >= 0)
+            {
+                var parts = msg.Substring(mark + 1).Split('\u0001');
+                return new SqlError(int.Parse(parts[0], CultureInfo.InvariantCulture), parts[1]);
+            }
+            SqlError e;
+            if (msg.Contains("no such table:")) e = new SqlError(208, "Invalid object name '" + After(msg, "no such table:") + "'.");
+            else if (msg.Contains("no such column:")) { var c = After(msg, "no such column:"); e = new SqlError(207, "Invalid column name '" + c.Substring(c.LastIndexOf('.') + 1) + "'."); }
+            else if (msg.Contains("UNIQUE constraint failed:") || msg.Contains("PRIMARY KEY constraint failed"))
+            {
+                var c = After(msg, "failed:");
+                var table = c.Split('.')[0];
+                e = new SqlError(2627, "Violation of PRIMARY KEY constraint 'PK_" + table + "'. Cannot insert duplicate key in object 'dbo." + table + "'. The statement has been terminated.", 14);
+            }
+            else if (msg.Contains("NOT NULL constraint failed:"))
+            {
+                var c = After(msg, "failed:").Split('.');
+                e = new SqlError(515, "Cannot insert the value NULL into column '" + c[c.Length - 1] + "', table 'dbo." + c[0] + "'; column does not allow nulls. The statement has been terminated.");
+            }
+            else if (msg.Contains("syntax error") && msg.StartsWith("near \""))
+                e = new SqlError(102, "Incorrect syntax near '" + msg.Substring(6, msg.IndexOf('"', 6) - 6) + "'.", 15);
+            else if (msg.Contains("already exists")) e = new SqlError(2714, "There is already an object named '" + msg.Split(' ')[1] + "' in the database.");
+            else if (msg.Contains("no such function:")) e = new SqlError(195, "'" + After(msg, "no such function:") + "' is not a recognized built-in function name.", 15);
+            else e = new SqlError(50000, msg + " [SQLite; statement: " + sql + "]");
+            if (Program.Verbose) Console.Error.WriteLine("  sqlite: " + msg + " <- " + sql);
+            return e;
+        }
+    }
+
+    /// <summary>One catalog: one SQLite file (WAL mode). Each session has its own SQLite connection to it, so readers see
+    /// committed data only and are never blocked; statements on one file are serialized (one at a time); a session that
+    /// opened a transaction holds SQLite's write lock until it commits or rolls back, and other writers wait for it.</summary>
+    public sealed class Database
+    {
+        public const string ProcTable = "__standin_procedures";
+        static readonly Dictionary<string, Database> registry = new Dictionary<string, Database>(StringComparer.OrdinalIgnoreCase);
+
+        public readonly string Name, FilePath;
+        readonly object gate = new object();
+        Session owner;
+        readonly Dictionary<string, Dictionary<string, SqlType>> columns = new Dictionary<string, Dictionary<string, SqlType>>(StringComparer.OrdinalIgnoreCase);
+        readonly Dictionary<string, TSql.Proc> procs = new Dictionary<string, TSql.Proc>(StringComparer.OrdinalIgnoreCase);
+
+        Database(string name, string path) { Name = name; FilePath = path; }
+
+        public static Database Get(string catalog)
+        {
+            if (string.IsNullOrWhiteSpace(catalog)) catalog = "master";
+            if (catalog.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || catalog.Contains("..") || catalog.Length > 128)
+                throw new SqlError(4060, "Cannot open database \"" + catalog + "\" requested by the login. The login failed.", 11);
+            lock (registry)
+            {
+                if (registry.TryGetValue(catalog, out var db)) return db;
+                Directory.CreateDirectory(Program.DataDir);
+                string file = Directory.GetFiles(Program.DataDir, "*.db")
+                    .FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), catalog, StringComparison.OrdinalIgnoreCase));
+                bool create = file == null;
+                db = new Database(catalog, file ?? Path.Combine(Program.DataDir, catalog + ".db"));
+                var conn = db.Connect();
+                try
+                {
+                    Lite.Exec(conn.Handle, "CREATE TABLE IF NOT EXISTS " + ProcTable + " (name TEXT PRIMARY KEY COLLATE NOCASE, source TEXT NOT NULL)");
+                    if (create) db.CreateFromScript(conn);
+                }
+                catch (Exception)
+                {
+                    conn.Close();
+                    if (create)
+                        foreach (var f in new[] { db.FilePath, db.FilePath + "-wal", db.FilePath + "-shm", db.FilePath + "-journal" })
+                            try { File.Delete(f); } catch { }
+                    throw;
+                }
+                conn.Close();
+                registry[catalog] = db;
+                return db;
+            }
+        }
+
+        /// <summary>A new SQLite connection to this file, with the functions the translated SQL uses.</summary>
+        public SqliteConnection Connect()
+        {
+            var conn = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = FilePath, Pooling = false, DefaultTimeout = 0 }.ToString());
+            conn.Open();
+            conn.CreateFunction<object, object, object>("tsql_add", Values.Add, isDeterministic: true);
+            conn.CreateFunction<object, object>("tsql_datetime", Values.DateFn, isDeterministic: true);
+            conn.CreateFunction<object, object>("tsql_bit", Values.BitFn, isDeterministic: true);
+            Lite.Exec(conn.Handle, "PRAGMA busy_timeout=0; PRAGMA journal_mode=WAL; PRAGMA synchronous=OFF; PRAGMA foreign_keys=OFF;");
+            return conn;
+        }
+
+        void CreateFromScript(SqliteConnection conn)
+        {
+            string script = null;
+            if (Program.SchemaDir != null && Directory.Exists(Program.SchemaDir))
+                script = Directory.GetFiles(Program.SchemaDir, "*.sql")
+                    .FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), Name, StringComparison.OrdinalIgnoreCase));
+            if (script == null) { Console.Error.WriteLine("[sqlserver] created empty database " + Name + " (no script " + Name + ".sql)"); return; }
+            var session = new Session { Db = this, Spid = 1, Conn = conn };
+            var batches = TSql.SplitGo(File.ReadAllText(script));
+            Lite.Exec(conn.Handle, "BEGIN");
+            int n = 0, firstLine = 1;
+            try
+            {
+                foreach (var (text, line) in batches)
+                {
+                    n++;
+                    firstLine = line;
+                    new Executor(session, NullSink.Instance).RunBatch(text);
+                }
+                Lite.Exec(conn.Handle, "COMMIT");
+            }
+            catch (SqlError e)
+            {
+                try { Lite.Exec(conn.Handle, "ROLLBACK"); } catch { }
+                string msg = "Cannot open database \"" + Name + "\": its schema script " + Path.GetFileName(script) + " failed at line "
+                             + (firstLine + Math.Max(Executor.LastLine, 1) - 1) + " (batch " + n + "): " + e.Message;
+                Console.Error.WriteLine("[sqlserver] " + msg);
+                throw new SqlError(4060, msg, 11);
+            }
+            Console.Error.WriteLine("[sqlserver] created database " + Name + " from " + script + " (" + batches.Count + " batches)");
+            // every statement of every procedure must translate and prepare (tables and columns exist); report what does not
+            var names = Lite.Run(conn.Handle, "SELECT name FROM " + ProcTable + " ORDER BY name", _ => null, false).Rows.Select(r => (string)r[0]).ToList();
+            int bad = 0;
+            foreach (var name in names)
+            {
+                try
+                {
+                    foreach (var problem in new Executor(session, NullSink.Instance).Validate(GetProc(conn.Handle, name)))
+                    {
+                        bad++;
+                        Console.Error.WriteLine("[sqlserver] WARNING " + Name + ".." + name + " (in its CREATE PROCEDURE batch) " + problem);
+                    }
+                }
+                catch (SqlError e) { bad++; Console.Error.WriteLine("[sqlserver] WARNING " + Name + ".." + name + ": " + e.Message); }
+            }
+            if (names.Count > 0) Console.Error.WriteLine("[sqlserver] checked " + names.Count + " procedures of " + Name + ": " + (bad == 0 ? "all statements translate" : bad + " problem(s), see WARNING lines"));
+        }
+
+        /// <summary>Takes the file for one statement or request (statements on one file run one at a time).</summary>
+        public void Acquire(Session s)
+        {
+            lock (gate)
+            {
+                while (owner != null && owner != s) Monitor.Wait(gate);
+                owner = s;
+            }
+        }
+
+        public void Release(Session s)
+        {
+            lock (gate)
+            {
+                if (owner == s) { owner = null; Monitor.PulseAll(gate); }
+            }
+        }
+
+        // The caches below are used only by the session holding the file.
+        public Dictionary<string, SqlType> Columns(sqlite3 h, string table)
+        {
+            if (columns.TryGetValue(table, out var c)) return c;
+            var r = Lite.Run(h, "PRAGMA table_info(" + TSql.QuoteId(table) + ")", _ => null, false);
+            if (r.Rows.Count > 0)
+            {
+                c = new Dictionary<string, SqlType>(StringComparer.OrdinalIgnoreCase);
+                foreach (var row in r.Rows)
+                    c[(string)row[1]] = SqlType.FromDecl(row[2] as string) ?? SqlType.NVarChar(4000);
+            }
+            columns[table] = c;
+            return c;
+        }
+
+        public void SchemaChanged() { columns.Clear(); procs.Clear(); }
+
+        public TSql.Proc GetProc(sqlite3 h, string name)
+        {
+            if (procs.TryGetValue(name, out var p)) return p;
+            var r = Lite.Run(h, "SELECT source FROM " + ProcTable + " WHERE name = @n", _ => name, false);
+            p = r.Rows.Count == 0 ? null : TSql.ParseProcSource((string)r.Rows[0][0]);
+            if (p != null) procs[name] = p;
+            return p;
+        }
+
+        public void SaveProc(sqlite3 h, TSql.Proc p, bool replace)
+        {
+            if (!replace && GetProc(h, p.Name) != null)
+                throw new SqlError(2714, "There is already an object named '" + p.Name + "' in the database.");
+            Lite.Run(h, "INSERT OR REPLACE INTO " + ProcTable + " (name, source) VALUES (@n, @s)", n => n == "@n" ? p.Name : p.Source, true);
+            procs.Remove(p.Name);
+        }
+
+        public bool DropProc(sqlite3 h, string name)
+        {
+            procs.Remove(name);
+            return Lite.Run(h, "DELETE FROM " + ProcTable + " WHERE name = @n", _ => name, true).Changes > 0;
+        }
+    }
+
+    /// <summary>One client connection's state, with its own SQLite connection.</summary>
+    public sealed class Session
+    {
+        static long nextTx = 0x1000;
+        public Database Db;
+        public SqliteConnection Conn;
+        public sqlite3 H => Conn.Handle;
+        public int Spid;
+        public bool NoCount;
+        public long RowCount;
+        public long TxId;          // transaction descriptor; 0 = none
+        public int TranCount;
+        public bool TxStarted;     // BEGIN sent to SQLite (done lazily at the first request inside the transaction)
+        public volatile bool Cancelled;   // the client sent an ATTENTION
+
+        /// <summary>Called from the connection's reader thread when an ATTENTION arrives.</summary>
+        public void Cancel()
+        {
+            Cancelled = true;
+            try { var c = Conn; if (c != null && c.State == System.Data.ConnectionState.Open) raw.sqlite3_interrupt(c.Handle); } catch { }
+        }
+
+        public void CheckCancel()
+        {
+            if (Cancelled) throw new SqlError(3617, "The query was cancelled by the client (attention).", 11);
+        }
+
+        /// <summary>Runs a SQLite step; while another connection's transaction holds the write lock, gives the file
+        /// back and retries, up to the lock timeout.</summary>
+        public T Retry<T>(Func<T> f)
+        {
+            var deadline = DateTime.UtcNow.AddSeconds(Program.LockTimeoutSeconds);
+            int wait = 1;
+            while (true)
+            {
+                try { return f(); }
+                catch (Lite.Busy)
+                {
+                    CheckCancel();
+                    if (DateTime.UtcNow > deadline)
+                        throw new SqlError(1222, "Lock request time out period exceeded (another connection holds an open transaction on database '" + Db.Name + "').");
+                    Db.Release(this);
+                    Thread.Sleep(wait);
+                    wait = Math.Min(wait * 2, 50);
+                    Db.Acquire(this);
+                }
+            }
+        }
+
+        public void Exec(string sql) => Retry(() => { Lite.Exec(H, sql); return 0; });
+
+        /// <summary>Before a request: take the file, and start a pending transaction.</summary>
+        public void Enter()
+        {
+            Db.Acquire(this);
+            try
+            {
+                if (TxId != 0 && !TxStarted) { Exec("BEGIN IMMEDIATE"); TxStarted = true; }
+            }
+            catch { Db.Release(this); throw; }
+        }
+
+        public void Leave() => Db.Release(this);
+
+        public long Begin(bool startNow)
+        {
+            if (TxId == 0) { TxId = Interlocked.Increment(ref nextTx); TranCount = 0; }
+            TranCount++;
+            if (startNow && !TxStarted) { Exec("BEGIN IMMEDIATE"); TxStarted = true; }
+            return TxId;
+        }
+
+        /// <summary>Returns the descriptor of the transaction ended, 0 when it is still open (nested).</summary>
+        public long Commit(bool all)
+        {
+            if (TxId == 0) throw new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
+            if (!all && --TranCount > 0) return 0;
+            if (TxStarted) Exec("COMMIT");
+            long id = TxId;
+            TxId = 0; TranCount = 0; TxStarted = false;
+            return id;
+        }
+
+        public long Rollback()
+        {
+            if (TxId == 0) throw new SqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
+            if (TxStarted) { try { Lite.Exec(H, "ROLLBACK"); } catch (SqlError) { } }
+            long id = TxId;
+            TxId = 0; TranCount = 0; TxStarted = false;
+            return id;
+        }
+
+        /// <summary>Connection reset (pooled connection reused) or closed: roll back an open transaction.</summary>
+        public void Reset()
+        {
+            if (TxId != 0) { Db.Acquire(this); try { Rollback(); } finally { Db.Release(this); } }
+            NoCount = false;
+        }
+
+        public void Close()
+        {
+            try { Reset(); } finally { Conn?.Close(); }
+        }
+    }
+
+    public sealed class Column { public string Name; public SqlType Type; }
+
+    /// <summary>Where statement results go (the TDS token stream, or nowhere when running a schema script).</summary>
+    public interface ISink
+    {
+        void Result(List<Column> cols, List<object[]> rows);
+        void Done(ushort curCmd, long count, bool hasCount);
+        void ProcStart();
+        void ProcEnd(int status);
+        void Message(string text);
+        void TranChange(byte type, long newId, long oldId);
+    }
+
+    public sealed class NullSink : ISink
+    {
+        public static readonly NullSink Instance = new NullSink();
+        public void Result(List<Column> cols, List<object[]> rows) { }
+        public void Done(ushort curCmd, long count, bool hasCount) { }
+        public void ProcStart() { }
+        public void ProcEnd(int status) { }
+        public void Message(string text) { Console.Error.WriteLine("[sqlserver] PRINT: " + text); }
+        public void TranChange(byte type, long newId, long oldId) { }
+    }
+
+    public sealed class Var { public SqlType Type; public object Value; }
+
+    /// <summary>Runs statements. One executor per batch or procedure call (its own variables).</summary>
+    public sealed class Executor : ISchema
+    {
+        public const ushort CmdSelect = 0xC1, CmdInsert = 0xC3, CmdDelete = 0xC4, CmdUpdate = 0xC5, CmdOther = 0x00;
+        [ThreadStatic] public static int LastLine;
+
+        sealed class ReturnSignal : Exception { public int Status; }
+
+        readonly Session s;
+        readonly ISink sink;
+        public readonly Dictionary<string, Var> Vars = new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase);
+        readonly int depth;
+
+        public Executor(Session session, ISink sink, int depth = 0) { s = session; this.sink = sink; this.depth = depth; }
+
+        Database Db => s.Db;
+        public Dictionary<string, SqlType> Columns(string table) => Db.Columns(s.H, table);
+        public SqlType VarType(string var) => Vars.TryGetValue(var, out var v) ? v.Type : null;
+
+        public void Declare(string name, SqlType type, object value) => Vars[name.ToLowerInvariant()] = new Var { Type = type, Value = Values.Coerce(value, type) };
+
+        object Bind(string name)
+        {
+            switch (name)
+            {
+                case "@__rowcount": return s.RowCount;
+                case "@__trancount": return (long)s.TranCount;
+                case "@__spid": return (long)s.Spid;
+            }
+            if (Vars.TryGetValue(name, out var v)) return v.Value;
+            throw new SqlError(137, "Must declare the scalar variable \"" + name + "\".", 15);
+        }
+
+        // ------------------------------------------------------------ entry points
+        /// <summary>Runs a batch of T-SQL text; returns the RETURN status (0 when none).</summary>
+        public int RunBatch(string text)
+        {
+            LastLine = 0;
+            var stmts = new TSql.Parser(TSql.Lex(text)).ParseBatch();
+            for (int k = 0; k < stmts.Count; k++)
+                if (stmts[k] is TSql.CreateProc cp)
+                {
+                    if (k > 0) throw new SqlError(111, "'CREATE/ALTER PROCEDURE' must be the first statement in a query batch.", 15);
+                    cp.Proc.Source = text;
+                }
+            return RunList(stmts);
+        }
+
+        public int RunList(List<TSql.Stmt> stmts)
+        {
+            try { foreach (var st in stmts) Run(st); }
+            catch (ReturnSignal r) { return r.Status; }
+            return 0;
+        }
+
+        /// <summary>Calls a stored procedure. args: (name or null for positional, value, output requested, use default).</summary>
+        public int Call(TSql.Proc p, List<(string Name, object Value, bool Output, bool UseDefault)> args, Dictionary<string, object> outputs)
+        {
+            if (depth > 32) throw new SqlError(217, "Maximum stored procedure, function, trigger, or view nesting level exceeded (limit 32).");
+            var child = new Executor(s, sink, depth + 1);
+            var given = new Dictionary<string, (object Value, bool Output, bool UseDefault)>(StringComparer.OrdinalIgnoreCase);
+            int pos = 0;
+            foreach (var a in args)
+            {
+                string name = a.Name;
+                if (string.IsNullOrEmpty(name))
+                {
+                    if (pos >= p.Params.Count) throw new SqlError(8144, "Procedure or function " + p.Name + " has too many arguments specified.");
+                    name = p.Params[pos].Name;
+                }
+                else if (!name.StartsWith("@")) name = "@" + name;
+                pos++;
+                var pp = p.Params.FirstOrDefault(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase));
+                if (pp == null) throw new SqlError(8145, name + " is not a parameter for procedure " + p.Name + ".");
+                if (a.Output && !pp.Output) throw new SqlError(8162, "The formal parameter \"" + pp.Name + "\" was not declared as an OUTPUT parameter, but the actual parameter passed in requested output.");
+                given[pp.Name] = (a.Value, a.Output, a.UseDefault);
+            }
+            foreach (var pp in p.Params)
+            {
+                object v;
+                if (given.TryGetValue(pp.Name, out var g) && !g.UseDefault) v = g.Value;
+                else if (pp.Default != null) v = LiteralValue(pp.Default);
+                else if (given.ContainsKey(pp.Name) || !pp.Output)
+                    throw new SqlError(201, "Procedure or function '" + p.Name + "' expects parameter '" + pp.Name + "', which was not supplied.");
+                else v = null;
+                child.Declare(pp.Name, pp.Type, v);
+            }
+            bool noCount = s.NoCount;   // SET options made inside a procedure end with it
+            int status;
+            try { status = child.RunList(p.Body.Body); }
+            finally { s.NoCount = noCount; }
+            if (outputs != null)
+                foreach (var pp in p.Params)
+                    if (pp.Output && given.TryGetValue(pp.Name, out var g) && g.Output)
+                        outputs[pp.Name] = child.Vars[pp.Name.ToLowerInvariant()].Value;
+            return status;
+        }
+
+        /// <summary>Translates every statement of a procedure and prepares it in SQLite without running it; returns the problems.</summary>
+        public List<string> Validate(TSql.Proc p)
+        {
+            var problems = new List<string>();
+            foreach (var pp in p.Params) Declare(pp.Name, pp.Type, null);
+            foreach (var st in p.Body.Body) ValidateStmt(st, problems);
+            return problems;
+        }
+
+        void ValidateStmt(TSql.Stmt st, List<string> problems)
+        {
+            void Prep(Func<string> sql)
+            {
+                string text = null;
+                try
+                {
+                    text = sql();
+                    int rc = raw.sqlite3_prepare_v2(s.H, text, out sqlite3_stmt h, out string _);
+                    if (rc != raw.SQLITE_OK) problems.Add("line " + st.Line + ": " + Lite.MapError(raw.sqlite3_errmsg(s.H).utf8_to_string(), text).Message + "  [" + text + "]");
+                    h?.Dispose();
+                }
+                catch (SqlError e) { problems.Add("line " + st.Line + ": " + e.Message + (text != null ? "  [" + text + "]" : "")); }
+            }
+            string Sel(List<Tok> e) => "SELECT " + Translate.Expression(e, this, null);
+            switch (st)
+            {
+                case TSql.Dml d: Prep(() => Translate.Statement(d.T, this, null)); break;
+                case TSql.SelectAssign sa:
+                    {
+                        var t = new List<Tok> { new Tok(K.Word, "SELECT") };
+                        if (sa.Top != null) t.AddRange(sa.Top);
+                        for (int k = 0; k < sa.Items.Count; k++) { if (k > 0) t.Add(new Tok(K.Op, ",")); t.AddRange(sa.Items[k].Expr); }
+                        t.AddRange(sa.Rest);
+                        foreach (var it in sa.Items) if (VarType(it.Var) == null) problems.Add("line " + st.Line + ": Must declare the scalar variable \"" + it.Var + "\".");
+                        Prep(() => Translate.Statement(t, this, null));
+                        break;
+                    }
+                case TSql.SetVar sv:
+                    if (VarType(sv.Var) == null) problems.Add("line " + st.Line + ": Must declare the scalar variable \"" + sv.Var + "\".");
+                    Prep(() => Sel(sv.Expr));
+                    break;
+                case TSql.Declare dc:
+                    foreach (var (name, type, init) in dc.Vars) { if (init != null) Prep(() => Sel(init)); Declare(name, type, null); }
+                    break;
+                case TSql.If iff: Prep(() => Sel(iff.Cond)); ValidateStmt(iff.Then, problems); if (iff.Else != null) ValidateStmt(iff.Else, problems); break;
+                case TSql.While wh: Prep(() => Sel(wh.Cond)); ValidateStmt(wh.Body, problems); break;
+                case TSql.Block b: foreach (var x in b.Body) ValidateStmt(x, problems); break;
+                case TSql.Return r: if (r.Expr != null) Prep(() => Sel(r.Expr)); break;
+                case TSql.Exec ex:
+                    if (Db.GetProc(s.H, ex.Proc) == null && !ex.Proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
+                        problems.Add("line " + st.Line + ": Could not find stored procedure '" + ex.Proc + "'.");
+                    break;
+                case TSql.Ddl _: case TSql.Tran _: case TSql.CreateProc _:
+                    problems.Add("line " + st.Line + ": DDL/transaction statements inside a procedure are not supported by this stand-in.");
+                    break;
+            }
+        }
+
+        // ------------------------------------------------------------ statements
+        void Run(TSql.Stmt st)
+        {
+            s.CheckCancel();
+            if (st.Line > 0) LastLine = st.Line;
+            switch (st)
+            {
+                case TSql.Dml d: RunDml(d); break;
+                case TSql.SelectAssign sa: RunSelectAssign(sa); break;
+                case TSql.SetVar sv:
+                    {
+                        var v = Vars.TryGetValue(sv.Var, out var x) ? x : throw new SqlError(137, "Must declare the scalar variable \"" + sv.Var + "\".", 15);
+                        var expr = sv.Expr;
+                        if (sv.Op != "=")
+                        {
+                            expr = new List<Tok> { new Tok(K.Var, sv.Var), new Tok(K.Op, sv.Op), new Tok(K.Op, "(") };
+                            expr.AddRange(sv.Expr); expr.Add(new Tok(K.Op, ")"));
+                        }
+                        v.Value = Values.Coerce(Eval(expr), v.Type);
+                        break;
+                    }
+                case TSql.SetOption so:
+                    if (so.T.Count >= 2 && so.T[0].Is("nocount")) s.NoCount = so.T[1].Is("on");
+                    else if (so.T.Count >= 1 && (so.T[0].Is("identity_insert") || so.T[0].Is("ansi_nulls") || so.T[0].Is("quoted_identifier") || so.T[0].Is("ansi_padding")
+                             || so.T[0].Is("ansi_warnings") || so.T[0].Is("arithabort") || so.T[0].Is("xact_abort") || so.T[0].Is("transaction") || so.T[0].Is("dateformat")
+                             || so.T[0].Is("language") || so.T[0].Is("concat_null_yields_null") || so.T[0].Is("numeric_roundabort") || so.T[0].Is("implicit_transactions")
+                             || so.T[0].Is("textsize") || so.T[0].Is("lock_timeout") || so.T[0].Is("deadlock_priority") || so.T[0].Is("datefirst") || so.T[0].Is("rowcount")
+                             || so.T[0].Is("statistics") || so.T[0].Is("fmtonly") || so.T[0].Is("noexec") || so.T[0].Is("ansi_null_dflt_on") || so.T[0].Is("cursor_close_on_commit")))
+                    { }
+                    else throw SqlError.Syntax(so.T.Count > 0 ? so.T[0].Text : "SET");
+                    break;
+                case TSql.Declare dc:
+                    foreach (var (name, type, init) in dc.Vars)
+                        Declare(name, type, init == null ? null : Eval(init));
+                    break;
+                case TSql.If iff:
+                    if (Truth(iff.Cond)) Run(iff.Then);
+                    else if (iff.Else != null) Run(iff.Else);
+                    break;
+                case TSql.While wh:
+                    for (int guard = 0; Truth(wh.Cond); guard++)
+                    {
+                        if (guard > 1_000_000) throw new SqlError(50000, "WHILE loop ran more than 1,000,000 times.");
+                        Run(wh.Body);
+                    }
+                    break;
+                case TSql.Block b:
+                    foreach (var x in b.Body) Run(x);
+                    break;
+                case TSql.Return r:
+                    throw new ReturnSignal { Status = r.Expr == null ? 0 : (int)Values.ToLong(Eval(r.Expr) ?? 0L) };
+                case TSql.Print pr:
+                    if (pr.Raise) RaiseError(pr.Expr);
+                    else sink.Message(Values.ToText(Eval(pr.Expr)) ?? "");
+                    break;
+                case TSql.Exec ex: RunExec(ex); break;
+                case TSql.Ddl ddl: RunDdl(ddl); break;
+                case TSql.CreateProc cp:
+                    if (cp.Proc.Source == null) throw new SqlError(111, "'CREATE/ALTER PROCEDURE' must be the first statement in a query batch.", 15);
+                    s.Retry(() => { Db.SaveProc(s.H, cp.Proc, cp.Alter); return 0; });
+                    break;
+                case TSql.Tran tr: RunTran(tr); break;
+                case TSql.Nop _: break;
+                default: throw new SqlError(50000, "Unsupported statement.");
+            }
+        }
+
+        static ushort CmdOf(string kind) => kind switch { "select" => CmdSelect, "insert" => CmdInsert, "update" => CmdUpdate, "delete" => CmdDelete, _ => CmdOther };
+
+        void RunDml(TSql.Dml d)
+        {
+            string sql = Translate.Statement(d.T, this, null);
+            if (Program.Verbose) Console.Error.WriteLine("  -> " + sql);
+            var r = s.Retry(() => Lite.Run(s.H, sql, Bind, d.Kind != "select"));
+            long count;
+            if (r.Names.Length > 0)
+            {
+                sink.Result(TypeColumns(r, Translate.Aliases(d.T)), r.Rows);
+                count = r.Rows.Count;
+                sink.Done(CmdSelect, count, !s.NoCount);
+            }
+            else
+            {
+                count = r.Changes;
+                sink.Done(CmdOf(d.Kind), count, !s.NoCount);
+            }
+            s.RowCount = count;
+        }
+
+        /// <summary>Result column types: the declared type of a table column, else inferred from the values. An expression
+        /// without an alias gets no name, as from SQL Server.</summary>
+        public static List<Column> TypeColumns(Lite.Result r, HashSet<string> aliases)
+        {
+            var cols = new List<Column>();
+            for (int i = 0; i < r.Names.Length; i++)
+            {
+                string name = r.Names[i] ?? "";
+                if (r.DeclTypes[i] == null && !Translate.IsPlainIdent(name) && !aliases.Contains(name)) name = "";
+                cols.Add(new Column { Name = name, Type = SqlType.FromDecl(r.DeclTypes[i]) ?? Values.Infer(r.Rows, i) });
+            }
+            return cols;
+        }
+
+        void RunSelectAssign(TSql.SelectAssign sa)
+        {
+            var t = new List<Tok> { new Tok(K.Word, "SELECT") };
+            if (sa.Top != null) t.AddRange(sa.Top);
+            for (int k = 0; k < sa.Items.Count; k++)
+            {
+                if (k > 0) t.Add(new Tok(K.Op, ","));
+                t.Add(new Tok(K.Op, "("));
+                t.AddRange(sa.Items[k].Expr);
+                t.Add(new Tok(K.Op, ")"));
+            }
+            t.AddRange(sa.Rest);
+            string sql = Translate.Statement(t, this, null);
+            if (Program.Verbose) Console.Error.WriteLine("  -> " + sql);
+            var r = s.Retry(() => Lite.Run(s.H, sql, Bind, false));
+            if (r.Rows.Count > 0)
+            {
+                var last = r.Rows[r.Rows.Count - 1];
+                for (int k = 0; k < sa.Items.Count; k++)
+                {
+                    var v = Vars.TryGetValue(sa.Items[k].Var, out var x) ? x : throw new SqlError(137, "Must declare the scalar variable \"" + sa.Items[k].Var + "\".", 15);
+                    v.Value = Values.Coerce(last[k], v.Type);
+                }
+            }
+            s.RowCount = r.Rows.Count;
+            sink.Done(CmdSelect, r.Rows.Count, !s.NoCount);
+        }
+
+        /// <summary>Evaluates an expression (may contain subqueries) with SQLite.</summary>
+        public object Eval(List<Tok> expr)
+        {
+            string sql = "SELECT " + Translate.Expression(expr, this, null);
+            var r = s.Retry(() => Lite.Run(s.H, sql, Bind, false));
+            return r.Rows.Count > 0 ? r.Rows[0][0] : null;
+        }
+
+        bool Truth(List<Tok> cond)
+        {
+            var t = new List<Tok> { new Tok(K.Word, "CASE"), new Tok(K.Word, "WHEN"), new Tok(K.Op, "(") };
+            t.AddRange(cond);
+            t.AddRange(new[] { new Tok(K.Op, ")"), new Tok(K.Word, "THEN"), new Tok(K.Num, "1"), new Tok(K.Word, "ELSE"), new Tok(K.Num, "0"), new Tok(K.Word, "END") });
+            return Values.ToLong(Eval(t) ?? 0L) != 0;
+        }
+
+        /// <summary>A literal default or argument: 'x', N'x', 12, -1.5, NULL, or a variable.</summary>
+        object LiteralValue(List<Tok> t)
+        {
+            if (t.Count == 1)
+            {
+                var x = t[0];
+                if (x.Kind == K.Str) return x.Text;
+                if (x.Is("null")) return null;
+                if (x.Kind == K.Num) return x.Text.Contains('.') || x.Text.Contains('e') || x.Text.Contains('E')
+                    ? double.Parse(x.Text, CultureInfo.InvariantCulture) : (object)long.Parse(x.Text, CultureInfo.InvariantCulture);
+                if (x.Kind == K.Var && !x.Text.StartsWith("@@")) return Bind(x.Text.ToLowerInvariant());
+            }
+            return Eval(t);
+        }
+
+        void RaiseError(List<Tok> expr)
+        {
+            var t = expr;
+            if (t.Count > 0 && t[0].IsOp("(")) t = t.GetRange(1, TSql.Close(t, 0) - 1);
+            var args = TSql.SplitCommas(t, 0, t.Count);
+            string msg = args.Count > 0 ? Values.ToText(Eval(args[0])) : "";
+            int sev = args.Count > 1 ? (int)Values.ToLong(Eval(args[1])) : 16;
+            if (sev > 10) throw new SqlError(50000, msg, (byte)Math.Min(sev, 25));
+            sink.Message(msg);
+        }
+
+        void RunExec(TSql.Exec ex)
+        {
+            string name = ex.Proc;
+            var p = Db.GetProc(s.H, name);
+            if (p == null)
+            {
+                if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase)) { RunExecuteSql(ex); return; }
+                throw new SqlError(2812, "Could not find stored procedure '" + name + "'.");
+            }
+            var args = new List<(string, object, bool, bool)>();
+            foreach (var a in ex.Args)
+            {
+                bool useDefault = a.Value.Count == 1 && a.Value[0].Is("default");
+                if (a.Output && !(a.Value.Count == 1 && a.Value[0].Kind == K.Var)) throw SqlError.Syntax("OUTPUT");
+                args.Add((a.Name, useDefault ? null : LiteralValue(a.Value), a.Output, useDefault));
+            }
+            var outputs = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+            sink.ProcStart();
+            int status = Call(p, args, outputs);
+            // copy OUTPUT values back to the caller's variables
+            int pos = 0;
+            foreach (var a in ex.Args)
+            {
+                string pname = a.Name ?? (pos < p.Params.Count ? p.Params[pos].Name : null);
+                pos++;
+                if (a.Output && pname != null && outputs.TryGetValue(pname, out var val))
+                {
+                    var v = Vars[a.Value[0].Text.ToLowerInvariant()];
+                    v.Value = Values.Coerce(val, v.Type);
+                }
+            }
+            if (ex.ResultVar != null)
+            {
+                var v = Vars.TryGetValue(ex.ResultVar, out var x) ? x : throw new SqlError(137, "Must declare the scalar variable \"" + ex.ResultVar + "\".", 15);
+                v.Value = Values.Coerce((long)status, v.Type);
+            }
+            sink.ProcEnd(status);
+        }
+
+        void RunExecuteSql(TSql.Exec ex)
+        {
+            if (ex.Args.Count == 0) throw new SqlError(201, "Procedure or function 'sp_executesql' expects parameter '@statement', which was not supplied.");
+            string stmt = Values.ToText(LiteralValue(ex.Args[0].Value));
+            string decl = ex.Args.Count > 1 ? Values.ToText(LiteralValue(ex.Args[1].Value)) : null;
+            var child = new Executor(s, sink, depth + 1);
+            var declared = ParseParamDecl(decl);
+            foreach (var (n, t, _) in declared) child.Declare(n, t, null);
+            for (int k = 2; k < ex.Args.Count; k++)
+            {
+                var a = ex.Args[k];
+                string n = a.Name ?? (k - 2 < declared.Count ? declared[k - 2].Name : throw new SqlError(8144, "Too many arguments for sp_executesql."));
+                var v = child.Vars.TryGetValue(n, out var x) ? x : throw new SqlError(8145, n + " is not a parameter for procedure sp_executesql.");
+                v.Value = Values.Coerce(LiteralValue(a.Value), v.Type);
+            }
+            sink.ProcStart();
+            bool noCount = s.NoCount;
+            int status;
+            try { status = child.RunBatch(stmt); }
+            finally { s.NoCount = noCount; }
+            sink.ProcEnd(status);
+        }
+
+        public static List<(string Name, SqlType Type, bool Output)> ParseParamDecl(string decl)
+        {
+            var list = new List<(string, SqlType, bool)>();
+            if (string.IsNullOrWhiteSpace(decl)) return list;
+            var t = TSql.Lex(decl);
+            foreach (var part in TSql.SplitCommas(t, 0, t.Count))
+            {
+                if (part.Count < 2 || part[0].Kind != K.Var) throw SqlError.Syntax(part.Count > 0 ? part[0].Text : ",");
+                int i = 1;
+                if (part[i].Is("as")) i++;
+                var ty = SqlType.Parse(part, ref i);
+                bool output = i < part.Count && (part[i].Is("output") || part[i].Is("out"));
+                list.Add((part[0].Text, ty, output));
+            }
+            return list;
+        }
+
+        void RunTran(TSql.Tran tr)
+        {
+            switch (tr.Kind)
+            {
+                case "begin":
+                    {
+                        bool fresh = s.TxId == 0;
+                        long id = s.Begin(true);
+                        if (fresh) sink.TranChange(8, id, 0);
+                        break;
+                    }
+                case "commit":
+                    {
+                        long id = s.Commit(false);
+                        if (id != 0) sink.TranChange(9, 0, id);
+                        break;
+                    }
+                case "rollback":
+                    {
+                        long id = s.Rollback();
+                        sink.TranChange(10, 0, id);
+                        break;
+                    }
+                default: throw new SqlError(50000, "SAVE TRANSACTION is not supported by this SQL Server stand-in.");
+            }
+            sink.Done(CmdOther, 0, false);
+        }
+
+        // ------------------------------------------------------------ DDL
+        void RunDdl(TSql.Ddl ddl)
+        {
+            var t = ddl.T;
+            string sql;
+            switch (ddl.Kind)
+            {
+                case "table": sql = CreateTable(t); break;
+                case "view":
+                    {
+                        int i = 2;
+                        if (t[0].Is("alter")) throw new SqlError(50000, "ALTER VIEW is not supported by this SQL Server stand-in.");
+                        string name = TSql.ReadObjectName(t, ref i);
+                        string cols = "";
+                        if (t[i].IsOp("("))
+                        {
+                            int c = TSql.Close(t, i);
+                            cols = " (" + string.Join(", ", TSql.SplitCommas(t, i + 1, c).Select(p => TSql.QuoteId(p[0].Text))) + ")";
+                            i = c + 1;
+                        }
+                        while (i < t.Count && !t[i].Is("as")) i++;
+                        if (i >= t.Count) throw SqlError.Syntax(name);
+                        var body = t.Skip(i + 1).Where(x => !x.IsOp(";")).ToList();
+                        sql = "CREATE VIEW " + TSql.QuoteId(name) + cols + " AS " + Translate.Statement(body, this, null);
+                        break;
+                    }
+                case "truncate":
+                    {
+                        int i = 2;
+                        sql = "DELETE FROM " + TSql.QuoteId(TSql.ReadObjectName(t, ref i));
+                        break;
+                    }
+                case "drop":
+                    {
+                        int i = 1;
+                        string what = t[i++].Text.ToLowerInvariant();
+                        bool ifExists = false;
+                        if (i + 1 < t.Count && t[i].Is("if") && t[i + 1].Is("exists")) { ifExists = true; i += 2; }
+                        var names = new List<string>();
+                        while (i < t.Count) { names.Add(TSql.ReadObjectName(t, ref i)); if (i < t.Count && t[i].IsOp(",")) i++; else break; }
+                        foreach (var n in names)
+                        {
+                            if (what is "procedure" or "proc")
+                            {
+                                if (!s.Retry(() => Db.DropProc(s.H, n)) && !ifExists) throw new SqlError(3701, "Cannot drop the procedure '" + n + "', because it does not exist or you do not have permission.", 11);
+                            }
+                            else if (what is "table" or "view" or "index")
+                                s.Exec("DROP " + what.ToUpperInvariant() + (ifExists ? " IF EXISTS " : " ") + TSql.QuoteId(n));
+                            else throw SqlError.Syntax(what);
+                        }
+                        Db.SchemaChanged();
+                        sink.Done(CmdOther, 0, false);
+                        return;
+                    }
+                default:
+                    {
+                        // CREATE [UNIQUE] [CLUSTERED|NONCLUSTERED] INDEX name ON table (cols); ALTER TABLE t ADD col type
+                        int i = 1;
+                        if (t[0].Is("create"))
+                        {
+                            bool unique = false;
+                            while (i < t.Count && (t[i].Is("unique") || t[i].Is("clustered") || t[i].Is("nonclustered"))) { if (t[i].Is("unique")) unique = true; i++; }
+                            if (i < t.Count && t[i].Is("index"))
+                            {
+                                i++;
+                                string iname = t[i++].Text;
+                                if (!t[i++].Is("on")) throw SqlError.Syntax(iname);
+                                string table = TSql.ReadObjectName(t, ref i);
+                                int c = TSql.Close(t, i);
+                                var cols = TSql.SplitCommas(t, i + 1, c).Select(p => TSql.QuoteId(p[0].Text) + (p.Count > 1 && p[1].Is("desc") ? " DESC" : ""));
+                                sql = "CREATE " + (unique ? "UNIQUE " : "") + "INDEX " + TSql.QuoteId(table + "_" + iname) + " ON " + TSql.QuoteId(table) + " (" + string.Join(", ", cols) + ")";
+                                break;
+                            }
+                        }
+                        if (t[0].Is("alter") && t.Count > 4 && t[1].Is("table"))
+                        {
+                            i = 2;
+                            string table = TSql.ReadObjectName(t, ref i);
+                            if (i < t.Count && t[i].Is("add"))
+                            {
+                                var defs = TSql.SplitCommas(t, i + 1, t.Count).Select(p => ColumnDef(p, out _, out _, out _)).ToList();
+                                foreach (var d in defs) s.Exec("ALTER TABLE " + TSql.QuoteId(table) + " ADD COLUMN " + d.Sql);
+                                Db.SchemaChanged();
+                                sink.Done(CmdOther, 0, false);
+                                return;
+                            }
+                        }
+                        throw new SqlError(50000, "This statement is not supported by this SQL Server stand-in: " + string.Join(" ", t.Take(6)) + " ...");
+                    }
+            }
+            if (Program.Verbose) Console.Error.WriteLine("  -> " + sql);
+            s.Exec(sql);
+            Db.SchemaChanged();
+            sink.Done(CmdOther, 0, false);
+        }
+
+        sealed class ColDef { public string Name; public SqlType Type; public bool NotNull, Identity, Pk, Unique; public string Default; public string Sql; }
+
+        string CreateTable(List<Tok> t)
+        {
+            int i = 2;
+            string table = TSql.ReadObjectName(t, ref i);
+            if (i >= t.Count || !t[i].IsOp("(")) throw SqlError.Syntax(table);
+            int close = TSql.Close(t, i);
+            var cols = new List<ColDef>();
+            List<string> pk = null;
+            var uniques = new List<List<string>>();
+            foreach (var item in TSql.SplitCommas(t, i + 1, close))
+            {
+                if (item.Count == 0) continue;
+                int k = 0;
+                if (item[0].Is("constraint")) k = 2;
+                if (item[k].Is("primary") || item[k].Is("unique"))
+                {
+                    bool isPk = item[k].Is("primary");
+                    k += isPk ? 2 : 1;
+                    while (k < item.Count && (item[k].Is("clustered") || item[k].Is("nonclustered"))) k++;
+                    if (k >= item.Count || !item[k].IsOp("(")) throw SqlError.Syntax(item[k - 1].Text);
+                    int c = TSql.Close(item, k);
+                    var names = TSql.SplitCommas(item, k + 1, c).Select(p => p[0].Text).ToList();
+                    if (isPk) pk = names; else uniques.Add(names);
+                    continue;
+                }
+                if (item[k].Is("foreign") || item[k].Is("check") || item[k].Is("index")) continue;
+                var cd = ColumnDef(item, out bool colPk, out bool ident, out _);
+                if (colPk) pk = new List<string> { cd.Name };
+                cols.Add(cd);
+            }
+            var identity = cols.FirstOrDefault(c => c.Identity);
+            var parts = new List<string>();
+            foreach (var c in cols)
+            {
+                bool inPk = pk != null && pk.Any(p => p.Equals(c.Name, StringComparison.OrdinalIgnoreCase));
+                if (c == identity && c.Type.IsInteger)
+                {
+                    parts.Add(TSql.QuoteId(c.Name) + " INTEGER PRIMARY KEY AUTOINCREMENT");
+                    continue;
+                }
+                var sb = new StringBuilder(TSql.QuoteId(c.Name) + " " + c.Type.Decl());
+                if (c.NotNull || inPk) sb.Append(" NOT NULL");
+                if (c.Default != null) sb.Append(" DEFAULT (" + c.Default + ")");
+                if (c.Type.IsText) sb.Append(" COLLATE NOCASE");
+                if (c.Unique) sb.Append(" UNIQUE");
+                parts.Add(sb.ToString());
+            }
+            if (pk != null)
+            {
+                bool pkIsIdentity = identity != null && identity.Type.IsInteger && pk.Count == 1 && pk[0].Equals(identity.Name, StringComparison.OrdinalIgnoreCase);
+                if (!pkIsIdentity)
+                    parts.Add((identity != null && identity.Type.IsInteger ? "UNIQUE (" : "PRIMARY KEY (") + string.Join(", ", pk.Select(TSql.QuoteId)) + ")");
+            }
+            foreach (var u in uniques) parts.Add("UNIQUE (" + string.Join(", ", u.Select(TSql.QuoteId)) + ")");
+            return "CREATE TABLE " + TSql.QuoteId(table) + " (\n  " + string.Join(",\n  ", parts) + "\n)";
+        }
+
+        ColDef ColumnDef(List<Tok> item, out bool isPk, out bool identity, out bool unique)
+        {
+            isPk = identity = unique = false;
+            var cd = new ColDef { Name = item[0].Text };
+            int k = 1;
+            if (k < item.Count && item[k].Is("as")) throw new SqlError(50000, "Computed columns are not supported by this SQL Server stand-in (" + cd.Name + ").");
+            cd.Type = SqlType.Parse(item, ref k);
+            while (k < item.Count)
+            {
+                var x = item[k];
+                if (x.Is("null")) k++;
+                else if (x.Is("not") && k + 1 < item.Count && item[k + 1].Is("null")) { cd.NotNull = true; k += 2; }
+                else if (x.Is("identity")) { identity = cd.Identity = true; k++; if (k < item.Count && item[k].IsOp("(")) k = TSql.Close(item, k) + 1; }
+                else if (x.Is("constraint")) k += 2;
+                else if (x.Is("default"))
+                {
+                    k++;
+                    List<Tok> d;
+                    if (k < item.Count && item[k].IsOp("(")) { int c = TSql.Close(item, k); d = item.GetRange(k + 1, c - k - 1); k = c + 1; }
+                    else
+                    {
+                        int s0 = k;
+                        if (item[k].IsOp("-") || item[k].IsOp("+")) k++;
+                        k++;
+                        if (k < item.Count && item[k].IsOp("(")) k = TSql.Close(item, k) + 1;   // getdate()
+                        d = item.GetRange(s0, k - s0);
+                    }
+                    while (d.Count > 2 && d[0].IsOp("(") && TSql.Close(d, 0) == d.Count - 1) d = d.GetRange(1, d.Count - 2);
+                    if (d.Count == 1 && d[0].Kind == K.Str && cd.Type.IsDateTime) cd.Default = TSql.Quote(Values.DateToText(Values.ParseDate(d[0].Text)));
+                    else if (d.Count == 1 && d[0].Kind == K.Str && cd.Type.IsBit) cd.Default = Values.ToBit(d[0].Text) ? "1" : "0";
+                    else cd.Default = Translate.Expression(d, this, null);
+                }
+                else if (x.Is("primary")) { isPk = cd.Pk = true; k += 2; while (k < item.Count && (item[k].Is("clustered") || item[k].Is("nonclustered"))) k++; }
+                else if (x.Is("unique")) { unique = cd.Unique = true; k++; while (k < item.Count && (item[k].Is("clustered") || item[k].Is("nonclustered"))) k++; }
+                else if (x.Is("collate")) k += 2;
+                else if (x.Is("check")) { k++; if (k < item.Count && item[k].IsOp("(")) k = TSql.Close(item, k) + 1; }
+                else if (x.Is("references")) break;
+                else if (x.Is("rowguidcol") || x.Is("sparse")) k++;
+                else throw SqlError.Syntax(x.Text);
+            }
+            var sb = new StringBuilder(TSql.QuoteId(cd.Name) + " " + cd.Type.Decl());
+            if (cd.NotNull) sb.Append(" NOT NULL");
+            if (cd.Default != null) sb.Append(" DEFAULT (" + cd.Default + ")");
+            if (cd.Type.IsText) sb.Append(" COLLATE NOCASE");
+            cd.Sql = sb.ToString();
+            return cd;
+        }
+    }
+}

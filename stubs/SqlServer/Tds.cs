@@ -1,0 +1,869 @@
+// Stand-in for Microsoft SQL Server (for testing and running the library here; not the real product).
+// Tds.cs: the TDS 7.x protocol (MS-TDS): packets, PRELOGIN, LOGIN7, SQL batch, RPC (by name and sp_executesql),
+// transaction-manager requests, attention; the token stream written back (COLMETADATA, ROW, DONE*, ERROR, ...).
+
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Sockets;
+using System.Numerics;
+using System.Text;
+
+namespace SqlServerStandIn
+{
+    public sealed class TdsConnection
+    {
+        const byte PktSqlBatch = 0x01, PktRpc = 0x03, PktReply = 0x04, PktAttention = 0x06, PktLogin7 = 0x10, PktTm = 0x0E, PktPrelogin = 0x12;
+        static int nextSpid = 51;
+        public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };   // SQL_Latin1_General_CP1_CI_AS
+
+        readonly TcpClient client;
+        readonly NetworkStream stream;
+        readonly int spid;
+        Session session;
+        int packetSize = 4096;
+        byte packetId;
+        public uint TdsVersion = 0x74000004;
+        public bool Yukon => (TdsVersion >> 24) >= 0x72;                      // TDS 7.2+: ALL_HEADERS, 8-byte row counts, PLP
+        public bool HasCollation => (TdsVersion >> 24) >= 0x71;
+
+        public TdsConnection(TcpClient c)
+        {
+            client = c;
+            stream = c.GetStream();
+            spid = System.Threading.Interlocked.Increment(ref nextSpid);
+        }
+
+        /// <summary>Messages are read on their own thread, so that an ATTENTION (cancel, command timeout) can stop the
+        /// request that is running; requests are handled in order on the connection's thread.</summary>
+        public void Run()
+        {
+            var inbox = new System.Collections.Concurrent.BlockingCollection<(byte Type, byte Status, byte[] Data)>();
+            var reader = new System.Threading.Thread(() =>
+            {
+                try
+                {
+                    while (true)
+                    {
+                        var m = ReadMessage();
+                        if (m.Item3 == null) break;
+                        if (m.Item1 == PktAttention) { if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] ATTENTION " + DateTime.Now.ToString("HH:mm:ss.fff")); session?.Cancel(); }
+                        inbox.Add(m);
+                    }
+                }
+                catch (Exception) { }
+                finally { inbox.CompleteAdding(); }
+            }) { IsBackground = true, Name = "tds-read" };
+            reader.Start();
+            try
+            {
+                foreach (var (type, status, data) in inbox.GetConsumingEnumerable())
+                {
+                    if ((status & 0x18) != 0 && session != null && type != PktAttention)
+                    {
+                        if ((status & 0x08) != 0) session.Reset();
+                        session.NoCount = false;
+                    }
+                    switch (type)
+                    {
+                        case PktPrelogin: Prelogin(data); break;
+                        case PktLogin7: if (!Login(data)) return; break;
+                        case PktSqlBatch: Batch(data); break;
+                        case PktRpc: Rpc(data); break;
+                        case PktTm: Tm(data); break;
+                        case PktAttention:
+                            {
+                                if (session != null) session.Cancelled = false;
+                                var w = new TdsWriter(this);
+                                w.DoneToken(0xFD, 0x0020, 0, 0);
+                                Send(w.ToArray());
+                                break;
+                            }
+                        default:
+                            {
+                                var w = new TdsWriter(this);
+                                w.Error(new SqlError(50000, "Unsupported TDS packet type 0x" + type.ToString("X2") + "."));
+                                w.FinishBatch();
+                                Send(w.ToArray());
+                                break;
+                            }
+                    }
+                }
+            }
+            catch (IOException) { }
+            catch (SocketException) { }
+            catch (ObjectDisposedException) { }
+            catch (Exception e) { Console.Error.WriteLine("[sqlserver] connection " + spid + " failed: " + e); }
+            finally
+            {
+                try { session?.Close(); } catch (Exception e) { Console.Error.WriteLine("[sqlserver] reset failed: " + e.Message); }
+                client.Close();
+            }
+        }
+
+        // ------------------------------------------------------------------ packets
+        (byte, byte, byte[]) ReadMessage()
+        {
+            var ms = new MemoryStream();
+            byte type = 0, status = 0, firstStatus = 0;
+            bool first = true;
+            var hdr = new byte[8];
+            do
+            {
+                if (!ReadExact(hdr, 8)) return (0, 0, null);
+                type = hdr[0];
+                status = hdr[1];
+                if (first) { firstStatus = status; first = false; }
+                int len = (hdr[2] << 8) | hdr[3];
+                if (len < 8) throw new IOException("bad TDS packet length");
+                var body = new byte[len - 8];
+                if (!ReadExact(body, body.Length)) return (0, 0, null);
+                ms.Write(body, 0, body.Length);
+                if (type == PktAttention) break;
+            } while ((status & 0x01) == 0);
+            return (type, firstStatus, ms.ToArray());
+        }
+
+        bool ReadExact(byte[] buf, int n)
+        {
+            int got = 0;
+            while (got < n)
+            {
+                int r = stream.Read(buf, got, n - got);
+                if (r <= 0) return false;
+                got += r;
+            }
+            return true;
+        }
+
+        public void Send(byte[] data, byte type = PktReply)
+        {
+            int max = packetSize - 8, pos = 0;
+            var pkt = new byte[packetSize];
+            do
+            {
+                int n = Math.Min(max, data.Length - pos);
+                bool last = pos + n >= data.Length;
+                pkt[0] = type;
+                pkt[1] = (byte)(last ? 0x01 : 0x00);
+                pkt[2] = (byte)((n + 8) >> 8); pkt[3] = (byte)(n + 8);
+                pkt[4] = (byte)(spid >> 8); pkt[5] = (byte)spid;
+                pkt[6] = ++packetId; pkt[7] = 0;
+                Buffer.BlockCopy(data, pos, pkt, 8, n);
+                stream.Write(pkt, 0, n + 8);
+                pos += n;
+            } while (pos < data.Length);
+            stream.Flush();
+        }
+
+        // ------------------------------------------------------------------ PRELOGIN / LOGIN7
+        void Prelogin(byte[] d)
+        {
+            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] PRELOGIN " + Convert.ToHexString(d));
+            var opts = new List<(byte Token, byte[] Data)>
+            {
+                (0x00, new byte[] { 11, 0, 0x08, 0x34, 0, 0 }),   // VERSION 11.0.2100
+                (0x01, new byte[] { 0x02 }),                       // ENCRYPTION: NOT_SUP
+                (0x02, new byte[] { 0x00 }),                       // INSTOPT: instance name accepted
+                (0x03, new byte[0]),                               // THREADID
+                (0x04, new byte[] { 0x00 }),                       // MARS off
+            };
+            var ms = new MemoryStream();
+            int offset = opts.Count * 5 + 1;
+            foreach (var (tok, data) in opts)
+            {
+                ms.WriteByte(tok);
+                ms.WriteByte((byte)(offset >> 8)); ms.WriteByte((byte)offset);
+                ms.WriteByte((byte)(data.Length >> 8)); ms.WriteByte((byte)data.Length);
+                offset += data.Length;
+            }
+            ms.WriteByte(0xFF);
+            foreach (var (_, data) in opts) ms.Write(data, 0, data.Length);
+            Send(ms.ToArray());
+        }
+
+        static string LoginString(byte[] d, int at)
+        {
+            int ib = d[at] | (d[at + 1] << 8), cch = d[at + 2] | (d[at + 3] << 8);
+            if (cch == 0 || ib + cch * 2 > d.Length) return "";
+            return Encoding.Unicode.GetString(d, ib, cch * 2);
+        }
+
+        bool Login(byte[] d)
+        {
+            uint ver = BitConverter.ToUInt32(d, 4);
+            int reqPacket = BitConverter.ToInt32(d, 8);
+            byte flags3 = d[27];
+            string user = LoginString(d, 40), app = LoginString(d, 48), catalog = LoginString(d, 68);
+            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] LOGIN7 tds=0x" + ver.ToString("X8") + " packet=" + reqPacket + " user=" + user + " app=" + app + " db=" + catalog + " flags3=0x" + flags3.ToString("X2"));
+            // answer in the version the client asked for (at most 7.4)
+            TdsVersion = (ver >> 24) switch
+            {
+                >= 0x74 => 0x74000004,
+                0x73 => ver == 0x730A0003 ? 0x730A0003u : 0x730B0003u,
+                0x72 => 0x72090002,
+                0x71 => 0x71000001,
+                _ => 0x70000000
+            };
+            var w = new TdsWriter(this);
+            try
+            {
+                var db = Database.Get(catalog);
+                session = new Session { Db = db, Spid = spid, Conn = db.Connect() };
+                w.EnvString(1, db.Name, "master");
+                w.Info(5701, "Changed database context to '" + db.Name + "'.");
+                if (HasCollation) w.EnvBytes(7, Collation, Array.Empty<byte>());
+                w.EnvString(2, "us_english", "");
+                w.Info(5703, "Changed language setting to us_english.");
+                w.LoginAck(TdsVersion);
+                if (reqPacket >= 512 && reqPacket <= 32767) packetSize = reqPacket;
+                w.EnvString(4, packetSize.ToString(), "4096");
+                if ((flags3 & 0x10) != 0) w.FeatureExtAck();
+                w.DoneToken(0xFD, 0, 0, 0);
+                Send(w.ToArray());
+                return true;
+            }
+            catch (SqlError e)
+            {
+                Console.Error.WriteLine("[sqlserver] login to '" + catalog + "' refused: " + e.Message);
+                w.Error(e);
+                w.DoneToken(0xFD, 0x0002, 0, 0);
+                Send(w.ToArray());
+                return false;
+            }
+        }
+
+        // ------------------------------------------------------------------ requests
+        /// <summary>Skips ALL_HEADERS (TDS 7.2+); returns the offset after it.</summary>
+        int SkipHeaders(byte[] d)
+        {
+            if (!Yukon || d.Length < 4) return 0;
+            int total = BitConverter.ToInt32(d, 0);
+            return total >= 4 && total <= d.Length ? total : 0;
+        }
+
+        void Batch(byte[] d)
+        {
+            int pos = SkipHeaders(d);
+            string text = Encoding.Unicode.GetString(d, pos, d.Length - pos);
+            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] BATCH " + text);
+            var w = new TdsWriter(this);
+            Execute(w, () => new Executor(session, w).RunBatch(text));
+            w.FinishBatch();
+            Send(w.ToArray());
+            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] batch done " + DateTime.Now.ToString("HH:mm:ss.fff"));
+        }
+
+        /// <summary>Runs a request with the database held; errors become ERROR tokens.</summary>
+        bool Execute(TdsWriter w, Action body)
+        {
+            if (session == null) { w.Error(new SqlError(18456, "Login failed: no LOGIN7 before the request.", 14)); return false; }
+            try
+            {
+                session.Enter();
+                try { body(); }
+                finally { session.Leave(); }
+                return true;
+            }
+            catch (SqlError e)
+            {
+                if (Program.Verbose || e.Number == 50000) Console.Error.WriteLine("[" + spid + "] error " + e.Number + ": " + e.Message);
+                w.Error(e);
+            }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("[" + spid + "] internal error: " + e);
+                w.Error(new SqlError(50000, "Internal error in the SQL Server stand-in: " + e.Message));
+            }
+            return false;
+        }
+
+        sealed class RpcParam { public string Name; public byte Status; public SqlType Type; public object Value; }
+
+        void Rpc(byte[] d)
+        {
+            var r = new Reader(d, SkipHeaders(d));
+            var w = new TdsWriter(this);
+            while (r.Pos < d.Length)
+            {
+                int nameLen = r.U16();
+                string name;
+                if (nameLen == 0xFFFF)
+                {
+                    int id = r.U16();
+                    name = id switch
+                    {
+                        10 => "sp_executesql", 11 => "sp_prepare", 12 => "sp_execute", 13 => "sp_prepexec", 15 => "sp_unprepare",
+                        1 => "sp_cursor", 2 => "sp_cursoropen", 9 => "sp_cursorclose", _ => "procid " + id
+                    };
+                }
+                else name = r.UcS2(nameLen);
+                r.U16();   // option flags
+                var ps = new List<RpcParam>();
+                while (r.Pos < d.Length && !(r.Peek() == 0x80 || r.Peek() == 0xFF || r.Peek() == 0xFE))
+                {
+                    var p = new RpcParam { Name = r.UcS2(r.U8()), Status = r.U8() };
+                    (p.Type, p.Value) = r.TypedValue();
+                    ps.Add(p);
+                }
+                bool last = r.Pos >= d.Length;
+                if (!last) r.U8();
+                if (Program.Verbose)
+                    Console.Error.WriteLine("[" + spid + "] RPC " + name + " " + string.Join(", ", ps.Select(p => p.Name + (p.Status != 0 ? "[" + p.Status + "]" : "") + "=" + Show(p.Value))));
+                RunRpc(w, name, ps, last);
+            }
+            Send(w.ToArray());
+        }
+
+        static string Show(object v) => v == null ? "NULL" : v is string s ? "'" + (s.Length > 200 ? s.Substring(0, 200) + "..." : s) + "'" : v is DateTime dt ? Values.DateToText(dt) : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
+
+        void RunRpc(TdsWriter w, string name, List<RpcParam> ps, bool last)
+        {
+            int status = 0;
+            var outs = new List<(int Ordinal, string Name, SqlType Type, object Value)>();
+            w.ProcDepth = 1;
+            bool ok = Execute(w, () =>
+            {
+                string proc = name.Trim();
+                if (proc.StartsWith("[")) proc = proc.Trim('[', ']');
+                proc = proc.Replace("[", "").Replace("]", "");
+                if (proc.Contains('.')) proc = proc.Substring(proc.LastIndexOf('.') + 1);
+                if (proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
+                {
+                    if (ps.Count == 0) throw new SqlError(201, "Procedure or function 'sp_executesql' expects parameter '@statement', which was not supplied.");
+                    string stmt = Values.ToText(Values.FromClr(ps[0].Value));
+                    var decl = Executor.ParseParamDecl(ps.Count > 1 ? Values.ToText(Values.FromClr(ps[1].Value)) : null);
+                    var ex = new Executor(session, w, 1);
+                    foreach (var (n, t, _) in decl) ex.Declare(n, t, null);
+                    for (int k = 2; k < ps.Count; k++)
+                    {
+                        string pn = string.IsNullOrEmpty(ps[k].Name) ? (k - 2 < decl.Count ? decl[k - 2].Name : null) : ps[k].Name;
+                        var v = pn != null && ex.Vars.TryGetValue(pn, out var x) ? x : throw new SqlError(8145, (pn ?? "#" + k) + " is not a parameter for procedure sp_executesql.");
+                        v.Value = Values.Coerce(Values.FromClr(ps[k].Value), v.Type);
+                    }
+                    bool noCount = session.NoCount;   // SET options made inside sp_executesql end with it
+                    try { status = ex.RunBatch(stmt); }
+                    finally { session.NoCount = noCount; }
+                    for (int k = 2; k < ps.Count; k++)
+                        if ((ps[k].Status & 1) != 0)
+                        {
+                            string pn = string.IsNullOrEmpty(ps[k].Name) ? decl[k - 2].Name : ps[k].Name;
+                            var v = ex.Vars[pn.ToLowerInvariant()];
+                            outs.Add((k, ps[k].Name, v.Type, v.Value));
+                        }
+                    return;
+                }
+                if (proc.Equals("sp_reset_connection", StringComparison.OrdinalIgnoreCase)) return;
+                var p = session.Db.GetProc(session.H, proc) ?? throw new SqlError(2812, "Could not find stored procedure '" + proc + "'.");
+                var args = ps.Select(x => (x.Name, Values.FromClr(x.Value), (x.Status & 1) != 0, (x.Status & 2) != 0)).ToList();
+                var outputs = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+                status = new Executor(session, w).Call(p, args, outputs);
+                for (int k = 0; k < ps.Count; k++)
+                {
+                    if ((ps[k].Status & 1) == 0) continue;
+                    string pn = string.IsNullOrEmpty(ps[k].Name) ? p.Params[k].Name : ps[k].Name;
+                    if (!pn.StartsWith("@")) pn = "@" + pn;
+                    var pp = p.Params.First(x => x.Name.Equals(pn, StringComparison.OrdinalIgnoreCase));
+                    outputs.TryGetValue(pp.Name, out var val);
+                    outs.Add((k, ps[k].Name, pp.Type, val));
+                }
+            });
+            w.ProcDepth = 0;
+            w.FlushPending();
+            if (ok)
+            {
+                w.ReturnStatus(status);
+                foreach (var o in outs) w.ReturnValue(o.Ordinal, o.Name, o.Type, o.Value);
+            }
+            w.DoneToken(0xFE, (ushort)((last ? 0 : 0x01) | (ok ? 0 : 0x02)), 0xE0, 0);
+        }
+
+        void Tm(byte[] d)
+        {
+            var r = new Reader(d, SkipHeaders(d));
+            var w = new TdsWriter(this);
+            int req = r.U16();
+            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] TM request " + req);
+            Execute(w, () =>
+            {
+                switch (req)
+                {
+                    case 5:   // TM_BEGIN_XACT
+                        {
+                            bool fresh = session.TxId == 0;
+                            long id = session.Begin(false);
+                            if (fresh) w.EnvTran(8, id, 0);
+                            break;
+                        }
+                    case 7:   // TM_COMMIT_XACT
+                    case 8:   // TM_ROLLBACK_XACT
+                        {
+                            if (Yukon && r.Pos < d.Length) r.UcS2(r.U8());   // transaction name
+                            byte flags = r.Pos < d.Length ? r.U8() : (byte)0;
+                            long id = req == 7 ? session.Commit(true) : session.Rollback();
+                            w.EnvTran((byte)(req == 7 ? 9 : 10), 0, id);
+                            if ((flags & 1) != 0) w.EnvTran(8, session.Begin(false), 0);
+                            break;
+                        }
+                    default:
+                        throw new SqlError(50000, "Transaction manager request " + req + " is not supported by this SQL Server stand-in.");
+                }
+            });
+            w.FinishBatch();
+            Send(w.ToArray());
+        }
+    }
+
+    /// <summary>Reads request payloads.</summary>
+    public sealed class Reader
+    {
+        readonly byte[] d;
+        public int Pos;
+        public Reader(byte[] data, int pos) { d = data; Pos = pos; }
+        void Need(int n) { if (Pos + n > d.Length) throw new SqlError(50000, "Malformed TDS request (truncated)."); }
+        public byte Peek() => d[Pos];
+        public byte U8() { Need(1); return d[Pos++]; }
+        public int U16() { Need(2); int v = d[Pos] | (d[Pos + 1] << 8); Pos += 2; return v; }
+        public uint U32() { Need(4); uint v = BitConverter.ToUInt32(d, Pos); Pos += 4; return v; }
+        public ulong U64() { Need(8); ulong v = BitConverter.ToUInt64(d, Pos); Pos += 8; return v; }
+        public byte[] Bytes(int n) { Need(n); var b = new byte[n]; Buffer.BlockCopy(d, Pos, b, 0, n); Pos += n; return b; }
+        public string UcS2(int chars) { Need(chars * 2); var s = Encoding.Unicode.GetString(d, Pos, chars * 2); Pos += chars * 2; return s; }
+
+        byte[] Plp()
+        {
+            ulong total = U64();
+            if (total == 0xFFFFFFFFFFFFFFFF) return null;
+            var ms = new MemoryStream();
+            while (true)
+            {
+                uint n = U32();
+                if (n == 0) break;
+                ms.Write(Bytes((int)n), 0, (int)n);
+            }
+            return ms.ToArray();
+        }
+
+        static long IntOf(byte[] b) => b.Length switch { 1 => b[0], 2 => BitConverter.ToInt16(b, 0), 4 => BitConverter.ToInt32(b, 0), 8 => BitConverter.ToInt64(b, 0), _ => 0 };
+
+        static DateTime DateTimeOf(byte[] b)
+        {
+            if (b.Length == 4) return Values.BaseDate.AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2));
+            int days = BitConverter.ToInt32(b, 0);
+            uint ticks = BitConverter.ToUInt32(b, 4);
+            return Values.BaseDate.AddDays(days).AddMilliseconds(Math.Round(ticks * 10.0 / 3.0));
+        }
+
+        static decimal DecimalOf(byte[] b, int scale)
+        {
+            var mag = new BigInteger(b.Skip(1).ToArray(), isUnsigned: true, isBigEndian: false);
+            decimal v = (decimal)mag;
+            for (int i = 0; i < scale; i++) v /= 10;
+            return b[0] == 0 ? -v : v;
+        }
+
+        static long TimeTicks(byte[] b, int len, int scale)
+        {
+            long v = 0;
+            for (int i = len - 1; i >= 0; i--) v = (v << 8) | b[i];
+            for (int i = scale; i < 7; i++) v *= 10;
+            return v;
+        }
+
+        /// <summary>TYPE_INFO followed by a value (an RPC parameter).</summary>
+        public (SqlType, object) TypedValue()
+        {
+            byte ty = U8();
+            switch (ty)
+            {
+                case 0x1F: return (SqlType.Int, null);
+                case 0x30: return (new SqlType { Name = "tinyint" }, (long)U8());
+                case 0x32: return (SqlType.Bit, U8() != 0);
+                case 0x34: return (new SqlType { Name = "smallint" }, IntOf(Bytes(2)));
+                case 0x38: return (SqlType.Int, IntOf(Bytes(4)));
+                case 0x7F: return (SqlType.BigInt, IntOf(Bytes(8)));
+                case 0x3B: return (new SqlType { Name = "real" }, (double)BitConverter.ToSingle(Bytes(4), 0));
+                case 0x3E: return (SqlType.Float, BitConverter.ToDouble(Bytes(8), 0));
+                case 0x3D: return (SqlType.DateTime, DateTimeOf(Bytes(8)));
+                case 0x3A: return (SqlType.DateTime, DateTimeOf(Bytes(4)));
+                case 0x3C: { var b = Bytes(8); long v = ((long)BitConverter.ToInt32(b, 0) << 32) | BitConverter.ToUInt32(b, 4); return (new SqlType { Name = "money", Precision = 19, Scale = 4 }, v / 10000m); }
+                case 0x7A: return (new SqlType { Name = "smallmoney", Precision = 10, Scale = 4 }, BitConverter.ToInt32(Bytes(4), 0) / 10000m);
+                case 0x26:   // INTN
+                    {
+                        int len = U8(); int n = U8();
+                        var t = len switch { 1 => new SqlType { Name = "tinyint" }, 2 => new SqlType { Name = "smallint" }, 8 => SqlType.BigInt, _ => SqlType.Int };
+                        return (t, n == 0 ? null : (object)(n == 1 ? Bytes(1)[0] : IntOf(Bytes(n))));
+                    }
+                case 0x68: { U8(); int n = U8(); return (SqlType.Bit, n == 0 ? null : (object)(Bytes(n)[0] != 0)); }
+                case 0x6D: { int len = U8(); int n = U8(); return (len == 4 ? new SqlType { Name = "real" } : SqlType.Float, n == 0 ? null : n == 4 ? (double)BitConverter.ToSingle(Bytes(4), 0) : (object)BitConverter.ToDouble(Bytes(8), 0)); }
+                case 0x6F: { U8(); int n = U8(); return (SqlType.DateTime, n == 0 ? null : (object)DateTimeOf(Bytes(n))); }
+                case 0x6E:
+                    {
+                        U8(); int n = U8();
+                        if (n == 0) return (new SqlType { Name = "money", Precision = 19, Scale = 4 }, null);
+                        var b = Bytes(n);
+                        decimal v = n == 4 ? BitConverter.ToInt32(b, 0) / 10000m : (((long)BitConverter.ToInt32(b, 0) << 32) | BitConverter.ToUInt32(b, 4)) / 10000m;
+                        return (new SqlType { Name = "money", Precision = 19, Scale = 4 }, v);
+                    }
+                case 0x6A: case 0x6C: case 0x37: case 0x3F:
+                    {
+                        U8(); int prec = U8(), scale = U8(); int n = U8();
+                        return (new SqlType { Name = "decimal", Precision = prec, Scale = scale }, n == 0 ? null : (object)DecimalOf(Bytes(n), scale));
+                    }
+                case 0x24: { U8(); int n = U8(); return (new SqlType { Name = "uniqueidentifier" }, n == 0 ? null : (object)new Guid(Bytes(n))); }
+                case 0x28: { int n = U8(); if (n == 0) return (SqlType.DateTime, null); var b = Bytes(3); int days = b[0] | (b[1] << 8) | (b[2] << 16); return (SqlType.DateTime, DateTime.MinValue.AddDays(days)); }
+                case 0x29: { int scale = U8(); int n = U8(); if (n == 0) return (SqlType.DateTime, null); var b = Bytes(n); return (SqlType.DateTime, Values.BaseDate.AddTicks(TimeTicks(b, n, scale))); }
+                case 0x2A: case 0x2B:
+                    {
+                        int scale = U8(); int n = U8();
+                        if (n == 0) return (SqlType.DateTime, null);
+                        var b = Bytes(n);
+                        int tlen = n - 3 - (ty == 0x2B ? 2 : 0);
+                        long ticks = TimeTicks(b, tlen, scale);
+                        int days = b[tlen] | (b[tlen + 1] << 8) | (b[tlen + 2] << 16);
+                        return (SqlType.DateTime, DateTime.MinValue.AddDays(days).AddTicks(ticks));
+                    }
+                case 0xE7: case 0xEF: case 0xA7: case 0xAF:
+                    {
+                        int max = U16(); Bytes(5);
+                        bool unicode = ty == 0xE7 || ty == 0xEF;
+                        var t = new SqlType { Name = unicode ? "nvarchar" : "varchar", Length = max == 0xFFFF ? -1 : (unicode ? max / 2 : max) };
+                        byte[] b;
+                        if (max == 0xFFFF) b = Plp();
+                        else { int n = U16(); b = n == 0xFFFF ? null : Bytes(n); }
+                        return (t, b == null ? null : unicode ? Encoding.Unicode.GetString(b) : Program.Ansi.GetString(b));
+                    }
+                case 0xA5: case 0xAD:
+                    {
+                        int max = U16();
+                        byte[] b;
+                        if (max == 0xFFFF) b = Plp();
+                        else { int n = U16(); b = n == 0xFFFF ? null : Bytes(n); }
+                        return (new SqlType { Name = "varbinary", Length = max == 0xFFFF ? -1 : max }, b);
+                    }
+                case 0x63: case 0x23: case 0x22:
+                    {
+                        U32();
+                        if (ty != 0x22) Bytes(5);
+                        uint n = U32();
+                        byte[] b = n == 0xFFFFFFFF ? null : Bytes((int)n);
+                        if (ty == 0x22) return (new SqlType { Name = "varbinary", Length = -1 }, b);
+                        return (SqlType.NVarCharMax, b == null ? null : ty == 0x63 ? Encoding.Unicode.GetString(b) : Program.Ansi.GetString(b));
+                    }
+                case 0xF1:
+                    {
+                        if (U8() != 0) { UcS2(U8()); UcS2(U8()); UcS2(U16()); }
+                        var b = Plp();
+                        return (SqlType.NVarCharMax, b == null ? null : Encoding.Unicode.GetString(b));
+                    }
+            }
+            throw new SqlError(50000, "Parameter data type 0x" + ty.ToString("X2") + " is not supported by this SQL Server stand-in.");
+        }
+    }
+
+    /// <summary>Builds the token stream of one response. The last DONE-kind token written is held back so that it can
+    /// carry DONE_MORE when more tokens follow, and not when it ends the response.</summary>
+    public sealed class TdsWriter : ISink
+    {
+        readonly TdsConnection conn;
+        readonly MemoryStream ms = new MemoryStream();
+        (byte Token, ushort Status, ushort Cmd, long Count)? pending;
+        bool error;
+        public int ProcDepth;
+
+        public TdsWriter(TdsConnection c) { conn = c; }
+        public byte[] ToArray() => ms.ToArray();
+
+        void U8(int v) => ms.WriteByte((byte)v);
+        void U16(int v) { ms.WriteByte((byte)v); ms.WriteByte((byte)(v >> 8)); }
+        void U32(uint v) { U16((int)(v & 0xFFFF)); U16((int)(v >> 16)); }
+        void I32(int v) => U32((uint)v);
+        void U64(ulong v) { U32((uint)v); U32((uint)(v >> 32)); }
+        void Raw(byte[] b) => ms.Write(b, 0, b.Length);
+        void BVarChar(string s) { s ??= ""; if (s.Length > 255) s = s.Substring(0, 255); U8(s.Length); Raw(Encoding.Unicode.GetBytes(s)); }
+        void UsVarChar(string s) { s ??= ""; if (s.Length > 65535) s = s.Substring(0, 65535); U16(s.Length); Raw(Encoding.Unicode.GetBytes(s)); }
+
+        /// <summary>Writes a token whose body is built by fill, prefixed with its USHORT length.</summary>
+        void Sized(byte token, Action fill)
+        {
+            FlushPending();
+            U8(token);
+            long at = ms.Position;
+            U16(0);
+            fill();
+            long end = ms.Position;
+            ms.Position = at;
+            U16((int)(end - at - 2));
+            ms.Position = end;
+        }
+
+        public void FlushPending()
+        {
+            if (pending is { } p) { pending = null; DoneToken(p.Token, (ushort)(p.Status | 0x01), p.Cmd, p.Count); }
+        }
+
+        public void DoneToken(byte token, ushort status, ushort cmd, long count)
+        {
+            FlushPending();
+            U8(token); U16(status); U16(cmd);
+            if (conn.Yukon) U64((ulong)count); else U32((uint)count);
+        }
+
+        public void FinishBatch()
+        {
+            ushort err = (ushort)(error ? 0x02 : 0);
+            if (pending is { } p && p.Token == 0xFD) { pending = null; DoneToken(0xFD, (ushort)(p.Status | err), p.Cmd, p.Count); }
+            else DoneToken(0xFD, err, 0, 0);
+        }
+
+        // ---- ISink
+        public void Done(ushort curCmd, long count, bool hasCount)
+        {
+            FlushPending();
+            pending = (ProcDepth > 0 ? (byte)0xFF : (byte)0xFD, (ushort)(hasCount ? 0x10 : 0), curCmd, hasCount ? count : 0);
+        }
+
+        public void ProcStart() => ProcDepth++;
+
+        public void ProcEnd(int status)
+        {
+            ProcDepth--;
+            if (ProcDepth == 0)
+            {
+                ReturnStatus(status);
+                FlushPending();
+                pending = (0xFE, 0, 0xE0, 0);
+            }
+        }
+
+        public void Message(string text) => Info(0, text);
+
+        public void TranChange(byte type, long newId, long oldId) => EnvTran(type, newId, oldId);
+
+        public void Result(List<Column> cols, List<object[]> rows)
+        {
+            FlushPending();
+            var wire = cols.Select(c => Wire.Of(c.Type, conn.Yukon)).ToList();
+            U8(0x81);
+            U16(cols.Count);
+            for (int i = 0; i < cols.Count; i++)
+            {
+                if (conn.Yukon) U32(0); else U16(0);
+                U16(0x0009);   // nullable, updateability unknown
+                TypeInfo(wire[i]);
+                BVarChar(cols[i].Name);
+            }
+            foreach (var row in rows)
+            {
+                U8(0xD1);
+                for (int i = 0; i < cols.Count; i++) Value(wire[i], row[i]);
+            }
+        }
+
+        // ---- tokens
+        public void Error(SqlError e) { error = true; Message(0xAA, e.Number, e.Class, e.Message); }
+        public void Info(int number, string text) => Message(0xAB, number, 0, text);
+
+        void Message(byte token, int number, byte cls, string text)
+        {
+            Sized(token, () =>
+            {
+                I32(number); U8(1); U8(cls);
+                UsVarChar(text);
+                BVarChar("STANDIN");
+                BVarChar("");
+                if (conn.Yukon) I32(1); else U16(1);
+            });
+        }
+
+        public void EnvString(byte type, string newValue, string oldValue) => Sized(0xE3, () => { U8(type); BVarChar(newValue); BVarChar(oldValue); });
+
+        public void EnvBytes(byte type, byte[] newValue, byte[] oldValue) => Sized(0xE3, () => { U8(type); U8(newValue.Length); Raw(newValue); U8(oldValue.Length); Raw(oldValue); });
+
+        public void EnvTran(byte type, long newId, long oldId) =>
+            EnvBytes(type, newId != 0 ? BitConverter.GetBytes(newId) : Array.Empty<byte>(), oldId != 0 ? BitConverter.GetBytes(oldId) : Array.Empty<byte>());
+
+        public void LoginAck(uint version)
+        {
+            uint v = version == 0x70000000 ? 0x07000000 : version;
+            Sized(0xAD, () =>
+            {
+                U8(1);
+                U8((int)(v >> 24)); U8((int)(v >> 16)); U8((int)(v >> 8)); U8((int)v);
+                BVarChar("Microsoft SQL Server");
+                U8(11); U8(0); U8(0x08); U8(0x34);
+            });
+        }
+
+        public void FeatureExtAck() { FlushPending(); U8(0xAE); U8(0xFF); }
+
+        public void ReturnStatus(int status) { FlushPending(); U8(0x79); I32(status); }
+
+        public void ReturnValue(int ordinal, string name, SqlType type, object value)
+        {
+            FlushPending();
+            var w = Wire.Of(type, conn.Yukon);
+            U8(0xAC);
+            U16(ordinal);
+            BVarChar(string.IsNullOrEmpty(name) ? "" : (name.StartsWith("@") ? name : "@" + name));
+            U8(0x01);
+            if (conn.Yukon) U32(0); else U16(0);
+            U16(0x0001);
+            TypeInfo(w);
+            Value(w, value);
+        }
+
+        void TypeInfo(Wire w)
+        {
+            U8(w.Type);
+            switch (w.Type)
+            {
+                case Wire.IntN: case Wire.BitN: case Wire.FltN: case Wire.DateTimeN: case Wire.MoneyN: U8(w.Len); break;
+                case Wire.DecimalN: U8(w.Len); U8(w.Precision); U8(w.Scale); break;
+                case Wire.NVarChar: case Wire.NChar:
+                    U16(w.Len);
+                    if (conn.HasCollation) Raw(TdsConnection.Collation);
+                    break;
+                case Wire.VarBinary: U16(w.Len); break;
+            }
+        }
+
+        void Value(Wire w, object v)
+        {
+            switch (w.Type)
+            {
+                case Wire.IntN:
+                    if (v == null) { U8(0); return; }
+                    {
+                        long l = Values.ToLong(v, w.Len == 8 ? "bigint" : "int");
+                        U8(w.Len);
+                        for (int i = 0; i < w.Len; i++) U8((int)(l >> (8 * i)));
+                        return;
+                    }
+                case Wire.BitN:
+                    if (v == null) { U8(0); return; }
+                    U8(1); U8(v is string bs ? (Values.ToBit(bs) ? 1 : 0) : (Values.ToDouble(v) != 0 ? 1 : 0));
+                    return;
+                case Wire.FltN:
+                    if (v == null) { U8(0); return; }
+                    U8(w.Len);
+                    Raw(w.Len == 4 ? BitConverter.GetBytes((float)Values.ToDouble(v)) : BitConverter.GetBytes(Values.ToDouble(v)));
+                    return;
+                case Wire.DateTimeN:
+                    {
+                        if (v == null) { U8(0); return; }
+                        var d = Values.ToDate(v);
+                        int days = (int)(d.Date - Values.BaseDate).TotalDays;
+                        long ticks = (long)Math.Round(d.TimeOfDay.TotalMilliseconds * 0.3);
+                        if (ticks >= 300L * 86400) { days++; ticks -= 300L * 86400; }
+                        U8(8); I32(days); U32((uint)ticks);
+                        return;
+                    }
+                case Wire.MoneyN:
+                    {
+                        if (v == null) { U8(0); return; }
+                        long m = (long)Math.Round(ToDecimal(v) * 10000m);
+                        U8(8); I32((int)(m >> 32)); U32((uint)m);
+                        return;
+                    }
+                case Wire.DecimalN:
+                    {
+                        if (v == null) { U8(0); return; }
+                        decimal dv = Math.Round(ToDecimal(v), Math.Min((int)w.Scale, 28), MidpointRounding.AwayFromZero);
+                        var unscaled = new BigInteger(Math.Abs(dv));
+                        var frac = Math.Abs(dv) - Math.Truncate(Math.Abs(dv));
+                        for (int i = 0; i < w.Scale; i++) { frac *= 10; unscaled = unscaled * 10 + (int)Math.Truncate(frac); frac -= Math.Truncate(frac); }
+                        var mag = unscaled.ToByteArray(isUnsigned: true, isBigEndian: false);
+                        U8(w.Len);
+                        U8(dv < 0 ? 0 : 1);
+                        for (int i = 0; i < w.Len - 1; i++) U8(i < mag.Length ? mag[i] : 0);
+                        return;
+                    }
+                case Wire.NVarChar:
+                case Wire.NChar:
+                    {
+                        string s = Values.ToText(v);
+                        if (w.Len == 0xFFFF)
+                        {
+                            if (s == null) { U64(0xFFFFFFFFFFFFFFFF); return; }
+                            var b = Encoding.Unicode.GetBytes(s);
+                            U64((ulong)b.Length);
+                            if (b.Length > 0) { U32((uint)b.Length); Raw(b); }
+                            U32(0);
+                            return;
+                        }
+                        if (s == null) { U16(0xFFFF); return; }
+                        if (w.Type == Wire.NChar && s.Length < w.Len / 2) s = s.PadRight(w.Len / 2);
+                        if (s.Length > w.Len / 2) s = s.Substring(0, w.Len / 2);
+                        U16(s.Length * 2);
+                        Raw(Encoding.Unicode.GetBytes(s));
+                        return;
+                    }
+                case Wire.VarBinary:
+                    {
+                        byte[] b = v switch { null => null, byte[] x => x, string x => Encoding.Unicode.GetBytes(x), _ => Encoding.UTF8.GetBytes(Values.ToText(v)) };
+                        if (w.Len == 0xFFFF)
+                        {
+                            if (b == null) { U64(0xFFFFFFFFFFFFFFFF); return; }
+                            U64((ulong)b.Length);
+                            if (b.Length > 0) { U32((uint)b.Length); Raw(b); }
+                            U32(0);
+                            return;
+                        }
+                        if (b == null) { U16(0xFFFF); return; }
+                        if (b.Length > w.Len) Array.Resize(ref b, w.Len);
+                        U16(b.Length); Raw(b);
+                        return;
+                    }
+            }
+        }
+
+        static decimal ToDecimal(object v)
+        {
+            if (v is string s && decimal.TryParse(s.Trim(), System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var m)) return m;
+            if (v is long l) return l;
+            double d = Values.ToDouble(v);
+            return (decimal)d;
+        }
+    }
+
+    /// <summary>How a declared type travels on the wire.</summary>
+    public sealed class Wire
+    {
+        public const byte IntN = 0x26, BitN = 0x68, FltN = 0x6D, DateTimeN = 0x6F, MoneyN = 0x6E, DecimalN = 0x6A, NVarChar = 0xE7, NChar = 0xEF, VarBinary = 0xA5;
+        public byte Type;
+        public int Len;
+        public byte Precision, Scale;
+
+        public static Wire Of(SqlType t, bool yukon)
+        {
+            switch (t.Name)
+            {
+                case "int": return new Wire { Type = IntN, Len = 4 };
+                case "bigint": return new Wire { Type = IntN, Len = 8 };
+                case "smallint": return new Wire { Type = IntN, Len = 2 };
+                case "tinyint": return new Wire { Type = IntN, Len = 1 };
+                case "bit": return new Wire { Type = BitN, Len = 1 };
+                case "float": return new Wire { Type = FltN, Len = 8 };
+                case "real": return new Wire { Type = FltN, Len = 4 };
+                case "money": case "smallmoney": return new Wire { Type = MoneyN, Len = 8 };
+                case "decimal": case "numeric":
+                    {
+                        int p = t.Precision <= 0 ? 18 : Math.Min(t.Precision, 38);
+                        return new Wire { Type = DecimalN, Precision = (byte)p, Scale = (byte)Math.Min(t.Scale, p), Len = p <= 9 ? 5 : p <= 19 ? 9 : p <= 28 ? 13 : 17 };
+                    }
+            }
+            if (t.IsDateTime) return new Wire { Type = DateTimeN, Len = 8 };
+            if (t.IsBinary)
+            {
+                int n = t.Length;
+                return new Wire { Type = VarBinary, Len = n < 0 || n > 8000 ? (yukon ? 0xFFFF : 8000) : Math.Max(n, 1) };
+            }
+            // text
+            int chars = t.Name is "ntext" or "text" or "xml" ? -1 : t.Name == "uniqueidentifier" ? 36 : t.Length;
+            bool fixedLen = t.Name is "nchar" or "char";
+            if (chars < 0 || chars > 4000) return new Wire { Type = NVarChar, Len = yukon ? 0xFFFF : 8000 };
+            return new Wire { Type = fixedLen ? NChar : NVarChar, Len = Math.Max(chars, 1) * 2 };
+        }
+    }
+}
