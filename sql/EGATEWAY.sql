@@ -1541,8 +1541,11 @@ GO
 
 CREATE TABLE UserAccess (
     userID nvarchar(10) NOT NULL,
+    expiry datetime NULL,
     lb_rights nvarchar(max) NULL,
     mnu_rights nvarchar(max) NULL,
+    name nvarchar(35) NULL,
+    pwd nvarchar(50) NULL,
     PRIMARY KEY (userID)
 );
 GO

@@ -138,7 +138,7 @@ namespace ra.port.eGatewayLib
 				
 					// The transaction starts only after all rows are prepared in memory. This
 					// keeps it short and covers only the two writes.
-					PortSqlMethod.sqlEGateway.BeginTrans();
+					PortSqlMethod.sqlCont.BeginTrans();
 					// Both adapters must be attached to the transaction before Update. Otherwise
 					// their commands would run outside it.
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContChgStatusHdr, true, true, true);
@@ -159,7 +159,7 @@ namespace ra.port.eGatewayLib
 						this.errMsg = PortSqlMethod.sqlCont.GetErrorMsg;
 						return valid;
 					}
-					PortSqlMethod.sqlEGateway.CommitTrans();
+					PortSqlMethod.sqlCont.CommitTrans();
 					valid = true;
 				}
 				catch(Exception er)
@@ -225,7 +225,7 @@ namespace ra.port.eGatewayLib
 						return valid;
 					}
 				
-					PortSqlMethod.sqlEGateway.BeginTrans();
+					PortSqlMethod.sqlCont.BeginTrans();
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkeldHdr, true, true, true);
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkeldItm, true, true, true);
 				
@@ -243,7 +243,7 @@ namespace ra.port.eGatewayLib
 						errMsg = "Update ContExportItem - "+PortSqlMethod.sqlCont.GetErrorMsg;
 						return valid;
 					}
-					PortSqlMethod.sqlEGateway.CommitTrans();
+					PortSqlMethod.sqlCont.CommitTrans();
 					valid = true;
 				}
 				catch(Exception er)
@@ -307,7 +307,7 @@ namespace ra.port.eGatewayLib
 						return valid;
 					}
 				
-					PortSqlMethod.sqlEGateway.BeginTrans();
+					PortSqlMethod.sqlCont.BeginTrans();
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkidsHdr, true, true, true);
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkidsItm, true, true, true);
 				
@@ -325,7 +325,7 @@ namespace ra.port.eGatewayLib
 						errMsg = "UpdateTbl2: "+PortSqlMethod.sqlCont.GetErrorMsg;
 						return valid;
 					}
-					PortSqlMethod.sqlEGateway.CommitTrans();
+					PortSqlMethod.sqlCont.CommitTrans();
 					valid = true;
 				}
 				catch(Exception er)
@@ -400,7 +400,7 @@ namespace ra.port.eGatewayLib
 						return valid;
 					}
 				
-					PortSqlMethod.sqlEGateway.BeginTrans();
+					PortSqlMethod.sqlCont.BeginTrans();
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContStuffHdr, true, true, true);
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContStuffItm, true, true, true);
 				
@@ -418,7 +418,7 @@ namespace ra.port.eGatewayLib
 						errMsg = PortSqlMethod.sqlCont.GetErrorMsg;
 						return valid;
 					}
-					PortSqlMethod.sqlEGateway.CommitTrans();
+					PortSqlMethod.sqlCont.CommitTrans();
 					valid = true;
 				}
 				catch(Exception er)
@@ -479,7 +479,7 @@ namespace ra.port.eGatewayLib
 						return valid;
 					}
 				
-					PortSqlMethod.sqlEGateway.BeginTrans();
+					PortSqlMethod.sqlCont.BeginTrans();
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContUnstuffHdr, true, true, true);
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContUnstuffItm, true, true, true);
 				
@@ -497,7 +497,7 @@ namespace ra.port.eGatewayLib
 						errMsg = PortSqlMethod.sqlCont.GetErrorMsg;
 						return valid;
 					}
-					PortSqlMethod.sqlEGateway.CommitTrans();
+					PortSqlMethod.sqlCont.CommitTrans();
 					valid = true;
 				}
 				catch(Exception er)

@@ -116,8 +116,7 @@ namespace ra.port.eGatewayLib
 			return blnNew;
 		}
 		/// <summary>
-		/// The lookup uses docID but the insert and update always use type 'GP', so only the GP
-		/// counter is ever advanced here.
+		/// Advances this month's counter of docID by one (creating it at 1).
 		/// </summary>
 		public bool IncreaseNumber(string docID)
 		{
@@ -135,13 +134,13 @@ namespace ra.port.eGatewayLib
 				}
 				if(ds.Tables["system_counter"].Rows.Count == 0)
 				{
-					sqlStr = "Insert Into system_counter(type,mth_count,in_year,counter) values('GP'," +
+					sqlStr = "Insert Into system_counter(type,mth_count,in_year,counter) values('" + SqlQuote(docID) + "'," +
 						System.DateTime.Today.Month + "," + System.DateTime.Today.Year+",1)";
 				}
 				else
 				{
 					int counter = Utility.Conv2Int(ds.Tables["system_counter"].Rows[0]["counter"].ToString())+1;
-					sqlStr = "Update system_counter set counter = " + counter + " where type = 'GP' and mth_count = " +
+					sqlStr = "Update system_counter set counter = " + counter + " where type = '" + SqlQuote(docID) + "' and mth_count = " +
 						System.DateTime.Today.Month + " AND in_year=" + System.DateTime.Today.Year;
 				}
 				if(!PortSqlMethod.sqlEGateway.ExecuteNonQuery(sqlStr))

@@ -502,7 +502,7 @@ namespace ra.port.eGatewayLib
                         break;
                     case "container_size":
                         s_sql = "Insert Into port_gen_table (Company_code, type, code, descr, entry_id, date_add, date_update) " +
-                            "Values ('KP', 'CTS', '" + s_code + "', '" + Utility.ReplaceApproc(sCode.s_desc) + "', '" + s_user + "', '" + DateTimeNow + "', '" + DateTimeNow + "')";
+                            "Values ('KP', 'CSZ', '" + s_code + "', '" + Utility.ReplaceApproc(sCode.s_desc) + "', '" + s_user + "', '" + DateTimeNow + "', '" + DateTimeNow + "')";
                         break;
                     case "container_type":
                         s_sql = "Insert Into port_gen_table (Company_code, type, code, descr, entry_id, date_add, date_update) " +

@@ -210,11 +210,11 @@ namespace ra.port.eGatewayLib
                 sqlCommand2.Parameters.Add(new SqlParameter("@endtime", SqlDbType.DateTime, 8, "endtime"));
                 sqlCommand2.Parameters.Add(new SqlParameter("@moveType", SqlDbType.VarChar, 1, "moveType"));
                 sqlCommand2.Parameters.Add(new SqlParameter("@Description", SqlDbType.NVarChar, 200, "Description"));
-                sqlCommand2.Parameters.Add(new SqlParameter("@Original_scn", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "Original_scn", DataRowVersion.Original, null));
-                sqlCommand2.Parameters.Add(new SqlParameter("@Original_pilotcode", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "Original_pilotcode", DataRowVersion.Original, null));
-                sqlCommand2.Parameters.Add(new SqlParameter("@Original_starttime", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "Original_starttime", DataRowVersion.Original, null));
-                sqlCommand2.Parameters.Add(new SqlParameter("@Original_endtime", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "Original_endtime", DataRowVersion.Original, null));
-                sqlCommand2.Parameters.Add(new SqlParameter("@Original_moveType", SqlDbType.VarChar, 1, ParameterDirection.Input, false, 0, 0, "Original_moveType", DataRowVersion.Original, null));
+                sqlCommand2.Parameters.Add(new SqlParameter("@Original_scn", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "scn", DataRowVersion.Original, null));
+                sqlCommand2.Parameters.Add(new SqlParameter("@Original_pilotcode", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "pilotcode", DataRowVersion.Original, null));
+                sqlCommand2.Parameters.Add(new SqlParameter("@Original_starttime", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "starttime", DataRowVersion.Original, null));
+                sqlCommand2.Parameters.Add(new SqlParameter("@Original_endtime", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "endtime", DataRowVersion.Original, null));
+                sqlCommand2.Parameters.Add(new SqlParameter("@Original_moveType", SqlDbType.VarChar, 1, ParameterDirection.Input, false, 0, 0, "moveType", DataRowVersion.Original, null));
                 // Delete matches the same five-column identity as the update. It removes every
                 // stored row that shares all five values, not just one.
                 sqlCommand3.CommandText = "DELETE FROM pilotschedule WHERE (scn=@Original_scn) AND (moveType=@Original_moveType) AND (starttime=@Original_starttime) AND (endtime=@Original_endtime) AND pilotcode=@Original_pilotcode";

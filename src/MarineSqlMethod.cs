@@ -44,7 +44,7 @@ namespace ra.port.eGatewayLib
                     return b;
                 }
                            
-                sql = "SELECT vsl_id, vsl_name FROM master_scn WHERE scn_no='" + SqlText(app.scnInfo.scnNo.Trim()) +
+                sql = "SELECT vsl_id, vsl_name, internal_scn FROM master_scn WHERE scn_no='" + SqlText(app.scnInfo.scnNo.Trim()) +
                       "'";
 
                 // Open vT_scn_id files
@@ -58,6 +58,7 @@ namespace ra.port.eGatewayLib
                 {
                     app.scnInfo.vslInfo.vslID = ds.Tables["shipShift_getVslID"].Rows[0]["vsl_id"].ToString();
                     app.scnInfo.vslInfo.vslName = ds.Tables["shipShift_getVslID"].Rows[0]["vsl_name"].ToString();
+                    app.scnInfo.intScnNo = ds.Tables["shipShift_getVslID"].Rows[0]["internal_scn"].ToString();
                 }
 
                 dt = ds.Tables["shipShift"];

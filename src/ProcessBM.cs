@@ -140,14 +140,14 @@ namespace ra.port.eGatewayLib
 					{
 						// The rows are removed by refNo and scn, not by own_refNo, so every master
 						// row for that reference and scn goes.
-						strSQL = "DELETE master_book_gang_itm WHERE refNo='" + SqlStr(appBM.auth.refNo) + "' AND scn='" + SqlStr(appBM.scnInfo.scnNo) + "'";
+						strSQL = "DELETE master_book_machine_itm WHERE refNo='" + SqlStr(appBM.auth.refNo) + "' AND scn='" + SqlStr(appBM.scnInfo.scnNo) + "'";
 						if (! PortSqlMethod.sqlEGateway.ExecuteNonQuery(strSQL))
 						{
 							errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bRet;
 						}
 
-						strSQL = "DELETE master_book_gang_hdr WHERE refNo='" + SqlStr(appBM.auth.refNo) + "' AND scn='" + SqlStr(appBM.scnInfo.scnNo) + "'";
+						strSQL = "DELETE master_book_machine_hdr WHERE refNo='" + SqlStr(appBM.auth.refNo) + "' AND scn='" + SqlStr(appBM.scnInfo.scnNo) + "'";
 						if (! PortSqlMethod.sqlEGateway.ExecuteNonQuery(strSQL))
 						{
 							errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
@@ -238,8 +238,7 @@ namespace ra.port.eGatewayLib
 			}
 			catch(Exception e)
 			{
-				// A different document code is passed here than the one used in GetOwnRefNo.
-				gwSql.RevertOwnRefNo("BG", ref ds);
+				gwSql.RevertOwnRefNo("BM", ref ds);
 				errMsg = e.TargetSite.Name + "\n" + e.Source + "\n" + e.Message;
 			}
 			finally

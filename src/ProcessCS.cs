@@ -83,7 +83,7 @@ namespace ra.port.eGatewayLib
                     // Get a new own_refNo for extraction
                     if (!gwSql.NewDocRefNo(ref appCS.appHeader.own_refNo, "Select * from apply_change_status_hdr", "CS"))
                     {
-                        errMsg = gwAdapter.errMsg;
+                        errMsg = gwSql.errMsg;
                         return valid;
                     }
                     if (!LoadCSTable())
@@ -97,7 +97,7 @@ namespace ra.port.eGatewayLib
 
                 // Once the container side has completed the request, the change is not pushed, yet
                 // the gateway tables are still updated above and valid can still end true.
-                if (CheckIsDone(appCS.appHeader.own_refNo))
+                if (CheckIsDone(appCS.sa.code + appCS.auth.refNo))
                 {
                     errMsg = "Container process already done. Request for Changes is ignored.";
                 }
@@ -469,9 +469,8 @@ namespace ra.port.eGatewayLib
                                 {
                                     if (isFound)
                                     {
-                                        // The done check uses appCS own_refNo, not the own_refNo
-                                        // found by the query above.
-                                        if (CheckIsDone(appCS.appHeader.own_refNo))
+                                        // The done check uses the container key, SA code + refNo.
+                                        if (CheckIsDone(appCS.sa.code + appCS.auth.refNo))
                                         {
                                             errText = "Container process already done. Request for Changes is ignored.";
                                             passed = false;

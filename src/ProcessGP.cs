@@ -195,7 +195,7 @@ namespace ra.port.eGatewayLib
 					if(!gwSql.NewDocRefNo(ref appGP.appHeader.own_refNo, 
 						"Select * from apply_gatepass_hdr", "GP"))
 					{
-						errMsg = gwAdapter.errMsg;
+						errMsg = gwSql.errMsg;
 						return bResult;
 					}
 					if(!LoadGPTable())

@@ -104,7 +104,7 @@ namespace ra.port.eGatewayLib
                     if (!gwSql.NewDocRefNo(ref appSC.appHeader.own_refNo,
                         "Select * from apply_shift_cargo_hdr", "SC"))
                     {
-                        errMsg = gwAdapter.errMsg;
+                        errMsg = gwSql.errMsg;
                         return chk;
                     }
 

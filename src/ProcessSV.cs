@@ -427,7 +427,7 @@ namespace ra.port.eGatewayLib
                 if (appSV.appHeader.approve_status == "A")
                 {
                     cmd = "UPDATE shipShift SET cancel = '-1' " +
-                             "WHERE refno ='" + SqlText(appSV.sa.code + appSV.appHeader.refNo) + "'";
+                             "WHERE refno ='" + SqlText(appSV.sa.code + appSV.auth.refNo) + "'";
 
                     if (!PortSqlMethod.sqlMarine.ExecuteNonQuery(cmd))
                     {
@@ -499,7 +499,7 @@ namespace ra.port.eGatewayLib
                             // CheckIsDone returns true only while shipShift still has the row with
                             // completed = '0', so a change or cancel is accepted only before the
                             // shift is completed.
-                            if (CheckIsDone(appSV.sa.code + appSV.appHeader.refNo))
+                            if (CheckIsDone(appSV.sa.code + appSV.auth.refNo))
                                 bRes = true;
                             else
                             {
@@ -526,7 +526,7 @@ namespace ra.port.eGatewayLib
 
                         if (bIsExist)
                         {
-                            if (CheckIsDone(appSV.sa.code + appSV.appHeader.refNo))
+                            if (CheckIsDone(appSV.sa.code + appSV.auth.refNo))
                                 bRes = true;
                             else
                             {

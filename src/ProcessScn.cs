@@ -1148,7 +1148,7 @@ namespace ra.port.eGatewayLib
         {
             try
             {
-                // Delete Apply SCN
+                // Delete Apply SCN. Each call gets its own parameter, as in LoadSCNTable.
                 SqlParameter parameter = pSql.MakeParameter("@own_refNo", ownRefNo);
                 if (pSql.RunProcedure("sp_DeleteApplySCN",
                     PortSqlMethod.sqlEGateway.GetConnection, parameter) == false)
@@ -1159,6 +1159,7 @@ namespace ra.port.eGatewayLib
 
 
                 // Delete Apply_SCN_Cargo
+                parameter = pSql.MakeParameter("@own_refNo", ownRefNo);
                 if (pSql.RunProcedure("sp_DeleteApplySCNCargo",
                     PortSqlMethod.sqlEGateway.GetConnection, parameter) == false)
                 {
@@ -1167,6 +1168,7 @@ namespace ra.port.eGatewayLib
                 }
 
                 // Delete APPLY_SCN_PARTNER
+                parameter = pSql.MakeParameter("@own_refNo", ownRefNo);
                 if (pSql.RunProcedure("sp_DeleteApplySCNPartner",
                     PortSqlMethod.sqlEGateway.GetConnection, parameter) == false)
                 {
@@ -1175,6 +1177,7 @@ namespace ra.port.eGatewayLib
                 }
 
                 // Delete APPLY_SCN_PORT_OPRT
+                parameter = pSql.MakeParameter("@own_refNo", ownRefNo);
                 if (pSql.RunProcedure("sp_DeleteApplySCNPortOprt",
                     PortSqlMethod.sqlEGateway.GetConnection, parameter) == false)
                 {
@@ -1183,6 +1186,7 @@ namespace ra.port.eGatewayLib
                 }
 
                 // Delete APPLY_SCN_Vsl
+                parameter = pSql.MakeParameter("@own_refNo", ownRefNo);
                 if (pSql.RunProcedure("sp_DeleteApplySCNVsl",
                     PortSqlMethod.sqlEGateway.GetConnection, parameter) == false)
                 {
@@ -1220,6 +1224,7 @@ namespace ra.port.eGatewayLib
                                 }
 
                                 // Delete Master_SCN_Cargo
+                                parameter = pSql.MakeParameter("@Original_scn_no", appSCN.scnInfo.scnNo);
                                 if (pSql.RunProcedure("sp_DeleteMasterSCNCargo",
                                     PortSqlMethod.sqlEGateway.GetConnection, parameter) == false)
                                 {
@@ -1228,6 +1233,7 @@ namespace ra.port.eGatewayLib
                                 }
 
                                 // Delete Master_SCN_Partner
+                                parameter = pSql.MakeParameter("@Original_scn_no", appSCN.scnInfo.scnNo);
                                 if (pSql.RunProcedure("sp_DeleteMasterSCNPartner",
                                     PortSqlMethod.sqlEGateway.GetConnection, parameter) == false)
                                 {

@@ -116,7 +116,7 @@ namespace ra.port.eGatewayLib
 			}
 			catch(Exception ex)
 			{
-				gwSql.RevertOwnRefNo("ST", ref ds);
+				gwSql.RevertOwnRefNo("UST", ref ds);
 				errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
 			}
 			finally
@@ -480,14 +480,14 @@ namespace ra.port.eGatewayLib
 
 			
 				System.Data.SqlClient.SqlParameter	parm = pSql.MakeParameter("@own_refNo", appUnstuff.appHeader.own_refNo);
-				if (!pSql.RunProcedure("sp_GetInsUnstuffHdrByRefNo", "Ins_stuff_hdr", PortSqlMethod.sqlEGateway.GetConnection, parm, ref ds))
+				if (!pSql.RunProcedure("sp_GetInsUnstuffHdrByRefNo", "Ins_unstuff_hdr", PortSqlMethod.sqlEGateway.GetConnection, parm, ref ds))
 				{
 					errMsg = pSql.e_msg;
 					return bRet;
 				}
 
 				parm = pSql.MakeParameter("@own_refNo", appUnstuff.appHeader.own_refNo);
-				if (!pSql.RunProcedure("sp_GetInsUnstuffItmByRefNo", "Ins_stuff_itm", PortSqlMethod.sqlEGateway.GetConnection, parm, ref ds))
+				if (!pSql.RunProcedure("sp_GetInsUnstuffItmByRefNo", "Ins_unstuff_itm", PortSqlMethod.sqlEGateway.GetConnection, parm, ref ds))
 				{
 					errMsg = pSql.e_msg;
 					return bRet;

@@ -526,7 +526,7 @@ namespace ra.port.eGatewayLib
 					// for new rows.
 					if (!gwSql.NewDocRefNo(ref this.appVsl.appHeader.own_refNo, "Select * from apply_vsl", "AV"))
 					{
-						errMsg = gwAdapter.errMsg;
+						errMsg = gwSql.errMsg;
 						return success;
 					}
 					
@@ -553,7 +553,7 @@ namespace ra.port.eGatewayLib
 					{
 						if (!gwSql.UpdateToMasterVsl(ref appVsl, ref ds))
 						{
-							errMsg = gwAdapter.errMsg;
+							errMsg = gwSql.errMsg;
 							return success;
 						}
 						
@@ -644,7 +644,7 @@ namespace ra.port.eGatewayLib
 								bChk = false;
 							}
 							else
-								success = true;
+								success = bChk;
 						}
 						else
 						{

@@ -1242,6 +1242,8 @@ return result;
 					stf.cont_remark			= r["cont_remark"].ToString();
 					stf.Package.qty			= Utility.ConvertStrToDouble(r["package_qty"].ToString());
 					stf.Package.unitCode	= r["package_unit"].ToString();
+					stf.cargo.s_cargo_type	= r["cargo_type"].ToString();
+					stf.cargo.s_cargo_desc	= r["cargo_desc"].ToString();
 					stuffLst.Add(stf);
 				}
 				result = true;
@@ -1619,7 +1621,7 @@ try{
 					DataRow r		= rows[i];
 					MachineInfo mac	= new MachineInfo();
 					mac.s_Code		= r["machine_code"].ToString();
-					mac.s_Type		= r["type_of_cargo"].ToString();
+					mac.s_Type		= r["machine_code"].ToString();
 					machineLst.Add(mac);
 				}
 				result = true;
@@ -2392,10 +2394,11 @@ try{
 				app.appHeader.approve_status= r["approve_status"].ToString();
 				app.appHeader.approve_remark= r["approve_remark"].ToString();
 				app.scnInfo.scnNo		= r["scn_no"].ToString();
-                // The berth is written only into an already existing first port-operator entry.
-                // With an empty list the berth value is not stored anywhere.
-                if (app.scnInfo.portOprtLst.Count > 0)
-                    app.scnInfo.portOprtLst.Item(0).berthNo = r["berth"].ToString();
+                // The berth goes into the first port-operator entry, which is added when the list
+                // is empty.
+                if (app.scnInfo.portOprtLst.Count == 0)
+                    app.scnInfo.portOprtLst.Add(new PortOprtInfo());
+                app.scnInfo.portOprtLst.Item(0).berthNo = r["berth"].ToString();
 				app.applicant.name		= r["applicant_name"].ToString();
 				app.applicant.phone		= r["applicant_phone"].ToString();
 				app.appHeader.bFromGLEX	= Utility.ConvertObjToBool(r["from_glex"].ToString());

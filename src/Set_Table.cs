@@ -334,6 +334,7 @@ namespace ra.port.eGatewayLib
                 dr["entry_point"] = app.scnInfo.entryPoint;
                 dr["load_remark"] = app.scnInfo.loadRemark;
                 dr["disc_remark"] = app.scnInfo.discRemark;
+                dr["voy_no"] = app.scnInfo.vslInfo.voyageNo;
                 dr["dg_on_board"] = app.scnInfo.dgOnBoard;
                 dr["applicant"] = app.applicant.name;
                 dr["applicant_phone"] = app.applicant.phone;
@@ -840,7 +841,7 @@ namespace ra.port.eGatewayLib
                     dr["cont_no"] = cp.s_contNo;
                     dr["req_type"] = cp.s_req_type;
                     dr["RegNo"] = cp.s_RegNo;
-                    dr["RegOn"] = Utility.ConvertStrToDateTime(cp.s_RegOn);
+                    if (cp.s_RegOn != "") dr["RegOn"] = Utility.ConvertStrToDateTime(cp.s_RegOn);
                     dt.Rows.Add(dr);
                 }
                 bRes = true;
@@ -1361,8 +1362,7 @@ namespace ra.port.eGatewayLib
                     dr["own_RefNo"] = ownRefNo;
                     dr["cont_no"] = cp.s_contNo;
                     dr["RegNo"] = cp.s_RegNo;
-                    // RegOn is set only for a non-empty date. Apply_ContInspection_Itm converts it
-                    // without that check.
+                    // RegOn is set only for a non-empty date.
                     if (cp.s_RegOn != "") dr["RegOn"] = Utility.ConvertStrToDateTime(cp.s_RegOn);
                     dr["scn"] = cp.s_SCN;
                     dt.Rows.Add(dr);
@@ -2153,9 +2153,8 @@ namespace ra.port.eGatewayLib
                 dr["scn"] = app.scnInfo.intScnNo;
                 dr["vsl_id"] = app.scnInfo.vslInfo.vslID;
                 dr["vsl_name"] = app.scnInfo.vslInfo.vslName;
-                // ShiftingDate and applyDate are converted without an empty check, unlike most
-                // dates in this class.
-                dr["dateShift"] = Utility.ConvertStrToDateTime(app.shiftVessel.ShiftingDate);
+                // applyDate is converted without an empty check, unlike most dates in this class.
+                if (app.shiftVessel.ShiftingDate != "") dr["dateShift"] = Utility.ConvertStrToDateTime(app.shiftVessel.ShiftingDate);
                 dr["dateRequire"] = Utility.ConvertStrToDateTime(app.auth.applyDate);
                 dr["oldberth"] = app.shiftVessel.CurrBerth;
                 dr["newberth"] = app.shiftVessel.NewBerth;
@@ -2198,7 +2197,7 @@ namespace ra.port.eGatewayLib
                     // pilotcode and scn are written only when the row is created, so an update
                     // never replaces an assigned pilot code.
                     dr["pilotcode"] = "??";
-                    dr["scn"] = app.scnInfo.intScnNo;
+                    dr["scn"] = app.scnInfo.scnNo;
                 }
                 else dr = dt.Rows[0];
 
@@ -2240,7 +2239,7 @@ namespace ra.port.eGatewayLib
                 if (dt.Rows.Count == 0)
                 {
                     dr = dt.NewRow();
-                    dr["scn"] = app.scnInfo.intScnNo;
+                    dr["scn"] = app.scnInfo.scnNo;
                 }
                 else dr = dt.Rows[0];
 
@@ -2475,7 +2474,7 @@ namespace ra.port.eGatewayLib
                 dr["e_doc"] = app.appHeader.eDoc;
                 dr["snrf"] = app.sender.snrf;
 
-                dr["shifting_date"] = Utility.ConvertStrToDateTime(app.shiftVessel.ShiftingDate);
+                if (app.shiftVessel.ShiftingDate != "") dr["shifting_date"] = Utility.ConvertStrToDateTime(app.shiftVessel.ShiftingDate);
                 dr["old_berth"] = app.shiftVessel.CurrBerth;
                 dr["old_startMark"] = app.shiftVessel.CurrStartMark;
                 dr["old_endMark"] = app.shiftVessel.CurrEndMark;
@@ -3327,6 +3326,7 @@ namespace ra.port.eGatewayLib
                 if (dt.Rows.Count == 0)
                 {
                     dr = dt.NewRow();
+                    dr["company_code"] = "KP";
                     dr["code"] = app.code;
                     dr["date_add"] = DateTime.Now;
                 }
@@ -3359,6 +3359,7 @@ namespace ra.port.eGatewayLib
                 if (dt.Rows.Count == 0)
                 {
                     dr = dt.NewRow();
+                    dr["company_code"] = "KP";
                     dr["ship_type_code"] = app.code;
                     dr["date_add"] = DateTime.Now;
                 }
@@ -3391,6 +3392,7 @@ namespace ra.port.eGatewayLib
                 if (dt.Rows.Count == 0)
                 {
                     dr = dt.NewRow();
+                    dr["company_code"] = "KP";
                     dr["ship_sub_type_code"] = app.code;
                     dr["date_add"] = DateTime.Now;
                 }
@@ -3423,6 +3425,7 @@ namespace ra.port.eGatewayLib
                 if (dt.Rows.Count == 0)
                 {
                     dr = dt.NewRow();
+                    dr["company_code"] = "KP";
                     dr["ccl_code"] = app.ccl_code;
                     dr["ccl_ind"] = app.ccl_ind;
                     dr["date_add"] = DateTime.Now;

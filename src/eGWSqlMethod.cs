@@ -296,7 +296,7 @@ namespace ra.port.eGatewayLib
         /// Starting from ownRefNo, keeps asking GetNewDocRefNo for the next number until no row
         /// from sqlstmt's table has that own_refNo. sqlstmt must be a SELECT with no WHERE, because
         /// a WHERE clause is appended here. On success, ownRefNo is replaced by the first free
-        /// number.
+        /// number. An empty ownRefNo (a new document) first gets the next number.
         /// </summary>
         public bool NewDocRefNo(ref string ownRefNo, string sqlstmt, string docID)
         {
@@ -305,6 +305,12 @@ namespace ra.port.eGatewayLib
             bool bLoop = true;
             bool bExist = false;
             string baseStmt = sqlstmt;
+            GetNewDocRefNo gFirst = new GetNewDocRefNo();
+            if (newRefNo == "" && !gFirst.NewNumber(docID, ref newRefNo))
+            {
+                errMsg = gFirst.s_errmsg;
+                return bPass;
+            }
             while (bLoop)
             {
                 sqlstmt = baseStmt + " Where own_refNo = '" + SqlText(newRefNo) + "'";
@@ -854,8 +860,8 @@ namespace ra.port.eGatewayLib
                             N = System.Convert.ToInt64(dsVN.Tables["VesselNumber"].Rows[0]["Number"]);
 
                             //2. how this number in use in table apply_vsl
-                            //check vsl_id "A25" whether in use
-                            string sqlstmt2 = "Select vsl_id from apply_vsl where vsl_id='" + Key + N.ToString() + "'";
+                            //check vsl_id "A0025" whether in use
+                            string sqlstmt2 = "Select vsl_id from apply_vsl where vsl_id='" + Key + N.ToString().PadLeft(4, '0') + "'";
                             bool bExist = false;
                             if (eGatewayLib.PortSqlMethod.sqlEGateway.RecordExist(sqlstmt2, ref bExist))
                             {
@@ -875,10 +881,8 @@ namespace ra.port.eGatewayLib
                                 //4. get newVesselID
                                 if (bGetNewKey)
                                 {
-                                    // The apply_vsl check above uses the unpadded number ("A26"),
-                                    // but the returned ID is padded to four digits ("A0026"). The
-                                    // two can differ, so the existence test may not match the ID
-                                    // that is issued.
+                                    // The ID is padded to four digits ("A0026"), as in the
+                                    // apply_vsl check above.
                                     NewVesselID = Key + N.ToString().PadLeft(4, '0');
                                     bPass = true;
                                 }

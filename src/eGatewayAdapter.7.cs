@@ -72,12 +72,9 @@ namespace ra.port.eGatewayLib
                     "SET scn = @scn, refNo = @refNo, book_date = @book_date, sa = @sa, charge_to_acc = @charge_to_acc, custom_reg_no = @custom_reg_no, ttl_ton = @ttl_ton " +
                     "WHERE (refNo = @Original_refNo) " +
                     "AND (scn = @Original_scn) " +
-                    "AND (boat = @Original_boat OR @Original_boat IS NULL AND boat IS NULL) " +
                     "AND (book_date = @Original_book_date) " +
                     "AND (charge_to_acc = @Original_charge_to_acc OR @Original_charge_to_acc IS NULL AND charge_to_acc IS NULL) " +
-                    "AND (pipeline = @Original_pipeline OR @Original_pipeline IS NULL AND pipeline IS NULL) " +
-                    "AND (sa = @Original_sa) " +
-                    "AND (tanker = @Original_tanker OR @Original_tanker IS NULL AND tanker IS NULL); " +
+                    "AND (sa = @Original_sa); " +
                     "SELECT scn, refNo, book_date, sa, charge_to_acc, pipeline, tanker, boat " +
                     "FROM master_book_food_hdr " +
                     "WHERE (refNo = @refNo) AND (scn = @scn)";

@@ -135,7 +135,7 @@ namespace ra.port.eGatewayLib.Xml
                 }
 
                 ProcessSKIDS process = new ProcessSKIDS();
-                if (process.GetSKIDS(ownRefNo))
+                if (!process.GetSKIDS(ownRefNo))
                 {
                     errMsg = "Cannot find OwnRefNo:<" + ownRefNo + "> in ApplySKITb to generate SKI DISC.";
                     return b;

@@ -134,7 +134,7 @@ namespace ra.port.eGatewayLib.Xml
 			try
 			{
 				//save xml file to outbox directory and return the filename
-				this.fileName = "SKE"+this.status.auth.refNo+Utility.GetNowInString()+".xml";
+				this.fileName = "UST"+this.status.auth.refNo+Utility.GetNowInString()+".xml";
 				doc.Save(this.outboxDir+this.fileName);
 				bRet = true;
 			}

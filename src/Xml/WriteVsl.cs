@@ -125,8 +125,8 @@ namespace ra.port.eGatewayLib.Xml
                     return rtn;
                 }
 
-                //get VslAssign
-                if (status.appStatus.status == "A")
+                //get VslAssign; an approved cancel has removed its master vessel
+                if (status.appStatus.status == "A" && status.appStatus.apply != "X")
                 {
                     //currently is approved
                     sqlStat = "Select * from master_vessel where vsl_id = '" + (status.appStatus.assignID ?? "").Replace("'", "''") + "'";

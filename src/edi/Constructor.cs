@@ -94,7 +94,7 @@ namespace ra.port.eGatewayLib.edi
 				}
 
 				//open Scn Vessle
-				sql = " Select * from apply_scn_vsl WHERE own_refNo='" + SqlText(ownRefNo) + "'";
+				sql = " Select v.*, t.vsl_name from apply_scn_vsl v LEFT OUTER JOIN master_vessel t ON v.vsl_id = t.vsl_id WHERE v.own_refNo='" + SqlText(ownRefNo) + "'";
 				if (PortSqlMethod.sqlEGateway.OpenTable("SCNVessel",sql,ref ds,ref ad) == false)
 				{
 					errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
@@ -213,8 +213,8 @@ namespace ra.port.eGatewayLib.edi
 		/// </summary>
 		private string GetSNRF()
 		{
-			string sStation = rowASCN["stationCode"].ToString();
-			string sPortAgentCode   = rowASCN["agentCode"].ToString();
+			string sStation = rowASCN["station"].ToString();
+			string sPortAgentCode   = rowScnPartner["code"].ToString();
 			string sRefNo = rowASCN["refNo"].ToString();
 			if (sStation.Length > 3)
 				sStation = sStation.Substring(0,3);
@@ -312,7 +312,7 @@ namespace ra.port.eGatewayLib.edi
 
                 // The estimated arrival is converted with Utility.ConvertStrToDateTime. Whatever
                 // that returns for an empty or invalid value is what is written.
-                if (GetDTM(Utility.ConvertStrToDateTime(rowScnPort["estArrival"].ToString()),"132") == false)
+                if (GetDTM(Utility.ConvertStrToDateTime(rowScnPort["eta"].ToString()),"132") == false)
                 {
 					errMsg = CEdi.ErrorMsg;
 					return false;
@@ -397,12 +397,12 @@ namespace ra.port.eGatewayLib.edi
             try
             {
                 string sMeasureCode = Utility.ConvertObjToInt32(rowScnVsl["grt"]).ToString();
-                string sMeasureUnit = rowScnVsl["grtUnit"].ToString();
+                string sMeasureUnit = rowScnVsl["grt_unit"].ToString();
                 if (CEdi.MEA_Seg("AAN", "AAM", sMeasureUnit, sMeasureCode) == false)
                     return false;
 
 				string sMeasureCode2 = Utility.ConvertObjToInt32(rowScnVsl["nrt"]).ToString();
-				string sMeasureUnit2 = rowScnVsl["nrtUnit"].ToString();
+				string sMeasureUnit2 = rowScnVsl["nrt_unit"].ToString();
 				if (CEdi.MEA_Seg("AAN", "AAN", sMeasureUnit2, sMeasureCode2) == false)
 					return false;
             }
@@ -421,21 +421,21 @@ namespace ra.port.eGatewayLib.edi
             {
                 // The SCN number is escaped before it is cut to 35 characters. A cut can therefore
                 // split an escape pair and leave a trailing "?".
-                string sScnNo = ConvertToEDIFormat(rowASCN["scnNo"].ToString().Trim());
+                string sScnNo = ConvertToEDIFormat(rowASCN["scn_no"].ToString().Trim());
                 if (CEdi.RFF_Seg("SCN", truncate(sScnNo, 35)) == false)
                     return false;
 
-                string sPop = ConvertToEDIFormat(rowScnPort["popCode"].ToString().Trim());
+                string sPop = ConvertToEDIFormat(rowScnPort["port_operator"].ToString().Trim());
                 if (CEdi.RFF_Seg("POP", sPop) == false)
                     return false;
 
                 // The station and call-sign values are written without ConvertToEDIFormat, so a
                 // separator character inside them is not escaped.
-                string scallSign = rowASCN["stationCode"].ToString().Trim();
+                string scallSign = rowASCN["station"].ToString().Trim();
                 if (CEdi.RFF_Seg("CSC", scallSign) == false)
                     return false;
 
-                string svesselCallSign = rowScnVsl["callSign"].ToString().Trim();
+                string svesselCallSign = rowScnVsl["call_sign"].ToString().Trim();
                 if (CEdi.RFF_Seg("CSG", svesselCallSign) == false)
                     return false;
             }
@@ -453,9 +453,9 @@ namespace ra.port.eGatewayLib.edi
             bool retVal = true;
             try
             {
-                string sArrivalPort = ConvertToEDIFormat(rowASCN["arrivalPortCode"].ToString().Trim());
-                string sPortName = ConvertToEDIFormat(rowASCN["port"].ToString().Trim());
-                string sRegPortCode = ConvertToEDIFormat(rowScnVsl["vslRegPortCode"].ToString().Trim());
+                string sArrivalPort = ConvertToEDIFormat(rowASCN["arrival_port"].ToString().Trim());
+                string sPortName = ConvertToEDIFormat(rowASCN["reg_port"].ToString().Trim());
+                string sRegPortCode = ConvertToEDIFormat(rowScnVsl["reg_port"].ToString().Trim());
 
                 // Builds a composite value: the port code, then the port name cut to 17 characters
                 // after escaping, then a trailing empty element group.
@@ -465,11 +465,11 @@ namespace ra.port.eGatewayLib.edi
                     return false;
                 if (CEdi.LOC_Seg("89", sRegPortCode) == false)
                     return false;
-                string snextport = ConvertToEDIFormat(rowASCN["nextCallCode"].ToString().Trim());
+                string snextport = ConvertToEDIFormat(rowASCN["next_call"].ToString().Trim());
                 if (CEdi.LOC_Seg("61", snextport) == false)
                             return false;
 
-                string sprevport = ConvertToEDIFormat(rowASCN["lastCallCode"].ToString().Trim());
+                string sprevport = ConvertToEDIFormat(rowASCN["last_call"].ToString().Trim());
                 if (CEdi.LOC_Seg("125", sprevport) == false)
                     return false;
             }
@@ -486,7 +486,7 @@ namespace ra.port.eGatewayLib.edi
             bool retVal = true;
             try
             {
-                string sAgentCode = ConvertToEDIFormat(rowASCN["agentCode"].ToString().Trim());
+                string sAgentCode = ConvertToEDIFormat(rowScnPartner["code"].ToString().Trim());
                 if (CEdi.NAD_Seg("PSA", sAgentCode) == false)
                     return false;
             }
@@ -507,13 +507,13 @@ namespace ra.port.eGatewayLib.edi
             bool retVal = false;
             try
             {
-                string  voyno = ConvertToEDIFormat(rowASCN["voyno"].ToString().Trim());
-                string  vesselid = ConvertToEDIFormat(rowScnVsl["vesselidPri"].ToString().Trim());
-                string  vesselname = ConvertToEDIFormat(rowScnVsl["vesselname"].ToString().Trim());
+                string  voyno = ConvertToEDIFormat(rowASCN["voy_no"].ToString().Trim());
+                string  vesselid = ConvertToEDIFormat(rowScnVsl["vsl_id"].ToString().Trim());
+                string  vesselname = ConvertToEDIFormat(rowScnVsl["vsl_name"].ToString().Trim());
                 // rowCustomShipType is always set here, because StartGenerateEDI returns before
                 // GetData when there is no ship type.
                 string  Customshiptype = ConvertToEDIFormat(rowCustomShipType["code"].ToString().Trim());
-                string  NationalityCode = ConvertToEDIFormat(rowScnVsl["vslnatcode"].ToString().Trim());
+                string  NationalityCode = ConvertToEDIFormat(rowScnVsl["nationality"].ToString().Trim());
 
                 voyno = truncate(voyno,17);
                 Customshiptype = truncate(Customshiptype,8);
@@ -536,7 +536,7 @@ namespace ra.port.eGatewayLib.edi
 			bool retVal = false;
 			try
 			{
-				string VslFlagCode = rowScnVsl["vslShipFlagCode"].ToString().Trim();
+				string VslFlagCode = rowScnVsl["ship_flag"].ToString().Trim();
 				retVal = CEdi.TPL_Seg(VslFlagCode);
 			}
 			catch(Exception e)

@@ -385,18 +385,18 @@ namespace ra.port.eGatewayLib.edi
 
 
 		/// <summary>
-		/// Get DTM from Apply_SCN_PORT_OPRT E.T.D
+		/// Get DTM from Apply_SCN_PORT_OPRT A.T.A
 		/// </summary>
 		public bool GetDTM(bool lNow)
 		{	//Begin - GetDTM()
 			bool lRet=false;
 			try
 			{
-				DateTime etd=Convert.ToDateTime(rowPortOprt["etd"]);
-				// With lNow set, the current time is used, but etd is still converted first. A
-				// null etd therefore fails the DTM 150 segment as well.
-				string dtzDate=ConvertEdiDate(lNow?DateTime.Now:etd,"yyyyMMdd");
-				string dtzTime=ConvertEdiDate(lNow?DateTime.Now:etd,"hhmm");
+				DateTime ata=Convert.ToDateTime(rowPortOprt["ata"]);
+				// With lNow set, the current time is used, but ata is still converted first. A
+				// null ata therefore fails the DTM 150 segment as well.
+				string dtzDate=ConvertEdiDate(lNow?DateTime.Now:ata,"yyyyMMdd");
+				string dtzTime=ConvertEdiDate(lNow?DateTime.Now:ata,"hhmm");
 				// DTM
 				lRet=CEdi.DTM_Seg("DTM",lNow?"150":"178",dtzDate + dtzTime,"203");
 			}//End - try

@@ -419,7 +419,7 @@ namespace ra.port.eGatewayLib.edi
             {
                 // atd is converted even when lNow is true. A DBNull or unparsable atd makes both
                 // DTM calls fail.
-                DateTime atd = System.Convert.ToDateTime(rowASCN["atd"]);
+                DateTime atd = System.Convert.ToDateTime(rowPortOprt["atd"]);
                 // Joined with hhmm this gives a 12-digit CCYYMMDDHHMM value. For example, 2:05 PM
                 // on 1 March 2030 gives "203003011405", matching format qualifier 203.
                 string atdPath = ConvertEdiDate(lNow ? System.DateTime.Now : atd, "yyyyMMdd");

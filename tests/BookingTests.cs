@@ -1,0 +1,387 @@
+using System;
+using System.Data;
+using System.IO;
+using ra.port.DocClass;
+using ra.port.eGatewayLib;
+using ra.port.eGatewayLib.CompareCode;
+using ra.port.eGatewayLib.CompareData;
+using ra.port.eGatewayLib.Xml;
+using SolvoRio.MSSqlConnect;
+using Xunit;
+
+namespace eGatewayLib.Tests
+{
+	/// <summary>
+	/// Port service bookings (berth, pilot, gang, water, food, machinery): each names a ship call
+	/// stored and approved through the ship-call job first.
+	/// </summary>
+	[Collection("db")]
+	public class BookingTests
+	{
+		private static readonly SqlBaseLib gw = PortSqlMethod.sqlEGateway;
+
+		[Fact]
+		public void BerthBookingApprovedSetsTheShipCallsBerth()
+		{
+			Config cfg = Gateway.Folders();
+			string scn = ShipCall(cfg);
+
+			string own = Receive(cfg, "APPLY_BERTH.xml", scn, "BB" + scn);
+			Assert.True(Decide("BB", own, "A"));
+			Assert.Equal("B03", Scalar(gw, "Select berth_no from master_scn where scn_no='" + scn + "'"));
+			string own2 = Receive(cfg, "APPLY_BERTH.xml", scn, "BB" + scn, "NEW", "CHANGE", "B03", "B08");
+			ProcessBB p = new ProcessBB();
+			Assert.True(p.GetApplyBB(own2), p.errMsg);
+			p.appBB.appHeader.approve_status = "A";
+			Assert.True(p.SaveBB(false, ref p.appBB), p.errMsg);
+			Assert.Equal("B08", Scalar(gw, "Select berth_no from master_scn where scn_no='" + scn + "'"));
+			Gateway.Pass(cfg);
+			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BBBB" + scn + "*.xml").Length);
+
+			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			bool show = true;
+			Assert.True(new CompareBBIC(ref p.appBB, ref dtNew, ref dtTrader).Start(ref show));
+			Assert.True(show);
+			Assert.Equal("SA Code", dtTrader.Rows[0]["type"]);
+			CompareBerth cmp = new CompareBerth(ref p.appBB);
+			Assert.True(cmp.Start(), cmp.ErrMsg);
+			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
+			Assert.True(p.Delete(own2), p.errMsg);
+			Assert.Null(Scalar(gw, "Select own_refNo from book_berth where own_refNo='" + own2 + "'"));
+		}
+
+		[Fact]
+		public void PilotBookingApprovedReachesMasterAndMarine()
+		{
+			Config cfg = Gateway.Folders();
+			string scn = ShipCall(cfg);
+
+			string own = Receive(cfg, "APPLY_PILOT.xml", scn, "BP" + scn);
+			Assert.True(Decide("BP", own, "A"));
+			string own2 = Receive(cfg, "APPLY_PILOT.xml", scn, "BP" + scn, "NEW", "CHANGE", "inbound", "inbound, 2 tugs");
+			ProcessBP p = new ProcessBP();
+			Assert.True(p.GetApplyBP(own2), p.errMsg);
+			p.appBP.appHeader.approve_status = "A";
+			Assert.True(p.SaveBP(false, ref p.appBP), p.errMsg);
+			Assert.Equal("IN", Scalar(gw, "Select movement_type from master_book_pilotage where scn='" + scn + "'"));
+			Assert.Equal("inbound, 2 tugs", Scalar(PortSqlMethod.sqlMarine, "Select Description from pilotschedule where scn='" + scn + "' and pilotcode='??'"));
+			Assert.Equal("1", Scalar(PortSqlMethod.sqlMarine, "Select count(*) from shipbook where scn='" + scn + "'"));
+			Gateway.Pass(cfg);
+			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BPBP" + scn + "*.xml").Length);
+
+			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			bool show = true;
+			Assert.True(new CompareBPIC(ref p.appBP, ref dtNew, ref dtTrader).Start(ref show));
+			Assert.True(show);
+			Assert.Equal("SA Code", dtTrader.Rows[0]["type"]);
+			ComparePilot cmp = new ComparePilot(ref p.appBP);
+			Assert.True(cmp.Start(), cmp.ErrMsg);
+			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
+			Assert.True(p.Delete(own2), p.errMsg);
+			Assert.Null(Scalar(gw, "Select own_refNo from book_pilotage where own_refNo='" + own2 + "'"));
+		}
+
+		[Fact]
+		public void GangBookingApprovedReachesStevedore()
+		{
+			Config cfg = Gateway.Folders();
+			string scn = ShipCall(cfg);
+			string intScn = Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
+
+			string own = Receive(cfg, "APPLY_GANG.xml", scn, "BG" + scn);
+			Assert.True(Decide("BG", own, "A"));
+			string own2 = Receive(cfg, "APPLY_GANG.xml", scn, "BG" + scn, "NEW", "CHANGE", "<NO_OF_GANG>2", "<NO_OF_GANG>3");
+			ProcessBG p = new ProcessBG();
+			Assert.True(p.GetApplyBG(own2), p.errMsg);
+			p.appBG.appHeader.approve_status = "A";
+			Assert.True(p.SaveBG(false, ref p.appBG), p.errMsg);
+			Assert.Equal("3", Scalar(PortSqlMethod.sqlStv, "Select no_of_gang from Book_gang_itm where internal_scn='" + intScn + "'"));
+			Assert.NotEqual("", Scalar(PortSqlMethod.sqlStv, "Select book_No from book_gang_hdr where internal_scn='" + intScn + "'"));
+			bool done = true;
+			Assert.True(p.CheckIsDone(intScn, ref done), p.errMsg);
+			Assert.False(done);
+			Gateway.Pass(cfg);
+			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BGBG" + scn + "*.xml").Length);
+
+			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			bool show = true;
+			Assert.True(new CompareBGIC(ref p.appBG, ref dtNew, ref dtTrader).Start(ref show));
+			Assert.True(show);
+			Assert.Equal("SA Code", dtTrader.Rows[0]["type"]);
+			ComparGang cmp = new ComparGang(ref p.appBG);
+			Assert.True(cmp.Start(), cmp.ErrMsg);
+			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
+			Assert.True(p.Delete(own2), p.errMsg);
+			Assert.Null(Scalar(gw, "Select own_refNo from book_gang_hdr where own_refNo='" + own2 + "'"));
+		}
+
+		[Fact]
+		public void WaterBookingApprovedReachesMaster()
+		{
+			Config cfg = Gateway.Folders();
+			string scn = ShipCall(cfg);
+
+			string own = Receive(cfg, "APPLY_WATER.xml", scn, "BW" + scn);
+			Assert.True(Decide("BW", own, "A"));
+			string own2 = Receive(cfg, "APPLY_WATER.xml", scn, "BW" + scn, "NEW", "CHANGE", "<QTY>50", "<QTY>60");
+			ProcessBW p = new ProcessBW();
+			Assert.True(p.GetApplyBW(own2), p.errMsg);
+			p.appBW.appHeader.approve_status = "A";
+			Assert.True(p.SaveBW(false, ref p.appBW), p.errMsg);
+			Assert.Equal("60", Scalar(gw, "Select request_amt from master_book_water_itm where scn='" + scn + "'"));
+			Gateway.Pass(cfg);
+			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BWBW" + scn + "*.xml").Length);
+
+			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			bool show = true;
+			Assert.True(new CompareBWIC(ref p.appBW, ref dtNew, ref dtTrader).Start(ref show));
+			Assert.True(show);
+			Assert.Equal("SA Code", dtTrader.Rows[0]["type"]);
+			CompareWater cmp = new CompareWater(ref p.appBW);
+			Assert.True(cmp.Start(), cmp.ErrMsg);
+			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
+			Assert.True(p.Delete(own2), p.errMsg);
+			Assert.Null(Scalar(gw, "Select own_refNo from book_water_hdr where own_refNo='" + own2 + "'"));
+		}
+
+		[Fact]
+		public void FoodBookingApprovedReachesMaster()
+		{
+			Config cfg = Gateway.Folders();
+			string scn = ShipCall(cfg);
+
+			string own = Receive(cfg, "APPLY_FOOD.xml", scn, "BF" + scn);
+			Assert.True(Decide("BF", own, "A"));
+			string own2 = Receive(cfg, "APPLY_FOOD.xml", scn, "BF" + scn, "NEW", "CHANGE", "<QTY>20", "<QTY>30");
+			ProcessBF p = new ProcessBF();
+			Assert.True(p.GetApplyBF(own2), p.errMsg);
+			p.appBF.appHeader.approve_status = "A";
+			Assert.True(p.SaveBF(false, ref p.appBF), p.errMsg);
+			Assert.Equal("30", Scalar(gw, "Select request_amt from master_book_food_itm where scn='" + scn + "'"));
+			Gateway.Pass(cfg);
+			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BFBF" + scn + "*.xml").Length);
+
+			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			bool show = true;
+			Assert.True(new CompareBFIC(ref p.appBF, ref dtNew, ref dtTrader).Start(ref show));
+			Assert.True(show);
+			Assert.Equal("SA Code", dtTrader.Rows[0]["type"]);
+			CompareFood cmp = new CompareFood(ref p.appBF);
+			Assert.True(cmp.Start(), cmp.ErrMsg);
+			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
+			Assert.True(p.Delete(own2), p.errMsg);
+			Assert.Null(Scalar(gw, "Select own_refNo from book_food_hdr where own_refNo='" + own2 + "'"));
+		}
+
+		[Fact]
+		public void MachineryBookingApprovedReachesMaster()
+		{
+			Config cfg = Gateway.Folders();
+			string scn = ShipCall(cfg);
+
+			string own = Receive(cfg, "APPLY_MACHINERY.xml", scn, "BM" + scn);
+			Assert.True(Decide("BM", own, "A"));
+			string own2 = Receive(cfg, "APPLY_MACHINERY.xml", scn, "BM" + scn, "NEW", "CHANGE", "forklift", "reach stacker");
+			ProcessBM p = new ProcessBM();
+			Assert.True(p.GetApplyBM(own2), p.errMsg);
+			p.appBM.appHeader.approve_status = "A";
+			Assert.True(p.SaveBM(false, ref p.appBM), p.errMsg);
+			Assert.Equal("reach stacker", Scalar(gw, "Select remark from master_book_machine_itm where scn='" + scn + "'"));
+			Gateway.Pass(cfg);
+			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BMBM" + scn + "*.xml").Length);
+
+			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			bool show = true;
+			Assert.True(new CompareBMIC(ref p.appBM, ref dtNew, ref dtTrader).Start(ref show));
+			Assert.True(show);
+			Assert.Equal("SA Code", dtTrader.Rows[0]["type"]);
+			CompareMachine cmp = new CompareMachine(ref p.appBM);
+			Assert.True(cmp.Start(), cmp.ErrMsg);
+			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
+			Assert.True(p.Delete(own2), p.errMsg);
+			Assert.Null(Scalar(gw, "Select own_refNo from book_machine_hdr where own_refNo='" + own2 + "'"));
+		}
+
+		[Fact]
+		public void ApprovedCancelsTakeBackWhatTheBookingsSet()
+		{
+			Config cfg = Gateway.Folders();
+			string scn = ShipCall(cfg);
+			string intScn = Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
+			string[][] types = {
+				new[] { "BB", "APPLY_BERTH.xml", "Select berth_no from master_scn where berth_no <> '' and scn_no='" + scn + "'" },
+				new[] { "BP", "APPLY_PILOT.xml", "Select refNo from master_book_pilotage where scn='" + scn + "'" },
+				new[] { "BG", "APPLY_GANG.xml", "Select book_No from Book_gang_itm where internal_scn='" + intScn + "'" },
+				new[] { "BW", "APPLY_WATER.xml", "Select refNo from master_book_water_itm where scn='" + scn + "'" },
+				new[] { "BF", "APPLY_FOOD.xml", "Select refNo from master_book_food_itm where scn='" + scn + "'" },
+				new[] { "BM", "APPLY_MACHINERY.xml", "Select refNo from master_book_machine_itm where scn='" + scn + "'" } };
+
+			foreach (string[] t in types)
+			{
+				Assert.True(Decide(t[0], Receive(cfg, t[1], scn, t[0] + "X" + scn), "A"));
+				Assert.NotNull(Scalar(t[0] == "BG" ? PortSqlMethod.sqlStv : gw, t[2]));
+				Assert.True(Decide(t[0], Receive(cfg, t[1], scn, t[0] + "X" + scn, "NEW", "CANCEL"), "A"));
+				Assert.Null(Scalar(t[0] == "BG" ? PortSqlMethod.sqlStv : gw, t[2]));
+			}
+		}
+
+		[Fact]
+		public void ChangeOrCancelOfABookingNeverSentEndsInInvalidWithAnErr()
+		{
+			Config cfg = Gateway.Folders();
+			string[] files = { "APPLY_BERTH.xml", "APPLY_PILOT.xml", "APPLY_GANG.xml", "APPLY_WATER.xml", "APPLY_FOOD.xml", "APPLY_MACHINERY.xml" };
+			string[] names = new string[files.Length];
+
+			for (int i = 0; i < files.Length; i++)
+				names[i] = Put(cfg, files[i], "<APPLY>NEW", i % 2 == 0 ? "<APPLY>CHANGE" : "<APPLY>CANCEL", "R0001<", "R0404<");
+			Gateway.Pass(cfg);
+
+			for (int i = 0; i < files.Length; i++)
+			{
+				Assert.True(File.Exists(Path.Combine(cfg.invalid, names[i])), names[i]);
+				Assert.Null(Scalar(gw, "Select own_refNo from Incoming where file_name='" + names[i] + "'"));
+			}
+			foreach (string doc in new[] { "BB", "BP", "BG", "BW", "BF", "BM" })
+				Assert.Contains("is ignored", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERR" + doc + doc + "R0404*.xml"))));
+		}
+
+		[Fact]
+		public void BookingsTypedInByTheOfficeGetANewNumberAndReachTheMasters()
+		{
+			Config cfg = Gateway.Folders();
+			string scn = ShipCall(cfg);
+			string intScn = Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
+			string month = DateTime.Now.ToString("yyMM");
+
+			Assert.StartsWith("BB" + month, TypeIn(cfg, "BB", scn));
+			Assert.Equal("B03", Scalar(gw, "Select berth_no from master_scn where scn_no='" + scn + "'"));
+			Assert.StartsWith("BP" + month, TypeIn(cfg, "BP", scn));
+			Assert.NotNull(Scalar(gw, "Select refNo from master_book_pilotage where scn='" + scn + "'"));
+			Assert.StartsWith("BG" + month, TypeIn(cfg, "BG", scn));
+			Assert.NotNull(Scalar(PortSqlMethod.sqlStv, "Select book_No from Book_gang_itm where internal_scn='" + intScn + "'"));
+			Assert.StartsWith("BW" + month, TypeIn(cfg, "BW", scn));
+			Assert.NotNull(Scalar(gw, "Select refNo from master_book_water_itm where scn='" + scn + "'"));
+			Assert.StartsWith("BF" + month, TypeIn(cfg, "BF", scn));
+			Assert.NotNull(Scalar(gw, "Select refNo from master_book_food_itm where scn='" + scn + "'"));
+			Assert.StartsWith("BM" + month, TypeIn(cfg, "BM", scn));
+			Assert.NotNull(Scalar(gw, "Select refNo from master_book_machine_itm where scn='" + scn + "'"));
+		}
+
+		// ---- helpers ----
+
+		/// <summary>
+		/// The office's decision on a stored booking: load it, set approve_status, save it.
+		/// </summary>
+		private static bool Decide(string docType, string own, string status)
+		{
+			string err = "";
+			bool ok = false;
+			switch (docType)
+			{
+				case "BB": { ProcessBB p = new ProcessBB(); ok = p.GetApplyBB(own); p.appBB.appHeader.approve_status = status; ok = ok && p.SaveBB(false, ref p.appBB); err = p.errMsg; break; }
+				case "BP": { ProcessBP p = new ProcessBP(); ok = p.GetApplyBP(own); p.appBP.appHeader.approve_status = status; ok = ok && p.SaveBP(false, ref p.appBP); err = p.errMsg; break; }
+				case "BG": { ProcessBG p = new ProcessBG(); ok = p.GetApplyBG(own); p.appBG.appHeader.approve_status = status; ok = ok && p.SaveBG(false, ref p.appBG); err = p.errMsg; break; }
+				case "BW": { ProcessBW p = new ProcessBW(); ok = p.GetApplyBW(own); p.appBW.appHeader.approve_status = status; ok = ok && p.SaveBW(false, ref p.appBW); err = p.errMsg; break; }
+				case "BF": { ProcessBF p = new ProcessBF(); ok = p.GetApplyBF(own); p.appBF.appHeader.approve_status = status; ok = ok && p.SaveBF(false, ref p.appBF); err = p.errMsg; break; }
+				case "BM": { ProcessBM p = new ProcessBM(); ok = p.GetApplyBM(own); p.appBM.appHeader.approve_status = status; ok = ok && p.SaveBM(false, ref p.appBM); err = p.errMsg; break; }
+			}
+			Assert.True(ok, docType + " " + own + ": " + err);
+			return ok;
+		}
+
+		/// <summary>
+		/// A booking typed in by the office (filled here from the data file), saved approved with
+		/// SaveX(true, ...); returns the own reference number it was given.
+		/// </summary>
+		private static string TypeIn(Config cfg, string docType, string scn)
+		{
+			string data = new[] { "APPLY_BERTH.xml", "APPLY_PILOT.xml", "APPLY_GANG.xml", "APPLY_WATER.xml", "APPLY_FOOD.xml", "APPLY_MACHINERY.xml" }[Array.IndexOf(new[] { "BB", "BP", "BG", "BW", "BF", "BM" }, docType)];
+			string file = Path.Combine(cfg.read, Put(cfg, data, "<SCN>B001</SCN>", "<SCN>" + scn + "</SCN>", "R0001<", "T" + scn + "<"));
+			File.Move(Path.Combine(cfg.inbox, Path.GetFileName(file)), file);
+			string own = "", err = "";
+			bool ok = false;
+			switch (docType)
+			{
+				case "BB": { ReadBookingBerth r = new ReadBookingBerth(file, ""); r.StartRead(); r.applyBB.appHeader.approve_status = "A"; ProcessBB p = new ProcessBB(); ok = p.SaveBB(true, ref r.applyBB); own = p.appBB.appHeader.own_refNo; err = p.errMsg; break; }
+				case "BP": { ReadBookingPilotage r = new ReadBookingPilotage(file, ""); r.StartRead(); r.applyBP.appHeader.approve_status = "A"; ProcessBP p = new ProcessBP(); ok = p.SaveBP(true, ref r.applyBP); own = p.appBP.appHeader.own_refNo; err = p.errMsg; break; }
+				case "BG": { ReadBookingGang r = new ReadBookingGang(file, ""); r.StartRead(); r.applyBG.appHeader.approve_status = "A"; ProcessBG p = new ProcessBG(); ok = p.SaveBG(true, ref r.applyBG); own = p.appBG.appHeader.own_refNo; err = p.errMsg; break; }
+				case "BW": { ReadBookingWater r = new ReadBookingWater(file, ""); r.StartRead(); r.applyBW.appHeader.approve_status = "A"; ProcessBW p = new ProcessBW(); ok = p.SaveBW(true, ref r.applyBW); own = p.appBW.appHeader.own_refNo; err = p.errMsg; break; }
+				case "BF": { ReadBookingFood r = new ReadBookingFood(file, ""); r.StartRead(); r.applyBF.appHeader.approve_status = "A"; ProcessBF p = new ProcessBF(); ok = p.SaveBF(true, ref r.applyBF); own = p.appBF.appHeader.own_refNo; err = p.errMsg; break; }
+				case "BM": { ReadBookingMachinery r = new ReadBookingMachinery(file, ""); r.StartRead(); r.applyBM.appHeader.approve_status = "A"; ProcessBM p = new ProcessBM(); ok = p.SaveBM(true, ref r.applyBM); own = p.appBM.appHeader.own_refNo; err = p.errMsg; break; }
+			}
+			Assert.True(ok, docType + ": " + err);
+			return own;
+		}
+
+		/// <summary>
+		/// Stores a ship call the way the office does (APPLY_SCN received, numbered, approved) and
+		/// returns its number.
+		/// </summary>
+		private static string ShipCall(Config cfg)
+		{
+			string name = Put(cfg, "APPLY_SCN.xml", "SR0001", "SR" + Guid.NewGuid().ToString("N").Substring(0, 8));
+			Gateway.Pass(cfg);
+			ProcessSCN p = new ProcessSCN();
+			Assert.True(p.GetApplySCN(Scalar(gw, "Select own_refNo from Incoming where file_name='" + name + "'")), p.errMsg);
+			Assert.True(new eGatewayAdapter().GetNewSCNNo(ref p.appSCN.scnInfo.scnNo));
+			p.appSCN.appHeader.approve_status = "A";
+			Assert.True(p.SaveSCN(false, ref p.appSCN, "C"), p.errMsg);
+			return p.appSCN.scnInfo.scnNo;
+		}
+
+		/// <summary>
+		/// Copies a data file into the inbox with text replaced in pairs; returns its name.
+		/// </summary>
+		private static string Put(Config cfg, string data, params string[] replace)
+		{
+			string text = File.ReadAllText(ReaderTests.Data(data));
+			for (int i = 0; i + 1 < replace.Length; i += 2)
+				text = text.Replace(replace[i], replace[i + 1]);
+			string name = Path.GetFileNameWithoutExtension(data) + "_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".xml";
+			File.WriteAllText(Path.Combine(cfg.inbox, name), text);
+			return name;
+		}
+
+		/// <summary>
+		/// Receives a booking for the given ship call and refNo (further text replaced in pairs),
+		/// checks that it is stored and acknowledged, and returns its own reference number.
+		/// </summary>
+		private static string Receive(Config cfg, string data, string scn, string refNo, params string[] replace)
+		{
+			string name = Put(cfg, data, "<SCN>B001</SCN>", "<SCN>" + scn + "</SCN>");
+			string file = Path.Combine(cfg.inbox, name);
+			string text = System.Text.RegularExpressions.Regex.Replace(File.ReadAllText(file), "<REFNO>.*</REFNO>", "<REFNO>" + refNo + "</REFNO>");
+			for (int i = 0; i + 1 < replace.Length; i += 2)
+				text = text.Replace(replace[i], replace[i + 1]);
+			File.WriteAllText(file, text);
+			int acks = Directory.GetFiles(cfg.outbox, "ACK*" + refNo + "*.xml").Length;
+			Gateway.Pass(cfg);
+			Assert.True(File.Exists(Path.Combine(cfg.read, name)), name + " not in Read");
+			Assert.Equal(acks + 1, Directory.GetFiles(cfg.outbox, "ACK*" + refNo + "*.xml").Length);
+			return Scalar(gw, "Select own_refNo from Incoming where file_name='" + name + "'");
+		}
+
+		private static DataTable NewCodes()
+		{
+			DataTable dt = new DataTable();
+			foreach (string c in new[] { "TableName", "Type", "Code", "Description", "code_desc" })
+				dt.Columns.Add(c);
+			return dt;
+		}
+
+		private static DataTable TraderCodes()
+		{
+			DataTable dt = new DataTable();
+			foreach (string c in new[] { "id", "type", "remark" })
+				dt.Columns.Add(c);
+			return dt;
+		}
+
+		private static string Scalar(SqlBaseLib db, string sql)
+		{
+			DataSet ds = new DataSet();
+			Assert.True(db.OpenTable("t", sql, ref ds), db.GetErrorMsg);
+			return ds.Tables["t"].Rows.Count == 0 ? null : ds.Tables["t"].Rows[0][0].ToString();
+		}
+	}
+}
