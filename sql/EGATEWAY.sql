@@ -248,11 +248,9 @@ CREATE TABLE apply_gatepass_itm (
 );
 GO
 
--- agentCode ... voyno and atd are the names edi/*.cs reads from "Select * from apply_scn"
 CREATE TABLE apply_scn (
     own_refNo nvarchar(20) NOT NULL,
     acc_holder_code nvarchar(10) NULL,
-    agentCode nvarchar(6) NULL,
     applicant nvarchar(50) NULL,
     applicant_ic nvarchar(15) NULL,
     applicant_phone nvarchar(15) NULL,
@@ -264,8 +262,6 @@ CREATE TABLE apply_scn (
     approve_remark nvarchar(250) NULL,
     approve_status nvarchar(1) NULL,
     arrival_port nvarchar(5) NULL,
-    arrivalPortCode nvarchar(5) NULL,
-    atd datetime NULL,
     cancel bit NULL,
     cust_agent_code nvarchar(6) NULL,
     date_add datetime NULL,
@@ -283,26 +279,20 @@ CREATE TABLE apply_scn (
     int_sa_code nvarchar(4) NULL,
     internal_scn nvarchar(10) NULL,
     last_call nvarchar(5) NULL,
-    lastCallCode nvarchar(5) NULL,
     latest bit NULL,
     load_dwt float NULL,
     load_mwt float NULL,
     load_remark nvarchar(250) NULL,
     next_call nvarchar(5) NULL,
-    nextCallCode nvarchar(5) NULL,
-    port nvarchar(50) NULL,
     refNo nvarchar(20) NULL,
     reg_port nvarchar(50) NULL,
     roc_no nvarchar(14) NULL,
     scn_no nvarchar(4) NULL,
-    scnNo nvarchar(10) NULL,
     snrf nvarchar(45) NULL,
     source nvarchar(4) NULL,
     station nvarchar(3) NULL,
-    stationCode nvarchar(3) NULL,
     user_id nvarchar(14) NULL,
     voy_no nvarchar(10) NULL,
-    voyno nvarchar(10) NULL,
     vsl_id nvarchar(5) NULL,
     PRIMARY KEY (own_refNo)
 );
@@ -366,7 +356,6 @@ CREATE TABLE apply_scn_partner (
 );
 GO
 
--- estArrival, popCode are the names edi/Constructor.cs reads
 CREATE TABLE apply_scn_port_oprt (
     own_refNo nvarchar(20) NOT NULL,
     port_operator nvarchar(6) NOT NULL,
@@ -378,16 +367,13 @@ CREATE TABLE apply_scn_port_oprt (
     cust_resp_atd varchar(max) NULL,
     cust_resp_etd varchar(max) NULL,
     cust_resp_scn varchar(max) NULL,
-    estArrival datetime NULL,
     eta datetime NULL,
     etd datetime NULL,
-    popCode nvarchar(6) NULL,
     tugboat_Code nvarchar(5) NULL,
     PRIMARY KEY (own_refNo, port_operator)
 );
 GO
 
--- callSign ... vslShipFlagCode are the names edi/Constructor.cs reads
 CREATE TABLE apply_scn_vsl (
     own_refNo nvarchar(20) NOT NULL,
     afterBerth float NULL,
@@ -397,7 +383,6 @@ CREATE TABLE apply_scn_vsl (
     berthDraft float NULL,
     berthDraft_unit nvarchar(3) NULL,
     call_sign nvarchar(10) NULL,
-    callSign nvarchar(10) NULL,
     capacity float NULL,
     capacity_unit nvarchar(3) NULL,
     conference nvarchar(3) NULL,
@@ -408,13 +393,11 @@ CREATE TABLE apply_scn_vsl (
     dwt_unit nvarchar(3) NULL,
     grt float NULL,
     grt_unit nvarchar(3) NULL,
-    grtUnit nvarchar(3) NULL,
     loa float NULL,
     loa_unit nvarchar(3) NULL,
     nationality nvarchar(3) NULL,
     nrt float NULL,
     nrt_unit nvarchar(3) NULL,
-    nrtUnit nvarchar(3) NULL,
     reg_date datetime NULL,
     reg_port nvarchar(5) NULL,
     ship_class nvarchar(2) NULL,
@@ -426,13 +409,8 @@ CREATE TABLE apply_scn_vsl (
     tugboat_id1 nvarchar(5) NULL,
     tugboat_id2 nvarchar(5) NULL,
     tugboat_id3 nvarchar(5) NULL,
-    vesselidPri nvarchar(15) NULL,
-    vesselname nvarchar(50) NULL,
     voyno nvarchar(10) NULL,
     vsl_id nvarchar(5) NULL,
-    vslnatcode nvarchar(3) NULL,
-    vslRegPortCode nvarchar(5) NULL,
-    vslShipFlagCode nvarchar(3) NULL,
     year_build int NULL,
     PRIMARY KEY (own_refNo)
 );
@@ -1231,7 +1209,7 @@ CREATE TABLE Ins_unstuff_itm (
 );
 GO
 
--- boat, pipeline, tanker are named by the adapter update/refresh text only
+-- boat, pipeline, tanker are named by the adapter refresh text only
 CREATE TABLE master_book_food_hdr (
     refNo nvarchar(20) NOT NULL,
     scn nvarchar(4) NOT NULL,
@@ -2240,7 +2218,6 @@ AS
 BEGIN
     SELECT a.own_refNo,
             a.acc_holder_code,
-            a.agentCode,
             a.applicant,
             a.applicant_ic,
             a.applicant_phone,
@@ -2252,7 +2229,6 @@ BEGIN
             a.approve_remark,
             a.approve_status,
             a.arrival_port,
-            a.arrivalPortCode,
             a.cancel,
             a.cust_agent_code,
             a.date_add,
@@ -2270,26 +2246,20 @@ BEGIN
             a.int_sa_code,
             a.internal_scn,
             a.last_call,
-            a.lastCallCode,
             a.latest,
             a.load_dwt,
             a.load_mwt,
             a.load_remark,
             a.next_call,
-            a.nextCallCode,
-            a.port,
             a.refNo,
             a.reg_port,
             a.roc_no,
             a.scn_no,
-            a.scnNo,
             a.snrf,
             a.source,
             a.station,
-            a.stationCode,
             a.user_id,
             a.voy_no,
-            a.voyno,
             a.vsl_id,
             m.ata,
             m.atd,
@@ -2384,10 +2354,8 @@ BEGIN
             cust_resp_atd,
             cust_resp_etd,
             cust_resp_scn,
-            estArrival,
             eta,
             etd,
-            popCode,
             tugboat_Code
         FROM apply_scn_port_oprt
         WHERE own_refNo = @own_refNo;
@@ -2406,7 +2374,6 @@ BEGIN
             v.berthDraft,
             v.berthDraft_unit,
             v.call_sign,
-            v.callSign,
             v.capacity,
             v.capacity_unit,
             v.conference,
@@ -2417,13 +2384,11 @@ BEGIN
             v.dwt_unit,
             v.grt,
             v.grt_unit,
-            v.grtUnit,
             v.loa,
             v.loa_unit,
             v.nationality,
             v.nrt,
             v.nrt_unit,
-            v.nrtUnit,
             v.reg_date,
             v.reg_port,
             v.ship_class,
@@ -2435,13 +2400,8 @@ BEGIN
             v.tugboat_id1,
             v.tugboat_id2,
             v.tugboat_id3,
-            v.vesselidPri,
-            v.vesselname,
             v.voyno,
             v.vsl_id,
-            v.vslnatcode,
-            v.vslRegPortCode,
-            v.vslShipFlagCode,
             v.year_build,
             t.vsl_name
         FROM apply_scn_vsl v LEFT OUTER JOIN master_vessel t ON t.vsl_id = v.vsl_id

@@ -2,7 +2,7 @@
 -- (appSettings MarineServer/MarineDb/MarineUser/MarinePwd). Generated for SQL Server and for the TDS stand-in that runs it into SQLite.
 -- Batches are separated by GO. Tables, then views, then procedures, then seed rows.
 
--- the update/delete parameters use SourceColumn "Original_x" (not columns): left out
+-- the delete parameters use SourceColumn "Original_x" (not columns): left out
 CREATE TABLE pilotschedule (
     scn nvarchar(10) NOT NULL,
     pilotcode nvarchar(10) NOT NULL,

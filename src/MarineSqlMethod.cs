@@ -110,7 +110,7 @@ namespace ra.port.eGatewayLib
                 MarineAdapter.SetGeneralAd();
                 MarineAdapter.SetMarinePilotScheduleAd();
 
-                sql = "Select * from pilotschedule where (scn = '" + SqlText(app.scnInfo.scnNo) + "') and (pilotcode = '??') and (starttime= '" + SqlText(app.sRequiredOn) + "')";
+                sql = "Select * from pilotschedule where (scn = '" + SqlText(app.scnInfo.intScnNo) + "') and (pilotcode = '??') and (starttime= '" + SqlText(app.sRequiredOn) + "')";
 
                 // Open pilotschedule files
                 if (!sqlMarine.OpenTable("pilotschedule", sql, ref ds, ref MarineAdapter.adMarinePilotSchedule))
@@ -168,7 +168,7 @@ namespace ra.port.eGatewayLib
                 MarineAdapter.SetGeneralAd();
                 MarineAdapter.SetMarineShipBookAd();
 
-                sql = "Select * from shipbook where (scn = '" + SqlText(app.scnInfo.scnNo) + "') and (pilotbookin = '" + SqlText(app.sRequiredOn) + "')";
+                sql = "Select * from shipbook where (scn = '" + SqlText(app.scnInfo.intScnNo) + "')";
 
                 // Open shipbook files
                 if (!sqlMarine.OpenTable("shipbook", sql, ref ds, ref MarineAdapter.adMarineShipbook))

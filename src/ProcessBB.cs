@@ -75,7 +75,7 @@ namespace ra.port.eGatewayLib
 					// procedure parameter, so this order must stay.
 					if (!gwSql.NewDocRefNo(ref appBB.appHeader.own_refNo,"Select * from book_berth","BB"))
 					{
-						this.errMsg = gwAdapter.errMsg;
+						this.errMsg = gwSql.errMsg;
 						return bRet;
 					}
 					if (!LoadBBTable()) return bRet;

@@ -224,9 +224,8 @@ namespace ra.port.eGatewayLib {
             try {
                 this.appBF = BF;
                 if (bAdd) {
-                    // On failure the message is taken from gwAdapter, not gwSql.
                     if (!this.gwSql.NewDocRefNo(ref appBF.appHeader.own_refNo, "Select * from book_food_hdr", "BF")) {
-                        this.errMsg = this.gwAdapter.errMsg;
+                        this.errMsg = this.gwSql.errMsg;
                         return flag;
                     }
                     // Load Bookiing Food data

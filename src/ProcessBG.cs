@@ -120,7 +120,7 @@ namespace ra.port.eGatewayLib
                     //Get Own Reference Run No
                     if (!gwSql.NewDocRefNo(ref appBG.appHeader.own_refNo, "Select * from book_gang_hdr", "BG"))
                     {
-                        errMsg = gwAdapter.errMsg;
+                        errMsg = gwSql.errMsg;
                         goto EndProcess;
                     }
                     if (!LoadBGTable())

@@ -94,7 +94,7 @@ namespace ra.port.eGatewayLib
 				{
 					if (! gwSql.NewDocRefNo(ref appBM.appHeader.own_refNo, "Select * from book_machine_hdr", "BM"))
 					{
-						errMsg = gwAdapter.errMsg;
+						errMsg = gwSql.errMsg;
 						return bRet;
 					}
 

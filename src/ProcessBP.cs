@@ -91,7 +91,7 @@ namespace ra.port.eGatewayLib
                     // filled.
                     if (!gwSql.NewDocRefNo(ref appBP.appHeader.own_refNo, "Select * from book_pilotage", "BP"))
                     {
-                        errMsg = gwAdapter.errMsg;
+                        errMsg = gwSql.errMsg;
                         return retVal;
                     }
 
@@ -151,6 +151,8 @@ namespace ra.port.eGatewayLib
                 {
                    if (appBP.appHeader.apply_status == "N" || appBP.appHeader.apply_status == "C")
                         {
+                            bool bScn = false;
+                            appBP.scnInfo.intScnNo = gwSql.GetSCNNo(appBP.scnInfo.scnNo, ref bScn);
                             if (!Marinesql.UpdateToMarine_pilotschedule(ref appBP, ref ds))
                             {
                                 errMsg = Marinesql.errMsg;

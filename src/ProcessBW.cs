@@ -86,7 +86,7 @@ namespace ra.port.eGatewayLib
                     // SetBWValue to add rows to.
                     if (!gwSql.NewDocRefNo(ref appBW.appHeader.own_refNo, "Select * from book_water_hdr", "BW"))
                     {
-                        errMsg = this.gwAdapter.errMsg;
+                        errMsg = this.gwSql.errMsg;
                         return b;
                     }
 

@@ -336,7 +336,7 @@ namespace ra.port.eGatewayLib
 				{
                     if (gwSql.NewDocRefNo(ref  appCInspect.appHeader.own_refNo, "Select * from apply_cont_inspect_hdr", "CI") == false)
 					{
-						this.errMsg = gwAdapter.errMsg;
+						this.errMsg = gwSql.errMsg;
 						return retValue;
 					}
 					if (this.LoadCInspectTable() == false)

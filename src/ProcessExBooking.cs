@@ -187,7 +187,7 @@ namespace ra.port.eGatewayLib
                 {
                     if (!gwSql.NewDocRefNo(ref appEx.appHeader.own_refNo, "Select * from apply_export_booking_hdr", "EB"))
                     {
-                        errMsg = gwAdapter.errMsg;
+                        errMsg = gwSql.errMsg;
                         return bReturn;
                     }
 

@@ -98,7 +98,7 @@ namespace ra.port.eGatewayLib
                     // row.
                     if (!gwSql.NewDocRefNo(ref appSV.appHeader.own_refNo, "Select * from apply_shifting_vsl", "SV"))
                     {
-                        errMsg = gwAdapter.errMsg;
+                        errMsg = gwSql.errMsg;
                         return bRes;
                     }
                     if (!LoadSVTable())

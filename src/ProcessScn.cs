@@ -92,7 +92,7 @@ namespace ra.port.eGatewayLib
                         ref appSCN.appHeader.own_refNo, 
                         "Select * from apply_scn", "AS") == false)
                     {
-                        errMsg = gwAdapter.errMsg;
+                        errMsg = gwSql.errMsg;
                         return bRet;
                     }
 
@@ -576,7 +576,7 @@ namespace ra.port.eGatewayLib
                             // has been approved?
                             sql = "Select own_refNo from apply_scn where (refNo='" + SqlStr(appSCN.auth.refNo) +
                                 "') and (roc_no='" + SqlStr(appSCN.auth.rocNo) + "') and (user_Id='" + SqlStr(appSCN.auth.userId) +
-                                "') and (scn_no is not NULL)";
+                                "') and (scn_no <> '')";
                             if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
                             {
                                 errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
@@ -657,7 +657,7 @@ namespace ra.port.eGatewayLib
                             // has been approved?
                             sql = "Select own_refNo from apply_scn where (refNo='" + SqlStr(appSCN.auth.refNo) +
                                 "') and (roc_no='" + SqlStr(appSCN.auth.rocNo) + "') and (user_Id='" + SqlStr(appSCN.auth.userId) +
-                                "') and (scn_no is not NULL )";
+                                "') and (scn_no <> '')";
 
                             if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
                             {

@@ -2197,7 +2197,7 @@ namespace ra.port.eGatewayLib
                     // pilotcode and scn are written only when the row is created, so an update
                     // never replaces an assigned pilot code.
                     dr["pilotcode"] = "??";
-                    dr["scn"] = app.scnInfo.scnNo;
+                    dr["scn"] = app.scnInfo.intScnNo;
                 }
                 else dr = dt.Rows[0];
 
@@ -2239,7 +2239,7 @@ namespace ra.port.eGatewayLib
                 if (dt.Rows.Count == 0)
                 {
                     dr = dt.NewRow();
-                    dr["scn"] = app.scnInfo.scnNo;
+                    dr["scn"] = app.scnInfo.intScnNo;
                 }
                 else dr = dt.Rows[0];
 

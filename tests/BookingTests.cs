@@ -56,18 +56,22 @@ namespace eGatewayLib.Tests
 			Config cfg = Gateway.Folders();
 			string scn = ShipCall(cfg);
 
+			string intScn = Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
 			string own = Receive(cfg, "APPLY_PILOT.xml", scn, "BP" + scn);
 			Assert.True(Decide("BP", own, "A"));
-			string own2 = Receive(cfg, "APPLY_PILOT.xml", scn, "BP" + scn, "NEW", "CHANGE", "inbound", "inbound, 2 tugs");
+			Assert.True(Decide("BP", Receive(cfg, "APPLY_PILOT.xml", scn, "BP" + scn, "NEW", "CHANGE", "inbound", "inbound, 1 tug"), "A"));
+			Assert.Equal("inbound, 1 tug", Scalar(PortSqlMethod.sqlMarine, "Select Description from pilotschedule where scn='" + intScn + "' and pilotcode='??'"));
+			string own2 = Receive(cfg, "APPLY_PILOT.xml", scn, "BP" + scn, "NEW", "CHANGE", "inbound", "inbound, 2 tugs", "06:00", "07:30");
 			ProcessBP p = new ProcessBP();
 			Assert.True(p.GetApplyBP(own2), p.errMsg);
 			p.appBP.appHeader.approve_status = "A";
 			Assert.True(p.SaveBP(false, ref p.appBP), p.errMsg);
 			Assert.Equal("IN", Scalar(gw, "Select movement_type from master_book_pilotage where scn='" + scn + "'"));
-			Assert.Equal("inbound, 2 tugs", Scalar(PortSqlMethod.sqlMarine, "Select Description from pilotschedule where scn='" + scn + "' and pilotcode='??'"));
-			Assert.Equal("1", Scalar(PortSqlMethod.sqlMarine, "Select count(*) from shipbook where scn='" + scn + "'"));
+			Assert.Equal("inbound, 2 tugs", Scalar(PortSqlMethod.sqlMarine, "Select Description from pilotschedule where scn='" + intScn + "' and pilotcode='??' order by starttime desc"));
+			Assert.Equal("1", Scalar(PortSqlMethod.sqlMarine, "Select count(*) from shipbook where scn='" + intScn + "'"));
+			Assert.Equal(new DateTime(2026, 12, 20, 7, 30, 0), DateTime.Parse(Scalar(PortSqlMethod.sqlMarine, "Select pilotbookIn from shipbook where scn='" + intScn + "'")));
 			Gateway.Pass(cfg);
-			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BPBP" + scn + "*.xml").Length);
+			Assert.Equal(3, Directory.GetFiles(cfg.outbox, "BPBP" + scn + "*.xml").Length);
 
 			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
 			bool show = true;
@@ -96,7 +100,7 @@ namespace eGatewayLib.Tests
 			p.appBG.appHeader.approve_status = "A";
 			Assert.True(p.SaveBG(false, ref p.appBG), p.errMsg);
 			Assert.Equal("3", Scalar(PortSqlMethod.sqlStv, "Select no_of_gang from Book_gang_itm where internal_scn='" + intScn + "'"));
-			Assert.NotEqual("", Scalar(PortSqlMethod.sqlStv, "Select book_No from book_gang_hdr where internal_scn='" + intScn + "'"));
+			Assert.StartsWith("STV" + DateTime.Now.ToString("ddMMyyyy") + "-", Scalar(PortSqlMethod.sqlStv, "Select book_No from book_gang_hdr where internal_scn='" + intScn + "'"));
 			bool done = true;
 			Assert.True(p.CheckIsDone(intScn, ref done), p.errMsg);
 			Assert.False(done);
@@ -265,6 +269,82 @@ namespace eGatewayLib.Tests
 			Assert.NotNull(Scalar(gw, "Select refNo from master_book_food_itm where scn='" + scn + "'"));
 			Assert.StartsWith("BM" + month, TypeIn(cfg, "BM", scn));
 			Assert.NotNull(Scalar(gw, "Select refNo from master_book_machine_itm where scn='" + scn + "'"));
+		}
+
+		[Fact]
+		public void TypedInBookingWithoutItsDocumentSettingIsNotSavedAndSaysWhy()
+		{
+			Assert.True(gw.ExecuteNonQuery("Delete from document where doc_id = 'BW'"), gw.GetErrorMsg);
+			try
+			{
+				BookingWater bw = new BookingWater();
+				ProcessBW p = new ProcessBW();
+				Assert.False(p.SaveBW(true, ref bw));
+				Assert.Contains("document setting", p.errMsg);
+			}
+			finally
+			{
+				gw.ExecuteNonQuery("Insert into document (doc_id, ref_prefix, ref_format) values ('BW', 'BW', 'yyMM0000')");
+			}
+		}
+
+		[Fact]
+		public void BerthNewIsRefusedForAUsedRefNoOrAShipCallThatHasArrived()
+		{
+			Config cfg = Gateway.Folders();
+			string scn = ShipCall(cfg);
+			Receive(cfg, "APPLY_BERTH.xml", scn, "BBU" + scn);
+
+			string again = Put(cfg, "APPLY_BERTH.xml", "<SCN>B001", "<SCN>" + scn, "R0001<", "U" + scn + "<");
+			ApplySCN arrival = new ApplySCN();
+			arrival.scnInfo.scnNo = scn;
+			arrival.scnInfo.portOprtLst.Add(new PortOprtInfo { ata = DateTime.Now.ToString("dd/MMM/yyyy HH:mm:ss") });
+			DataSet ds = new DataSet();
+			eGWSqlMethod sql = new eGWSqlMethod();
+			Assert.True(sql.UpdateMasterSCNArrival(ref arrival, ref ds), sql.errMsg);
+			string arrived = Put(cfg, "APPLY_BERTH.xml", "<SCN>B001", "<SCN>" + scn, "R0001<", "A" + scn + "<");
+			Gateway.Pass(cfg);
+
+			Assert.True(File.Exists(Path.Combine(cfg.invalid, again)));
+			Assert.Contains("RefNo have been be Assign", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRBBBBU" + scn + "*.xml"))));
+			Assert.True(File.Exists(Path.Combine(cfg.invalid, arrived)));
+			Assert.Contains("ATA have been be Assign", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRBBBBA" + scn + "*.xml"))));
+		}
+
+		[Fact]
+		public void GangBookingCannotChangeOnceTheStevedoreHasDoneTheJob()
+		{
+			Config cfg = Gateway.Folders();
+			string scn = ShipCall(cfg);
+			string intScn = Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
+			string own = Receive(cfg, "APPLY_GANG.xml", scn, "BGD" + scn);
+			Assert.True(Decide("BG", own, "A"));
+
+			Assert.True(PortSqlMethod.sqlStv.ExecuteNonQuery("Update book_gang_hdr set done = 1 where internal_scn = '" + intScn + "'"));
+			ProcessBG p = new ProcessBG();
+			bool done = false;
+			Assert.True(p.CheckIsDone(intScn, ref done), p.errMsg);
+			Assert.True(done);
+			string change = Put(cfg, "APPLY_GANG.xml", "<SCN>B001", "<SCN>" + scn, "R0001<", "D" + scn + "<", "<APPLY>NEW", "<APPLY>CHANGE");
+			Gateway.Pass(cfg);
+
+			Assert.True(File.Exists(Path.Combine(cfg.invalid, change)));
+			Assert.Contains("The Job has done", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRBGBGD" + scn + "*.xml"))));
+		}
+
+		[Fact]
+		public void RejectedBookingGetsItsStatusReplyAndNoMasterRow()
+		{
+			Config cfg = Gateway.Folders();
+			string scn = ShipCall(cfg);
+			string own = Receive(cfg, "APPLY_WATER.xml", scn, "BWR" + scn);
+
+			Assert.True(Decide("BW", own, "R"));
+			Gateway.Pass(cfg);
+
+			Assert.Equal("R", Scalar(gw, "Select status from Incoming where own_refNo='" + own + "'"));
+			Assert.Contains("<STATUS>R</STATUS>", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "BWBWR" + scn + "*.xml"))));
+			Assert.Null(Scalar(gw, "Select refNo from master_book_water_hdr where scn='" + scn + "'"));
 		}
 
 		// ---- helpers ----

@@ -30,14 +30,14 @@ namespace eGatewayLib.Tests
 		}
 
 		/// <summary>
-		/// A copy of a data file with some text replaced (pairs of from, to), in a temp file.
+		/// A copy of a data file with some text replaced (pairs of from, to), beside the run's folders.
 		/// </summary>
-		private static string Doc(string name, params string[] fromTo)
+		private static string Doc(Config cfg, string name, params string[] fromTo)
 		{
 			string text = File.ReadAllText(ReaderTests.Data(name));
 			for (int i = 0; i < fromTo.Length; i += 2)
 				text = text.Replace(fromTo[i], fromTo[i + 1]);
-			string file = Path.Combine(Path.GetTempPath(), "i10b-" + System.Guid.NewGuid().ToString("N") + ".xml");
+			string file = Path.Combine(Path.GetDirectoryName(cfg.inbox), System.Guid.NewGuid().ToString("N") + ".xml");
 			File.WriteAllText(file, text);
 			return file;
 		}
@@ -64,7 +64,7 @@ namespace eGatewayLib.Tests
 		/// </summary>
 		private static ProcessSCN ShipCall(Config cfg, string refNo)
 		{
-			Gateway.Pass(cfg, Doc("APPLY_SCN.xml", "SR0001", refNo), "AS_" + refNo + ".xml");
+			Gateway.Pass(cfg, Doc(cfg, "APPLY_SCN.xml", "SR0001", refNo), "AS_" + refNo + ".xml");
 			ProcessSCN call = new ProcessSCN();
 			Assert.True(call.GetApplySCN(OwnRefNo("AS_" + refNo + ".xml")), call.errMsg);
 			Assert.True(new eGatewayAdapter().GetNewSCNNo(ref call.appSCN.scnInfo.scnNo));
@@ -76,11 +76,11 @@ namespace eGatewayLib.Tests
 		// ---- container inspection ----
 
 		[Theory]
-		[InlineData("APPLY_CONT_INSPECT.xml", "CI", "CI0001", "apply_cont_inspect_open", "customs hold")]
-		[InlineData("APPLY_CONT_INSPECT_PC.xml", "PC", "CI0002", "apply_cont_inspect_pretrip", "reefer check")]
-		[InlineData("APPLY_CONT_INSPECT_FU.xml", "FU", "CI0003", "apply_cont_inspect_fumigate", "wood packing")]
-		[InlineData("APPLY_CONT_INSPECT_TC.xml", "TC", "CI0004", "apply_cont_inspect_transfer", "move to depot")]
-		[InlineData("APPLY_CONT_INSPECT_WM.xml", "WM", "CI0005", "apply_cont_inspect_weight", "reweigh")]
+		[InlineData("APPLY_CONT_INSPECT.xml", "CI", "IS0001", "apply_cont_inspect_open", "customs hold")]
+		[InlineData("APPLY_CONT_INSPECT_PC.xml", "PC", "IS0002", "apply_cont_inspect_pretrip", "reefer check")]
+		[InlineData("APPLY_CONT_INSPECT_FU.xml", "FU", "IS0003", "apply_cont_inspect_fumigate", "wood packing")]
+		[InlineData("APPLY_CONT_INSPECT_TC.xml", "TC", "IS0004", "apply_cont_inspect_transfer", "move to depot")]
+		[InlineData("APPLY_CONT_INSPECT_WM.xml", "WM", "IS0005", "apply_cont_inspect_weight", "reweigh")]
 		public void InspectionOfEachRequestTypeIsStoredApprovedAnsweredAndDeleted(string file, string type, string refNo, string table, string reason)
 		{
 			Config cfg = Gateway.Folders();
@@ -113,8 +113,8 @@ namespace eGatewayLib.Tests
 		public void InspectionChangeIsStoredAndComparedWithTheFirstAndItsCodesChecked()
 		{
 			Config cfg = Gateway.Folders();
-			Gateway.Pass(cfg, Doc("APPLY_CONT_INSPECT_WM.xml", "CI0005", "CI0021"), "CI_CMP1.xml");
-			Gateway.Pass(cfg, Doc("APPLY_CONT_INSPECT_WM.xml", "CI0005", "CI0021", "<APPLY>NEW", "<APPLY>CHANGE", "reweigh", "weigh again"), "CI_CMP2.xml");
+			Gateway.Pass(cfg, Doc(cfg, "APPLY_CONT_INSPECT_WM.xml", "IS0005", "IS0021"), "CI_CMP1.xml");
+			Gateway.Pass(cfg, Doc(cfg, "APPLY_CONT_INSPECT_WM.xml", "IS0005", "IS0021", "<APPLY>NEW", "<APPLY>CHANGE", "reweigh", "weigh again"), "CI_CMP2.xml");
 			Assert.True(File.Exists(Path.Combine(cfg.read, "CI_CMP2.xml")));
 			string first = OwnRefNo("CI_CMP1.xml"), second = OwnRefNo("CI_CMP2.xml");
 			Assert.NotEqual(first, second);
@@ -141,7 +141,7 @@ namespace eGatewayLib.Tests
 		{
 			ApplyContInspection app = new ApplyContInspection();
 			app.Req_Type = "TC";
-			app.authInfo.refNo = "CI0031";
+			app.authInfo.refNo = "IS0031";
 			app.appHeader.apply_status = "N";
 			app.appHeader.approve_status = "P";
 			app.Transfer.s_toYard = "Y09";
@@ -155,7 +155,7 @@ namespace eGatewayLib.Tests
 		public void InspectionChangeThatWasNeverSentEndsInInvalidWithAnError()
 		{
 			Config cfg = Gateway.Folders();
-			Refused(cfg, Doc("APPLY_CONT_INSPECT.xml", "CI0001", "CI0099", "<APPLY>NEW", "<APPLY>CHANGE"), "CI_UNKNOWN.xml", "CI",
+			Refused(cfg, Doc(cfg, "APPLY_CONT_INSPECT.xml", "IS0001", "IS0099", "<APPLY>NEW", "<APPLY>CHANGE"), "CI_UNKNOWN.xml", "CI",
 				"No new Container Inspection application apply before");
 		}
 
@@ -192,8 +192,8 @@ namespace eGatewayLib.Tests
 		public void ExportBookingChangeIsStoredAndComparedWithTheFirst()
 		{
 			Config cfg = Gateway.Folders();
-			Gateway.Pass(cfg, Doc("APPLY_EXPORT_BOOKING.xml", "EB0001", "EB0021"), "EB_CMP1.xml");
-			Gateway.Pass(cfg, Doc("APPLY_EXPORT_BOOKING.xml", "EB0001", "EB0021", "<APPLY>NEW", "<APPLY>CHANGE", "IED0001", "IED0002"), "EB_CMP2.xml");
+			Gateway.Pass(cfg, Doc(cfg, "APPLY_EXPORT_BOOKING.xml", "EB0001", "EB0021"), "EB_CMP1.xml");
+			Gateway.Pass(cfg, Doc(cfg, "APPLY_EXPORT_BOOKING.xml", "EB0001", "EB0021", "<APPLY>NEW", "<APPLY>CHANGE", "IED0001", "IED0002"), "EB_CMP2.xml");
 			Assert.True(File.Exists(Path.Combine(cfg.read, "EB_CMP2.xml")));
 			string first = OwnRefNo("EB_CMP1.xml"), second = OwnRefNo("EB_CMP2.xml");
 
@@ -239,7 +239,7 @@ namespace eGatewayLib.Tests
 		{
 			Config cfg = Gateway.Folders();
 			ProcessSCN call = ShipCall(cfg, "SR0051");
-			Gateway.Pass(cfg, Doc("APPLY_SHIFTING_VSL.xml", "<SCN>A001", "<SCN>" + call.appSCN.scnInfo.scnNo), "SV_NEW.xml");
+			Gateway.Pass(cfg, Doc(cfg, "APPLY_SHIFTING_VSL.xml", "<SCN>A001", "<SCN>" + call.appSCN.scnInfo.scnNo), "SV_NEW.xml");
 			Assert.True(File.Exists(Path.Combine(cfg.read, "SV_NEW.xml")));
 			Assert.Single(Directory.GetFiles(cfg.outbox, "ACKSV*.xml"));
 
@@ -270,13 +270,13 @@ namespace eGatewayLib.Tests
 		public void ShiftingVesselCancelIsTakenOnlyWhileTheShiftIsOpenAndIsCompared()
 		{
 			Config cfg = Gateway.Folders();
-			Gateway.Pass(cfg, Doc("APPLY_SHIFTING_VSL.xml", "SV0001", "SV0021"), "SV_CMP1.xml");
+			Gateway.Pass(cfg, Doc(cfg, "APPLY_SHIFTING_VSL.xml", "SV0001", "SV0021"), "SV_CMP1.xml");
 			ProcessSV sv = new ProcessSV();
 			Assert.True(sv.GetApplySV(OwnRefNo("SV_CMP1.xml")), sv.errMsg);
 			sv.appSV.appHeader.approve_status = "A";
 			Assert.True(sv.SaveSV(false, ref sv.appSV), sv.errMsg);
 
-			string cancel = Doc("APPLY_SHIFTING_VSL_CANCEL.xml", "SV0001", "SV0021", "B03", "B04");
+			string cancel = Doc(cfg, "APPLY_SHIFTING_VSL_CANCEL.xml", "SV0001", "SV0021", "B03", "B04");
 			Gateway.Pass(cfg, cancel, "SV_CMP2.xml");
 			Assert.True(File.Exists(Path.Combine(cfg.read, "SV_CMP2.xml")));
 			ProcessSV sv2 = new ProcessSV();
@@ -316,12 +316,12 @@ namespace eGatewayLib.Tests
 		public void ShiftingVesselNewTwiceOrCancelNeverSentEndsInInvalidWithAnError()
 		{
 			Config cfg = Gateway.Folders();
-			string file = Doc("APPLY_SHIFTING_VSL.xml", "SV0001", "SV0041");
+			string file = Doc(cfg, "APPLY_SHIFTING_VSL.xml", "SV0001", "SV0041");
 			Gateway.Pass(cfg, file, "SV_TWICE1.xml");
 			Refused(cfg, file, "SV_TWICE2.xml", "SV", "This RefNo have been be Assign");
 
 			Config cfg2 = Gateway.Folders();
-			Refused(cfg2, Doc("APPLY_SHIFTING_VSL_CANCEL.xml", "SV0001", "SV0099"), "SV_UNKNOWN.xml", "SV",
+			Refused(cfg2, Doc(cfg, "APPLY_SHIFTING_VSL_CANCEL.xml", "SV0001", "SV0099"), "SV_UNKNOWN.xml", "SV",
 				"No new Apply Shifting Vessel application apply before");
 		}
 	}

@@ -8,6 +8,7 @@ using ra.port.eGatewayLib;
 using ra.port.eGatewayLib.CompareCode;
 using ra.port.eGatewayLib.CompareData;
 using ra.port.eGatewayLib.edi;
+using ra.port.eGatewayLib.Xml;
 using Xunit;
 
 namespace eGatewayLib.Tests
@@ -21,7 +22,7 @@ namespace eGatewayLib.Tests
 	public class ShipCallTests
 	{
 		[Fact]
-		public void NewShipCallAndItsChangeAreApprovedAnsweredWithStatusAndCusrepComparedAndDeleted()
+		public void NewShipCallIsApprovedIntoTheMastersAndAnsweredWithStatusAndCusrep()
 		{
 			Config cfg = Gateway.Folders();
 			string vsl = Vessel("SEA LARK");
@@ -49,10 +50,19 @@ namespace eGatewayLib.Tests
 			Assert.Equal(new[] { "MEA+AAN+AAM+TNE:12500", "MEA+AAN+AAN+TNE:7000", "RFF+SCN:" + scn, "RFF+POP:WP01", "RFF+CSC:B10", "RFF+CSG:9MAB1",
 				"LOC+60+MYPKG:::MYPKG+::::", "LOC+89+MYPKG", "LOC+61+MYPEN", "LOC+125+SGSIN", "DTM+132:202612200800:203", "NAD+PSA+SA01:109:199",
 				"TDT+11+V012+1+CELL++++" + vsl + ":::SEA LARK:MY", "TPL+::::PA", "UNT+18+1", "UNZ+1+" + next }, edi.Skip(4));
+		}
 
-			Gateway.Pass(cfg, Doc(cfg, "APPLY_SCN_CHANGE.xml", "SR7B01", vsl, scn, voyage), "AS_CHG.xml");
+		[Fact]
+		public void ChangeIsComparedApprovedOnTheSameVoyageAndDeletingKeepsTheMasterWhileAnotherIsApproved()
+		{
+			Config cfg = Gateway.Folders();
+			string vsl = Vessel("SEA SWAN");
+			ProcessSCN first = Approved(cfg, "SR7B06", vsl);
+			string scn = first.appSCN.scnInfo.scnNo, voyage = first.appSCN.scnInfo.intScnNo;
+
+			Gateway.Pass(cfg, Doc(cfg, "APPLY_SCN_CHANGE.xml", "SR7B06", vsl, scn, voyage), "AS_CHG.xml");
 			Assert.True(File.Exists(Path.Combine(cfg.read, "AS_CHG.xml")));
-			ProcessSCN change = Load(Scalar("Select own_refNo from apply_scn where refNo = 'SR7B01' and apply_status = 'C'"));
+			ProcessSCN change = Load(Scalar("Select own_refNo from apply_scn where refNo = 'SR7B06' and apply_status = 'C'"));
 			CompareSCN withEarlier = new CompareSCN(ref change.appSCN);
 			Assert.True(withEarlier.Start(), withEarlier.ErrMsg);
 			Assert.Single(withEarlier.ds.Tables[first.appSCN.appHeader.own_refNo].Select("Data = 'Port Operator ETA'"));
@@ -71,7 +81,8 @@ namespace eGatewayLib.Tests
 			Assert.Equal(voyage, change.appSCN.scnInfo.intScnNo);
 			Assert.Equal(new DateTime(2026, 12, 21, 6, 30, 0), DateTime.Parse(Scalar("Select eta from master_scn where scn_no = @p", scn)));
 			Gateway.Pass(cfg);
-			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "ASSR7B01*.xml").Length);
+			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "ASSR7B06*.xml").Length);
+			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "CUSREP_*.edi").Length);
 			Assert.Contains("DTM+132:202612210630:203", Directory.GetFiles(cfg.outbox, "CUSREP_*.edi").SelectMany(Segments));
 
 			Assert.True(change.Delete(change.appSCN.appHeader.own_refNo), change.errMsg);
@@ -82,15 +93,20 @@ namespace eGatewayLib.Tests
 		}
 
 		[Fact]
-		public void ChangeOfAShipCallNeverAppliedForEndsInInvalidWithAnError()
+		public void ChangeOfAShipCallNeverAppliedForOrNotYetNumberedEndsInInvalidWithAnError()
 		{
 			Config cfg = Gateway.Folders();
 
 			Gateway.Pass(cfg, Doc(cfg, "APPLY_SCN_CHANGE.xml", "SR7B99", "S0001", "Z999"), "AS_CHG.xml");
+			Gateway.Pass(cfg, Doc(cfg, "APPLY_SCN.xml", "SR7B98", "S0001"), "AS_NEW.xml");
+			Gateway.Pass(cfg, Doc(cfg, "APPLY_SCN_CHANGE.xml", "SR7B98", "S0001"), "AS_EARLY.xml");
 
 			Assert.True(File.Exists(Path.Combine(cfg.invalid, "AS_CHG.xml")));
-			Assert.Contains("Request for Changes is ignored", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRASSR7B99*.xml"))));
+			Assert.Contains("No new SCN application apply before. Request for Changes is ignored", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRASSR7B99*.xml"))));
 			Assert.Null(Scalar("Select own_refNo from apply_scn where refNo = 'SR7B99'"));
+			Assert.True(File.Exists(Path.Combine(cfg.invalid, "AS_EARLY.xml")));
+			Assert.Contains("SCN has not been assigned yet", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRASSR7B98*.xml"))));
+			Assert.Equal("1", Scalar("Select count(*) from apply_scn where refNo = 'SR7B98'"));
 		}
 
 		[Fact]
@@ -118,12 +134,14 @@ namespace eGatewayLib.Tests
 			Assert.StartsWith("BGM+958+K4RB10SA01  ", ata[2]);
 			Assert.Equal(new[] { "RFF+SCN:" + scn, "RFF+POP:WP01", "RFF+CSC:B10", "RFF+CSG:9MAB1", "LOC+60+MYPKG:::MYPKG+::::", "LOC+89+MYPKG",
 				"LOC+61+MYPEN", "DTM+178:202612200745:203", tdt, "TPL+::::PA", "UNT+14+1" }, ata.Skip(4).Take(11));
+			string[] departure = { "RFF+SCN:" + scn, "RFF+POP:WP01", "RFF+BRN:B09", "RFF+CSC:B10", "RFF+CSG:9MAB1", "LOC+60+MYPKG:::MYPKG+::::",
+				"LOC+89+MYPKG", "LOC+61+MYPEN", "DTM+133:202612221800:203", tdt, "TPL+::::PA", "UNT+15+1" };
 			Assert.StartsWith("BGM+967+K5RB10SA01  ", etd[2]);
-			Assert.Equal(new[] { "RFF+SCN:" + scn, "RFF+POP:WP01", "RFF+BRN:B09", "RFF+CSC:B10", "RFF+CSG:9MAB1", "LOC+60+MYPKG:::MYPKG+::::",
-				"LOC+89+MYPKG", "LOC+61+MYPEN", "DTM+133:202612221800:203", tdt, "TPL+::::PA", "UNT+15+1" }, etd.Skip(4).Take(12));
+			Assert.Equal(departure, etd.Skip(4).Take(12));
 			Assert.StartsWith("BGM+968+K5RB10SA01  ", atd[2]);
-			Assert.Contains("DTM+136:202612222110:203", atd);
-			Assert.Contains(tdt, atd);
+			departure[8] = "DTM+136:202612222110:203";
+			departure[11] = "UNT+14+1";
+			Assert.Equal(departure.Take(7).Concat(departure.Skip(8)), atd.Skip(4).Take(11));
 		}
 
 		[Fact]
@@ -131,7 +149,17 @@ namespace eGatewayLib.Tests
 		{
 			Config cfg = Gateway.Folders();
 			string vsl = Vessel("SEA KITE");
-			ProcessSCN a = Approved(cfg, "SR7B03", vsl), b = Approved(cfg, "SR7B04", vsl);
+			ProcessSCN a = Approved(cfg, "SR7B03", vsl), b = new ProcessSCN();
+
+			// The second one is typed in by the office: SaveSCN numbers it.
+			ReadApplySCN typed = new ReadApplySCN(Doc(cfg, "APPLY_SCN.xml", "SR7B04", vsl), "typed");
+			Assert.True(typed.StartRead(), typed.ErrMsg);
+			b.appSCN = typed.applySCN;
+			Assert.True(new eGatewayAdapter().GetNewSCNNo(ref b.appSCN.scnInfo.scnNo));
+			b.appSCN.appHeader.approve_status = "A";
+			Assert.True(b.SaveSCN(true, ref b.appSCN, "C"), b.errMsg);
+			Assert.StartsWith("AS", b.appSCN.appHeader.own_refNo);
+			Assert.Equal(b.appSCN.appHeader.own_refNo, Scalar("Select own_refNo from apply_scn where refNo = 'SR7B04'"));
 			string scnA = a.appSCN.scnInfo.scnNo, scnB = b.appSCN.scnInfo.scnNo;
 
 			PortOprtInfo berth = a.appSCN.scnInfo.portOprtLst.Item(0);
