@@ -134,11 +134,11 @@ CREATE TABLE apply_cont_inspect_weight (
 GO
 
 CREATE TABLE apply_export_booking_cargo (
+    -- Set_Table.Apply_Export_Booking_Cargo writes one row per cargo line holding only own_refNo.
     own_refNo nvarchar(20) NOT NULL,
-    cont_view_code varchar(1) NOT NULL,
-    cont_part_code nvarchar(3) NOT NULL,
-    cont_part_status nvarchar(2) NULL,
-    PRIMARY KEY (own_refNo, cont_view_code, cont_part_code)
+    cont_view_code varchar(1) NULL,
+    cont_part_code nvarchar(3) NULL,
+    cont_part_status nvarchar(2) NULL
 );
 GO
 
@@ -2002,7 +2002,10 @@ CREATE PROCEDURE sp_DelExportBookingCargo
     @Original_own_refNo nvarchar(20)
 AS
 BEGIN
-    DELETE FROM apply_export_booking_cargo WHERE own_refNo = @Original_own_refNo AND cont_view_code = @Original_cont_view_code AND cont_part_code = @Original_cont_part_code;
+    -- The booking's rows are alike (own_refNo only): the first delete takes them all, and with
+    -- NOCOUNT no count is reported, so the adapter does not count the later ones as conflicts.
+    SET NOCOUNT ON;
+    DELETE FROM apply_export_booking_cargo WHERE own_refNo = @Original_own_refNo;
 END
 GO
 

@@ -173,6 +173,7 @@ namespace eGatewayLib.Tests
 			ProcessExBooking eb = new ProcessExBooking();
 			Assert.True(eb.GetApplyEX(own), eb.errMsg);
 			Assert.Equal(2, eb.appEx.contInfoLst.Count);
+			Assert.Equal(2, eb.appEx.cargoInfoLst.Count);
 			eb.appEx.appHeader.approve_status = "A";
 			Assert.True(eb.SaveEX(false, ref eb.appEx), eb.errMsg);
 
