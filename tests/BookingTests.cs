@@ -28,17 +28,17 @@ namespace eGatewayLib.Tests
 
 			string own = Receive(cfg, "APPLY_BERTH.xml", scn, "BB" + scn);
 			Assert.True(Decide("BB", own, "A"));
-			Assert.Equal("B03", Scalar(gw, "Select berth_no from master_scn where scn_no='" + scn + "'"));
+			Assert.Equal("B03", Db.Scalar(gw, "Select berth_no from master_scn where scn_no='" + scn + "'"));
 			string own2 = Receive(cfg, "APPLY_BERTH.xml", scn, "BB" + scn, "NEW", "CHANGE", "B03", "B08");
 			ProcessBB p = new ProcessBB();
 			Assert.True(p.GetApplyBB(own2), p.errMsg);
 			p.appBB.appHeader.approve_status = "A";
 			Assert.True(p.SaveBB(false, ref p.appBB), p.errMsg);
-			Assert.Equal("B08", Scalar(gw, "Select berth_no from master_scn where scn_no='" + scn + "'"));
+			Assert.Equal("B08", Db.Scalar(gw, "Select berth_no from master_scn where scn_no='" + scn + "'"));
 			Gateway.Pass(cfg);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BBBB" + scn + "*.xml").Length);
 
-			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			DataTable dtNew = Db.NewCodes(), dtTrader = Db.TraderCodes();
 			bool show = true;
 			Assert.True(new CompareBBIC(ref p.appBB, ref dtNew, ref dtTrader).Start(ref show));
 			Assert.True(show);
@@ -47,7 +47,7 @@ namespace eGatewayLib.Tests
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
 			Assert.True(p.Delete(own2), p.errMsg);
-			Assert.Null(Scalar(gw, "Select own_refNo from book_berth where own_refNo='" + own2 + "'"));
+			Assert.Null(Db.Scalar(gw, "Select own_refNo from book_berth where own_refNo='" + own2 + "'"));
 		}
 
 		[Fact]
@@ -56,24 +56,24 @@ namespace eGatewayLib.Tests
 			Config cfg = Gateway.Folders();
 			string scn = ShipCall(cfg);
 
-			string intScn = Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
+			string intScn = Db.Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
 			string own = Receive(cfg, "APPLY_PILOT.xml", scn, "BP" + scn);
 			Assert.True(Decide("BP", own, "A"));
 			Assert.True(Decide("BP", Receive(cfg, "APPLY_PILOT.xml", scn, "BP" + scn, "NEW", "CHANGE", "inbound", "inbound, 1 tug"), "A"));
-			Assert.Equal("inbound, 1 tug", Scalar(PortSqlMethod.sqlMarine, "Select Description from pilotschedule where scn='" + intScn + "' and pilotcode='??'"));
+			Assert.Equal("inbound, 1 tug", Db.Scalar(PortSqlMethod.sqlMarine, "Select Description from pilotschedule where scn='" + intScn + "' and pilotcode='??'"));
 			string own2 = Receive(cfg, "APPLY_PILOT.xml", scn, "BP" + scn, "NEW", "CHANGE", "inbound", "inbound, 2 tugs", "06:00", "07:30");
 			ProcessBP p = new ProcessBP();
 			Assert.True(p.GetApplyBP(own2), p.errMsg);
 			p.appBP.appHeader.approve_status = "A";
 			Assert.True(p.SaveBP(false, ref p.appBP), p.errMsg);
-			Assert.Equal("IN", Scalar(gw, "Select movement_type from master_book_pilotage where scn='" + scn + "'"));
-			Assert.Equal("inbound, 2 tugs", Scalar(PortSqlMethod.sqlMarine, "Select Description from pilotschedule where scn='" + intScn + "' and pilotcode='??' order by starttime desc"));
-			Assert.Equal("1", Scalar(PortSqlMethod.sqlMarine, "Select count(*) from shipbook where scn='" + intScn + "'"));
-			Assert.Equal(new DateTime(2026, 12, 20, 7, 30, 0), DateTime.Parse(Scalar(PortSqlMethod.sqlMarine, "Select pilotbookIn from shipbook where scn='" + intScn + "'")));
+			Assert.Equal("IN", Db.Scalar(gw, "Select movement_type from master_book_pilotage where scn='" + scn + "'"));
+			Assert.Equal("inbound, 2 tugs", Db.Scalar(PortSqlMethod.sqlMarine, "Select Description from pilotschedule where scn='" + intScn + "' and pilotcode='??' order by starttime desc"));
+			Assert.Equal("1", Db.Scalar(PortSqlMethod.sqlMarine, "Select count(*) from shipbook where scn='" + intScn + "'"));
+			Assert.Equal(new DateTime(2026, 12, 20, 7, 30, 0), DateTime.Parse(Db.Scalar(PortSqlMethod.sqlMarine, "Select pilotbookIn from shipbook where scn='" + intScn + "'")));
 			Gateway.Pass(cfg);
 			Assert.Equal(3, Directory.GetFiles(cfg.outbox, "BPBP" + scn + "*.xml").Length);
 
-			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			DataTable dtNew = Db.NewCodes(), dtTrader = Db.TraderCodes();
 			bool show = true;
 			Assert.True(new CompareBPIC(ref p.appBP, ref dtNew, ref dtTrader).Start(ref show));
 			Assert.True(show);
@@ -82,7 +82,7 @@ namespace eGatewayLib.Tests
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
 			Assert.True(p.Delete(own2), p.errMsg);
-			Assert.Null(Scalar(gw, "Select own_refNo from book_pilotage where own_refNo='" + own2 + "'"));
+			Assert.Null(Db.Scalar(gw, "Select own_refNo from book_pilotage where own_refNo='" + own2 + "'"));
 		}
 
 		[Fact]
@@ -90,7 +90,7 @@ namespace eGatewayLib.Tests
 		{
 			Config cfg = Gateway.Folders();
 			string scn = ShipCall(cfg);
-			string intScn = Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
+			string intScn = Db.Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
 
 			string own = Receive(cfg, "APPLY_GANG.xml", scn, "BG" + scn);
 			Assert.True(Decide("BG", own, "A"));
@@ -99,15 +99,15 @@ namespace eGatewayLib.Tests
 			Assert.True(p.GetApplyBG(own2), p.errMsg);
 			p.appBG.appHeader.approve_status = "A";
 			Assert.True(p.SaveBG(false, ref p.appBG), p.errMsg);
-			Assert.Equal("3", Scalar(PortSqlMethod.sqlStv, "Select no_of_gang from Book_gang_itm where internal_scn='" + intScn + "'"));
-			Assert.StartsWith("STV" + DateTime.Now.ToString("ddMMyyyy") + "-", Scalar(PortSqlMethod.sqlStv, "Select book_No from book_gang_hdr where internal_scn='" + intScn + "'"));
+			Assert.Equal("3", Db.Scalar(PortSqlMethod.sqlStv, "Select no_of_gang from Book_gang_itm where internal_scn='" + intScn + "'"));
+			Assert.StartsWith("STV" + DateTime.Now.ToString("ddMMyyyy") + "-", Db.Scalar(PortSqlMethod.sqlStv, "Select book_No from book_gang_hdr where internal_scn='" + intScn + "'"));
 			bool done = true;
 			Assert.True(p.CheckIsDone(intScn, ref done), p.errMsg);
 			Assert.False(done);
 			Gateway.Pass(cfg);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BGBG" + scn + "*.xml").Length);
 
-			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			DataTable dtNew = Db.NewCodes(), dtTrader = Db.TraderCodes();
 			bool show = true;
 			Assert.True(new CompareBGIC(ref p.appBG, ref dtNew, ref dtTrader).Start(ref show));
 			Assert.True(show);
@@ -116,7 +116,7 @@ namespace eGatewayLib.Tests
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
 			Assert.True(p.Delete(own2), p.errMsg);
-			Assert.Null(Scalar(gw, "Select own_refNo from book_gang_hdr where own_refNo='" + own2 + "'"));
+			Assert.Null(Db.Scalar(gw, "Select own_refNo from book_gang_hdr where own_refNo='" + own2 + "'"));
 		}
 
 		[Fact]
@@ -132,11 +132,11 @@ namespace eGatewayLib.Tests
 			Assert.True(p.GetApplyBW(own2), p.errMsg);
 			p.appBW.appHeader.approve_status = "A";
 			Assert.True(p.SaveBW(false, ref p.appBW), p.errMsg);
-			Assert.Equal("60", Scalar(gw, "Select request_amt from master_book_water_itm where scn='" + scn + "'"));
+			Assert.Equal("60", Db.Scalar(gw, "Select request_amt from master_book_water_itm where scn='" + scn + "'"));
 			Gateway.Pass(cfg);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BWBW" + scn + "*.xml").Length);
 
-			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			DataTable dtNew = Db.NewCodes(), dtTrader = Db.TraderCodes();
 			bool show = true;
 			Assert.True(new CompareBWIC(ref p.appBW, ref dtNew, ref dtTrader).Start(ref show));
 			Assert.True(show);
@@ -145,7 +145,7 @@ namespace eGatewayLib.Tests
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
 			Assert.True(p.Delete(own2), p.errMsg);
-			Assert.Null(Scalar(gw, "Select own_refNo from book_water_hdr where own_refNo='" + own2 + "'"));
+			Assert.Null(Db.Scalar(gw, "Select own_refNo from book_water_hdr where own_refNo='" + own2 + "'"));
 		}
 
 		[Fact]
@@ -161,11 +161,11 @@ namespace eGatewayLib.Tests
 			Assert.True(p.GetApplyBF(own2), p.errMsg);
 			p.appBF.appHeader.approve_status = "A";
 			Assert.True(p.SaveBF(false, ref p.appBF), p.errMsg);
-			Assert.Equal("30", Scalar(gw, "Select request_amt from master_book_food_itm where scn='" + scn + "'"));
+			Assert.Equal("30", Db.Scalar(gw, "Select request_amt from master_book_food_itm where scn='" + scn + "'"));
 			Gateway.Pass(cfg);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BFBF" + scn + "*.xml").Length);
 
-			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			DataTable dtNew = Db.NewCodes(), dtTrader = Db.TraderCodes();
 			bool show = true;
 			Assert.True(new CompareBFIC(ref p.appBF, ref dtNew, ref dtTrader).Start(ref show));
 			Assert.True(show);
@@ -174,7 +174,7 @@ namespace eGatewayLib.Tests
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
 			Assert.True(p.Delete(own2), p.errMsg);
-			Assert.Null(Scalar(gw, "Select own_refNo from book_food_hdr where own_refNo='" + own2 + "'"));
+			Assert.Null(Db.Scalar(gw, "Select own_refNo from book_food_hdr where own_refNo='" + own2 + "'"));
 		}
 
 		[Fact]
@@ -190,11 +190,11 @@ namespace eGatewayLib.Tests
 			Assert.True(p.GetApplyBM(own2), p.errMsg);
 			p.appBM.appHeader.approve_status = "A";
 			Assert.True(p.SaveBM(false, ref p.appBM), p.errMsg);
-			Assert.Equal("reach stacker", Scalar(gw, "Select remark from master_book_machine_itm where scn='" + scn + "'"));
+			Assert.Equal("reach stacker", Db.Scalar(gw, "Select remark from master_book_machine_itm where scn='" + scn + "'"));
 			Gateway.Pass(cfg);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BMBM" + scn + "*.xml").Length);
 
-			DataTable dtNew = NewCodes(), dtTrader = TraderCodes();
+			DataTable dtNew = Db.NewCodes(), dtTrader = Db.TraderCodes();
 			bool show = true;
 			Assert.True(new CompareBMIC(ref p.appBM, ref dtNew, ref dtTrader).Start(ref show));
 			Assert.True(show);
@@ -203,7 +203,7 @@ namespace eGatewayLib.Tests
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
 			Assert.True(p.Delete(own2), p.errMsg);
-			Assert.Null(Scalar(gw, "Select own_refNo from book_machine_hdr where own_refNo='" + own2 + "'"));
+			Assert.Null(Db.Scalar(gw, "Select own_refNo from book_machine_hdr where own_refNo='" + own2 + "'"));
 		}
 
 		[Fact]
@@ -211,7 +211,7 @@ namespace eGatewayLib.Tests
 		{
 			Config cfg = Gateway.Folders();
 			string scn = ShipCall(cfg);
-			string intScn = Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
+			string intScn = Db.Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
 			string[][] types = {
 				new[] { "BB", "APPLY_BERTH.xml", "Select berth_no from master_scn where berth_no <> '' and scn_no='" + scn + "'" },
 				new[] { "BP", "APPLY_PILOT.xml", "Select refNo from master_book_pilotage where scn='" + scn + "'" },
@@ -223,9 +223,9 @@ namespace eGatewayLib.Tests
 			foreach (string[] t in types)
 			{
 				Assert.True(Decide(t[0], Receive(cfg, t[1], scn, t[0] + "X" + scn), "A"));
-				Assert.NotNull(Scalar(t[0] == "BG" ? PortSqlMethod.sqlStv : gw, t[2]));
+				Assert.NotNull(Db.Scalar(t[0] == "BG" ? PortSqlMethod.sqlStv : gw, t[2]));
 				Assert.True(Decide(t[0], Receive(cfg, t[1], scn, t[0] + "X" + scn, "NEW", "CANCEL"), "A"));
-				Assert.Null(Scalar(t[0] == "BG" ? PortSqlMethod.sqlStv : gw, t[2]));
+				Assert.Null(Db.Scalar(t[0] == "BG" ? PortSqlMethod.sqlStv : gw, t[2]));
 			}
 		}
 
@@ -243,7 +243,7 @@ namespace eGatewayLib.Tests
 			for (int i = 0; i < files.Length; i++)
 			{
 				Assert.True(File.Exists(Path.Combine(cfg.invalid, names[i])), names[i]);
-				Assert.Null(Scalar(gw, "Select own_refNo from Incoming where file_name='" + names[i] + "'"));
+				Assert.Null(Db.Scalar(gw, "Select own_refNo from Incoming where file_name='" + names[i] + "'"));
 			}
 			foreach (string doc in new[] { "BB", "BP", "BG", "BW", "BF", "BM" })
 				Assert.Contains("is ignored", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERR" + doc + doc + "R0404*.xml"))));
@@ -254,21 +254,21 @@ namespace eGatewayLib.Tests
 		{
 			Config cfg = Gateway.Folders();
 			string scn = ShipCall(cfg);
-			string intScn = Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
+			string intScn = Db.Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
 			string month = DateTime.Now.ToString("yyMM");
 
 			Assert.StartsWith("BB" + month, TypeIn(cfg, "BB", scn));
-			Assert.Equal("B03", Scalar(gw, "Select berth_no from master_scn where scn_no='" + scn + "'"));
+			Assert.Equal("B03", Db.Scalar(gw, "Select berth_no from master_scn where scn_no='" + scn + "'"));
 			Assert.StartsWith("BP" + month, TypeIn(cfg, "BP", scn));
-			Assert.NotNull(Scalar(gw, "Select refNo from master_book_pilotage where scn='" + scn + "'"));
+			Assert.NotNull(Db.Scalar(gw, "Select refNo from master_book_pilotage where scn='" + scn + "'"));
 			Assert.StartsWith("BG" + month, TypeIn(cfg, "BG", scn));
-			Assert.NotNull(Scalar(PortSqlMethod.sqlStv, "Select book_No from Book_gang_itm where internal_scn='" + intScn + "'"));
+			Assert.NotNull(Db.Scalar(PortSqlMethod.sqlStv, "Select book_No from Book_gang_itm where internal_scn='" + intScn + "'"));
 			Assert.StartsWith("BW" + month, TypeIn(cfg, "BW", scn));
-			Assert.NotNull(Scalar(gw, "Select refNo from master_book_water_itm where scn='" + scn + "'"));
+			Assert.NotNull(Db.Scalar(gw, "Select refNo from master_book_water_itm where scn='" + scn + "'"));
 			Assert.StartsWith("BF" + month, TypeIn(cfg, "BF", scn));
-			Assert.NotNull(Scalar(gw, "Select refNo from master_book_food_itm where scn='" + scn + "'"));
+			Assert.NotNull(Db.Scalar(gw, "Select refNo from master_book_food_itm where scn='" + scn + "'"));
 			Assert.StartsWith("BM" + month, TypeIn(cfg, "BM", scn));
-			Assert.NotNull(Scalar(gw, "Select refNo from master_book_machine_itm where scn='" + scn + "'"));
+			Assert.NotNull(Db.Scalar(gw, "Select refNo from master_book_machine_itm where scn='" + scn + "'"));
 		}
 
 		[Fact]
@@ -316,7 +316,7 @@ namespace eGatewayLib.Tests
 		{
 			Config cfg = Gateway.Folders();
 			string scn = ShipCall(cfg);
-			string intScn = Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
+			string intScn = Db.Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
 			string own = Receive(cfg, "APPLY_GANG.xml", scn, "BGD" + scn);
 			Assert.True(Decide("BG", own, "A"));
 
@@ -342,9 +342,9 @@ namespace eGatewayLib.Tests
 			Assert.True(Decide("BW", own, "R"));
 			Gateway.Pass(cfg);
 
-			Assert.Equal("R", Scalar(gw, "Select status from Incoming where own_refNo='" + own + "'"));
+			Assert.Equal("R", Db.Scalar(gw, "Select status from Incoming where own_refNo='" + own + "'"));
 			Assert.Contains("<STATUS>R</STATUS>", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "BWBWR" + scn + "*.xml"))));
-			Assert.Null(Scalar(gw, "Select refNo from master_book_water_hdr where scn='" + scn + "'"));
+			Assert.Null(Db.Scalar(gw, "Select refNo from master_book_water_hdr where scn='" + scn + "'"));
 		}
 
 		// ---- helpers ----
@@ -399,14 +399,7 @@ namespace eGatewayLib.Tests
 		/// </summary>
 		private static string ShipCall(Config cfg)
 		{
-			string name = Put(cfg, "APPLY_SCN.xml", "SR0001", "SR" + Guid.NewGuid().ToString("N").Substring(0, 8));
-			Gateway.Pass(cfg);
-			ProcessSCN p = new ProcessSCN();
-			Assert.True(p.GetApplySCN(Scalar(gw, "Select own_refNo from Incoming where file_name='" + name + "'")), p.errMsg);
-			Assert.True(new eGatewayAdapter().GetNewSCNNo(ref p.appSCN.scnInfo.scnNo));
-			p.appSCN.appHeader.approve_status = "A";
-			Assert.True(p.SaveSCN(false, ref p.appSCN, "C"), p.errMsg);
-			return p.appSCN.scnInfo.scnNo;
+			return Gateway.ShipCall(cfg, "SR" + Guid.NewGuid().ToString("N").Substring(0, 8)).appSCN.scnInfo.scnNo;
 		}
 
 		/// <summary>
@@ -414,11 +407,8 @@ namespace eGatewayLib.Tests
 		/// </summary>
 		private static string Put(Config cfg, string data, params string[] replace)
 		{
-			string text = File.ReadAllText(ReaderTests.Data(data));
-			for (int i = 0; i + 1 < replace.Length; i += 2)
-				text = text.Replace(replace[i], replace[i + 1]);
 			string name = Path.GetFileNameWithoutExtension(data) + "_" + Guid.NewGuid().ToString("N").Substring(0, 8) + ".xml";
-			File.WriteAllText(Path.Combine(cfg.inbox, name), text);
+			File.Move(Gateway.Doc(cfg, data, replace), Path.Combine(cfg.inbox, name));
 			return name;
 		}
 
@@ -438,30 +428,8 @@ namespace eGatewayLib.Tests
 			Gateway.Pass(cfg);
 			Assert.True(File.Exists(Path.Combine(cfg.read, name)), name + " not in Read");
 			Assert.Equal(acks + 1, Directory.GetFiles(cfg.outbox, "ACK*" + refNo + "*.xml").Length);
-			return Scalar(gw, "Select own_refNo from Incoming where file_name='" + name + "'");
+			return Db.OwnRefNo(name);
 		}
 
-		private static DataTable NewCodes()
-		{
-			DataTable dt = new DataTable();
-			foreach (string c in new[] { "TableName", "Type", "Code", "Description", "code_desc" })
-				dt.Columns.Add(c);
-			return dt;
-		}
-
-		private static DataTable TraderCodes()
-		{
-			DataTable dt = new DataTable();
-			foreach (string c in new[] { "id", "type", "remark" })
-				dt.Columns.Add(c);
-			return dt;
-		}
-
-		private static string Scalar(SqlBaseLib db, string sql)
-		{
-			DataSet ds = new DataSet();
-			Assert.True(db.OpenTable("t", sql, ref ds), db.GetErrorMsg);
-			return ds.Tables["t"].Rows.Count == 0 ? null : ds.Tables["t"].Rows[0][0].ToString();
-		}
 	}
 }

@@ -1,9 +1,11 @@
 using System;
+using System.Data;
 using System.Diagnostics;
 using System.IO;
 using System.Net.Sockets;
 using System.Threading;
 using ra.port.eGatewayLib;
+using SolvoRio.MSSqlConnect;
 using Xunit;
 
 namespace eGatewayLib.Tests
@@ -95,6 +97,86 @@ namespace eGatewayLib.Tests
 				File.Copy(file, Path.Combine(cfg.inbox, name ?? Path.GetFileName(file)), true);
 			new ra.port.eGatewayLib.Gateway.Receive(cfg).Start();
 			new ra.port.eGatewayLib.Gateway.Send(cfg).Start();
+		}
+
+		/// <summary>A copy of a data file with text replaced in pairs (old, new), beside the run's folders; returns its path.</summary>
+		public static string Doc(Config cfg, string data, params string[] replace)
+		{
+			string text = File.ReadAllText(ReaderTests.Data(data));
+			for (int i = 0; i + 1 < replace.Length; i += 2)
+				text = text.Replace(replace[i], replace[i + 1]);
+			string file = Path.Combine(Path.GetDirectoryName(cfg.inbox), Guid.NewGuid().ToString("N") + ".xml");
+			File.WriteAllText(file, text);
+			return file;
+		}
+
+		/// <summary>A ship call received through the gateway under the given refNo and approved with the next SCN number.</summary>
+		public static ProcessSCN ShipCall(Config cfg, string refNo)
+		{
+			Pass(cfg, Doc(cfg, "APPLY_SCN.xml", "SR0001", refNo), "AS_" + refNo + ".xml");
+			ProcessSCN call = new ProcessSCN();
+			Assert.True(call.GetApplySCN(Db.OwnRefNo("AS_" + refNo + ".xml")), call.errMsg);
+			Assert.True(new eGatewayAdapter().GetNewSCNNo(ref call.appSCN.scnInfo.scnNo));
+			call.appSCN.appHeader.approve_status = "A";
+			Assert.True(call.SaveSCN(false, ref call.appSCN, "C"), call.errMsg);
+			return call;
+		}
+	}
+
+	/// <summary>
+	/// Queries of the test databases, and the empty tables the CompareCode classes fill.
+	/// </summary>
+	public static class Db
+	{
+		/// <summary>The rows the SELECT gives (asserting that it ran).</summary>
+		public static DataTable Rows(SqlBaseLib db, string sql)
+		{
+			DataSet ds = new DataSet();
+			Assert.True(db.OpenTable("t", sql, ref ds), db.GetErrorMsg);
+			return ds.Tables["t"];
+		}
+
+		/// <summary>The first row the SELECT gives, or null.</summary>
+		public static DataRow Row(SqlBaseLib db, string sql)
+		{
+			DataTable t = Rows(db, sql);
+			return t.Rows.Count == 0 ? null : t.Rows[0];
+		}
+
+		/// <summary>The first value the SELECT gives, as text, or null when it gives no row.</summary>
+		public static string Scalar(SqlBaseLib db, string sql)
+		{
+			DataRow r = Row(db, sql);
+			return r == null ? null : r[0].ToString();
+		}
+
+		/// <summary>The own_refNo the received file was stored under (asserting there is one).</summary>
+		public static string OwnRefNo(string fileName)
+		{
+			string own = Scalar(PortSqlMethod.sqlEGateway, "Select own_refNo from Incoming where file_name = '" + fileName + "'");
+			Assert.NotNull(own);
+			return own;
+		}
+
+		/// <summary>An empty table of the given text columns.</summary>
+		public static DataTable Table(params string[] columns)
+		{
+			DataTable t = new DataTable();
+			foreach (string c in columns)
+				t.Columns.Add(c);
+			return t;
+		}
+
+		/// <summary>The empty table of new codes that the XxxIC code checks fill.</summary>
+		public static DataTable NewCodes()
+		{
+			return Table("TableName", "Type", "Code", "Description", "code_desc");
+		}
+
+		/// <summary>The empty table of trader codes that the XxxIC code checks fill.</summary>
+		public static DataTable TraderCodes()
+		{
+			return Table("id", "type", "remark");
 		}
 	}
 

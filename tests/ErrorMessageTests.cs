@@ -13,16 +13,9 @@ namespace eGatewayLib.Tests
 	[Collection("db")]
 	public class ErrorMessageTests
 	{
-		private static DataTable Rows(string sql)
-		{
-			DataSet ds = new DataSet();
-			Assert.True(PortSqlMethod.sqlEGateway.OpenTable("t", sql, ref ds), PortSqlMethod.sqlEGateway.GetErrorMsg);
-			return ds.Tables["t"];
-		}
-
 		private static DataRow ErrorRow(string fileName)
 		{
-			DataTable t = Rows("Select * from IncomingError where file_name = '" + fileName + "'");
+			DataTable t = Db.Rows(PortSqlMethod.sqlEGateway, "Select * from IncomingError where file_name = '" + fileName + "'");
 			Assert.Equal(1, t.Rows.Count);
 			return t.Rows[0];
 		}
@@ -30,10 +23,7 @@ namespace eGatewayLib.Tests
 		/// <summary>Writes the data file into the inbox, with texts replaced (pairs of old, new).</summary>
 		private static void Put(Config cfg, string data, string name, params string[] replace)
 		{
-			string text = File.ReadAllText(ReaderTests.Data(data));
-			for (int i = 0; i < replace.Length; i += 2)
-				text = text.Replace(replace[i], replace[i + 1]);
-			File.WriteAllText(Path.Combine(cfg.inbox, name), text);
+			File.Move(Gateway.Doc(cfg, data, replace), Path.Combine(cfg.inbox, name));
 		}
 
 		/// <summary>One receive and send pass; returns what the gateway logged.</summary>
@@ -87,7 +77,7 @@ namespace eGatewayLib.Tests
 			Assert.Contains("<TOID>AGENT01</TOID>", reply);
 			Assert.Contains("<ERROR>Invalid Send Date.", reply);
 			Assert.Contains("<REFNO>EH0002</REFNO>", ErrReply(cfg, "ERRAVEH0002"));
-			Assert.Equal(2, Rows("Select * from Outgoing where doc_type = 'ERR' and file_generated = 1 and refNo in ('EH0001', 'EH0002')").Rows.Count);
+			Assert.Equal(2, Db.Rows(PortSqlMethod.sqlEGateway, "Select * from Outgoing where doc_type = 'ERR' and file_generated = 1 and refNo in ('EH0001', 'EH0002')").Rows.Count);
 		}
 
 		[Fact]
@@ -106,7 +96,7 @@ namespace eGatewayLib.Tests
 			Assert.Contains("M2_ACK.xml: Read, ACK from AGENT01 for AV ref AK0002", log);
 			Assert.Contains("M3_EXCEPTION.xml: Read, EXCEPTION from AGENT01 for AS ref EX0001: Ship call reply not understood", log);
 			Assert.Contains("M4_CI_INDI.xml: Read, GET_CI_INDI from AGENT01 ref CI0001", log);
-			Assert.Equal(0, Rows("Select * from Outgoing where refNo in ('AK0001', 'AK0002', 'EX0001', 'CI0001')").Rows.Count);
+			Assert.Equal(0, Db.Rows(PortSqlMethod.sqlEGateway, "Select * from Outgoing where refNo in ('AK0001', 'AK0002', 'EX0001', 'CI0001')").Rows.Count);
 		}
 
 		[Fact]
@@ -124,13 +114,13 @@ namespace eGatewayLib.Tests
 			Put(cfg, "FileStatus.xml", "S3_STATUS.xml", "FILE_NAME", "NO_SUCH_FILE.xml");
 			string log = Pass(cfg);
 
-			DataRow sent = Rows("Select * from Outgoing where file_name = '" + ack1 + "'").Rows[0];
+			DataRow sent = Db.Rows(PortSqlMethod.sqlEGateway, "Select * from Outgoing where file_name = '" + ack1 + "'").Rows[0];
 			Assert.True((bool)sent["send"]);
 			Assert.False((bool)sent["send_err"]);
 			Assert.Equal(new DateTime(2026, 12, 14, 10, 20, 0), (DateTime)sent["first_send_on"]);
 			Assert.True(File.Exists(Path.Combine(cfg.sent, ack1)));
 
-			DataRow failed = Rows("Select * from Outgoing where file_name = '" + ack2 + "'").Rows[0];
+			DataRow failed = Db.Rows(PortSqlMethod.sqlEGateway, "Select * from Outgoing where file_name = '" + ack2 + "'").Rows[0];
 			Assert.False((bool)failed["send"]);
 			Assert.True((bool)failed["send_err"]);
 			Assert.True(File.Exists(Path.Combine(cfg.outbox, ack2)));

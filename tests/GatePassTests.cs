@@ -5,7 +5,6 @@ using ra.port.DocClass;
 using ra.port.eGatewayLib;
 using ra.port.eGatewayLib.CompareCode;
 using ra.port.eGatewayLib.CompareData;
-using SolvoRio.MSSqlConnect;
 using Xunit;
 
 namespace eGatewayLib.Tests
@@ -27,17 +26,17 @@ namespace eGatewayLib.Tests
 			Assert.True(gp.GetApplyGP(own), gp.errMsg);
 			gp.appGP.appHeader.approve_status = "A";
 			Assert.True(gp.SaveGP(false, ref gp.appGP), gp.errMsg);
-			DataRow pass = Row(PortSqlMethod.sqlCont, "Select * from gatepass where gatepassno = 'EIR0001'");
+			DataRow pass = Db.Row(PortSqlMethod.sqlCont, "Select * from gatepass where gatepassno = 'EIR0001'");
 			Assert.Equal("ABCU1234567|OUT|N|False", pass["containerno"] + "|" + pass["gateType"] + "|" + pass["jobStatus"] + "|" + pass["checkedin"]);
-			Assert.Equal("A", Row(PortSqlMethod.sqlEGateway, "Select status from incoming where own_refno = '" + own + "'")["status"]);
+			Assert.Equal("A", Db.Row(PortSqlMethod.sqlEGateway, "Select status from incoming where own_refno = '" + own + "'")["status"]);
 			Gateway.Pass(cfg);
 			Assert.Contains("<ASSIGNID>EIR0001</ASSIGNID>", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "GPGPR0001*.xml"))));
 
 			// a CHANGE of the open pass is taken, checked for new codes and compared with the first
-			string own2 = Receive(cfg, Variant("APPLY_GATEPASS.xml", "<APPLY>NEW", "<APPLY>CHANGE", "<YARD_LOC>B01", "<YARD_LOC>B02"), "GP_CHG.xml", null);
+			string own2 = Receive(cfg, Gateway.Doc(cfg, "APPLY_GATEPASS.xml", "<APPLY>NEW", "<APPLY>CHANGE", "<YARD_LOC>B01", "<YARD_LOC>B02"), "GP_CHG.xml", null);
 			ProcessGP gp2 = new ProcessGP();
 			Assert.True(gp2.GetApplyGP(own2), gp2.errMsg);
-			DataTable codes = NewCodes(), traders = TraderCodes();
+			DataTable codes = Db.NewCodes(), traders = Db.TraderCodes();
 			bool show = false;
 			Assert.True(new CompareGPIC(ref gp2.appGP, ref codes, ref traders).Start(ref show));
 			Assert.True(show);
@@ -47,7 +46,7 @@ namespace eGatewayLib.Tests
 			Assert.Contains(cmp.ds.Tables[own].Select(), r => string.Join("|", r.ItemArray).EndsWith("|Yard Location|B02|B01"));
 			gp2.appGP.appHeader.approve_status = "A";
 			Assert.True(gp2.SaveGP(false, ref gp2.appGP), gp2.errMsg);
-			Assert.Equal("C", Row(PortSqlMethod.sqlCont, "Select jobStatus from gatepass where gatepassno = 'EIR0001'")["jobStatus"]);
+			Assert.Equal("C", Db.Row(PortSqlMethod.sqlCont, "Select jobStatus from gatepass where gatepassno = 'EIR0001'")["jobStatus"]);
 
 			ApplyGatepass typed = new ApplyGatepass();
 			typed.s_eirNo = "EIR0900";
@@ -56,8 +55,8 @@ namespace eGatewayLib.Tests
 			Assert.StartsWith("GP" + DateTime.Now.ToString("yyMM"), typed.appHeader.own_refNo);
 
 			Assert.True(gp.Delete(own), gp.errMsg);
-			Assert.Null(Row(PortSqlMethod.sqlEGateway, "Select * from apply_gatepass_hdr where own_refNo = '" + own + "'"));
-			Assert.Equal("X", Row(PortSqlMethod.sqlCont, "Select jobStatus from gatepass where gatepassno = 'EIR0001'")["jobStatus"]);
+			Assert.Null(Db.Row(PortSqlMethod.sqlEGateway, "Select * from apply_gatepass_hdr where own_refNo = '" + own + "'"));
+			Assert.Equal("X", Db.Row(PortSqlMethod.sqlCont, "Select jobStatus from gatepass where gatepassno = 'EIR0001'")["jobStatus"]);
 		}
 
 		[Fact]
@@ -70,17 +69,17 @@ namespace eGatewayLib.Tests
 			Assert.True(sc.GetApplySC(own), sc.errMsg);
 			sc.appSC.appHeader.approve_status = "A";
 			Assert.True(sc.SaveSC(false, ref sc.appSC), sc.errMsg);
-			Assert.Equal("FL", Row(PortSqlMethod.sqlEGateway, "Select machine_code from apply_shift_cargo_machine where own_refNo = '" + own + "'")["machine_code"]);
+			Assert.Equal("FL", Db.Row(PortSqlMethod.sqlEGateway, "Select machine_code from apply_shift_cargo_machine where own_refNo = '" + own + "'")["machine_code"]);
 			Gateway.Pass(cfg);
 			string reply = File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "SCSCR0001*.xml")));
 			Assert.Contains("<STATUS>A</STATUS>", reply);
 			Assert.Contains("<CARGO_TYPE>GC</CARGO_TYPE>", reply);
 			Assert.Matches("<MACHINE>\\s*<TYPE>FL</TYPE>", reply);
 
-			string own2 = Receive(cfg, Variant("APPLY_SHIFT_CARGO.xml", "<APPLY>NEW", "<APPLY>CHANGE", "<SA>SA01", "<SA>SA09"), "SC_CHG.xml", null);
+			string own2 = Receive(cfg, Gateway.Doc(cfg, "APPLY_SHIFT_CARGO.xml", "<APPLY>NEW", "<APPLY>CHANGE", "<SA>SA01", "<SA>SA09"), "SC_CHG.xml", null);
 			ProcessSC sc2 = new ProcessSC();
 			Assert.True(sc2.GetApplySC(own2), sc2.errMsg);
-			DataTable codes = NewCodes(), traders = TraderCodes();
+			DataTable codes = Db.NewCodes(), traders = Db.TraderCodes();
 			bool show = false;
 			Assert.True(new CompareSCIC(ref sc2.appSC, ref codes, ref traders).Start(ref show));
 			Assert.Contains(traders.Select(), r => r["type"].ToString() == "SA Code");
@@ -94,7 +93,7 @@ namespace eGatewayLib.Tests
 			Assert.StartsWith("SC" + DateTime.Now.ToString("yyMM"), typed.appHeader.own_refNo);
 
 			Assert.True(sc.Delete(own), sc.errMsg);
-			Assert.Null(Row(PortSqlMethod.sqlEGateway, "Select * from apply_shift_cargo_machine where own_refNo = '" + own + "'"));
+			Assert.Null(Db.Row(PortSqlMethod.sqlEGateway, "Select * from apply_shift_cargo_machine where own_refNo = '" + own + "'"));
 		}
 
 		[Fact]
@@ -107,17 +106,17 @@ namespace eGatewayLib.Tests
 			Assert.True(cs.GetApplyCS(own), cs.errMsg);
 			cs.appCS.appHeader.approve_status = "A";
 			Assert.True(cs.SaveCS(false, ref cs.appCS), cs.errMsg);
-			DataRow hdr = Row(PortSqlMethod.sqlCont, "Select * from chgstatushdr where refno = 'CSR0001'");
+			DataRow hdr = Db.Row(PortSqlMethod.sqlCont, "Select * from chgstatushdr where refno = 'CSR0001'");
 			Assert.Equal("FCL|LCL|N", hdr["oldStatus"] + "|" + hdr["newStatus"] + "|" + hdr["jobStatus"]);
-			Assert.Equal("2", Row(PortSqlMethod.sqlCont, "Select count(*) n from chgstatusitem where refno = 'CSR0001' and newcontStatus = 'LCL'")["n"].ToString());
+			Assert.Equal("2", Db.Row(PortSqlMethod.sqlCont, "Select count(*) n from chgstatusitem where refno = 'CSR0001' and newcontStatus = 'LCL'")["n"].ToString());
 			Assert.False(cs.CheckIsDone("CSR0001"));
 			Gateway.Pass(cfg);
 			Assert.Contains("<STATUS>A</STATUS>", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "CSCSR0001*.xml"))));
 
-			string own2 = Receive(cfg, Variant("APPLY_CHANGE_CONT_STATUS.xml", "<APPLY>NEW", "<APPLY>CHANGE", ">FL<", ">LF<"), "CS_CHG.xml", null);
+			string own2 = Receive(cfg, Gateway.Doc(cfg, "APPLY_CHANGE_CONT_STATUS.xml", "<APPLY>NEW", "<APPLY>CHANGE", ">FL<", ">LF<"), "CS_CHG.xml", null);
 			ProcessCS cs2 = new ProcessCS();
 			Assert.True(cs2.GetApplyCS(own2), cs2.errMsg);
-			DataTable codes = NewCodes(), traders = TraderCodes();
+			DataTable codes = Db.NewCodes(), traders = Db.TraderCodes();
 			bool show = false;
 			Assert.True(new CompareCSIC(ref cs2.appCS, ref codes, ref traders).Start(ref show));
 			CompareContChangeStatus cmp = new CompareContChangeStatus(ref cs2.appCS);
@@ -125,7 +124,7 @@ namespace eGatewayLib.Tests
 			Assert.Contains(cmp.ds.Tables[own].Select(), r => string.Join("|", r.ItemArray).EndsWith("|Change Status|LF|FL"));
 			cs2.appCS.appHeader.approve_status = "A";
 			Assert.True(cs2.SaveCS(false, ref cs2.appCS), cs2.errMsg);
-			hdr = Row(PortSqlMethod.sqlCont, "Select * from chgstatushdr where refno = 'CSR0001'");
+			hdr = Db.Row(PortSqlMethod.sqlCont, "Select * from chgstatushdr where refno = 'CSR0001'");
 			Assert.Equal("LCL|C", hdr["oldStatus"] + "|" + hdr["jobStatus"]);
 
 			ApplyChangeContStatus typed = new ApplyChangeContStatus();
@@ -135,7 +134,7 @@ namespace eGatewayLib.Tests
 			Assert.StartsWith("CS" + DateTime.Now.ToString("yyMM"), typed.appHeader.own_refNo);
 
 			Assert.True(cs.Delete(own), cs.errMsg);
-			Assert.Null(Row(PortSqlMethod.sqlEGateway, "Select * from apply_change_status_itm where own_refNo = '" + own + "'"));
+			Assert.Null(Db.Row(PortSqlMethod.sqlEGateway, "Select * from apply_change_status_itm where own_refNo = '" + own + "'"));
 		}
 
 		[Theory]
@@ -156,13 +155,13 @@ namespace eGatewayLib.Tests
 		public void ChangesAreRefusedOnceTheGateOrTheContainerYardHasDoneTheJob()
 		{
 			Config cfg = Gateway.Folders();
-			Receive(cfg, Variant("APPLY_GATEPASS.xml", "GPR0001", "GPR0002", "EIR0001", "EIR0002"), "GP_NEW2.xml", null);
-			Receive(cfg, Variant("APPLY_CHANGE_CONT_STATUS.xml", "CSR0001", "CSR0002"), "CS_NEW2.xml", null);
+			Receive(cfg, Gateway.Doc(cfg, "APPLY_GATEPASS.xml", "GPR0001", "GPR0002", "EIR0001", "EIR0002"), "GP_NEW2.xml", null);
+			Receive(cfg, Gateway.Doc(cfg, "APPLY_CHANGE_CONT_STATUS.xml", "CSR0001", "CSR0002"), "CS_NEW2.xml", null);
 			Assert.True(PortSqlMethod.sqlCont.ExecuteNonQuery("Insert into gatepass (gatepassno, checkedin) values ('EIR0002', 1)"));
 			Assert.True(PortSqlMethod.sqlCont.ExecuteNonQuery("Insert into chgstatushdr (refno, completed) values ('CSR0002', 1)"));
 
-			Gateway.Pass(cfg, Variant("APPLY_GATEPASS.xml", "GPR0001", "GPR0002", "EIR0001", "EIR0002", "<APPLY>NEW", "<APPLY>CHANGE"), "GP_CHG2.xml");
-			Gateway.Pass(cfg, Variant("APPLY_CHANGE_CONT_STATUS.xml", "CSR0001", "CSR0002", "<APPLY>NEW", "<APPLY>CHANGE"), "CS_CHG2.xml");
+			Gateway.Pass(cfg, Gateway.Doc(cfg, "APPLY_GATEPASS.xml", "GPR0001", "GPR0002", "EIR0001", "EIR0002", "<APPLY>NEW", "<APPLY>CHANGE"), "GP_CHG2.xml");
+			Gateway.Pass(cfg, Gateway.Doc(cfg, "APPLY_CHANGE_CONT_STATUS.xml", "CSR0001", "CSR0002", "<APPLY>NEW", "<APPLY>CHANGE"), "CS_CHG2.xml");
 
 			Assert.True(File.Exists(Path.Combine(cfg.invalid, "GP_CHG2.xml")));
 			Assert.Contains("Gate Pass process already done.", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRGP*.xml"))));
@@ -174,7 +173,7 @@ namespace eGatewayLib.Tests
 		public void ContainerStatusChangeRefusedByTheContainerDatabaseLeavesNoHeaderThereAndNoTransactionOpen()
 		{
 			Config cfg = Gateway.Folders();
-			string own = Receive(cfg, Variant("APPLY_CHANGE_CONT_STATUS.xml", "CSR0001", "CSR0003"), "CS_NEW3.xml", null);
+			string own = Receive(cfg, Gateway.Doc(cfg, "APPLY_CHANGE_CONT_STATUS.xml", "CSR0001", "CSR0003"), "CS_NEW3.xml", null);
 			ProcessCS cs = new ProcessCS();
 			Assert.True(cs.GetApplyCS(own), cs.errMsg);
 			cs.appCS.appHeader.approve_status = "A";
@@ -192,7 +191,7 @@ namespace eGatewayLib.Tests
 			}
 
 			Assert.Contains("chgstatusitem", cs.errMsg);
-			Assert.Null(Row(PortSqlMethod.sqlCont, "Select * from chgstatushdr where refno = 'CSR0003'"));
+			Assert.Null(Db.Row(PortSqlMethod.sqlCont, "Select * from chgstatushdr where refno = 'CSR0003'"));
 			Assert.Null(PortSqlMethod.sqlEGateway.GetTransaction);
 			Assert.Null(PortSqlMethod.sqlCont.GetTransaction);
 		}
@@ -207,43 +206,7 @@ namespace eGatewayLib.Tests
 			Assert.True(File.Exists(Path.Combine(cfg.read, name)), name + " not in Read");
 			if (ackPrefix != null)
 				Assert.Single(Directory.GetFiles(cfg.outbox, ackPrefix + "*.xml"));
-			return Row(PortSqlMethod.sqlEGateway, "Select own_refno from incoming where file_name = '" + name + "'")["own_refno"].ToString();
-		}
-
-		/// <summary>
-		/// A copy of a data file with the given (old, new) text pairs replaced, in a temp file.
-		/// </summary>
-		private static string Variant(string file, params string[] pairs)
-		{
-			string text = File.ReadAllText(ReaderTests.Data(file));
-			for (int i = 0; i < pairs.Length; i += 2)
-				text = text.Replace(pairs[i], pairs[i + 1]);
-			string path = Path.Combine(Path.GetTempPath(), "i10-" + Guid.NewGuid().ToString("N") + ".xml");
-			File.WriteAllText(path, text);
-			return path;
-		}
-
-		private static DataRow Row(SqlBaseLib db, string sql)
-		{
-			DataSet ds = new DataSet();
-			Assert.True(db.OpenTable("t", sql, ref ds), db.GetErrorMsg);
-			return ds.Tables["t"].Rows.Count == 0 ? null : ds.Tables["t"].Rows[0];
-		}
-
-		private static DataTable NewCodes()
-		{
-			DataTable t = new DataTable();
-			foreach (string c in new[] { "TableName", "Type", "Code", "Description", "code_desc" })
-				t.Columns.Add(c);
-			return t;
-		}
-
-		private static DataTable TraderCodes()
-		{
-			DataTable t = new DataTable();
-			foreach (string c in new[] { "id", "type", "remark" })
-				t.Columns.Add(c);
-			return t;
+			return Db.OwnRefNo(name);
 		}
 	}
 }

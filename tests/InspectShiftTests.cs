@@ -15,33 +15,6 @@ namespace eGatewayLib.Tests
 	[Collection("db")]
 	public class InspectShiftTests
 	{
-		private static DataRow Row(SolvoRio.MSSqlConnect.SqlBaseLib db, string sql)
-		{
-			DataSet ds = new DataSet();
-			Assert.True(db.OpenTable("t", sql, ref ds), db.GetErrorMsg);
-			return ds.Tables["t"].Rows.Count == 0 ? null : ds.Tables["t"].Rows[0];
-		}
-
-		private static string OwnRefNo(string fileName)
-		{
-			DataRow r = Row(PortSqlMethod.sqlEGateway, "Select own_refno from incoming where file_name = '" + fileName + "'");
-			Assert.NotNull(r);
-			return r["own_refno"].ToString();
-		}
-
-		/// <summary>
-		/// A copy of a data file with some text replaced (pairs of from, to), beside the run's folders.
-		/// </summary>
-		private static string Doc(Config cfg, string name, params string[] fromTo)
-		{
-			string text = File.ReadAllText(ReaderTests.Data(name));
-			for (int i = 0; i < fromTo.Length; i += 2)
-				text = text.Replace(fromTo[i], fromTo[i + 1]);
-			string file = Path.Combine(Path.GetDirectoryName(cfg.inbox), System.Guid.NewGuid().ToString("N") + ".xml");
-			File.WriteAllText(file, text);
-			return file;
-		}
-
 		private static void Refused(Config cfg, string file, string name, string prefix, string text)
 		{
 			Gateway.Pass(cfg, file, name);
@@ -49,28 +22,6 @@ namespace eGatewayLib.Tests
 			string[] errs = Directory.GetFiles(cfg.outbox, "ERR" + prefix + "*.xml");
 			Assert.Single(errs);
 			Assert.Contains(text, File.ReadAllText(errs[0]));
-		}
-
-		private static DataTable Table(params string[] columns)
-		{
-			DataTable t = new DataTable();
-			foreach (string c in columns)
-				t.Columns.Add(c);
-			return t;
-		}
-
-		/// <summary>
-		/// A ship call received through the gateway and approved with the next SCN number.
-		/// </summary>
-		private static ProcessSCN ShipCall(Config cfg, string refNo)
-		{
-			Gateway.Pass(cfg, Doc(cfg, "APPLY_SCN.xml", "SR0001", refNo), "AS_" + refNo + ".xml");
-			ProcessSCN call = new ProcessSCN();
-			Assert.True(call.GetApplySCN(OwnRefNo("AS_" + refNo + ".xml")), call.errMsg);
-			Assert.True(new eGatewayAdapter().GetNewSCNNo(ref call.appSCN.scnInfo.scnNo));
-			call.appSCN.appHeader.approve_status = "A";
-			Assert.True(call.SaveSCN(false, ref call.appSCN, "C"), call.errMsg);
-			return call;
 		}
 
 		// ---- container inspection ----
@@ -89,13 +40,13 @@ namespace eGatewayLib.Tests
 			Assert.True(File.Exists(Path.Combine(cfg.read, name)));
 			Assert.Single(Directory.GetFiles(cfg.outbox, "ACKCI*.xml"));
 
-			string own = OwnRefNo(name);
+			string own = Db.OwnRefNo(name);
 			ProcessCInspect ci = new ProcessCInspect();
 			Assert.True(ci.GetApplyCInspect(own, type), ci.errMsg);
 			Assert.Equal(2, ci.appCInspect.contLst.Count);
 			ci.appCInspect.appHeader.approve_status = "A";
 			Assert.True(ci.SaveCInspect(false, ref ci.appCInspect), ci.errMsg);
-			Assert.Equal("A", Row(PortSqlMethod.sqlEGateway, "Select status from incoming where own_refno = '" + own + "'")["status"]);
+			Assert.Equal("A", Db.Row(PortSqlMethod.sqlEGateway, "Select status from incoming where own_refno = '" + own + "'")["status"]);
 
 			Gateway.Pass(cfg);
 			string[] replies = Directory.GetFiles(cfg.outbox, "CI" + refNo + "*.xml");
@@ -106,17 +57,17 @@ namespace eGatewayLib.Tests
 
 			Assert.True(ci.Delete(own), ci.errMsg);
 			foreach (string t in new[] { "apply_cont_inspect_hdr", "apply_cont_inspect_itm", table })
-				Assert.Null(Row(PortSqlMethod.sqlEGateway, "Select own_refNo from " + t + " where own_refNo = '" + own + "'"));
+				Assert.Null(Db.Row(PortSqlMethod.sqlEGateway, "Select own_refNo from " + t + " where own_refNo = '" + own + "'"));
 		}
 
 		[Fact]
 		public void InspectionChangeIsStoredAndComparedWithTheFirstAndItsCodesChecked()
 		{
 			Config cfg = Gateway.Folders();
-			Gateway.Pass(cfg, Doc(cfg, "APPLY_CONT_INSPECT_WM.xml", "IS0005", "IS0021"), "CI_CMP1.xml");
-			Gateway.Pass(cfg, Doc(cfg, "APPLY_CONT_INSPECT_WM.xml", "IS0005", "IS0021", "<APPLY>NEW", "<APPLY>CHANGE", "reweigh", "weigh again"), "CI_CMP2.xml");
+			Gateway.Pass(cfg, Gateway.Doc(cfg, "APPLY_CONT_INSPECT_WM.xml", "IS0005", "IS0021"), "CI_CMP1.xml");
+			Gateway.Pass(cfg, Gateway.Doc(cfg, "APPLY_CONT_INSPECT_WM.xml", "IS0005", "IS0021", "<APPLY>NEW", "<APPLY>CHANGE", "reweigh", "weigh again"), "CI_CMP2.xml");
 			Assert.True(File.Exists(Path.Combine(cfg.read, "CI_CMP2.xml")));
-			string first = OwnRefNo("CI_CMP1.xml"), second = OwnRefNo("CI_CMP2.xml");
+			string first = Db.OwnRefNo("CI_CMP1.xml"), second = Db.OwnRefNo("CI_CMP2.xml");
 			Assert.NotEqual(first, second);
 
 			ProcessCInspect ci = new ProcessCInspect();
@@ -127,7 +78,7 @@ namespace eGatewayLib.Tests
 			Assert.NotNull(diff);
 			Assert.Contains(diff.Rows.Cast<DataRow>(), r => r["Current"].ToString() == "weigh again" && r["Compared"].ToString() == "reweigh");
 
-			DataTable dtNew = Table("TableName", "Type", "Code", "Description"), dtTrader = Table("id", "type", "remark");
+			DataTable dtNew = Db.Table("TableName", "Type", "Code", "Description"), dtTrader = Db.TraderCodes();
 			bool show = false;
 			CompareCIIC ic = new CompareCIIC(ref ci.appCInspect, ref dtNew, ref dtTrader);
 			Assert.True(ic.Start(ref show), ic.ErrMsg);
@@ -148,14 +99,14 @@ namespace eGatewayLib.Tests
 			ProcessCInspect ci = new ProcessCInspect();
 			Assert.True(ci.SaveCInspect(true, ref app), ci.errMsg);
 			Assert.StartsWith("CI", app.appHeader.own_refNo);
-			Assert.Equal("Y09", Row(PortSqlMethod.sqlEGateway, "Select to_yard from apply_cont_inspect_transfer where own_refNo = '" + app.appHeader.own_refNo + "'")["to_yard"]);
+			Assert.Equal("Y09", Db.Row(PortSqlMethod.sqlEGateway, "Select to_yard from apply_cont_inspect_transfer where own_refNo = '" + app.appHeader.own_refNo + "'")["to_yard"]);
 		}
 
 		[Fact]
 		public void InspectionChangeThatWasNeverSentEndsInInvalidWithAnError()
 		{
 			Config cfg = Gateway.Folders();
-			Refused(cfg, Doc(cfg, "APPLY_CONT_INSPECT.xml", "IS0001", "IS0099", "<APPLY>NEW", "<APPLY>CHANGE"), "CI_UNKNOWN.xml", "CI",
+			Refused(cfg, Gateway.Doc(cfg, "APPLY_CONT_INSPECT.xml", "IS0001", "IS0099", "<APPLY>NEW", "<APPLY>CHANGE"), "CI_UNKNOWN.xml", "CI",
 				"No new Container Inspection application apply before");
 		}
 
@@ -169,7 +120,7 @@ namespace eGatewayLib.Tests
 			Assert.True(File.Exists(Path.Combine(cfg.read, "EB_NEW.xml")));
 			Assert.Single(Directory.GetFiles(cfg.outbox, "ACKEB*.xml"));
 
-			string own = OwnRefNo("EB_NEW.xml");
+			string own = Db.OwnRefNo("EB_NEW.xml");
 			ProcessExBooking eb = new ProcessExBooking();
 			Assert.True(eb.GetApplyEX(own), eb.errMsg);
 			Assert.Equal(2, eb.appEx.contInfoLst.Count);
@@ -185,18 +136,18 @@ namespace eGatewayLib.Tests
 			Assert.Contains("<IED_NO>IED0001</IED_NO>", reply);
 
 			Assert.True(eb.Delete(own), eb.errMsg);
-			Assert.Null(Row(PortSqlMethod.sqlEGateway, "Select own_refNo from apply_export_booking_hdr where own_refNo = '" + own + "'"));
-			Assert.Null(Row(PortSqlMethod.sqlEGateway, "Select own_refNo from apply_export_booking_itm where own_refNo = '" + own + "'"));
+			Assert.Null(Db.Row(PortSqlMethod.sqlEGateway, "Select own_refNo from apply_export_booking_hdr where own_refNo = '" + own + "'"));
+			Assert.Null(Db.Row(PortSqlMethod.sqlEGateway, "Select own_refNo from apply_export_booking_itm where own_refNo = '" + own + "'"));
 		}
 
 		[Fact]
 		public void ExportBookingChangeIsStoredAndComparedWithTheFirst()
 		{
 			Config cfg = Gateway.Folders();
-			Gateway.Pass(cfg, Doc(cfg, "APPLY_EXPORT_BOOKING.xml", "EB0001", "EB0021"), "EB_CMP1.xml");
-			Gateway.Pass(cfg, Doc(cfg, "APPLY_EXPORT_BOOKING.xml", "EB0001", "EB0021", "<APPLY>NEW", "<APPLY>CHANGE", "IED0001", "IED0002"), "EB_CMP2.xml");
+			Gateway.Pass(cfg, Gateway.Doc(cfg, "APPLY_EXPORT_BOOKING.xml", "EB0001", "EB0021"), "EB_CMP1.xml");
+			Gateway.Pass(cfg, Gateway.Doc(cfg, "APPLY_EXPORT_BOOKING.xml", "EB0001", "EB0021", "<APPLY>NEW", "<APPLY>CHANGE", "IED0001", "IED0002"), "EB_CMP2.xml");
 			Assert.True(File.Exists(Path.Combine(cfg.read, "EB_CMP2.xml")));
-			string first = OwnRefNo("EB_CMP1.xml"), second = OwnRefNo("EB_CMP2.xml");
+			string first = Db.OwnRefNo("EB_CMP1.xml"), second = Db.OwnRefNo("EB_CMP2.xml");
 
 			ProcessExBooking eb = new ProcessExBooking();
 			Assert.True(eb.GetApplyEX(second), eb.errMsg);
@@ -204,7 +155,7 @@ namespace eGatewayLib.Tests
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Assert.Contains(cmp.ds.Tables[first].Rows.Cast<DataRow>(), r => r["Current"].ToString() == "IED0002" && r["Compared"].ToString() == "IED0001");
 
-			DataTable dtNew = Table("TableName", "Type", "Code", "Description", "code_desc"), dtTrader = Table("id", "type", "remark");
+			DataTable dtNew = Db.NewCodes(), dtTrader = Db.TraderCodes();
 			bool show = true;
 			CompareEBIC ic = new CompareEBIC(ref eb.appEx, ref dtNew, ref dtTrader);
 			Assert.True(ic.Start(ref show), ic.ErrMsg);
@@ -222,7 +173,7 @@ namespace eGatewayLib.Tests
 			ProcessExBooking eb = new ProcessExBooking();
 			Assert.True(eb.SaveEX(true, ref app), eb.errMsg);
 			Assert.StartsWith("EB", app.appHeader.own_refNo);
-			Assert.Equal("IED0031", Row(PortSqlMethod.sqlEGateway, "Select ied_no from apply_export_booking_hdr where own_refNo = '" + app.appHeader.own_refNo + "'")["ied_no"]);
+			Assert.Equal("IED0031", Db.Row(PortSqlMethod.sqlEGateway, "Select ied_no from apply_export_booking_hdr where own_refNo = '" + app.appHeader.own_refNo + "'")["ied_no"]);
 		}
 
 		[Fact]
@@ -239,18 +190,18 @@ namespace eGatewayLib.Tests
 		public void ShiftingVesselIsStoredApprovedIntoShipShiftAnsweredAndDeleted()
 		{
 			Config cfg = Gateway.Folders();
-			ProcessSCN call = ShipCall(cfg, "SR0051");
-			Gateway.Pass(cfg, Doc(cfg, "APPLY_SHIFTING_VSL.xml", "<SCN>A001", "<SCN>" + call.appSCN.scnInfo.scnNo), "SV_NEW.xml");
+			ProcessSCN call = Gateway.ShipCall(cfg, "SR0051");
+			Gateway.Pass(cfg, Gateway.Doc(cfg, "APPLY_SHIFTING_VSL.xml", "<SCN>A001", "<SCN>" + call.appSCN.scnInfo.scnNo), "SV_NEW.xml");
 			Assert.True(File.Exists(Path.Combine(cfg.read, "SV_NEW.xml")));
 			Assert.Single(Directory.GetFiles(cfg.outbox, "ACKSV*.xml"));
 
-			string own = OwnRefNo("SV_NEW.xml");
+			string own = Db.OwnRefNo("SV_NEW.xml");
 			ProcessSV sv = new ProcessSV();
 			Assert.True(sv.GetApplySV(own), sv.errMsg);
 			sv.appSV.shiftVessel.ShiftingDate = "20/Dec/2026 08:00:00";
 			sv.appSV.appHeader.approve_status = "A";
 			Assert.True(sv.SaveSV(false, ref sv.appSV), sv.errMsg);
-			DataRow shift = Row(PortSqlMethod.sqlMarine, "Select * from shipShift where refno = 'SA01SV0001'");
+			DataRow shift = Db.Row(PortSqlMethod.sqlMarine, "Select * from shipShift where refno = 'SA01SV0001'");
 			Assert.Equal("B03", shift["newberth"]);
 			Assert.Equal("S0001", shift["vsl_id"]);
 			Assert.Equal(call.appSCN.scnInfo.intScnNo, shift["scn"]);
@@ -263,29 +214,29 @@ namespace eGatewayLib.Tests
 			Assert.Contains("<NEW_BERTH>B03</NEW_BERTH>", File.ReadAllText(replies[0]));
 
 			Assert.True(sv.Delete(own), sv.errMsg);
-			Assert.Null(Row(PortSqlMethod.sqlEGateway, "Select own_refNo from apply_shifting_vsl where own_refNo = '" + own + "'"));
-			Assert.Equal(true, Row(PortSqlMethod.sqlMarine, "Select cancel from shipShift where refno = 'SA01SV0001'")["cancel"]);
+			Assert.Null(Db.Row(PortSqlMethod.sqlEGateway, "Select own_refNo from apply_shifting_vsl where own_refNo = '" + own + "'"));
+			Assert.Equal(true, Db.Row(PortSqlMethod.sqlMarine, "Select cancel from shipShift where refno = 'SA01SV0001'")["cancel"]);
 		}
 
 		[Fact]
 		public void ShiftingVesselCancelIsTakenOnlyWhileTheShiftIsOpenAndIsCompared()
 		{
 			Config cfg = Gateway.Folders();
-			Gateway.Pass(cfg, Doc(cfg, "APPLY_SHIFTING_VSL.xml", "SV0001", "SV0021"), "SV_CMP1.xml");
+			Gateway.Pass(cfg, Gateway.Doc(cfg, "APPLY_SHIFTING_VSL.xml", "SV0001", "SV0021"), "SV_CMP1.xml");
 			ProcessSV sv = new ProcessSV();
-			Assert.True(sv.GetApplySV(OwnRefNo("SV_CMP1.xml")), sv.errMsg);
+			Assert.True(sv.GetApplySV(Db.OwnRefNo("SV_CMP1.xml")), sv.errMsg);
 			sv.appSV.appHeader.approve_status = "A";
 			Assert.True(sv.SaveSV(false, ref sv.appSV), sv.errMsg);
 
-			string cancel = Doc(cfg, "APPLY_SHIFTING_VSL_CANCEL.xml", "SV0001", "SV0021", "B03", "B04");
+			string cancel = Gateway.Doc(cfg, "APPLY_SHIFTING_VSL_CANCEL.xml", "SV0001", "SV0021", "B03", "B04");
 			Gateway.Pass(cfg, cancel, "SV_CMP2.xml");
 			Assert.True(File.Exists(Path.Combine(cfg.read, "SV_CMP2.xml")));
 			ProcessSV sv2 = new ProcessSV();
-			Assert.True(sv2.GetApplySV(OwnRefNo("SV_CMP2.xml")), sv2.errMsg);
+			Assert.True(sv2.GetApplySV(Db.OwnRefNo("SV_CMP2.xml")), sv2.errMsg);
 			CompareShiftVsl cmp = new CompareShiftVsl(ref sv2.appSV);
 			Assert.True(cmp.Start(), cmp.ErrMsg);
-			Assert.Contains(cmp.ds.Tables[OwnRefNo("SV_CMP1.xml")].Rows.Cast<DataRow>(), r => r["Current"].ToString() == "B04" && r["Compared"].ToString() == "B03");
-			DataTable dtNew = Table("TableName", "Type", "Code", "Description"), dtTrader = Table("id", "type", "remark");
+			Assert.Contains(cmp.ds.Tables[Db.OwnRefNo("SV_CMP1.xml")].Rows.Cast<DataRow>(), r => r["Current"].ToString() == "B04" && r["Compared"].ToString() == "B03");
+			DataTable dtNew = Db.Table("TableName", "Type", "Code", "Description"), dtTrader = Db.TraderCodes();
 			bool show = false;
 			CompareSVIC ic = new CompareSVIC(ref sv2.appSV, ref dtNew, ref dtTrader);
 			Assert.True(ic.Start(ref show), ic.ErrMsg);
@@ -293,7 +244,7 @@ namespace eGatewayLib.Tests
 
 			sv2.appSV.appHeader.approve_status = "A";
 			Assert.True(sv2.SaveSV(false, ref sv2.appSV), sv2.errMsg);
-			Assert.Equal(true, Row(PortSqlMethod.sqlMarine, "Select cancel from shipShift where refno = 'SA01SV0021'")["cancel"]);
+			Assert.Equal(true, Db.Row(PortSqlMethod.sqlMarine, "Select cancel from shipShift where refno = 'SA01SV0021'")["cancel"]);
 
 			Assert.True(PortSqlMethod.sqlMarine.ExecuteNonQuery("Update shipShift set completed = 1 where refno = 'SA01SV0021'"));
 			Refused(cfg, cancel, "SV_DONE.xml", "SV", "Shifting Vessel process already done");
@@ -310,19 +261,19 @@ namespace eGatewayLib.Tests
 			ProcessSV sv = new ProcessSV();
 			Assert.True(sv.SaveSV(true, ref app), sv.errMsg);
 			Assert.StartsWith("SV", app.appHeader.own_refNo);
-			Assert.Equal("B09", Row(PortSqlMethod.sqlEGateway, "Select new_berth from apply_shifting_vsl where own_refNo = '" + app.appHeader.own_refNo + "'")["new_berth"]);
+			Assert.Equal("B09", Db.Row(PortSqlMethod.sqlEGateway, "Select new_berth from apply_shifting_vsl where own_refNo = '" + app.appHeader.own_refNo + "'")["new_berth"]);
 		}
 
 		[Fact]
 		public void ShiftingVesselNewTwiceOrCancelNeverSentEndsInInvalidWithAnError()
 		{
 			Config cfg = Gateway.Folders();
-			string file = Doc(cfg, "APPLY_SHIFTING_VSL.xml", "SV0001", "SV0041");
+			string file = Gateway.Doc(cfg, "APPLY_SHIFTING_VSL.xml", "SV0001", "SV0041");
 			Gateway.Pass(cfg, file, "SV_TWICE1.xml");
 			Refused(cfg, file, "SV_TWICE2.xml", "SV", "This RefNo have been be Assign");
 
 			Config cfg2 = Gateway.Folders();
-			Refused(cfg2, Doc(cfg, "APPLY_SHIFTING_VSL_CANCEL.xml", "SV0001", "SV0099"), "SV_UNKNOWN.xml", "SV",
+			Refused(cfg2, Gateway.Doc(cfg, "APPLY_SHIFTING_VSL_CANCEL.xml", "SV0001", "SV0099"), "SV_UNKNOWN.xml", "SV",
 				"No new Apply Shifting Vessel application apply before");
 		}
 	}

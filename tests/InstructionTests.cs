@@ -5,7 +5,6 @@ using ra.port.DocClass;
 using ra.port.eGatewayLib;
 using ra.port.eGatewayLib.CompareCode;
 using ra.port.eGatewayLib.CompareData;
-using SolvoRio.MSSqlConnect;
 using Xunit;
 
 namespace eGatewayLib.Tests
@@ -30,8 +29,8 @@ namespace eGatewayLib.Tests
 			p.appskids.appHeader.approve_status = "A";
 			Assert.True(p.SaveSKIDS(false, ref p.appskids), p.errMsg);
 
-			Assert.Equal("B001", Value(PortSqlMethod.sqlCont, "select scn from importhdr where refno = 'SAINDR0001'"));
-			Assert.Equal("Penang Fresh Foods", Value(PortSqlMethod.sqlCont, "select importer from ImportItem where refno = 'SAINDR0001' and containerno = 'MSCU7654328'"));
+			Assert.Equal("B001", Db.Scalar(PortSqlMethod.sqlCont, "select scn from importhdr where refno = 'SAINDR0001'"));
+			Assert.Equal("Penang Fresh Foods", Db.Scalar(PortSqlMethod.sqlCont, "select importer from ImportItem where refno = 'SAINDR0001' and containerno = 'MSCU7654328'"));
 			string reply = Reply(cfg, "SKIDR0001", own);
 			Assert.Contains("MSCU1234565", reply);
 			Assert.Contains("Penang Fresh Foods", reply);
@@ -43,7 +42,7 @@ namespace eGatewayLib.Tests
 			CodesChecked(p.appskids.SA);
 
 			Assert.True(p.Delete(own), p.errMsg);
-			Assert.Equal("0", Value(PortSqlMethod.sqlEGateway, "select count(*) from Ins_skidisc_itm where own_refNo = '" + own + "'"));
+			Assert.Equal("0", Db.Scalar(PortSqlMethod.sqlEGateway, "select count(*) from Ins_skidisc_itm where own_refNo = '" + own + "'"));
 		}
 
 		[Fact]
@@ -58,8 +57,8 @@ namespace eGatewayLib.Tests
 			p.appskeld.appHeader.approve_status = "A";
 			Assert.True(p.SaveSKELD(false, ref p.appskeld), p.errMsg);
 
-			Assert.Equal("B001", Value(PortSqlMethod.sqlCont, "select scn from exporthdr where refno = 'SAINLD0001'"));
-			Assert.Equal("Perak Latex", Value(PortSqlMethod.sqlCont, "select exporter from ExportItem where refno = 'SAINLD0001'"));
+			Assert.Equal("B001", Db.Scalar(PortSqlMethod.sqlCont, "select scn from exporthdr where refno = 'SAINLD0001'"));
+			Assert.Equal("Perak Latex", Db.Scalar(PortSqlMethod.sqlCont, "select exporter from ExportItem where refno = 'SAINLD0001'"));
 			string reply = Reply(cfg, "SKELD0001", own);
 			Assert.Contains("TGHU2233445", reply);
 			Assert.Contains("Perak Latex", reply);
@@ -71,7 +70,7 @@ namespace eGatewayLib.Tests
 			CodesChecked(p.appskeld.SA);
 
 			Assert.True(p.Delete(own), p.errMsg);
-			Assert.Equal("0", Value(PortSqlMethod.sqlEGateway, "select count(*) from ins_skeload_itm where own_refNo = '" + own + "'"));
+			Assert.Equal("0", Db.Scalar(PortSqlMethod.sqlEGateway, "select count(*) from ins_skeload_itm where own_refNo = '" + own + "'"));
 		}
 
 		[Fact]
@@ -97,7 +96,7 @@ namespace eGatewayLib.Tests
 			CodesChecked(p.appCrane.SA);
 
 			Assert.True(p.Delete(own), p.errMsg);
-			Assert.Equal("0", Value(PortSqlMethod.sqlEGateway, "select count(*) from ins_craneseq_itm where own_refNo = '" + own + "'"));
+			Assert.Equal("0", Db.Scalar(PortSqlMethod.sqlEGateway, "select count(*) from ins_craneseq_itm where own_refNo = '" + own + "'"));
 		}
 
 		[Fact]
@@ -112,8 +111,8 @@ namespace eGatewayLib.Tests
 			p.appStuff.appHeader.approve_status = "A";
 			Assert.True(p.SaveStuff(false, ref p.appStuff), p.errMsg);
 
-			Assert.Equal("Johor Home Furniture", Value(PortSqlMethod.sqlCont, "select exporter from Stuffhdr where refno = 'SAINSF0001'"));
-			Assert.Equal("OOLU5566778", Value(PortSqlMethod.sqlCont, "select containerno from Stuffitem where refno = 'SAINSF0001'"));
+			Assert.Equal("Johor Home Furniture", Db.Scalar(PortSqlMethod.sqlCont, "select exporter from Stuffhdr where refno = 'SAINSF0001'"));
+			Assert.Equal("OOLU5566778", Db.Scalar(PortSqlMethod.sqlCont, "select containerno from Stuffitem where refno = 'SAINSF0001'"));
 			string reply = Reply(cfg, "STSF0001", own);
 			Assert.Contains("OOLU5566778", reply);
 			Assert.Contains("Johor Home Furniture", reply);
@@ -126,7 +125,7 @@ namespace eGatewayLib.Tests
 			CodesChecked(p.appStuff.SA);
 
 			Assert.True(p.Delete(own), p.errMsg);
-			Assert.Equal("0", Value(PortSqlMethod.sqlEGateway, "select count(*) from ins_stuff_itm where own_refNo = '" + own + "'"));
+			Assert.Equal("0", Db.Scalar(PortSqlMethod.sqlEGateway, "select count(*) from ins_stuff_itm where own_refNo = '" + own + "'"));
 		}
 
 		[Fact]
@@ -141,8 +140,8 @@ namespace eGatewayLib.Tests
 			p.appUnstuff.appHeader.approve_status = "A";
 			Assert.True(p.SaveUnstuff(false, ref p.appUnstuff), p.errMsg);
 
-			Assert.Equal("Selangor Electrical", Value(PortSqlMethod.sqlCont, "select importer from unstuffhdr where refno = 'SAINUS0001'"));
-			Assert.Equal("CMAU8899001", Value(PortSqlMethod.sqlCont, "select containerno from unstuffitem where refno = 'SAINUS0001'"));
+			Assert.Equal("Selangor Electrical", Db.Scalar(PortSqlMethod.sqlCont, "select importer from unstuffhdr where refno = 'SAINUS0001'"));
+			Assert.Equal("CMAU8899001", Db.Scalar(PortSqlMethod.sqlCont, "select containerno from unstuffitem where refno = 'SAINUS0001'"));
 			string reply = Reply(cfg, "USTUS0001", own);
 			Assert.Contains("CMAU8899001", reply);
 			Assert.Contains("Selangor Electrical", reply);
@@ -154,7 +153,7 @@ namespace eGatewayLib.Tests
 			CodesChecked(p.appUnstuff.SA);
 
 			Assert.True(p.Delete(own), p.errMsg);
-			Assert.Equal("0", Value(PortSqlMethod.sqlEGateway, "select count(*) from Ins_unstuff_itm where own_refNo = '" + own + "'"));
+			Assert.Equal("0", Db.Scalar(PortSqlMethod.sqlEGateway, "select count(*) from Ins_unstuff_itm where own_refNo = '" + own + "'"));
 		}
 
 		[Fact]
@@ -162,7 +161,7 @@ namespace eGatewayLib.Tests
 		{
 			Config cfg = Gateway.Folders();
 			Gateway.Pass(cfg, ReaderTests.Data("GET_SKE_LOAD_REJECTED.xml"), "GET_SKE_LOAD_REJECTED.xml");
-			string own = Value(PortSqlMethod.sqlEGateway, "select own_refNo from Incoming where file_name = 'GET_SKE_LOAD_REJECTED.xml'");
+			string own = Db.OwnRefNo("GET_SKE_LOAD_REJECTED.xml");
 
 			ProcessSKELD p = new ProcessSKELD();
 			Assert.True(p.GetSKELD(own), p.errMsg);
@@ -170,9 +169,9 @@ namespace eGatewayLib.Tests
 			Assert.True(p.SaveSKELD(false, ref p.appskeld), p.errMsg);
 			Gateway.Pass(cfg);
 
-			Assert.Equal("R", Value(PortSqlMethod.sqlEGateway, "select status from Incoming where own_refNo = '" + own + "'"));
+			Assert.Equal("R", Db.Scalar(PortSqlMethod.sqlEGateway, "select status from Incoming where own_refNo = '" + own + "'"));
 			Assert.Single(Directory.GetFiles(cfg.outbox, "SKELD0002*.xml"));
-			Assert.Equal("0", Value(PortSqlMethod.sqlCont, "select count(*) from exporthdr where refno = 'SAINLD0002'"));
+			Assert.Equal("0", Db.Scalar(PortSqlMethod.sqlCont, "select count(*) from exporthdr where refno = 'SAINLD0002'"));
 		}
 
 		[Theory]
@@ -215,9 +214,9 @@ namespace eGatewayLib.Tests
 			{
 				Gateway.Pass(cfg, ReaderTests.Data(name), name);
 				Assert.True(File.Exists(Path.Combine(cfg.read, name)), name + " not in Read");
-				own = Value(PortSqlMethod.sqlEGateway, "select own_refNo from Incoming where file_name = '" + name + "'");
-				Assert.Equal("P", Value(PortSqlMethod.sqlEGateway, "select status from Incoming where own_refNo = '" + own + "'"));
-				Assert.Equal("1", Value(PortSqlMethod.sqlEGateway, "select count(*) from Outgoing where own_refNo = '" + own + "' and doc_type = 'ACK' and file_generated = 1"));
+				own = Db.OwnRefNo(name);
+				Assert.Equal("P", Db.Scalar(PortSqlMethod.sqlEGateway, "select status from Incoming where own_refNo = '" + own + "'"));
+				Assert.Equal("1", Db.Scalar(PortSqlMethod.sqlEGateway, "select count(*) from Outgoing where own_refNo = '" + own + "' and doc_type = 'ACK' and file_generated = 1"));
 			}
 			return own;
 		}
@@ -228,8 +227,8 @@ namespace eGatewayLib.Tests
 		private static string Reply(Config cfg, string prefix, string own)
 		{
 			Gateway.Pass(cfg);
-			Assert.Equal("A", Value(PortSqlMethod.sqlEGateway, "select status from Incoming where own_refNo = '" + own + "'"));
-			string file = Value(PortSqlMethod.sqlEGateway, "select file_name from Outgoing where own_refNo = '" + own + "' and doc_type <> 'ACK'");
+			Assert.Equal("A", Db.Scalar(PortSqlMethod.sqlEGateway, "select status from Incoming where own_refNo = '" + own + "'"));
+			string file = Db.Scalar(PortSqlMethod.sqlEGateway, "select file_name from Outgoing where own_refNo = '" + own + "' and doc_type <> 'ACK'");
 			Assert.StartsWith(prefix, file);
 			string reply = File.ReadAllText(Path.Combine(cfg.outbox, file));
 			Assert.Contains("<STATUS>", reply);
@@ -248,10 +247,7 @@ namespace eGatewayLib.Tests
 
 		private static DataTable CodeCheck(Partner sa, bool flagged)
 		{
-			DataTable newCodes = new DataTable();
-			foreach (string c in new[] { "TableName", "Type", "Code", "Description", "code_desc" }) newCodes.Columns.Add(c);
-			DataTable traders = new DataTable();
-			foreach (string c in new[] { "id", "type", "remark" }) traders.Columns.Add(c);
+			DataTable newCodes = Db.NewCodes(), traders = Db.TraderCodes();
 			bool show = !flagged;
 
 			Assert.True(new CompareInstuctionIC(ref sa, ref newCodes, ref traders).Start(ref show));
@@ -279,12 +275,6 @@ namespace eGatewayLib.Tests
 			header.apply_remark = "typed in by office";
 			Assert.True(save());
 			Assert.StartsWith(docType + System.DateTime.Now.ToString("yyMM"), header.own_refNo);
-		}
-
-		private static string Value(SqlBaseLib db, string sql)
-		{
-			using (SqlCommand cmd = new SqlCommand(sql, db.GetConnection))
-				return (cmd.ExecuteScalar() ?? "").ToString();
 		}
 	}
 }

@@ -1,6 +1,7 @@
 using System;
 using System.Data;
 using System.IO;
+using System.Linq;
 using ra.port.eGatewayLib;
 using ra.port.eGatewayLib.CompareCode;
 using ra.port.eGatewayLib.CompareData;
@@ -25,23 +26,23 @@ namespace eGatewayLib.Tests
 			string own1 = Receive(cfg, "APPLY_SIMULTANEOUS.xml", scn1);
 			string own2 = Receive(cfg, "APPLY_SIMULTANEOUS_2.xml", scn2);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "ACKBS*.xml").Length);
-			string sdl1 = Scalar(PortSqlMethod.sqlEGateway, "Select sdl_no from book_simultaneous_itm where own_refNo='" + own1 + "'");
-			AssertFollows(sdl1, Scalar(PortSqlMethod.sqlEGateway, "Select sdl_no from book_simultaneous_itm where own_refNo='" + own2 + "'"));
+			string sdl1 = Db.Scalar(PortSqlMethod.sqlEGateway, "Select sdl_no from book_simultaneous_itm where own_refNo='" + own1 + "'");
+			AssertFollows(sdl1, Db.Scalar(PortSqlMethod.sqlEGateway, "Select sdl_no from book_simultaneous_itm where own_refNo='" + own2 + "'"));
 
 			ProcessBS p = new ProcessBS();
 			Assert.True(p.GetApplyBS(own1), p.errMsg);
 			p.appBS.appHeader.approve_status = "A";
 			Assert.True(p.SaveBS(false, ref p.appBS), p.errMsg);
-			Assert.Equal("LOAD", Scalar(PortSqlMethod.sqlLCB, "Select OprType from LCB_SDL where SDL_No='" + sdl1 + "' and SCN_No='" + scn1 + "'"));
+			Assert.Equal("LOAD", Db.Scalar(PortSqlMethod.sqlLCB, "Select OprType from LCB_SDL where SDL_No='" + sdl1 + "' and SCN_No='" + scn1 + "'"));
 			ProcessBS p2 = new ProcessBS();
 			Assert.True(p2.GetApplyBS(own2), p2.errMsg);
 			p2.appBS.appHeader.approve_status = "R";
 			Assert.True(p2.SaveBS(false, ref p2.appBS), p2.errMsg);
-			Assert.Null(Scalar(PortSqlMethod.sqlLCB, "Select SDL_No from LCB_SDL where SCN_No='" + scn2 + "'"));
+			Assert.Null(Db.Scalar(PortSqlMethod.sqlLCB, "Select SDL_No from LCB_SDL where SCN_No='" + scn2 + "'"));
 			Gateway.Pass(cfg);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BS*.xml").Length);
 
-			DataTable dtNew = NewCodeTable(), dtTrader = new DataTable();
+			DataTable dtNew = Db.NewCodes(), dtTrader = new DataTable();
 			bool show = false;
 			CompareBSIC ic = new CompareBSIC(ref p.appBS, ref dtNew, ref dtTrader);
 			Assert.True(ic.Start(ref show), ic.ErrMsg);
@@ -51,7 +52,7 @@ namespace eGatewayLib.Tests
 			// A scheduled booking counts as done and stays; the refused one can be removed.
 			Assert.False(p.Delete(own1));
 			Assert.True(p2.Delete(own2), p2.errMsg);
-			Assert.Null(Scalar(PortSqlMethod.sqlEGateway, "Select own_refNo from book_simultaneous_itm where own_refNo='" + own2 + "'"));
+			Assert.Null(Db.Scalar(PortSqlMethod.sqlEGateway, "Select own_refNo from book_simultaneous_itm where own_refNo='" + own2 + "'"));
 		}
 
 		[Fact]
@@ -61,7 +62,7 @@ namespace eGatewayLib.Tests
 			string scn = Scn();
 			string own1 = Receive(cfg, "APPLY_SIMULTANEOUS.xml", scn, "BS0001", "BS1" + scn);
 			Approve(own1);
-			string sdl = Scalar(PortSqlMethod.sqlEGateway, "Select sdl_no from book_simultaneous_itm where own_refNo='" + own1 + "'");
+			string sdl = Db.Scalar(PortSqlMethod.sqlEGateway, "Select sdl_no from book_simultaneous_itm where own_refNo='" + own1 + "'");
 			string own2 = Receive(cfg, "APPLY_SIMULTANEOUS.xml", scn, "BS0001", "BS1" + scn, "<APPLY>NEW", "<APPLY>CHANGE",
 				"<SDL_NO></SDL_NO>", "<SDL_NO>" + sdl + "</SDL_NO>", "1200.5", "900");
 
@@ -74,10 +75,10 @@ namespace eGatewayLib.Tests
 
 			p.appBS.appHeader.approve_status = "A";
 			Assert.True(p.SaveBS(false, ref p.appBS), p.errMsg);
-			Assert.Equal("900", Scalar(PortSqlMethod.sqlLCB, "Select Volume from LCB_SDL where SCN_No='" + scn + "' and SDL_No='" + sdl + "'"));
+			Assert.Equal("900", Db.Scalar(PortSqlMethod.sqlLCB, "Select Volume from LCB_SDL where SCN_No='" + scn + "' and SDL_No='" + sdl + "'"));
 
 			Approve(Receive(cfg, "APPLY_SIMULTANEOUS.xml", scn, "BS0001", "BS1" + scn, "<APPLY>NEW", "<APPLY>CANCEL", "<SDL_NO></SDL_NO>", "<SDL_NO>" + sdl + "</SDL_NO>"));
-			Assert.Null(Scalar(PortSqlMethod.sqlLCB, "Select SDL_No from LCB_SDL where SCN_No='" + scn + "'"));
+			Assert.Null(Db.Scalar(PortSqlMethod.sqlLCB, "Select SDL_No from LCB_SDL where SCN_No='" + scn + "'"));
 		}
 
 		[Fact]
@@ -107,14 +108,14 @@ namespace eGatewayLib.Tests
 			string own1 = Receive(cfg, "APPLY_OTL.xml", scn1);
 			string own2 = Receive(cfg, "APPLY_OTL_2.xml", scn2);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "ACKBO*.xml").Length);
-			string otl1 = Scalar(PortSqlMethod.sqlEGateway, "Select OTL_No from book_OTL_itm where own_refNo='" + own1 + "'");
-			AssertFollows(otl1, Scalar(PortSqlMethod.sqlEGateway, "Select OTL_No from book_OTL_itm where own_refNo='" + own2 + "'"));
+			string otl1 = Db.Scalar(PortSqlMethod.sqlEGateway, "Select OTL_No from book_OTL_itm where own_refNo='" + own1 + "'");
+			AssertFollows(otl1, Db.Scalar(PortSqlMethod.sqlEGateway, "Select OTL_No from book_OTL_itm where own_refNo='" + own2 + "'"));
 
 			ProcessOTL p = new ProcessOTL();
 			Assert.True(p.GetApplyOTL(own1), p.errMsg);
 			p.appOTL.appHeader.approve_status = "A";
 			Assert.True(p.SaveOTL(false, ref p.appOTL), p.errMsg);
-			Assert.Equal("SULF", Scalar(PortSqlMethod.sqlLCB, "Select CargoType from LCB_OTL where OTL_No='" + otl1 + "' and SCN_No='" + scn1 + "'"));
+			Assert.Equal("SULF", Db.Scalar(PortSqlMethod.sqlLCB, "Select CargoType from LCB_OTL where OTL_No='" + otl1 + "' and SCN_No='" + scn1 + "'"));
 			Assert.True(p.CheckIsDone(scn1, p.appOTL.OTlList, "N"));
 			Gateway.Pass(cfg);
 			Assert.Single(Directory.GetFiles(cfg.outbox, "BO*.xml"));
@@ -122,7 +123,7 @@ namespace eGatewayLib.Tests
 			ProcessOTL p2 = new ProcessOTL();
 			Assert.True(p2.GetApplyOTL(own2), p2.errMsg);
 			Assert.True(p2.Delete(own2), p2.errMsg);
-			Assert.Null(Scalar(PortSqlMethod.sqlEGateway, "Select own_refNo from book_otl_hdr where own_refNo='" + own2 + "'"));
+			Assert.Null(Db.Scalar(PortSqlMethod.sqlEGateway, "Select own_refNo from book_otl_hdr where own_refNo='" + own2 + "'"));
 		}
 
 		[Fact]
@@ -133,20 +134,20 @@ namespace eGatewayLib.Tests
 			string own1 = Receive(cfg, "BOOK_OTHERSER.xml", scn1);
 			string own2 = Receive(cfg, "BOOK_OTHERSER_2.xml", scn2);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "ACKOS*.xml").Length);
-			string pps1 = Scalar(PortSqlMethod.sqlEGateway, "Select PPS from book_otherSer_itm where own_refNo='" + own1 + "'");
-			AssertFollows(pps1, Scalar(PortSqlMethod.sqlEGateway, "Select PPS from book_otherSer_itm where own_refNo='" + own2 + "'"));
+			string pps1 = Db.Scalar(PortSqlMethod.sqlEGateway, "Select PPS from book_otherSer_itm where own_refNo='" + own1 + "'");
+			AssertFollows(pps1, Db.Scalar(PortSqlMethod.sqlEGateway, "Select PPS from book_otherSer_itm where own_refNo='" + own2 + "'"));
 
 			ProcessOSer p = new ProcessOSer();
 			Assert.True(p.GetApplyOSer(own1), p.errMsg);
 			p.appOSer.appHeader.approve_status = "A";
 			Assert.True(p.SaveOSer(false, ref p.appOSer), p.errMsg);
-			Assert.Equal("FW", Scalar(PortSqlMethod.sqlLCB, "Select OprType from LCB_PPS where PPS_No='" + pps1 + "' and SCN_No='" + scn1 + "' and Berth='B01'"));
+			Assert.Equal("FW", Db.Scalar(PortSqlMethod.sqlLCB, "Select OprType from LCB_PPS where PPS_No='" + pps1 + "' and SCN_No='" + scn1 + "' and Berth='B01'"));
 			Gateway.Pass(cfg);
 			Assert.Single(Directory.GetFiles(cfg.outbox, "OS*.xml"));
 
 			ProcessOSer p2 = new ProcessOSer();
 			Assert.True(p2.Delete(own2), p2.errMsg);
-			Assert.Null(Scalar(PortSqlMethod.sqlEGateway, "Select own_refNo from book_otherSer_itm where own_refNo='" + own2 + "'"));
+			Assert.Null(Db.Scalar(PortSqlMethod.sqlEGateway, "Select own_refNo from book_otherSer_itm where own_refNo='" + own2 + "'"));
 		}
 
 		[Fact]
@@ -168,9 +169,9 @@ namespace eGatewayLib.Tests
 			Assert.True(pOS.SaveOSer(true, ref rOS.applyOSer), pOS.errMsg);
 
 			Assert.StartsWith("BS", rBS.applyBS.appHeader.own_refNo);
-			Assert.NotNull(Scalar(PortSqlMethod.sqlLCB, "Select SDL_No from LCB_SDL where SCN_No='" + scn + "'"));
-			Assert.NotNull(Scalar(PortSqlMethod.sqlLCB, "Select OTL_No from LCB_OTL where SCN_No='" + scn + "'"));
-			Assert.NotNull(Scalar(PortSqlMethod.sqlLCB, "Select PPS_No from LCB_PPS where SCN_No='" + scn + "'"));
+			Assert.NotNull(Db.Scalar(PortSqlMethod.sqlLCB, "Select SDL_No from LCB_SDL where SCN_No='" + scn + "'"));
+			Assert.NotNull(Db.Scalar(PortSqlMethod.sqlLCB, "Select OTL_No from LCB_OTL where SCN_No='" + scn + "'"));
+			Assert.NotNull(Db.Scalar(PortSqlMethod.sqlLCB, "Select PPS_No from LCB_PPS where SCN_No='" + scn + "'"));
 			Gateway.Pass(cfg);
 			Assert.Equal(3, Directory.GetFiles(cfg.outbox, "*" + scn + "*.xml").Length);
 		}
@@ -216,22 +217,15 @@ namespace eGatewayLib.Tests
 		/// <summary>Receives the data file for the given ship call and returns its own reference number.</summary>
 		private static string Receive(Config cfg, string data, string scn, params string[] replace)
 		{
-			string text = File.ReadAllText(ReaderTests.Data(data)).Replace(">A001<", ">" + scn + "<");
-			for (int i = 0; i + 1 < replace.Length; i += 2)
-				text = text.Replace(replace[i], replace[i + 1]);
 			string name = Path.GetFileNameWithoutExtension(data) + "_" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".xml";
-			string file = Path.Combine(Path.GetTempPath(), name);
-			File.WriteAllText(file, text);
-			Gateway.Pass(cfg, file, name);
-			return Scalar(PortSqlMethod.sqlEGateway, "Select own_refNo from Incoming where file_name='" + name + "'");
+			Gateway.Pass(cfg, Gateway.Doc(cfg, data, new[] { ">A001<", ">" + scn + "<" }.Concat(replace).ToArray()), name);
+			return Db.Scalar(PortSqlMethod.sqlEGateway, "Select own_refNo from Incoming where file_name='" + name + "'");
 		}
 
 		/// <summary>The data file for the given ship call, with a reference of its own, in a temporary file.</summary>
 		private static string Typed(Config cfg, string data, string scn)
 		{
-			string file = Path.Combine(cfg.sent, data);
-			File.WriteAllText(file, File.ReadAllText(ReaderTests.Data(data)).Replace(">A001<", ">" + scn + "<").Replace("0001</REFNO>", scn + "</REFNO>"));
-			return file;
+			return Gateway.Doc(cfg, data, ">A001<", ">" + scn + "<", "0001</REFNO>", scn + "</REFNO>");
 		}
 
 		private static void Approve(string own)
@@ -248,21 +242,6 @@ namespace eGatewayLib.Tests
 			Assert.Equal(first.Substring(0, first.Length - 4), second.Substring(0, second.Length - 4));
 			Assert.Contains(DateTime.Today.ToString("ddMMyyyy"), first);
 			Assert.Equal(int.Parse(first.Substring(first.Length - 4)) + 1, int.Parse(second.Substring(second.Length - 4)));
-		}
-
-		private static DataTable NewCodeTable()
-		{
-			DataTable dt = new DataTable();
-			foreach (string col in new[] { "TableName", "Type", "Code", "Description", "code_desc" })
-				dt.Columns.Add(col);
-			return dt;
-		}
-
-		private static string Scalar(SolvoRio.MSSqlConnect.SqlBaseLib db, string sql)
-		{
-			DataSet ds = new DataSet();
-			Assert.True(db.OpenTable("t", sql, ref ds), db.GetErrorMsg);
-			return ds.Tables["t"].Rows.Count == 0 ? null : ds.Tables["t"].Rows[0][0].ToString();
 		}
 	}
 }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.IO;
 using ra.port.DocClass;
 using ra.port.eGatewayLib;
 using ra.port.eGatewayLib.CompareCode;
@@ -40,12 +39,8 @@ namespace eGatewayLib.Tests
 			// A vessel stored by the gateway holds a number; a new one typed in with that number
 			// gets the next free one, and the other types' counters are left alone.
 			Config cfg = Gateway.Folders();
-			File.WriteAllText(Path.Combine(cfg.inbox, "NUM_AV.xml"), File.ReadAllText(ReaderTests.Data("APPLY_VESSEL.xml"))
-				.Replace("VR0001", "NU0001").Replace("SEA BREEZE", "NUMBERED ONE"));
-			Gateway.Pass(cfg);
-			DataSet ds = new DataSet();
-			Assert.True(PortSqlMethod.sqlEGateway.OpenTable("av", "Select own_refNo from Incoming where file_name = 'NUM_AV.xml'", ref ds));
-			string taken = ds.Tables["av"].Rows[0]["own_refNo"].ToString(), own = taken;
+			Gateway.Pass(cfg, Gateway.Doc(cfg, "APPLY_VESSEL.xml", "VR0001", "NU0001", "SEA BREEZE", "NUMBERED ONE"), "NUM_AV.xml");
+			string taken = Db.OwnRefNo("NUM_AV.xml"), own = taken;
 			Assert.True(sql.NewDocRefNo(ref own, "Select * from apply_vsl", "AV"), sql.errMsg);
 			Assert.NotEqual(taken, own);
 			Assert.StartsWith("AV" + yyMM, own);
@@ -127,10 +122,9 @@ namespace eGatewayLib.Tests
 
 		private static string Cell(string sql)
 		{
-			DataSet ds = new DataSet();
-			Assert.True(PortSqlMethod.sqlRefTable.OpenTable("r", sql, ref ds), PortSqlMethod.sqlRefTable.GetErrorMsg);
-			Assert.Equal(1, ds.Tables["r"].Rows.Count);
-			return ds.Tables["r"].Rows[0][0].ToString();
+			DataTable t = Db.Rows(PortSqlMethod.sqlRefTable, sql);
+			Assert.Equal(1, t.Rows.Count);
+			return t.Rows[0][0].ToString();
 		}
 
 		[Fact]
@@ -192,9 +186,7 @@ namespace eGatewayLib.Tests
 			gp.contInfo.s_type = "Q1";
 			gp.contInfo.s_size = "Q2";
 			gp.contInfo.weight.unitCode = "QKG";
-			DataTable dtNew = new DataTable(), dtTrader = new DataTable();
-			foreach (string column in new[] { "TableName", "Type", "Code", "Description", "code_desc" })
-				dtNew.Columns.Add(column);
+			DataTable dtNew = Db.NewCodes(), dtTrader = new DataTable();
 			bool show = false;
 
 			Assert.True(new CompareGPIC(ref gp, ref dtNew, ref dtTrader).Start(ref show));

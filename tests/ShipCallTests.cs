@@ -66,7 +66,7 @@ namespace eGatewayLib.Tests
 			CompareSCN withEarlier = new CompareSCN(ref change.appSCN);
 			Assert.True(withEarlier.Start(), withEarlier.ErrMsg);
 			Assert.Single(withEarlier.ds.Tables[first.appSCN.appHeader.own_refNo].Select("Data = 'Port Operator ETA'"));
-			DataTable newCodes = Table("TableName", "Type", "Code", "Description", "code_desc"), traders = Table("id", "type", "remark");
+			DataTable newCodes = Db.NewCodes(), traders = Db.TraderCodes();
 			bool show = false;
 			CompareScnIC codes = new CompareScnIC(ref change.appSCN, ref newCodes, ref traders);
 			Assert.True(codes.Start(ref show), codes.ErrMsg);
@@ -239,10 +239,7 @@ namespace eGatewayLib.Tests
 		/// </summary>
 		private static string Doc(Config cfg, string file, string refNo, string vsl, string scn = "", string voyage = "")
 		{
-			string text = File.ReadAllText(ReaderTests.Data(file)).Replace("SR0001", refNo).Replace("S0001", vsl).Replace("{SCN}", scn).Replace("{INT_SCN}", voyage);
-			string path = Path.Combine(Path.GetDirectoryName(cfg.inbox), "doc.xml");
-			File.WriteAllText(path, text);
-			return path;
+			return Gateway.Doc(cfg, file, "SR0001", refNo, "S0001", vsl, "{SCN}", scn, "{INT_SCN}", voyage);
 		}
 
 		/// <summary>
@@ -258,14 +255,6 @@ namespace eGatewayLib.Tests
 		private static string[] Segments(string file)
 		{
 			return File.ReadAllText(file).Split(new[] { '\'' }, StringSplitOptions.RemoveEmptyEntries);
-		}
-
-		private static DataTable Table(params string[] columns)
-		{
-			DataTable dt = new DataTable();
-			foreach (string column in columns)
-				dt.Columns.Add(column);
-			return dt;
 		}
 
 		private static string Row(string sql, string p)

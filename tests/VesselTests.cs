@@ -4,6 +4,7 @@ using ra.port.DocClass;
 using ra.port.eGatewayLib;
 using ra.port.eGatewayLib.CompareCode;
 using ra.port.eGatewayLib.CompareData;
+using SolvoRio.MSSqlConnect;
 using Xunit;
 
 namespace eGatewayLib.Tests
@@ -16,6 +17,8 @@ namespace eGatewayLib.Tests
 	[Collection("db")]
 	public class VesselTests
 	{
+		private static readonly SqlBaseLib gw = PortSqlMethod.sqlEGateway;
+
 		[Fact]
 		public void ApprovedNewVesselReachesBothMastersAndItsStatusIsSent()
 		{
@@ -23,12 +26,12 @@ namespace eGatewayLib.Tests
 
 			Gateway.Pass(cfg, ReaderTests.Data("APPLY_VESSEL_NEW.xml"), "AV_NEW.xml");
 			Assert.Single(Directory.GetFiles(cfg.outbox, "ACKAVVR2001*.xml"));
-			string id = Approve(Scalar("Select own_refNo from apply_vsl where refNo = 'VR2001'"));
+			string id = Approve(Db.Scalar(gw, "Select own_refNo from apply_vsl where refNo = 'VR2001'"));
 			Gateway.Pass(cfg);
 
-			Assert.Equal("OCEAN STAR", Scalar("Select vsl_name from master_vessel where vsl_id = '" + id + "'"));
-			Assert.Equal("OCEAN STAR", Scalar("Select vessel_name from mw_vessel_file where vessel_code = '" + id + "'", PortSqlMethod.sqlInternal));
-			Assert.Equal("A", Scalar("Select status from Incoming where refNo = 'VR2001'"));
+			Assert.Equal("OCEAN STAR", Db.Scalar(gw, "Select vsl_name from master_vessel where vsl_id = '" + id + "'"));
+			Assert.Equal("OCEAN STAR", Db.Scalar(PortSqlMethod.sqlInternal, "Select vessel_name from mw_vessel_file where vessel_code = '" + id + "'"));
+			Assert.Equal("A", Db.Scalar(gw, "Select status from Incoming where refNo = 'VR2001'"));
 			string status = File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "AVVR2001*.xml")));
 			Assert.Contains("<ASSIGNID>" + id + "</ASSIGNID>", status);
 			Assert.Contains("<STATUS>A</STATUS>", status);
@@ -40,11 +43,11 @@ namespace eGatewayLib.Tests
 			Config cfg = Gateway.Folders();
 			Gateway.Pass(cfg, Doc(cfg, "APPLY_VESSEL_NEW.xml", "", "OCEAN RUBY", null, "VR2004"), "AV_NEW.xml");
 
-			Decide(Load(Scalar("Select own_refNo from apply_vsl where refNo = 'VR2004'")), "R");
+			Decide(Load(Db.Scalar(gw, "Select own_refNo from apply_vsl where refNo = 'VR2004'")), "R");
 			Gateway.Pass(cfg);
 
-			Assert.Null(Scalar("Select vsl_id from master_vessel where vsl_name = 'OCEAN RUBY'"));
-			Assert.Equal("R", Scalar("Select status from Incoming where refNo = 'VR2004'"));
+			Assert.Null(Db.Scalar(gw, "Select vsl_id from master_vessel where vsl_name = 'OCEAN RUBY'"));
+			Assert.Equal("R", Db.Scalar(gw, "Select status from Incoming where refNo = 'VR2004'"));
 			Assert.Contains("<STATUS>R</STATUS>", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "AVVR2004*.xml"))));
 		}
 
@@ -53,12 +56,12 @@ namespace eGatewayLib.Tests
 		{
 			Config cfg = Gateway.Folders();
 			Gateway.Pass(cfg, Doc(cfg, "APPLY_VESSEL_NEW.xml", "", "OCEAN PEARL"), "AV_NEW.xml");
-			string first = Scalar("Select own_refNo from apply_vsl where refNo = 'VR2002'");
+			string first = Db.Scalar(gw, "Select own_refNo from apply_vsl where refNo = 'VR2002'");
 			string id = Approve(first);
 
 			Gateway.Pass(cfg, Doc(cfg, "APPLY_VESSEL_CHANGE.xml", id), "AV_CHG.xml");
 			Assert.True(File.Exists(Path.Combine(cfg.read, "AV_CHG.xml")));
-			ProcessVsl change = Load(Scalar("Select own_refNo from apply_vsl where refNo = 'VR2002' and apply_status = 'C'"));
+			ProcessVsl change = Load(Db.Scalar(gw, "Select own_refNo from apply_vsl where refNo = 'VR2002' and apply_status = 'C'"));
 
 			CompareVsl withEarlier = new CompareVsl(ref change.appVsl);
 			Assert.True(withEarlier.Start(), withEarlier.ErrMsg);
@@ -67,7 +70,7 @@ namespace eGatewayLib.Tests
 			Assert.True(withInternal.Start(), withInternal.ErrMsg);
 			Assert.True(withInternal.VslExits);
 			Assert.Single(withInternal.ds.Tables["Comp_Vsl"].Select("Data = 'Call Sign' and Current = '9MOS2' and Compared = '9MOS1'"));
-			DataTable newCodes = Table("TableName", "Type", "Code", "Description"), traders = Table("id", "type", "remark");
+			DataTable newCodes = Db.Table("TableName", "Type", "Code", "Description"), traders = Db.TraderCodes();
 			bool show = false;
 			CompareVslIC codes = new CompareVslIC(ref change.appVsl, ref newCodes, ref traders);
 			Assert.True(codes.Start(ref show), codes.ErrMsg);
@@ -75,14 +78,14 @@ namespace eGatewayLib.Tests
 			Assert.Single(newCodes.Select("Type = 'Port' and Code = 'ZZNOP'"));
 
 			Decide(change, "A");
-			Assert.Equal("OCEAN STAR II", Scalar("Select vsl_name from master_vessel where vsl_id = '" + id + "'"));
-			Assert.Equal("9MOS2", Scalar("Select vessel_sign from mw_vessel_file where vessel_code = '" + id + "'", PortSqlMethod.sqlInternal));
+			Assert.Equal("OCEAN STAR II", Db.Scalar(gw, "Select vsl_name from master_vessel where vsl_id = '" + id + "'"));
+			Assert.Equal("9MOS2", Db.Scalar(PortSqlMethod.sqlInternal, "Select vessel_sign from mw_vessel_file where vessel_code = '" + id + "'"));
 
 			Gateway.Pass(cfg, Doc(cfg, "APPLY_VESSEL_CHANGE.xml", id, null, "CANCEL"), "AV_CAN.xml");
-			Decide(Load(Scalar("Select own_refNo from apply_vsl where refNo = 'VR2002' and apply_status = 'X'")), "A");
+			Decide(Load(Db.Scalar(gw, "Select own_refNo from apply_vsl where refNo = 'VR2002' and apply_status = 'X'")), "A");
 			Gateway.Pass(cfg);
 
-			Assert.Null(Scalar("Select vsl_id from master_vessel where vsl_id = '" + id + "'"));
+			Assert.Null(Db.Scalar(gw, "Select vsl_id from master_vessel where vsl_id = '" + id + "'"));
 			Assert.Equal(3, Directory.GetFiles(cfg.outbox, "AVVR2002*.xml").Length);
 		}
 
@@ -101,7 +104,7 @@ namespace eGatewayLib.Tests
 			Assert.Contains("No new Vessel application", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRAVVR2901*.xml"))));
 			Assert.Contains("Vessel Name already Exist", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRAVVR2902*.xml"))));
 			Assert.Empty(Directory.GetFiles(cfg.outbox, "ACK*.xml"));
-			Assert.Null(Scalar("Select own_refNo from apply_vsl where refNo in ('VR2901', 'VR2902')"));
+			Assert.Null(Db.Scalar(gw, "Select own_refNo from apply_vsl where refNo in ('VR2901', 'VR2902')"));
 		}
 
 		[Fact]
@@ -118,7 +121,7 @@ namespace eGatewayLib.Tests
 
 			Assert.StartsWith("AV", first.appHeader.own_refNo);
 			Assert.Equal(int.Parse(first.appHeader.own_refNo.Substring(6)) + 1, int.Parse(second.appHeader.own_refNo.Substring(6)));
-			Assert.Equal("OFFICE TWO", Scalar("Select vsl_name from master_vessel where vsl_id = '" + second.vslInfo.vslID + "'"));
+			Assert.Equal("OFFICE TWO", Db.Scalar(gw, "Select vsl_name from master_vessel where vsl_id = '" + second.vslInfo.vslID + "'"));
 			Assert.Contains("DateTime", failing.errMsg);
 		}
 
@@ -127,15 +130,15 @@ namespace eGatewayLib.Tests
 		{
 			Config cfg = Gateway.Folders();
 			Gateway.Pass(cfg, Doc(cfg, "APPLY_VESSEL_NEW.xml", "", "OCEAN JADE", null, "VR2003"), "AV_NEW.xml");
-			string own = Scalar("Select own_refNo from apply_vsl where refNo = 'VR2003'");
+			string own = Db.Scalar(gw, "Select own_refNo from apply_vsl where refNo = 'VR2003'");
 			string id = Approve(own);
 
 			ProcessVsl office = Load(own);
 			Assert.True(office.Delete(own), office.errMsg);
 
-			Assert.Null(Scalar("Select own_refNo from apply_vsl where own_refNo = '" + own + "'"));
-			Assert.Null(Scalar("Select vsl_id from master_vessel where vsl_id = '" + id + "'"));
-			Assert.Null(Scalar("Select vessel_code from mw_vessel_file where vessel_code = '" + id + "'", PortSqlMethod.sqlInternal));
+			Assert.Null(Db.Scalar(gw, "Select own_refNo from apply_vsl where own_refNo = '" + own + "'"));
+			Assert.Null(Db.Scalar(gw, "Select vsl_id from master_vessel where vsl_id = '" + id + "'"));
+			Assert.Null(Db.Scalar(PortSqlMethod.sqlInternal, "Select vessel_code from mw_vessel_file where vessel_code = '" + id + "'"));
 		}
 
 		[Fact]
@@ -144,7 +147,7 @@ namespace eGatewayLib.Tests
 			eGWSqlMethod sql = new eGWSqlMethod();
 			eGatewayAdapter adapter = new eGatewayAdapter();
 			string vsl1 = "", vsl2 = "", scn1 = "", scn2 = "", scn3 = "", voy1 = "", voy2 = "", expected = "";
-			long q = long.Parse(Scalar("Select Number from VesselNumber where code = 'Q'"));
+			long q = long.Parse(Db.Scalar(gw, "Select Number from VesselNumber where code = 'Q'"));
 			// the id the counter stands at is already taken by an application, so it is passed over
 			Assert.True(PortSqlMethod.sqlEGateway.ExecuteNonQuery("Insert into apply_vsl (own_refNo, vsl_id) values ('TESTQ', 'Q" + q.ToString("0000") + "')"));
 
@@ -211,30 +214,7 @@ namespace eGatewayLib.Tests
 		/// </summary>
 		private static string Doc(Config cfg, string file, string vslId, string name = null, string apply = null, string refNo = "VR2002")
 		{
-			string text = File.ReadAllText(ReaderTests.Data(file)).Replace("{VSL_ID}", vslId).Replace("VR2001", refNo);
-			if (name != null)
-				text = text.Replace("OCEAN STAR", name);
-			if (apply != null)
-				text = text.Replace("<APPLY>CHANGE</APPLY>", "<APPLY>" + apply + "</APPLY>");
-			string path = Path.Combine(Path.GetDirectoryName(cfg.inbox), "doc.xml");
-			File.WriteAllText(path, text);
-			return path;
-		}
-
-		private static DataTable Table(params string[] columns)
-		{
-			DataTable dt = new DataTable();
-			foreach (string column in columns)
-				dt.Columns.Add(column);
-			return dt;
-		}
-
-		private static string Scalar(string sql, SolvoRio.MSSqlConnect.SqlBaseLib db = null)
-		{
-			DataSet ds = new DataSet();
-			db = db ?? PortSqlMethod.sqlEGateway;
-			Assert.True(db.OpenTable("t", sql, ref ds), db.GetErrorMsg);
-			return ds.Tables["t"].Rows.Count == 0 ? null : ds.Tables["t"].Rows[0][0].ToString();
+			return Gateway.Doc(cfg, file, "{VSL_ID}", vslId, "VR2001", refNo, "OCEAN STAR", name ?? "OCEAN STAR", "<APPLY>CHANGE</APPLY>", "<APPLY>" + (apply ?? "CHANGE") + "</APPLY>");
 		}
 	}
 }
