@@ -134,11 +134,11 @@ CREATE TABLE apply_cont_inspect_weight (
 GO
 
 CREATE TABLE apply_export_booking_cargo (
-    -- Set_Table.Apply_Export_Booking_Cargo writes one row per cargo line holding only own_refNo.
     own_refNo nvarchar(20) NOT NULL,
-    cont_view_code varchar(1) NULL,
-    cont_part_code nvarchar(3) NULL,
-    cont_part_status nvarchar(2) NULL
+    cargo_class nvarchar(10) NULL,
+    cargo_type_code nvarchar(6) NULL,
+    cargo_type_desc nvarchar(50) NULL,
+    cargo_remark nvarchar(70) NULL
 );
 GO
 
@@ -1997,15 +1997,14 @@ END
 GO
 
 CREATE PROCEDURE sp_DelExportBookingCargo
-    @Original_cont_part_code nvarchar(3),
-    @Original_cont_view_code varchar(1),
+    @Original_cargo_type_code nvarchar(6),
     @Original_own_refNo nvarchar(20)
 AS
 BEGIN
-    -- The booking's rows are alike (own_refNo only): the first delete takes them all, and with
-    -- NOCOUNT no count is reported, so the adapter does not count the later ones as conflicts.
+    -- A booking may list one cargo code twice: the first delete takes both rows, and with
+    -- NOCOUNT no count is reported, so the adapter does not count the later one as a conflict.
     SET NOCOUNT ON;
-    DELETE FROM apply_export_booking_cargo WHERE own_refNo = @Original_own_refNo;
+    DELETE FROM apply_export_booking_cargo WHERE own_refNo = @Original_own_refNo AND cargo_type_code = @Original_cargo_type_code;
 END
 GO
 
@@ -2824,10 +2823,11 @@ CREATE PROCEDURE sp_GetExportBookingCargoByRefNo
     @own_refNo nvarchar(20)
 AS
 BEGIN
-    SELECT cont_part_code,
-            cont_view_code,
-            own_refNo,
-            cont_part_status
+    SELECT own_refNo,
+            cargo_class,
+            cargo_type_code,
+            cargo_type_desc,
+            cargo_remark
         FROM apply_export_booking_cargo
         WHERE own_refNo = @own_refNo;
 END
@@ -4133,13 +4133,14 @@ GO
 
 CREATE PROCEDURE sp_InsExportBookingCargo
     @own_refNo nvarchar(20),
-    @cont_view_code varchar(1),
-    @cont_part_code nvarchar(3),
-    @cont_part_status nvarchar(2)
+    @cargo_class nvarchar(10),
+    @cargo_type_code nvarchar(6),
+    @cargo_type_desc nvarchar(50),
+    @cargo_remark nvarchar(70)
 AS
 BEGIN
-    INSERT INTO apply_export_booking_cargo (own_refNo, cont_view_code, cont_part_code, cont_part_status)
-        VALUES (@own_refNo, @cont_view_code, @cont_part_code, @cont_part_status);
+    INSERT INTO apply_export_booking_cargo (own_refNo, cargo_class, cargo_type_code, cargo_type_desc, cargo_remark)
+        VALUES (@own_refNo, @cargo_class, @cargo_type_code, @cargo_type_desc, @cargo_remark);
 END
 GO
 
@@ -5249,20 +5250,21 @@ GO
 
 CREATE PROCEDURE sp_UpdExportBookingCargo
     @own_refNo nvarchar(20),
-    @cont_view_code varchar(1),
-    @cont_part_code nvarchar(3),
-    @cont_part_status nvarchar(2),
-    @Original_cont_part_code nvarchar(3),
-    @Original_cont_view_code varchar(1),
+    @cargo_class nvarchar(10),
+    @cargo_type_code nvarchar(6),
+    @cargo_type_desc nvarchar(50),
+    @cargo_remark nvarchar(70),
+    @Original_cargo_type_code nvarchar(6),
     @Original_own_refNo nvarchar(20)
 AS
 BEGIN
     UPDATE apply_export_booking_cargo
         SET own_refNo = @own_refNo,
-            cont_view_code = @cont_view_code,
-            cont_part_code = @cont_part_code,
-            cont_part_status = @cont_part_status
-        WHERE own_refNo = @Original_own_refNo AND cont_view_code = @Original_cont_view_code AND cont_part_code = @Original_cont_part_code;
+            cargo_class = @cargo_class,
+            cargo_type_code = @cargo_type_code,
+            cargo_type_desc = @cargo_type_desc,
+            cargo_remark = @cargo_remark
+        WHERE own_refNo = @Original_own_refNo AND cargo_type_code = @Original_cargo_type_code;
 END
 GO
 

@@ -350,7 +350,7 @@ namespace ra.port.eGatewayLib
             string s_code = SqlText(Code);
 
             // Several logical tables share one physical table and differ only by a flag: trader
-            // profiles by sa or owner, CCL codes by CCL_IND F, S or L, and port_gen_table by its
+            // profiles by sa, owner, stevedore or tally_clerk, CCL codes by CCL_IND F, S or L, and port_gen_table by its
             // type column.
             switch (TableName)
             {
@@ -374,6 +374,12 @@ namespace ra.port.eGatewayLib
                     break;
                 case "MW_Ship_Owner_File":
                     s_sql = "Select trader_code from REF_TRADER_PROFILE where trader_code='" + s_code + "' and (owner=1)";
+                    break;
+                case "MW_STEVEDORE_FILE":
+                    s_sql = "Select trader_code from REF_TRADER_PROFILE where trader_code='" + s_code + "' and (stevedore=1)";
+                    break;
+                case "MW_TALLY_CLERK_FILE":
+                    s_sql = "Select trader_code from REF_TRADER_PROFILE where trader_code='" + s_code + "' and (tally_clerk=1)";
                     break;
                 case "Conference_Table":
                     s_sql = "Select CCL_Code from REF_CCLCODE_TABLE where CCL_Code='" + s_code + "' and CCL_IND='F'";

@@ -541,7 +541,10 @@ namespace ra.port.eGatewayLib
                         if (!this.CheckIsDone(this.appBS.s_Scn_no, this.appBS.requiredSTLst, this.appBS.appHeader.apply_status))
                             bAns = true;
                         else
+                        {
+                            sqlStat = "Book simultaneous process already done. Request for New is ignored.";
                             bStatus = false;
+                        }
 
                         break;
 
@@ -559,7 +562,10 @@ namespace ra.port.eGatewayLib
                             if (!CheckIsDone(this.appBS.s_Scn_no, this.appBS.requiredSTLst, this.appBS.appHeader.apply_status))
                                 bAns = true;
                             else
+                            {
+                                sqlStat = "Book simultaneous process already done. Request for Changes is ignored.";
                                 bStatus = false;
+                            }
                         }
                         else
                         {
@@ -584,7 +590,10 @@ namespace ra.port.eGatewayLib
                             if (!CheckIsDone(this.appBS.s_Scn_no, this.appBS.requiredSTLst, this.appBS.appHeader.apply_status))
                                 bAns = true;
                             else
+                            {
+                                sqlStat = "Book simultaneous process already done. Request for Cancel is ignored.";
                                 bStatus = false;
+                            }
                         }
                         else
                         {

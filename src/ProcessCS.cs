@@ -95,13 +95,14 @@ namespace ra.port.eGatewayLib
                 if (!UpdateCSTb())
                     return valid;
 
-                // Once the container side has completed the request, the change is not pushed, yet
-                // the gateway tables are still updated above and valid can still end true.
+                // Only an approved request is pushed. Once the container side has completed the
+                // request, the change is not pushed, yet the gateway tables are still updated above
+                // and valid can still end true.
                 if (CheckIsDone(appCS.sa.code + appCS.auth.refNo))
                 {
                     errMsg = "Container process already done. Request for Changes is ignored.";
                 }
-                else
+                else if (appCS.appHeader.approve_status == "A")
                 { 
                     if (!contSql.UpdateToPortSysV2ChgStatus(ref appCS, ref ds))
                     {

@@ -576,9 +576,9 @@ namespace ra.port.eGatewayLib
 		}
 
 		/// <summary>
-		/// Returns true only when the request may be saved. A change or cancel with no earlier
-		/// booking for the same reference, ROC number and user is reported back through
-		/// ProcessIncError and returns false.
+		/// Returns true only when the request may be saved. A service date of today or earlier,
+		/// and a change or cancel with no earlier booking for the same reference, ROC number and
+		/// user, are reported back through ProcessIncError and return false.
 		/// </summary>
 		private bool ChkOSerStatus(string fileName)
 		{
@@ -596,8 +596,9 @@ namespace ra.port.eGatewayLib
 					case "N":				// New Booking
 						if (!CheckItemValidattion(ref appOSer.ServiceLst))
 						{
-							errMsg += "Service request date can not less than and equal to today!";
-							return bOk;
+							msg = "Service request date can not less than and equal to today!";
+							bSubmitOk = false;
+							break;
 						}
 						bOk = true;
 						break;
@@ -612,8 +613,9 @@ namespace ra.port.eGatewayLib
 							{	
 								if (!CheckItemValidattion(ref appOSer.ServiceLst))
 								{
-									errMsg += "Service request date can not less than and equal to today!";
-									return bOk;
+									msg = "Service request date can not less than and equal to today!";
+									bSubmitOk = false;
+									break;
 								}
 								bOk = true;
 							}
@@ -639,8 +641,9 @@ namespace ra.port.eGatewayLib
 							{
 								if (!CheckItemValidattion(ref appOSer.ServiceLst))
 								{
-									errMsg += "Service request date can not less than and equal to today!";
-									return bOk;
+									msg = "Service request date can not less than and equal to today!";
+									bSubmitOk = false;
+									break;
 								}
 								bOk = true;
 							}

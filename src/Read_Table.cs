@@ -1085,16 +1085,13 @@ return result;
 		}
 
 
-		/// <summary>
-		/// Adds one new CargoInfo per row and copies no columns from the row. The list count equals
-		/// the row count.
-		/// </summary>
 		public bool Apply_Export_Booking_Cargo(ref CargoInfoLst cargoLst, ref DataTable dt) {
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
 					DataRow r					= (DataRow)dt.Rows[i];
 					CargoInfo cargo		= new CargoInfo();
+					cargo.s_cargo_code	= r["cargo_type_code"].ToString();
 					cargoLst.Add(cargo);
 				}
 				result = true;
@@ -1310,6 +1307,8 @@ return result;
 					stf.cont_remark			= r["cont_remark"].ToString();
 					stf.Package.qty			= Utility.ConvertStrToDouble(r["package_qty"].ToString());
 					stf.Package.unitCode	= r["package_unit"].ToString();
+					stf.cargo.s_cargo_type	= r["cargo_type"].ToString();
+					stf.cargo.s_cargo_desc	= r["cargo_desc"].ToString();
 					stuffLst.Add(stf);
 				}
 				result = true;

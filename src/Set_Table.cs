@@ -1392,9 +1392,8 @@ namespace ra.port.eGatewayLib
                     CargoInfo ci = CargoLst.Item(i);
                     DataRow dr = dt.NewRow();
 
-                    // Each cargo item produces one row that holds only the reference number, so
-                    // the row count follows the list length.
                     dr["own_RefNo"] = ownRefNo;
+                    dr["cargo_type_code"] = ci.s_cargo_code;
                     dt.Rows.Add(dr);
                 }
                 bRes = true;
@@ -1823,6 +1822,8 @@ namespace ra.port.eGatewayLib
                     dr["cont_remark"] = cp.cont_remark;
                     dr["package_qty"] = cp.Package.qty;
                     dr["package_unit"] = cp.Package.unitCode;
+                    dr["cargo_type"] = cp.cargo.s_cargo_type;
+                    dr["cargo_desc"] = cp.cargo.s_cargo_desc;
                     dt.Rows.Add(dr);
                 }
                 bRes = true;
@@ -2120,6 +2121,8 @@ namespace ra.port.eGatewayLib
                     dr["nopackage"] = ci.Package.qty;
                     dr["packunit"] = ci.Package.unitCode;
                     dr["Marking"] = ci.Mark;
+                    dr["cargotype"] = ci.cargo.s_cargo_type;
+                    dr["cargoDesc"] = ci.cargo.s_cargo_desc;
                     dt.Rows.Add(dr);
                 }
 
@@ -3962,6 +3965,8 @@ namespace ra.port.eGatewayLib
                         dr["used_from"] = Utility.ConvertStrToDateTime(si.s_UseFromDateTime);
                     if (si.s_UseToDateTime != "")
                         dr["used_to"] = Utility.ConvertStrToDateTime(si.s_UseToDateTime);
+                    dr["required_no"] = si.s_Required;
+                    dr["location"] = si.s_Location;
                     dr["remark"] = si.s_Remark;
                     dt.Rows.Add(dr);
                 }

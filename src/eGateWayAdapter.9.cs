@@ -244,8 +244,8 @@ namespace ra.port.eGatewayLib
             }
         }
         /// <summary>
-        /// Cargo rows are keyed by own_refNo, cont_view_code and cont_part_code. All three are sent
-        /// as Original values, so editing any part of the key still locates the old row.
+        /// Cargo rows are keyed by own_refNo and cargo_type_code. Both are sent as Original
+        /// values, so editing any part of the key still locates the old row.
         /// </summary>
         private void setApplyExportBooking_CargoParameter(ref SqlCommand cmd, string procName, string type)
         {
@@ -255,16 +255,14 @@ namespace ra.port.eGatewayLib
             if (type != "del")
             {
                 cmd.Parameters.Add(new SqlParameter("@own_refNo", SqlDbType.NVarChar, 20, "own_refNo"));
-                // cont_view_code is VarChar, not NVarChar. The Original copy below uses the same
-                // type, so both sides of the comparison share one type.
-                cmd.Parameters.Add(new SqlParameter("@cont_view_code", SqlDbType.VarChar, 1, "cont_view_code"));
-                cmd.Parameters.Add(new SqlParameter("@cont_part_code", SqlDbType.NVarChar, 3, "cont_part_code"));
-                cmd.Parameters.Add(new SqlParameter("@cont_part_status", SqlDbType.NVarChar, 2, "cont_part_status"));
+                cmd.Parameters.Add(new SqlParameter("@cargo_class", SqlDbType.NVarChar, 10, "cargo_class"));
+                cmd.Parameters.Add(new SqlParameter("@cargo_type_code", SqlDbType.NVarChar, 6, "cargo_type_code"));
+                cmd.Parameters.Add(new SqlParameter("@cargo_type_desc", SqlDbType.NVarChar, 50, "cargo_type_desc"));
+                cmd.Parameters.Add(new SqlParameter("@cargo_remark", SqlDbType.NVarChar, 70, "cargo_remark"));
             }
             if (type != "add")
             {
-                cmd.Parameters.Add(new SqlParameter("@Original_cont_part_code", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, 0, 0, "cont_part_code", DataRowVersion.Original, null));
-                cmd.Parameters.Add(new SqlParameter("@Original_cont_view_code", SqlDbType.VarChar, 1, ParameterDirection.Input, false, 0, 0, "cont_view_code", DataRowVersion.Original, null));
+                cmd.Parameters.Add(new SqlParameter("@Original_cargo_type_code", SqlDbType.NVarChar, 6, ParameterDirection.Input, false, 0, 0, "cargo_type_code", DataRowVersion.Original, null));
                 cmd.Parameters.Add(new SqlParameter("@Original_own_refNo", SqlDbType.NVarChar, 20, ParameterDirection.Input, false, 0, 0, "own_refNo", DataRowVersion.Original, null));
             }
         }

@@ -107,11 +107,13 @@ namespace eGatewayLib.Tests
 			Gateway.Pass(cfg);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BGBG" + scn + "*.xml").Length);
 
+			Assert.True(PortSqlMethod.sqlRefTable.ExecuteNonQuery("insert into REF_TRADER_PROFILE (company_code, trader_code, stevedore) values ('KP', 'ST01', 1)"));
+			Assert.True(PortSqlMethod.sqlRefTable.ExecuteNonQuery("insert into REF_TRADER_PROFILE (company_code, trader_code, tally_clerk) values ('KP', 'Y', 1)"));
 			DataTable dtNew = Db.NewCodes(), dtTrader = Db.TraderCodes();
 			bool show = true;
 			Assert.True(new CompareBGIC(ref p.appBG, ref dtNew, ref dtTrader).Start(ref show));
 			Assert.True(show);
-			Assert.Equal("SA Code", dtTrader.Rows[0]["type"]);
+			Assert.Equal("SA Code", Assert.Single(dtTrader.Select())["type"]);
 			ComparGang cmp = new ComparGang(ref p.appBG);
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
@@ -164,6 +166,7 @@ namespace eGatewayLib.Tests
 			Assert.Equal("30", Db.Scalar(gw, "Select request_amt from master_book_food_itm where scn='" + scn + "'"));
 			Gateway.Pass(cfg);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BFBF" + scn + "*.xml").Length);
+			Assert.Contains("<REQUIRED_ON>", File.ReadAllText(Directory.GetFiles(cfg.outbox, "BFBF" + scn + "*.xml")[0]));
 
 			DataTable dtNew = Db.NewCodes(), dtTrader = Db.TraderCodes();
 			bool show = true;
@@ -191,6 +194,7 @@ namespace eGatewayLib.Tests
 			p.appBM.appHeader.approve_status = "A";
 			Assert.True(p.SaveBM(false, ref p.appBM), p.errMsg);
 			Assert.Equal("reach stacker", Db.Scalar(gw, "Select remark from master_book_machine_itm where scn='" + scn + "'"));
+			Assert.Equal("W3", Db.Scalar(gw, "Select location from master_book_machine_itm where scn='" + scn + "' and required_no = 2"));
 			Gateway.Pass(cfg);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "BMBM" + scn + "*.xml").Length);
 

@@ -111,7 +111,9 @@ namespace eGatewayLib.Tests
 			Assert.Equal("2", Db.Row(PortSqlMethod.sqlCont, "Select count(*) n from chgstatusitem where refno = 'CSR0001' and newcontStatus = 'LCL'")["n"].ToString());
 			Assert.False(cs.CheckIsDone("CSR0001"));
 			Gateway.Pass(cfg);
-			Assert.Contains("<STATUS>A</STATUS>", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "CSCSR0001*.xml"))));
+			string reply = File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "CSCSR0001*.xml")));
+			Assert.Contains("<STATUS>A</STATUS>", reply);
+			Assert.Contains("<CHANGE_STATUS>FL</CHANGE_STATUS>", reply);
 
 			string own2 = Receive(cfg, Gateway.Doc(cfg, "APPLY_CHANGE_CONT_STATUS.xml", "<APPLY>NEW", "<APPLY>CHANGE", ">FL<", ">LF<"), "CS_CHG.xml", null);
 			ProcessCS cs2 = new ProcessCS();
@@ -132,6 +134,7 @@ namespace eGatewayLib.Tests
 			typed.appHeader.approve_status = "P";
 			Assert.True(new ProcessCS().SaveCS(true, ref typed));
 			Assert.StartsWith("CS" + DateTime.Now.ToString("yyMM"), typed.appHeader.own_refNo);
+			Assert.Null(Db.Row(PortSqlMethod.sqlCont, "Select * from chgstatushdr where refno = 'CSR0900'"));
 
 			Assert.True(cs.Delete(own), cs.errMsg);
 			Assert.Null(Db.Row(PortSqlMethod.sqlEGateway, "Select * from apply_change_status_itm where own_refNo = '" + own + "'"));

@@ -54,6 +54,8 @@ namespace eGatewayLib.Tests
 			string reply = File.ReadAllText(replies[0]);
 			Assert.Contains("<STATUS>A</STATUS>", reply);
 			Assert.Contains("<REASON>" + reason + "</REASON>", reply);
+			if (type == "FU")
+				Assert.Contains("<REQUEST_BY>Ali</REQUEST_BY>", reply);
 
 			Assert.True(ci.Delete(own), ci.errMsg);
 			foreach (string t in new[] { "apply_cont_inspect_hdr", "apply_cont_inspect_itm", table })
@@ -125,6 +127,7 @@ namespace eGatewayLib.Tests
 			Assert.True(eb.GetApplyEX(own), eb.errMsg);
 			Assert.Equal(2, eb.appEx.contInfoLst.Count);
 			Assert.Equal(2, eb.appEx.cargoInfoLst.Count);
+			Assert.Equal("LAT", eb.appEx.cargoInfoLst.Item(1).s_cargo_code);
 			eb.appEx.appHeader.approve_status = "A";
 			Assert.True(eb.SaveEX(false, ref eb.appEx), eb.errMsg);
 
@@ -156,10 +159,11 @@ namespace eGatewayLib.Tests
 			Assert.Contains(cmp.ds.Tables[first].Rows.Cast<DataRow>(), r => r["Current"].ToString() == "IED0002" && r["Compared"].ToString() == "IED0001");
 
 			DataTable dtNew = Db.NewCodes(), dtTrader = Db.TraderCodes();
-			bool show = true;
+			bool show = false;
 			CompareEBIC ic = new CompareEBIC(ref eb.appEx, ref dtNew, ref dtTrader);
 			Assert.True(ic.Start(ref show), ic.ErrMsg);
-			Assert.False(show);
+			Assert.True(show);
+			Assert.Equal("RUB", dtNew.Rows[0]["Code"]);
 		}
 
 		[Fact]

@@ -113,6 +113,7 @@ namespace eGatewayLib.Tests
 
 			Assert.Equal("Johor Home Furniture", Db.Scalar(PortSqlMethod.sqlCont, "select exporter from Stuffhdr where refno = 'SAINSF0001'"));
 			Assert.Equal("OOLU5566778", Db.Scalar(PortSqlMethod.sqlCont, "select containerno from Stuffitem where refno = 'SAINSF0001'"));
+			Assert.Equal("GC|wooden chairs", Db.Scalar(PortSqlMethod.sqlCont, "select cargotype + '|' + cargoDesc from Stuffitem where refno = 'SAINSF0001'"));
 			string reply = Reply(cfg, "STSF0001", own);
 			Assert.Contains("OOLU5566778", reply);
 			Assert.Contains("Johor Home Furniture", reply);
@@ -142,9 +143,11 @@ namespace eGatewayLib.Tests
 
 			Assert.Equal("Selangor Electrical", Db.Scalar(PortSqlMethod.sqlCont, "select importer from unstuffhdr where refno = 'SAINUS0001'"));
 			Assert.Equal("CMAU8899001", Db.Scalar(PortSqlMethod.sqlCont, "select containerno from unstuffitem where refno = 'SAINUS0001'"));
+			Assert.Equal("EL|washing machines", Db.Scalar(PortSqlMethod.sqlCont, "select cargotype + '|' + cargoDesc from unstuffitem where refno = 'SAINUS0001'"));
 			string reply = Reply(cfg, "USTUS0001", own);
 			Assert.Contains("CMAU8899001", reply);
 			Assert.Contains("Selangor Electrical", reply);
+			Assert.Contains("washing machines", reply);
 
 			NewByOffice(p.appUnstuff.appHeader, "UST", () => new ProcessUnstuff().SaveUnstuff(true, ref p.appUnstuff));
 			CompareUnstuff cmp = new CompareUnstuff(ref p.appUnstuff);

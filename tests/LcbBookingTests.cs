@@ -202,6 +202,8 @@ namespace eGatewayLib.Tests
 
 			Assert.Equal(3, Directory.GetFiles(cfg.invalid).Length);
 			Assert.Empty(Directory.GetFiles(cfg.outbox, "ACK*.xml"));
+			Assert.Contains("Book simultaneous process already done. Request for New is ignored.", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRBS*.xml"))));
+			Assert.Contains("Service request date can not less than and equal to today!", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERROS*.xml"))));
 		}
 
 		// ---- helpers ----

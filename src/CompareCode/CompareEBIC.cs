@@ -89,6 +89,8 @@ namespace ra.port.eGatewayLib.CompareCode
                 int i = 0;
                 while (i < cargoLst.Count)
                 {
+                    if (!intSql.MasterRecordExist("MW_Cargo_Type_Code_Table", cargoLst.Item(i).s_cargo_code))
+                        AddToNewCodeTable("MW_Cargo_Type_Code_Table", "Cargo Code", cargoLst.Item(i).s_cargo_code, "", "");
                     i++;
                 }
             }

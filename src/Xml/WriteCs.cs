@@ -79,7 +79,7 @@ namespace ra.port.eGatewayLib.Xml
 				if( !xmlUtil.SetStatus(ref doc,ref eMainRoot,ref status.appStatus, ref errMsg) )
 					return retval;
 
-				if( !xmlUtil.SetStatus(ref doc,ref eMainRoot,ref status.appStatus, ref errMsg) )
+				if( !xmlUtil.SetChangeContStatusInfo(ref doc,ref eMainRoot,ref app, ref errMsg) )
 					return retval;
 
 				// The root is attached only after all its children are in place, so a failed step

@@ -389,7 +389,7 @@ namespace ra.port.eGatewayLib.Xml
                 switch (reqType)
                 {
                     case "FU":
-                        AddTagValue(ref element, ref doc, "REQUEST_BY", app.Fumigation.s_Fumigated_By);
+                        AddTagValue(ref element, ref doc, "REQUEST_BY", app.Fumigation.s_Requested_By);
                         AddTagValue(ref element, ref doc, "CARGO_OWNER", app.Fumigation.s_Cargo_Owner);
                         AddTagValue(ref element, ref doc, "FUMIGATE_BY", app.Fumigation.s_Fumigated_By);
                         AddTagValue(ref element, ref doc, "FUMIGATE_ON", app.Fumigation.s_Fumigate_On);
@@ -645,7 +645,7 @@ namespace ra.port.eGatewayLib.Xml
                 XmlElement xmlElement = doc.CreateElement("FOOD");
                 this.AddTagValue(ref xmlElement, ref doc, "TYPE", m.s_Type);
                 this.AddTagValue(ref xmlElement, ref doc, "SHIFT", m.s_Shift);
-                this.AddTagValue(ref xmlElement, ref doc, "REQUIRED_NO", m.s_RequiredOn.ToString());
+                this.AddTagValue(ref xmlElement, ref doc, "REQUIRED_ON", m.s_RequiredOn.ToString());
                 this.SetMeasureInfo(ref doc, ref xmlElement, ref m.requiredAmt, "REQUIRED");
                 this.AddTagValue(ref xmlElement, ref doc, "REMARK", m.s_Remark);
                 parentNode.AppendChild(xmlElement);
