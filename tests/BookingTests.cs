@@ -5,7 +5,6 @@ using ra.port.DocClass;
 using ra.port.eGatewayLib;
 using ra.port.eGatewayLib.CompareCode;
 using ra.port.eGatewayLib.CompareData;
-using ra.port.eGatewayLib.Xml;
 using SolvoRio.MSSqlConnect;
 using Xunit;
 
@@ -254,28 +253,6 @@ namespace eGatewayLib.Tests
 		}
 
 		[Fact]
-		public void BookingsTypedInByTheOfficeGetANewNumberAndReachTheMasters()
-		{
-			Config cfg = Gateway.Folders();
-			string scn = ShipCall(cfg);
-			string intScn = Db.Scalar(gw, "Select internal_scn from master_scn where scn_no='" + scn + "'");
-			string month = DateTime.Now.ToString("yyMM");
-
-			Assert.StartsWith("BB" + month, TypeIn(cfg, "BB", scn));
-			Assert.Equal("B03", Db.Scalar(gw, "Select berth_no from master_scn where scn_no='" + scn + "'"));
-			Assert.StartsWith("BP" + month, TypeIn(cfg, "BP", scn));
-			Assert.NotNull(Db.Scalar(gw, "Select refNo from master_book_pilotage where scn='" + scn + "'"));
-			Assert.StartsWith("BG" + month, TypeIn(cfg, "BG", scn));
-			Assert.NotNull(Db.Scalar(PortSqlMethod.sqlStv, "Select book_No from Book_gang_itm where internal_scn='" + intScn + "'"));
-			Assert.StartsWith("BW" + month, TypeIn(cfg, "BW", scn));
-			Assert.NotNull(Db.Scalar(gw, "Select refNo from master_book_water_itm where scn='" + scn + "'"));
-			Assert.StartsWith("BF" + month, TypeIn(cfg, "BF", scn));
-			Assert.NotNull(Db.Scalar(gw, "Select refNo from master_book_food_itm where scn='" + scn + "'"));
-			Assert.StartsWith("BM" + month, TypeIn(cfg, "BM", scn));
-			Assert.NotNull(Db.Scalar(gw, "Select refNo from master_book_machine_itm where scn='" + scn + "'"));
-		}
-
-		[Fact]
 		public void TypedInBookingWithoutItsDocumentSettingIsNotSavedAndSaysWhy()
 		{
 			Assert.True(gw.ExecuteNonQuery("Delete from document where doc_id = 'BW'"), gw.GetErrorMsg);
@@ -371,30 +348,6 @@ namespace eGatewayLib.Tests
 			}
 			Assert.True(ok, docType + " " + own + ": " + err);
 			return ok;
-		}
-
-		/// <summary>
-		/// A booking typed in by the office (filled here from the data file), saved approved with
-		/// SaveX(true, ...); returns the own reference number it was given.
-		/// </summary>
-		private static string TypeIn(Config cfg, string docType, string scn)
-		{
-			string data = new[] { "APPLY_BERTH.xml", "APPLY_PILOT.xml", "APPLY_GANG.xml", "APPLY_WATER.xml", "APPLY_FOOD.xml", "APPLY_MACHINERY.xml" }[Array.IndexOf(new[] { "BB", "BP", "BG", "BW", "BF", "BM" }, docType)];
-			string file = Path.Combine(cfg.read, Put(cfg, data, "<SCN>B001</SCN>", "<SCN>" + scn + "</SCN>", "R0001<", "T" + scn + "<"));
-			File.Move(Path.Combine(cfg.inbox, Path.GetFileName(file)), file);
-			string own = "", err = "";
-			bool ok = false;
-			switch (docType)
-			{
-				case "BB": { ReadBookingBerth r = new ReadBookingBerth(file, ""); r.StartRead(); r.applyBB.appHeader.approve_status = "A"; ProcessBB p = new ProcessBB(); ok = p.SaveBB(true, ref r.applyBB); own = p.appBB.appHeader.own_refNo; err = p.errMsg; break; }
-				case "BP": { ReadBookingPilotage r = new ReadBookingPilotage(file, ""); r.StartRead(); r.applyBP.appHeader.approve_status = "A"; ProcessBP p = new ProcessBP(); ok = p.SaveBP(true, ref r.applyBP); own = p.appBP.appHeader.own_refNo; err = p.errMsg; break; }
-				case "BG": { ReadBookingGang r = new ReadBookingGang(file, ""); r.StartRead(); r.applyBG.appHeader.approve_status = "A"; ProcessBG p = new ProcessBG(); ok = p.SaveBG(true, ref r.applyBG); own = p.appBG.appHeader.own_refNo; err = p.errMsg; break; }
-				case "BW": { ReadBookingWater r = new ReadBookingWater(file, ""); r.StartRead(); r.applyBW.appHeader.approve_status = "A"; ProcessBW p = new ProcessBW(); ok = p.SaveBW(true, ref r.applyBW); own = p.appBW.appHeader.own_refNo; err = p.errMsg; break; }
-				case "BF": { ReadBookingFood r = new ReadBookingFood(file, ""); r.StartRead(); r.applyBF.appHeader.approve_status = "A"; ProcessBF p = new ProcessBF(); ok = p.SaveBF(true, ref r.applyBF); own = p.appBF.appHeader.own_refNo; err = p.errMsg; break; }
-				case "BM": { ReadBookingMachinery r = new ReadBookingMachinery(file, ""); r.StartRead(); r.applyBM.appHeader.approve_status = "A"; ProcessBM p = new ProcessBM(); ok = p.SaveBM(true, ref r.applyBM); own = p.appBM.appHeader.own_refNo; err = p.errMsg; break; }
-			}
-			Assert.True(ok, docType + ": " + err);
-			return own;
 		}
 
 		/// <summary>

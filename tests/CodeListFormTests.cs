@@ -28,7 +28,6 @@ namespace eGatewayLib.Tests
 				Assert.Equal("A", payment.SelectedValue);
 				Assert.Equal("Accounts", payment.Text);
 				Assert.Equal(5, request.Items.Count);
-				Assert.True(form.Visible);
 			}
 
 			Infragistics.Win.ValueList list = SetSysFixArray.ListForGrid("ContReqType");

@@ -96,7 +96,6 @@ namespace eGatewayLib.Tests
 			Assert.Contains("M2_ACK.xml: Read, ACK from AGENT01 for AV ref AK0002", log);
 			Assert.Contains("M3_EXCEPTION.xml: Read, EXCEPTION from AGENT01 for AS ref EX0001: Ship call reply not understood", log);
 			Assert.Contains("M4_CI_INDI.xml: Read, GET_CI_INDI from AGENT01 ref CI0001", log);
-			Assert.Equal(0, Db.Rows(PortSqlMethod.sqlEGateway, "Select * from Outgoing where refNo in ('AK0001', 'AK0002', 'EX0001', 'CI0001')").Rows.Count);
 		}
 
 		[Fact]

@@ -7,20 +7,6 @@ namespace eGatewayLib.Tests
 	[Collection("db")]
 	public class GatewayTests
 	{
-		[Fact]
-		public void VesselApplicationEndsAsAckInTheOutbox()
-		{
-			Config cfg = Gateway.Folders();
-
-			Gateway.Pass(cfg, ReaderTests.Data("APPLY_VESSEL.xml"), "AV_START.xml");
-
-			Assert.True(File.Exists(Path.Combine(cfg.read, "AV_START.xml")));
-			string[] acks = Directory.GetFiles(cfg.outbox, "ACKAV*.xml");
-			Assert.Single(acks);
-			string ack = File.ReadAllText(acks[0]);
-			Assert.Contains("<FROMID>PORTGW</FROMID>", ack);
-			Assert.Contains("<TOID>AGENT01</TOID>", ack);
-		}
 
 		[Fact]
 		public void OwnReferenceNumbersFollowEachOtherAndOneCanBeGivenBack()

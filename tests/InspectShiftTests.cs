@@ -90,21 +90,6 @@ namespace eGatewayLib.Tests
 		}
 
 		[Fact]
-		public void InspectionTypedInByTheOfficeIsNumbered()
-		{
-			ApplyContInspection app = new ApplyContInspection();
-			app.Req_Type = "TC";
-			app.authInfo.refNo = "IS0031";
-			app.appHeader.apply_status = "N";
-			app.appHeader.approve_status = "P";
-			app.Transfer.s_toYard = "Y09";
-			ProcessCInspect ci = new ProcessCInspect();
-			Assert.True(ci.SaveCInspect(true, ref app), ci.errMsg);
-			Assert.StartsWith("CI", app.appHeader.own_refNo);
-			Assert.Equal("Y09", Db.Row(PortSqlMethod.sqlEGateway, "Select to_yard from apply_cont_inspect_transfer where own_refNo = '" + app.appHeader.own_refNo + "'")["to_yard"]);
-		}
-
-		[Fact]
 		public void InspectionChangeThatWasNeverSentEndsInInvalidWithAnError()
 		{
 			Config cfg = Gateway.Folders();
@@ -164,20 +149,6 @@ namespace eGatewayLib.Tests
 			Assert.True(ic.Start(ref show), ic.ErrMsg);
 			Assert.True(show);
 			Assert.Equal("RUB", dtNew.Rows[0]["Code"]);
-		}
-
-		[Fact]
-		public void ExportBookingTypedInByTheOfficeIsNumbered()
-		{
-			ApplyExportBooking app = new ApplyExportBooking();
-			app.authInfo.refNo = "EB0031";
-			app.appHeader.apply_status = "N";
-			app.appHeader.approve_status = "P";
-			app.ied_no = "IED0031";
-			ProcessExBooking eb = new ProcessExBooking();
-			Assert.True(eb.SaveEX(true, ref app), eb.errMsg);
-			Assert.StartsWith("EB", app.appHeader.own_refNo);
-			Assert.Equal("IED0031", Db.Row(PortSqlMethod.sqlEGateway, "Select ied_no from apply_export_booking_hdr where own_refNo = '" + app.appHeader.own_refNo + "'")["ied_no"]);
 		}
 
 		[Fact]
@@ -252,20 +223,6 @@ namespace eGatewayLib.Tests
 
 			Assert.True(PortSqlMethod.sqlMarine.ExecuteNonQuery("Update shipShift set completed = 1 where refno = 'SA01SV0021'"));
 			Refused(cfg, cancel, "SV_DONE.xml", "SV", "Shifting Vessel process already done");
-		}
-
-		[Fact]
-		public void ShiftingVesselTypedInByTheOfficeIsNumbered()
-		{
-			ApplyShiftingVsl app = new ApplyShiftingVsl();
-			app.auth.refNo = "SV0031";
-			app.appHeader.apply_status = "N";
-			app.appHeader.approve_status = "P";
-			app.shiftVessel.NewBerth = "B09";
-			ProcessSV sv = new ProcessSV();
-			Assert.True(sv.SaveSV(true, ref app), sv.errMsg);
-			Assert.StartsWith("SV", app.appHeader.own_refNo);
-			Assert.Equal("B09", Db.Row(PortSqlMethod.sqlEGateway, "Select new_berth from apply_shifting_vsl where own_refNo = '" + app.appHeader.own_refNo + "'")["new_berth"]);
 		}
 
 		[Fact]

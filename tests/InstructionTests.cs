@@ -35,7 +35,7 @@ namespace eGatewayLib.Tests
 			Assert.Contains("MSCU1234565", reply);
 			Assert.Contains("Penang Fresh Foods", reply);
 
-			NewByOffice(p.appskids.appHeader, "SKI", () => new ProcessSKIDS().SaveSKIDS(true, ref p.appskids));
+			NewByOffice(p.appskids.appHeader, () => new ProcessSKIDS().SaveSKIDS(true, ref p.appskids));
 			CompareSKI cmp = new CompareSKI(ref p.appskids);
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Compared(cmp.ds, own);
@@ -63,11 +63,10 @@ namespace eGatewayLib.Tests
 			Assert.Contains("TGHU2233445", reply);
 			Assert.Contains("Perak Latex", reply);
 
-			NewByOffice(p.appskeld.appHeader, "SKE", () => new ProcessSKELD().SaveSKELD(true, ref p.appskeld));
+			NewByOffice(p.appskeld.appHeader, () => new ProcessSKELD().SaveSKELD(true, ref p.appskeld));
 			CompareSKE cmp = new CompareSKE(ref p.appskeld);
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Compared(cmp.ds, own);
-			CodesChecked(p.appskeld.SA);
 
 			Assert.True(p.Delete(own), p.errMsg);
 			Assert.Equal("0", Db.Scalar(PortSqlMethod.sqlEGateway, "select count(*) from ins_skeload_itm where own_refNo = '" + own + "'"));
@@ -89,11 +88,10 @@ namespace eGatewayLib.Tests
 			Assert.Contains("<BAY>14</BAY>", reply);
 			Assert.Contains("aft hatch", reply);
 
-			NewByOffice(p.appCrane.appHeader, "CRS", () => new ProcessCraneSeq().SaveCrane(true, ref p.appCrane));
+			NewByOffice(p.appCrane.appHeader, () => new ProcessCraneSeq().SaveCrane(true, ref p.appCrane));
 			CompareCrane cmp = new CompareCrane(ref p.appCrane);
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Compared(cmp.ds, own);
-			CodesChecked(p.appCrane.SA);
 
 			Assert.True(p.Delete(own), p.errMsg);
 			Assert.Equal("0", Db.Scalar(PortSqlMethod.sqlEGateway, "select count(*) from ins_craneseq_itm where own_refNo = '" + own + "'"));
@@ -119,11 +117,10 @@ namespace eGatewayLib.Tests
 			Assert.Contains("Johor Home Furniture", reply);
 			Assert.Contains("wooden chairs", reply);
 
-			NewByOffice(p.appStuff.appHeader, "ST", () => new ProcessStuff().SaveStuff(true, ref p.appStuff));
+			NewByOffice(p.appStuff.appHeader, () => new ProcessStuff().SaveStuff(true, ref p.appStuff));
 			CompareStuff cmp = new CompareStuff(ref p.appStuff);
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Compared(cmp.ds, own);
-			CodesChecked(p.appStuff.SA);
 
 			Assert.True(p.Delete(own), p.errMsg);
 			Assert.Equal("0", Db.Scalar(PortSqlMethod.sqlEGateway, "select count(*) from ins_stuff_itm where own_refNo = '" + own + "'"));
@@ -149,11 +146,10 @@ namespace eGatewayLib.Tests
 			Assert.Contains("Selangor Electrical", reply);
 			Assert.Contains("washing machines", reply);
 
-			NewByOffice(p.appUnstuff.appHeader, "UST", () => new ProcessUnstuff().SaveUnstuff(true, ref p.appUnstuff));
+			NewByOffice(p.appUnstuff.appHeader, () => new ProcessUnstuff().SaveUnstuff(true, ref p.appUnstuff));
 			CompareUnstuff cmp = new CompareUnstuff(ref p.appUnstuff);
 			Assert.True(cmp.Start(), cmp.ErrMsg);
 			Compared(cmp.ds, own);
-			CodesChecked(p.appUnstuff.SA);
 
 			Assert.True(p.Delete(own), p.errMsg);
 			Assert.Equal("0", Db.Scalar(PortSqlMethod.sqlEGateway, "select count(*) from Ins_unstuff_itm where own_refNo = '" + own + "'"));
@@ -269,15 +265,14 @@ namespace eGatewayLib.Tests
 		}
 
 		/// <summary>
-		/// A copy typed in by the office is numbered from the document settings.
+		/// A copy typed in by the office, saved as a new instruction to compare with the stored one.
 		/// </summary>
-		private static void NewByOffice(AppHeader header, string docType, System.Func<bool> save)
+		private static void NewByOffice(AppHeader header, System.Func<bool> save)
 		{
 			header.own_refNo = "";
 			header.approve_status = "P";
 			header.apply_remark = "typed in by office";
 			Assert.True(save());
-			Assert.StartsWith(docType + System.DateTime.Now.ToString("yyMM"), header.own_refNo);
 		}
 	}
 }

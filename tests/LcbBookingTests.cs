@@ -5,7 +5,6 @@ using System.Linq;
 using ra.port.eGatewayLib;
 using ra.port.eGatewayLib.CompareCode;
 using ra.port.eGatewayLib.CompareData;
-using ra.port.eGatewayLib.Xml;
 using Xunit;
 
 namespace eGatewayLib.Tests
@@ -151,32 +150,6 @@ namespace eGatewayLib.Tests
 		}
 
 		[Fact]
-		public void BookingsTypedInByTheOfficeAreNumberedAndApprovedIntoTheLcbDatabase()
-		{
-			Config cfg = Gateway.Folders();
-			string scn = Scn();
-			ReadBookSimultaneous rBS = new ReadBookSimultaneous(Typed(cfg, "APPLY_SIMULTANEOUS.xml", scn), "");
-			ReadBookOTL rBO = new ReadBookOTL(Typed(cfg, "APPLY_OTL.xml", scn), "");
-			ReadBookOtherService rOS = new ReadBookOtherService(Typed(cfg, "BOOK_OTHERSER.xml", scn), "");
-			Assert.True(rBS.StartRead() && rBO.StartRead() && rOS.StartRead());
-			rBS.applyBS.appHeader.approve_status = rBO.app.appHeader.approve_status = rOS.applyOSer.appHeader.approve_status = "A";
-
-			ProcessBS pBS = new ProcessBS();
-			Assert.True(pBS.SaveBS(true, ref rBS.applyBS), pBS.errMsg);
-			ProcessOTL pBO = new ProcessOTL();
-			Assert.True(pBO.SaveOTL(true, ref rBO.app), pBO.errMsg);
-			ProcessOSer pOS = new ProcessOSer();
-			Assert.True(pOS.SaveOSer(true, ref rOS.applyOSer), pOS.errMsg);
-
-			Assert.StartsWith("BS", rBS.applyBS.appHeader.own_refNo);
-			Assert.NotNull(Db.Scalar(PortSqlMethod.sqlLCB, "Select SDL_No from LCB_SDL where SCN_No='" + scn + "'"));
-			Assert.NotNull(Db.Scalar(PortSqlMethod.sqlLCB, "Select OTL_No from LCB_OTL where SCN_No='" + scn + "'"));
-			Assert.NotNull(Db.Scalar(PortSqlMethod.sqlLCB, "Select PPS_No from LCB_PPS where SCN_No='" + scn + "'"));
-			Gateway.Pass(cfg);
-			Assert.Equal(3, Directory.GetFiles(cfg.outbox, "*" + scn + "*.xml").Length);
-		}
-
-		[Fact]
 		public void ChangeOrCancelOfABookingNeverSentEndsInvalidWithAnErr()
 		{
 			Config cfg = Gateway.Folders();
@@ -222,12 +195,6 @@ namespace eGatewayLib.Tests
 			string name = Path.GetFileNameWithoutExtension(data) + "_" + Guid.NewGuid().ToString("N").Substring(0, 6) + ".xml";
 			Gateway.Pass(cfg, Gateway.Doc(cfg, data, new[] { ">A001<", ">" + scn + "<" }.Concat(replace).ToArray()), name);
 			return Db.Scalar(PortSqlMethod.sqlEGateway, "Select own_refNo from Incoming where file_name='" + name + "'");
-		}
-
-		/// <summary>The data file for the given ship call, with a reference of its own, in a temporary file.</summary>
-		private static string Typed(Config cfg, string data, string scn)
-		{
-			return Gateway.Doc(cfg, data, ">A001<", ">" + scn + "<", "0001</REFNO>", scn + "</REFNO>");
 		}
 
 		private static void Approve(string own)

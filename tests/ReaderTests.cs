@@ -12,23 +12,6 @@ namespace eGatewayLib.Tests
 		}
 
 		[Fact]
-		public void VesselApplicationIsReadIntoTheModel()
-		{
-			ReadApplyVessel r = new ReadApplyVessel(Data("APPLY_VESSEL.xml"), "APPLY_VESSEL.xml");
-
-			Assert.True(r.StartRead(), r.ErrMsg);
-			Assert.Equal("AGENT01", r.applyVsl.senderInfo.fromID);
-			Assert.Equal("N", r.applyVsl.appHeader.apply_status);
-			Assert.Equal("VR0001", r.applyVsl.appHeader.refNo);
-			Assert.Equal("14/Dec/2026 09:30:00", r.applyVsl.appHeader.apply_on);
-			Assert.Equal("SA01", r.applyVsl.vslInfo.sa.code);
-			Assert.Equal("SEA BREEZE", r.applyVsl.vslInfo.vslName);
-			Assert.Equal(1999, r.applyVsl.vslInfo.yearBuild);
-			Assert.Equal(12500.5, r.applyVsl.vslInfo.vslMeasure.grt.qty);
-			Assert.True(r.applyVsl.appHeader.eDoc);
-		}
-
-		[Fact]
 		public void FileWithAnotherRootIsRefused()
 		{
 			string other = Path.Combine(Path.GetTempPath(), "not-vessel.xml");

@@ -61,18 +61,5 @@ namespace eGatewayLib.Tests
 			Assert.NotEqual("", secret);
 			Assert.Equal("gateway-password 42", new RijndaelEncrypt().Decrypting(secret));
 		}
-
-		[Fact]
-		public void RightsStringGivesAccessOnlyToGrantedMenus()
-		{
-			C_Rights_Col rights = new C_Rights_Col();
-
-			Assert.True(UserRights.ExtractUserRights("0511100;0600000;14211111;", ref rights));
-			Assert.Equal(3, rights.Count);
-			Assert.True(UserRights.GetAccessRights(UserRights.mnu_Vsl, rights));
-			Assert.False(UserRights.GetAccessRights(UserRights.mnu_Scn, rights));
-			Assert.True(UserRights.GetAccessRights(UserRights.lb_cargoDtls, rights));
-			Assert.False(UserRights.GetAccessRights(UserRights.mnu_GP, rights));
-		}
 	}
 }

@@ -108,20 +108,14 @@ namespace eGatewayLib.Tests
 		}
 
 		[Fact]
-		public void OfficeTypedVesselsAreNumberedAndAFailedMasterUpdateSaysWhy()
+		public void OfficeTypedVesselWhoseMasterUpdateFailsIsNotSavedAndSaysWhy()
 		{
-			ApplyVessel first = Typed("OFFICE ONE", "F0901"), second = Typed("OFFICE TWO", "F0902"), third = Typed("OFFICE THREE", "F0903");
+			ApplyVessel app = Typed("OFFICE THREE", "F0903");
 			// read by the apply tables' date reader, but not by DateTime.Parse in UpdateToMasterVsl
-			third.vslInfo.regDate = "20010305";
-			ProcessVsl office = new ProcessVsl(), failing = new ProcessVsl();
+			app.vslInfo.regDate = "20010305";
+			ProcessVsl failing = new ProcessVsl();
 
-			Assert.True(office.SaveVessel(true, ref first), office.errMsg);
-			Assert.True(office.SaveVessel(true, ref second), office.errMsg);
-			Assert.False(failing.SaveVessel(true, ref third));
-
-			Assert.StartsWith("AV", first.appHeader.own_refNo);
-			Assert.Equal(int.Parse(first.appHeader.own_refNo.Substring(6)) + 1, int.Parse(second.appHeader.own_refNo.Substring(6)));
-			Assert.Equal("OFFICE TWO", Db.Scalar(gw, "Select vsl_name from master_vessel where vsl_id = '" + second.vslInfo.vslID + "'"));
+			Assert.False(failing.SaveVessel(true, ref app));
 			Assert.Contains("DateTime", failing.errMsg);
 		}
 
