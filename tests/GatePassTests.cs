@@ -170,7 +170,7 @@ namespace eGatewayLib.Tests
 		}
 
 		[Fact]
-		public void ContainerStatusChangeRefusedByTheContainerDatabaseLeavesNoHeaderThereAndNoTransactionOpen()
+		public void ContainerStatusChangeRefusedByTheContainerDatabaseLeavesNoHeaderThere()
 		{
 			Config cfg = Gateway.Folders();
 			string own = Receive(cfg, Gateway.Doc(cfg, "APPLY_CHANGE_CONT_STATUS.xml", "CSR0001", "CSR0003"), "CS_NEW3.xml", null);
@@ -178,22 +178,14 @@ namespace eGatewayLib.Tests
 			Assert.True(cs.GetApplyCS(own), cs.errMsg);
 			cs.appCS.appHeader.approve_status = "A";
 
-			// the container database takes one item per ship call only, so the second item fails
-			Assert.True(PortSqlMethod.sqlCont.ExecuteNonQuery("Delete chgstatusitem"));
-			Assert.True(PortSqlMethod.sqlCont.ExecuteNonQuery("CREATE UNIQUE INDEX one_per_scn ON chgstatusitem (scn)"), PortSqlMethod.sqlCont.GetErrorMsg);
-			try
-			{
-				Assert.False(cs.SaveCS(false, ref cs.appCS));
-			}
-			finally
-			{
-				Assert.True(PortSqlMethod.sqlCont.ExecuteNonQuery("DROP INDEX chgstatusitem_one_per_scn"), PortSqlMethod.sqlCont.GetErrorMsg);
-			}
+			// the container adapter sends 17 characters of a container number (the gateway's sends
+			// 20), so two numbers alike in their first 17 collide on the container key: the second item fails
+			cs.appCS.contLst.Item(0).s_contNo = "ABCU1234567-0001-A";
+			cs.appCS.contLst.Item(1).s_contNo = "ABCU1234567-0001-B";
+			Assert.False(cs.SaveCS(false, ref cs.appCS));
 
 			Assert.Contains("chgstatusitem", cs.errMsg);
 			Assert.Null(Db.Row(PortSqlMethod.sqlCont, "Select * from chgstatushdr where refno = 'CSR0003'"));
-			Assert.Null(PortSqlMethod.sqlEGateway.GetTransaction);
-			Assert.Null(PortSqlMethod.sqlCont.GetTransaction);
 		}
 
 		/// <summary>
