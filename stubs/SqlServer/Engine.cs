@@ -430,22 +430,6 @@ namespace SqlServerStandIn
                 throw new SqlError(4060, msg, 11);
             }
             Console.Error.WriteLine("[sqlserver] created database " + Name + " from " + script + " (" + batches.Count + " batches)");
-            // every statement of every procedure must translate and prepare (tables and columns exist); report what does not
-            var names = Lite.Run(conn.Handle, "SELECT name FROM " + ProcTable + " ORDER BY name", _ => null, false).Rows.Select(r => (string)r[0]).ToList();
-            int bad = 0;
-            foreach (var name in names)
-            {
-                try
-                {
-                    foreach (var problem in new Executor(session, NullSink.Instance).Validate(GetProc(conn.Handle, name)))
-                    {
-                        bad++;
-                        Console.Error.WriteLine("[sqlserver] WARNING " + Name + ".." + name + " (in its CREATE PROCEDURE batch) " + problem);
-                    }
-                }
-                catch (SqlError e) { bad++; Console.Error.WriteLine("[sqlserver] WARNING " + Name + ".." + name + ": " + e.Message); }
-            }
-            if (names.Count > 0) Console.Error.WriteLine("[sqlserver] checked " + names.Count + " procedures of " + Name + ": " + (bad == 0 ? "all statements translate" : bad + " problem(s), see WARNING lines"));
         }
 
         /// <summary>Takes the file for one statement or request (statements on one file run one at a time).</summary>
@@ -734,64 +718,6 @@ namespace SqlServerStandIn
                     if (pp.Output && given.TryGetValue(pp.Name, out var g) && g.Output)
                         outputs[pp.Name] = child.Vars[pp.Name.ToLowerInvariant()].Value;
             return status;
-        }
-
-        /// <summary>Translates every statement of a procedure and prepares it in SQLite without running it; returns the problems.</summary>
-        public List<string> Validate(TSql.Proc p)
-        {
-            var problems = new List<string>();
-            foreach (var pp in p.Params) Declare(pp.Name, pp.Type, null);
-            foreach (var st in p.Body.Body) ValidateStmt(st, problems);
-            return problems;
-        }
-
-        void ValidateStmt(TSql.Stmt st, List<string> problems)
-        {
-            void Prep(Func<string> sql)
-            {
-                string text = null;
-                try
-                {
-                    text = sql();
-                    int rc = raw.sqlite3_prepare_v2(s.H, text, out sqlite3_stmt h, out string _);
-                    if (rc != raw.SQLITE_OK) problems.Add("line " + st.Line + ": " + Lite.MapError(raw.sqlite3_errmsg(s.H).utf8_to_string(), text).Message + "  [" + text + "]");
-                    h?.Dispose();
-                }
-                catch (SqlError e) { problems.Add("line " + st.Line + ": " + e.Message + (text != null ? "  [" + text + "]" : "")); }
-            }
-            string Sel(List<Tok> e) => "SELECT " + Translate.Expression(e, this, null);
-            switch (st)
-            {
-                case TSql.Dml d: Prep(() => Translate.Statement(d.T, this, null)); break;
-                case TSql.SelectAssign sa:
-                    {
-                        var t = new List<Tok> { new Tok(K.Word, "SELECT") };
-                        if (sa.Top != null) t.AddRange(sa.Top);
-                        for (int k = 0; k < sa.Items.Count; k++) { if (k > 0) t.Add(new Tok(K.Op, ",")); t.AddRange(sa.Items[k].Expr); }
-                        t.AddRange(sa.Rest);
-                        foreach (var it in sa.Items) if (VarType(it.Var) == null) problems.Add("line " + st.Line + ": Must declare the scalar variable \"" + it.Var + "\".");
-                        Prep(() => Translate.Statement(t, this, null));
-                        break;
-                    }
-                case TSql.SetVar sv:
-                    if (VarType(sv.Var) == null) problems.Add("line " + st.Line + ": Must declare the scalar variable \"" + sv.Var + "\".");
-                    Prep(() => Sel(sv.Expr));
-                    break;
-                case TSql.Declare dc:
-                    foreach (var (name, type, init) in dc.Vars) { if (init != null) Prep(() => Sel(init)); Declare(name, type, null); }
-                    break;
-                case TSql.If iff: Prep(() => Sel(iff.Cond)); ValidateStmt(iff.Then, problems); if (iff.Else != null) ValidateStmt(iff.Else, problems); break;
-                case TSql.While wh: Prep(() => Sel(wh.Cond)); ValidateStmt(wh.Body, problems); break;
-                case TSql.Block b: foreach (var x in b.Body) ValidateStmt(x, problems); break;
-                case TSql.Return r: if (r.Expr != null) Prep(() => Sel(r.Expr)); break;
-                case TSql.Exec ex:
-                    if (Db.GetProc(s.H, ex.Proc) == null && !ex.Proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
-                        problems.Add("line " + st.Line + ": Could not find stored procedure '" + ex.Proc + "'.");
-                    break;
-                case TSql.Ddl _: case TSql.Tran _: case TSql.CreateProc _:
-                    problems.Add("line " + st.Line + ": DDL/transaction statements inside a procedure are not supported by this stand-in.");
-                    break;
-            }
         }
 
         // ------------------------------------------------------------ statements
