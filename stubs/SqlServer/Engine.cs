@@ -555,19 +555,17 @@ namespace SqlServerStandIn
 
         public void Leave() => Db.Release(this);
 
-        public long Begin(bool startNow)
+        public long Begin()
         {
             if (TxId == 0) { TxId = Interlocked.Increment(ref nextTx); TranCount = 0; }
             TranCount++;
-            if (startNow && !TxStarted) { Exec("BEGIN IMMEDIATE"); TxStarted = true; }
             return TxId;
         }
 
-        /// <summary>Returns the descriptor of the transaction ended, 0 when it is still open (nested).</summary>
-        public long Commit(bool all)
+        /// <summary>Returns the descriptor of the transaction ended.</summary>
+        public long Commit()
         {
             if (TxId == 0) throw new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
-            if (!all && --TranCount > 0) return 0;
             if (TxStarted) Exec("COMMIT");
             long id = TxId;
             TxId = 0; TranCount = 0; TxStarted = false;
@@ -603,10 +601,6 @@ namespace SqlServerStandIn
     {
         void Result(List<Column> cols, List<object[]> rows);
         void Done(ushort curCmd, long count, bool hasCount);
-        void ProcStart();
-        void ProcEnd(int status);
-        void Message(string text);
-        void TranChange(byte type, long newId, long oldId);
     }
 
     public sealed class NullSink : ISink
@@ -614,10 +608,6 @@ namespace SqlServerStandIn
         public static readonly NullSink Instance = new NullSink();
         public void Result(List<Column> cols, List<object[]> rows) { }
         public void Done(ushort curCmd, long count, bool hasCount) { }
-        public void ProcStart() { }
-        public void ProcEnd(int status) { }
-        public void Message(string text) { Console.Error.WriteLine("[sqlserver] PRINT: " + text); }
-        public void TranChange(byte type, long newId, long oldId) { }
     }
 
     public sealed class Var { public SqlType Type; public object Value; }
@@ -628,14 +618,11 @@ namespace SqlServerStandIn
         public const ushort CmdSelect = 0xC1, CmdInsert = 0xC3, CmdDelete = 0xC4, CmdUpdate = 0xC5, CmdOther = 0x00;
         [ThreadStatic] public static int LastLine;
 
-        sealed class ReturnSignal : Exception { public int Status; }
-
         readonly Session s;
         readonly ISink sink;
         public readonly Dictionary<string, Var> Vars = new Dictionary<string, Var>(StringComparer.OrdinalIgnoreCase);
-        readonly int depth;
 
-        public Executor(Session session, ISink sink, int depth = 0) { s = session; this.sink = sink; this.depth = depth; }
+        public Executor(Session session, ISink sink) { s = session; this.sink = sink; }
 
         Database Db => s.Db;
         public Dictionary<string, SqlType> Columns(string table) => Db.Columns(s.H, table);
@@ -656,8 +643,8 @@ namespace SqlServerStandIn
         }
 
         // ------------------------------------------------------------ entry points
-        /// <summary>Runs a batch of T-SQL text; returns the RETURN status (0 when none).</summary>
-        public int RunBatch(string text)
+        /// <summary>Runs a batch of T-SQL text.</summary>
+        public void RunBatch(string text)
         {
             LastLine = 0;
             var stmts = new TSql.Parser(TSql.Lex(text)).ParseBatch();
@@ -667,57 +654,44 @@ namespace SqlServerStandIn
                     if (k > 0) throw new SqlError(111, "'CREATE/ALTER PROCEDURE' must be the first statement in a query batch.", 15);
                     cp.Proc.Source = text;
                 }
-            return RunList(stmts);
+            RunList(stmts);
         }
 
-        public int RunList(List<TSql.Stmt> stmts)
+        public void RunList(List<TSql.Stmt> stmts)
         {
-            try { foreach (var st in stmts) Run(st); }
-            catch (ReturnSignal r) { return r.Status; }
-            return 0;
+            foreach (var st in stmts) Run(st);
         }
 
-        /// <summary>Calls a stored procedure. args: (name or null for positional, value, output requested, use default).</summary>
-        public int Call(TSql.Proc p, List<(string Name, object Value, bool Output, bool UseDefault)> args, Dictionary<string, object> outputs)
+        /// <summary>Calls a stored procedure. args: (name, value, output requested).</summary>
+        public void Call(TSql.Proc p, List<(string Name, object Value, bool Output)> args, Dictionary<string, object> outputs)
         {
-            if (depth > 32) throw new SqlError(217, "Maximum stored procedure, function, trigger, or view nesting level exceeded (limit 32).");
-            var child = new Executor(s, sink, depth + 1);
-            var given = new Dictionary<string, (object Value, bool Output, bool UseDefault)>(StringComparer.OrdinalIgnoreCase);
-            int pos = 0;
+            var child = new Executor(s, sink);
+            var given = new Dictionary<string, (object Value, bool Output)>(StringComparer.OrdinalIgnoreCase);
             foreach (var a in args)
             {
-                string name = a.Name;
-                if (string.IsNullOrEmpty(name))
-                {
-                    if (pos >= p.Params.Count) throw new SqlError(8144, "Procedure or function " + p.Name + " has too many arguments specified.");
-                    name = p.Params[pos].Name;
-                }
-                else if (!name.StartsWith("@")) name = "@" + name;
-                pos++;
+                string name = a.Name.StartsWith("@") ? a.Name : "@" + a.Name;
                 var pp = p.Params.FirstOrDefault(x => string.Equals(x.Name, name, StringComparison.OrdinalIgnoreCase));
                 if (pp == null) throw new SqlError(8145, name + " is not a parameter for procedure " + p.Name + ".");
                 if (a.Output && !pp.Output) throw new SqlError(8162, "The formal parameter \"" + pp.Name + "\" was not declared as an OUTPUT parameter, but the actual parameter passed in requested output.");
-                given[pp.Name] = (a.Value, a.Output, a.UseDefault);
+                given[pp.Name] = (a.Value, a.Output);
             }
             foreach (var pp in p.Params)
             {
                 object v;
-                if (given.TryGetValue(pp.Name, out var g) && !g.UseDefault) v = g.Value;
+                if (given.TryGetValue(pp.Name, out var g)) v = g.Value;
                 else if (pp.Default != null) v = LiteralValue(pp.Default);
-                else if (given.ContainsKey(pp.Name) || !pp.Output)
+                else if (!pp.Output)
                     throw new SqlError(201, "Procedure or function '" + p.Name + "' expects parameter '" + pp.Name + "', which was not supplied.");
                 else v = null;
                 child.Declare(pp.Name, pp.Type, v);
             }
             bool noCount = s.NoCount;   // SET options made inside a procedure end with it
-            int status;
-            try { status = child.RunList(p.Body.Body); }
+            try { child.RunList(p.Body.Body); }
             finally { s.NoCount = noCount; }
             if (outputs != null)
                 foreach (var pp in p.Params)
                     if (pp.Output && given.TryGetValue(pp.Name, out var g) && g.Output)
                         outputs[pp.Name] = child.Vars[pp.Name.ToLowerInvariant()].Value;
-            return status;
         }
 
         // ------------------------------------------------------------ statements
@@ -759,30 +733,14 @@ namespace SqlServerStandIn
                     if (Truth(iff.Cond)) Run(iff.Then);
                     else if (iff.Else != null) Run(iff.Else);
                     break;
-                case TSql.While wh:
-                    for (int guard = 0; Truth(wh.Cond); guard++)
-                    {
-                        if (guard > 1_000_000) throw new SqlError(50000, "WHILE loop ran more than 1,000,000 times.");
-                        Run(wh.Body);
-                    }
-                    break;
                 case TSql.Block b:
                     foreach (var x in b.Body) Run(x);
                     break;
-                case TSql.Return r:
-                    throw new ReturnSignal { Status = r.Expr == null ? 0 : (int)Values.ToLong(Eval(r.Expr) ?? 0L) };
-                case TSql.Print pr:
-                    if (pr.Raise) RaiseError(pr.Expr);
-                    else sink.Message(Values.ToText(Eval(pr.Expr)) ?? "");
-                    break;
-                case TSql.Exec ex: RunExec(ex); break;
                 case TSql.Ddl ddl: RunDdl(ddl); break;
                 case TSql.CreateProc cp:
                     if (cp.Proc.Source == null) throw new SqlError(111, "'CREATE/ALTER PROCEDURE' must be the first statement in a query batch.", 15);
                     s.Retry(() => { Db.SaveProc(s.H, cp.Proc, cp.Alter); return 0; });
                     break;
-                case TSql.Tran tr: RunTran(tr); break;
-                case TSql.Nop _: break;
                 default: throw new SqlError(50000, "Unsupported statement.");
             }
         }
@@ -867,7 +825,7 @@ namespace SqlServerStandIn
             return Values.ToLong(Eval(t) ?? 0L) != 0;
         }
 
-        /// <summary>A literal default or argument: 'x', N'x', 12, -1.5, NULL, or a variable.</summary>
+        /// <summary>A literal default: 'x', N'x', 12, -1.5, NULL.</summary>
         object LiteralValue(List<Tok> t)
         {
             if (t.Count == 1)
@@ -877,82 +835,8 @@ namespace SqlServerStandIn
                 if (x.Is("null")) return null;
                 if (x.Kind == K.Num) return x.Text.Contains('.') || x.Text.Contains('e') || x.Text.Contains('E')
                     ? double.Parse(x.Text, CultureInfo.InvariantCulture) : (object)long.Parse(x.Text, CultureInfo.InvariantCulture);
-                if (x.Kind == K.Var && !x.Text.StartsWith("@@")) return Bind(x.Text.ToLowerInvariant());
             }
             return Eval(t);
-        }
-
-        void RaiseError(List<Tok> expr)
-        {
-            var t = expr;
-            if (t.Count > 0 && t[0].IsOp("(")) t = t.GetRange(1, TSql.Close(t, 0) - 1);
-            var args = TSql.SplitCommas(t, 0, t.Count);
-            string msg = args.Count > 0 ? Values.ToText(Eval(args[0])) : "";
-            int sev = args.Count > 1 ? (int)Values.ToLong(Eval(args[1])) : 16;
-            if (sev > 10) throw new SqlError(50000, msg, (byte)Math.Min(sev, 25));
-            sink.Message(msg);
-        }
-
-        void RunExec(TSql.Exec ex)
-        {
-            string name = ex.Proc;
-            var p = Db.GetProc(s.H, name);
-            if (p == null)
-            {
-                if (name.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase)) { RunExecuteSql(ex); return; }
-                throw new SqlError(2812, "Could not find stored procedure '" + name + "'.");
-            }
-            var args = new List<(string, object, bool, bool)>();
-            foreach (var a in ex.Args)
-            {
-                bool useDefault = a.Value.Count == 1 && a.Value[0].Is("default");
-                if (a.Output && !(a.Value.Count == 1 && a.Value[0].Kind == K.Var)) throw SqlError.Syntax("OUTPUT");
-                args.Add((a.Name, useDefault ? null : LiteralValue(a.Value), a.Output, useDefault));
-            }
-            var outputs = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-            sink.ProcStart();
-            int status = Call(p, args, outputs);
-            // copy OUTPUT values back to the caller's variables
-            int pos = 0;
-            foreach (var a in ex.Args)
-            {
-                string pname = a.Name ?? (pos < p.Params.Count ? p.Params[pos].Name : null);
-                pos++;
-                if (a.Output && pname != null && outputs.TryGetValue(pname, out var val))
-                {
-                    var v = Vars[a.Value[0].Text.ToLowerInvariant()];
-                    v.Value = Values.Coerce(val, v.Type);
-                }
-            }
-            if (ex.ResultVar != null)
-            {
-                var v = Vars.TryGetValue(ex.ResultVar, out var x) ? x : throw new SqlError(137, "Must declare the scalar variable \"" + ex.ResultVar + "\".", 15);
-                v.Value = Values.Coerce((long)status, v.Type);
-            }
-            sink.ProcEnd(status);
-        }
-
-        void RunExecuteSql(TSql.Exec ex)
-        {
-            if (ex.Args.Count == 0) throw new SqlError(201, "Procedure or function 'sp_executesql' expects parameter '@statement', which was not supplied.");
-            string stmt = Values.ToText(LiteralValue(ex.Args[0].Value));
-            string decl = ex.Args.Count > 1 ? Values.ToText(LiteralValue(ex.Args[1].Value)) : null;
-            var child = new Executor(s, sink, depth + 1);
-            var declared = ParseParamDecl(decl);
-            foreach (var (n, t, _) in declared) child.Declare(n, t, null);
-            for (int k = 2; k < ex.Args.Count; k++)
-            {
-                var a = ex.Args[k];
-                string n = a.Name ?? (k - 2 < declared.Count ? declared[k - 2].Name : throw new SqlError(8144, "Too many arguments for sp_executesql."));
-                var v = child.Vars.TryGetValue(n, out var x) ? x : throw new SqlError(8145, n + " is not a parameter for procedure sp_executesql.");
-                v.Value = Values.Coerce(LiteralValue(a.Value), v.Type);
-            }
-            sink.ProcStart();
-            bool noCount = s.NoCount;
-            int status;
-            try { status = child.RunBatch(stmt); }
-            finally { s.NoCount = noCount; }
-            sink.ProcEnd(status);
         }
 
         public static List<(string Name, SqlType Type, bool Output)> ParseParamDecl(string decl)
@@ -970,34 +854,6 @@ namespace SqlServerStandIn
                 list.Add((part[0].Text, ty, output));
             }
             return list;
-        }
-
-        void RunTran(TSql.Tran tr)
-        {
-            switch (tr.Kind)
-            {
-                case "begin":
-                    {
-                        bool fresh = s.TxId == 0;
-                        long id = s.Begin(true);
-                        if (fresh) sink.TranChange(8, id, 0);
-                        break;
-                    }
-                case "commit":
-                    {
-                        long id = s.Commit(false);
-                        if (id != 0) sink.TranChange(9, 0, id);
-                        break;
-                    }
-                case "rollback":
-                    {
-                        long id = s.Rollback();
-                        sink.TranChange(10, 0, id);
-                        break;
-                    }
-                default: throw new SqlError(50000, "SAVE TRANSACTION is not supported by this SQL Server stand-in.");
-            }
-            sink.Done(CmdOther, 0, false);
         }
 
         // ------------------------------------------------------------ DDL

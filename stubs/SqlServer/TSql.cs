@@ -147,8 +147,7 @@ namespace SqlServerStandIn
 
         static readonly HashSet<string> StatementStarts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "select","insert","update","delete","set","declare","if","while","begin","return","exec","execute","print","create","drop",
-            "alter","truncate","commit","rollback","else","end","use","raiserror","save"
+            "select","insert","update","delete","set","declare","if","begin","create","drop","alter","truncate","else","end"
         };
 
         // ------------------------------------------------------------------ lexer
@@ -328,15 +327,9 @@ namespace SqlServerStandIn
         public sealed class SetOption : Stmt { public List<Tok> T; }
         public sealed class Declare : Stmt { public List<(string Var, SqlType Type, List<Tok> Init)> Vars; }
         public sealed class If : Stmt { public List<Tok> Cond; public Stmt Then, Else; }
-        public sealed class While : Stmt { public List<Tok> Cond; public Stmt Body; }
         public sealed class Block : Stmt { public List<Stmt> Body = new List<Stmt>(); }
-        public sealed class Return : Stmt { public List<Tok> Expr; }
-        public sealed class Print : Stmt { public List<Tok> Expr; public bool Raise; }
-        public sealed class Exec : Stmt { public string ResultVar; public string Proc; public List<(string Name, List<Tok> Value, bool Output)> Args; }
         public sealed class Ddl : Stmt { public List<Tok> T; public string Kind; }            // CREATE/DROP/ALTER/TRUNCATE
         public sealed class CreateProc : Stmt { public Proc Proc; public bool Alter; }
-        public sealed class Tran : Stmt { public string Kind; }                               // begin/commit/rollback/save
-        public sealed class Nop : Stmt { }
 
         public sealed class ProcParam { public string Name; public SqlType Type; public List<Tok> Default; public bool Output; }
         public sealed class Proc
@@ -356,15 +349,11 @@ namespace SqlServerStandIn
             public List<Stmt> ParseBatch()
             {
                 var list = new List<Stmt>();
-                bool first = true;
                 while (true)
                 {
                     while (Peek() != null && Peek().IsOp(";")) i++;
                     if (Peek() == null) break;
-                    // a batch may start with a bare procedure name: "sp_x @a = 1"
-                    if (first && Peek().IsName && !StatementStarts.Contains(Peek().Text)) list.Add(ParseExec(false));
-                    else list.Add(ParseStatement());
-                    first = false;
+                    list.Add(ParseStatement());
                 }
                 return list;
             }
@@ -385,13 +374,6 @@ namespace SqlServerStandIn
                 var p = Peek();
                 if (p.Is("begin"))
                 {
-                    if (Peek(1) != null && (Peek(1).Is("tran") || Peek(1).Is("transaction")))
-                    {
-                        i += 2;
-                        if (Peek() != null && (Peek().Kind == K.Word && !StatementStarts.Contains(Peek().Text) || Peek().Kind == K.Var)) i++;
-                        return new Tran { Kind = "begin" };
-                    }
-                    if (Peek(1) != null && (Peek(1).Is("try") || Peek(1).Is("catch"))) throw new SqlError(50000, "BEGIN TRY/CATCH is not supported by this SQL Server stand-in.");
                     i++;
                     var b = new Block();
                     while (true)
@@ -402,13 +384,6 @@ namespace SqlServerStandIn
                         b.Body.Add(ParseStatement());
                     }
                     return b;
-                }
-                if (p.Is("commit") || p.Is("rollback") || p.Is("save"))
-                {
-                    i++;
-                    if (At("tran") || At("transaction") || At("work")) i++;
-                    if (Peek() != null && (Peek().Kind == K.Word && !StatementStarts.Contains(Peek().Text) || Peek().Kind == K.Var)) i++;
-                    return new Tran { Kind = p.Text.ToLowerInvariant() };
                 }
                 if (p.Is("if"))
                 {
@@ -421,12 +396,6 @@ namespace SqlServerStandIn
                     if (At("else")) { i++; st.Else = ParseStatement(); }
                     else i = save;
                     return st;
-                }
-                if (p.Is("while"))
-                {
-                    i++;
-                    var cond = Collect(stopAtStatement: true);
-                    return new While { Cond = cond, Body = ParseStatement() };
                 }
                 if (p.Is("declare"))
                 {
@@ -464,15 +433,6 @@ namespace SqlServerStandIn
                     i++;
                     return new SetOption { T = Collect(stopAtStatement: true) };
                 }
-                if (p.Is("return"))
-                {
-                    i++;
-                    var e = Collect(stopAtStatement: true);
-                    return new Return { Expr = e.Count > 0 ? e : null };
-                }
-                if (p.Is("print")) { i++; return new Print { Expr = CollectExpr() }; }
-                if (p.Is("exec") || p.Is("execute")) return ParseExec(true);
-                if (p.Is("use")) { i++; Collect(true); return new Nop(); }
                 if (p.Is("create") || p.Is("alter"))
                 {
                     var nx = Peek(1);
@@ -496,12 +456,6 @@ namespace SqlServerStandIn
                     return new Ddl { T = Collect(true, forceFirst: true), Kind = "other" };
                 }
                 if (p.Is("drop") || p.Is("truncate")) return new Ddl { T = Collect(true, forceFirst: true), Kind = p.Text.ToLowerInvariant() };
-                if (p.Is("raiserror"))
-                {
-                    i++;
-                    var e = Collect(true);
-                    return new Print { Expr = e, Raise = true };
-                }
                 if (p.Is("select") || p.Is("insert") || p.Is("update") || p.Is("delete") || p.Is("with") || p.IsOp("("))
                 {
                     var toks = Collect(true, forceFirst: true);
@@ -517,28 +471,6 @@ namespace SqlServerStandIn
                 if (p.Is("else")) throw SqlError.Syntax("ELSE");
                 if (p.Is("end")) throw SqlError.Syntax("END");
                 throw Err();
-            }
-
-            Stmt ParseExec(bool keyword)
-            {
-                if (keyword) i++;
-                var e = new Exec { Args = new List<(string, List<Tok>, bool)>() };
-                if (Peek() != null && Peek().Kind == K.Var && Peek(1) != null && Peek(1).IsOp("=")) { e.ResultVar = t[i].Text; i += 2; }
-                if (Peek() != null && Peek().IsOp("(")) throw new SqlError(50000, "EXEC of a dynamic SQL string is not supported by this SQL Server stand-in.");
-                e.Proc = ReadObjectName(t, ref i);
-                var rest = Collect(true);
-                foreach (var part in SplitCommas(rest, 0, rest.Count))
-                {
-                    if (part.Count == 0) continue;
-                    string name = null;
-                    int k = 0;
-                    if (part.Count >= 2 && part[0].Kind == K.Var && part[1].IsOp("=")) { name = part[0].Text; k = 2; }
-                    var val = part.Skip(k).ToList();
-                    bool output = false;
-                    if (val.Count > 0 && (val[val.Count - 1].Is("output") || val[val.Count - 1].Is("out"))) { output = true; val.RemoveAt(val.Count - 1); }
-                    e.Args.Add((name, val, output));
-                }
-                return e;
             }
 
             Stmt ParseCreateProc()

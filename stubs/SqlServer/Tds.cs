@@ -320,7 +320,6 @@ namespace SqlServerStandIn
 
         void RunRpc(TdsWriter w, string name, List<RpcParam> ps, bool last)
         {
-            int status = 0;
             var outs = new List<(int Ordinal, string Name, SqlType Type, object Value)>();
             w.ProcDepth = 1;
             bool ok = Execute(w, () =>
@@ -334,7 +333,7 @@ namespace SqlServerStandIn
                     if (ps.Count == 0) throw new SqlError(201, "Procedure or function 'sp_executesql' expects parameter '@statement', which was not supplied.");
                     string stmt = Values.ToText(Values.FromClr(ps[0].Value));
                     var decl = Executor.ParseParamDecl(ps.Count > 1 ? Values.ToText(Values.FromClr(ps[1].Value)) : null);
-                    var ex = new Executor(session, w, 1);
+                    var ex = new Executor(session, w);
                     foreach (var (n, t, _) in decl) ex.Declare(n, t, null);
                     for (int k = 2; k < ps.Count; k++)
                     {
@@ -343,7 +342,7 @@ namespace SqlServerStandIn
                         v.Value = Values.Coerce(Values.FromClr(ps[k].Value), v.Type);
                     }
                     bool noCount = session.NoCount;   // SET options made inside sp_executesql end with it
-                    try { status = ex.RunBatch(stmt); }
+                    try { ex.RunBatch(stmt); }
                     finally { session.NoCount = noCount; }
                     for (int k = 2; k < ps.Count; k++)
                         if ((ps[k].Status & 1) != 0)
@@ -356,9 +355,9 @@ namespace SqlServerStandIn
                 }
                 if (proc.Equals("sp_reset_connection", StringComparison.OrdinalIgnoreCase)) return;
                 var p = session.Db.GetProc(session.H, proc) ?? throw new SqlError(2812, "Could not find stored procedure '" + proc + "'.");
-                var args = ps.Select(x => (x.Name, Values.FromClr(x.Value), (x.Status & 1) != 0, (x.Status & 2) != 0)).ToList();
+                var args = ps.Select(x => (x.Name, Values.FromClr(x.Value), (x.Status & 1) != 0)).ToList();
                 var outputs = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-                status = new Executor(session, w).Call(p, args, outputs);
+                new Executor(session, w).Call(p, args, outputs);
                 for (int k = 0; k < ps.Count; k++)
                 {
                     if ((ps[k].Status & 1) == 0) continue;
@@ -373,7 +372,7 @@ namespace SqlServerStandIn
             w.FlushPending();
             if (ok)
             {
-                w.ReturnStatus(status);
+                w.ReturnStatus(0);
                 foreach (var o in outs) w.ReturnValue(o.Ordinal, o.Name, o.Type, o.Value);
             }
             w.DoneToken(0xFE, (ushort)((last ? 0 : 0x01) | (ok ? 0 : 0x02)), 0xE0, 0);
@@ -392,7 +391,7 @@ namespace SqlServerStandIn
                     case 5:   // TM_BEGIN_XACT
                         {
                             bool fresh = session.TxId == 0;
-                            long id = session.Begin(false);
+                            long id = session.Begin();
                             if (fresh) w.EnvTran(8, id, 0);
                             break;
                         }
@@ -401,9 +400,9 @@ namespace SqlServerStandIn
                         {
                             if (Yukon && r.Pos < d.Length) r.UcS2(r.U8());   // transaction name
                             byte flags = r.Pos < d.Length ? r.U8() : (byte)0;
-                            long id = req == 7 ? session.Commit(true) : session.Rollback();
+                            long id = req == 7 ? session.Commit() : session.Rollback();
                             w.EnvTran((byte)(req == 7 ? 9 : 10), 0, id);
-                            if ((flags & 1) != 0) w.EnvTran(8, session.Begin(false), 0);
+                            if ((flags & 1) != 0) w.EnvTran(8, session.Begin(), 0);
                             break;
                         }
                     default:
@@ -622,23 +621,6 @@ namespace SqlServerStandIn
             FlushPending();
             pending = (ProcDepth > 0 ? (byte)0xFF : (byte)0xFD, (ushort)(hasCount ? 0x10 : 0), curCmd, hasCount ? count : 0);
         }
-
-        public void ProcStart() => ProcDepth++;
-
-        public void ProcEnd(int status)
-        {
-            ProcDepth--;
-            if (ProcDepth == 0)
-            {
-                ReturnStatus(status);
-                FlushPending();
-                pending = (0xFE, 0, 0xE0, 0);
-            }
-        }
-
-        public void Message(string text) => Info(0, text);
-
-        public void TranChange(byte type, long newId, long oldId) => EnvTran(type, newId, oldId);
 
         public void Result(List<Column> cols, List<object[]> rows)
         {
