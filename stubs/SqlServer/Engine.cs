@@ -476,18 +476,12 @@ namespace SqlServerStandIn
             return p;
         }
 
-        public void SaveProc(sqlite3 h, TSql.Proc p, bool replace)
+        public void SaveProc(sqlite3 h, TSql.Proc p)
         {
-            if (!replace && GetProc(h, p.Name) != null)
+            if (GetProc(h, p.Name) != null)
                 throw new SqlError(2714, "There is already an object named '" + p.Name + "' in the database.");
             Lite.Run(h, "INSERT OR REPLACE INTO " + ProcTable + " (name, source) VALUES (@n, @s)", n => n == "@n" ? p.Name : p.Source, true);
             procs.Remove(p.Name);
-        }
-
-        public bool DropProc(sqlite3 h, string name)
-        {
-            procs.Remove(name);
-            return Lite.Run(h, "DELETE FROM " + ProcTable + " WHERE name = @n", _ => name, true).Changes > 0;
         }
     }
 
@@ -739,7 +733,7 @@ namespace SqlServerStandIn
                 case TSql.Ddl ddl: RunDdl(ddl); break;
                 case TSql.CreateProc cp:
                     if (cp.Proc.Source == null) throw new SqlError(111, "'CREATE/ALTER PROCEDURE' must be the first statement in a query batch.", 15);
-                    s.Retry(() => { Db.SaveProc(s.H, cp.Proc, cp.Alter); return 0; });
+                    s.Retry(() => { Db.SaveProc(s.H, cp.Proc); return 0; });
                     break;
                 default: throw new SqlError(50000, "Unsupported statement.");
             }
@@ -864,86 +858,15 @@ namespace SqlServerStandIn
             switch (ddl.Kind)
             {
                 case "table": sql = CreateTable(t); break;
-                case "view":
+                default:   // view
                     {
                         int i = 2;
-                        if (t[0].Is("alter")) throw new SqlError(50000, "ALTER VIEW is not supported by this SQL Server stand-in.");
                         string name = TSql.ReadObjectName(t, ref i);
-                        string cols = "";
-                        if (t[i].IsOp("("))
-                        {
-                            int c = TSql.Close(t, i);
-                            cols = " (" + string.Join(", ", TSql.SplitCommas(t, i + 1, c).Select(p => TSql.QuoteId(p[0].Text))) + ")";
-                            i = c + 1;
-                        }
                         while (i < t.Count && !t[i].Is("as")) i++;
                         if (i >= t.Count) throw SqlError.Syntax(name);
                         var body = t.Skip(i + 1).Where(x => !x.IsOp(";")).ToList();
-                        sql = "CREATE VIEW " + TSql.QuoteId(name) + cols + " AS " + Translate.Statement(body, this, null);
+                        sql = "CREATE VIEW " + TSql.QuoteId(name) + " AS " + Translate.Statement(body, this, null);
                         break;
-                    }
-                case "truncate":
-                    {
-                        int i = 2;
-                        sql = "DELETE FROM " + TSql.QuoteId(TSql.ReadObjectName(t, ref i));
-                        break;
-                    }
-                case "drop":
-                    {
-                        int i = 1;
-                        string what = t[i++].Text.ToLowerInvariant();
-                        bool ifExists = false;
-                        if (i + 1 < t.Count && t[i].Is("if") && t[i + 1].Is("exists")) { ifExists = true; i += 2; }
-                        var names = new List<string>();
-                        while (i < t.Count) { names.Add(TSql.ReadObjectName(t, ref i)); if (i < t.Count && t[i].IsOp(",")) i++; else break; }
-                        foreach (var n in names)
-                        {
-                            if (what is "procedure" or "proc")
-                            {
-                                if (!s.Retry(() => Db.DropProc(s.H, n)) && !ifExists) throw new SqlError(3701, "Cannot drop the procedure '" + n + "', because it does not exist or you do not have permission.", 11);
-                            }
-                            else if (what is "table" or "view" or "index")
-                                s.Exec("DROP " + what.ToUpperInvariant() + (ifExists ? " IF EXISTS " : " ") + TSql.QuoteId(n));
-                            else throw SqlError.Syntax(what);
-                        }
-                        Db.SchemaChanged();
-                        sink.Done(CmdOther, 0, false);
-                        return;
-                    }
-                default:
-                    {
-                        // CREATE [UNIQUE] [CLUSTERED|NONCLUSTERED] INDEX name ON table (cols); ALTER TABLE t ADD col type
-                        int i = 1;
-                        if (t[0].Is("create"))
-                        {
-                            bool unique = false;
-                            while (i < t.Count && (t[i].Is("unique") || t[i].Is("clustered") || t[i].Is("nonclustered"))) { if (t[i].Is("unique")) unique = true; i++; }
-                            if (i < t.Count && t[i].Is("index"))
-                            {
-                                i++;
-                                string iname = t[i++].Text;
-                                if (!t[i++].Is("on")) throw SqlError.Syntax(iname);
-                                string table = TSql.ReadObjectName(t, ref i);
-                                int c = TSql.Close(t, i);
-                                var cols = TSql.SplitCommas(t, i + 1, c).Select(p => TSql.QuoteId(p[0].Text) + (p.Count > 1 && p[1].Is("desc") ? " DESC" : ""));
-                                sql = "CREATE " + (unique ? "UNIQUE " : "") + "INDEX " + TSql.QuoteId(table + "_" + iname) + " ON " + TSql.QuoteId(table) + " (" + string.Join(", ", cols) + ")";
-                                break;
-                            }
-                        }
-                        if (t[0].Is("alter") && t.Count > 4 && t[1].Is("table"))
-                        {
-                            i = 2;
-                            string table = TSql.ReadObjectName(t, ref i);
-                            if (i < t.Count && t[i].Is("add"))
-                            {
-                                var defs = TSql.SplitCommas(t, i + 1, t.Count).Select(p => ColumnDef(p, out _, out _, out _)).ToList();
-                                foreach (var d in defs) s.Exec("ALTER TABLE " + TSql.QuoteId(table) + " ADD COLUMN " + d.Sql);
-                                Db.SchemaChanged();
-                                sink.Done(CmdOther, 0, false);
-                                return;
-                            }
-                        }
-                        throw new SqlError(50000, "This statement is not supported by this SQL Server stand-in: " + string.Join(" ", t.Take(6)) + " ...");
                     }
             }
             if (Program.Verbose) Console.Error.WriteLine("  -> " + sql);
@@ -952,7 +875,7 @@ namespace SqlServerStandIn
             sink.Done(CmdOther, 0, false);
         }
 
-        sealed class ColDef { public string Name; public SqlType Type; public bool NotNull, Identity, Pk, Unique; public string Default; public string Sql; }
+        sealed class ColDef { public string Name; public SqlType Type; public bool NotNull; }
 
         string CreateTable(List<Tok> t)
         {
@@ -962,100 +885,46 @@ namespace SqlServerStandIn
             int close = TSql.Close(t, i);
             var cols = new List<ColDef>();
             List<string> pk = null;
-            var uniques = new List<List<string>>();
             foreach (var item in TSql.SplitCommas(t, i + 1, close))
             {
                 if (item.Count == 0) continue;
                 int k = 0;
-                if (item[0].Is("constraint")) k = 2;
-                if (item[k].Is("primary") || item[k].Is("unique"))
+                if (item[k].Is("primary"))
                 {
-                    bool isPk = item[k].Is("primary");
-                    k += isPk ? 2 : 1;
-                    while (k < item.Count && (item[k].Is("clustered") || item[k].Is("nonclustered"))) k++;
+                    k += 2;
                     if (k >= item.Count || !item[k].IsOp("(")) throw SqlError.Syntax(item[k - 1].Text);
                     int c = TSql.Close(item, k);
-                    var names = TSql.SplitCommas(item, k + 1, c).Select(p => p[0].Text).ToList();
-                    if (isPk) pk = names; else uniques.Add(names);
+                    pk = TSql.SplitCommas(item, k + 1, c).Select(p => p[0].Text).ToList();
                     continue;
                 }
-                if (item[k].Is("foreign") || item[k].Is("check") || item[k].Is("index")) continue;
-                var cd = ColumnDef(item, out bool colPk, out bool ident, out _);
-                if (colPk) pk = new List<string> { cd.Name };
-                cols.Add(cd);
+                cols.Add(ColumnDef(item));
             }
-            var identity = cols.FirstOrDefault(c => c.Identity);
             var parts = new List<string>();
             foreach (var c in cols)
             {
                 bool inPk = pk != null && pk.Any(p => p.Equals(c.Name, StringComparison.OrdinalIgnoreCase));
-                if (c == identity && c.Type.IsInteger)
-                {
-                    parts.Add(TSql.QuoteId(c.Name) + " INTEGER PRIMARY KEY AUTOINCREMENT");
-                    continue;
-                }
                 var sb = new StringBuilder(TSql.QuoteId(c.Name) + " " + c.Type.Decl());
                 if (c.NotNull || inPk) sb.Append(" NOT NULL");
-                if (c.Default != null) sb.Append(" DEFAULT (" + c.Default + ")");
                 if (c.Type.IsText) sb.Append(" COLLATE NOCASE");
-                if (c.Unique) sb.Append(" UNIQUE");
                 parts.Add(sb.ToString());
             }
             if (pk != null)
-            {
-                bool pkIsIdentity = identity != null && identity.Type.IsInteger && pk.Count == 1 && pk[0].Equals(identity.Name, StringComparison.OrdinalIgnoreCase);
-                if (!pkIsIdentity)
-                    parts.Add((identity != null && identity.Type.IsInteger ? "UNIQUE (" : "PRIMARY KEY (") + string.Join(", ", pk.Select(TSql.QuoteId)) + ")");
-            }
-            foreach (var u in uniques) parts.Add("UNIQUE (" + string.Join(", ", u.Select(TSql.QuoteId)) + ")");
+                parts.Add("PRIMARY KEY (" + string.Join(", ", pk.Select(TSql.QuoteId)) + ")");
             return "CREATE TABLE " + TSql.QuoteId(table) + " (\n  " + string.Join(",\n  ", parts) + "\n)";
         }
 
-        ColDef ColumnDef(List<Tok> item, out bool isPk, out bool identity, out bool unique)
+        ColDef ColumnDef(List<Tok> item)
         {
-            isPk = identity = unique = false;
             var cd = new ColDef { Name = item[0].Text };
             int k = 1;
-            if (k < item.Count && item[k].Is("as")) throw new SqlError(50000, "Computed columns are not supported by this SQL Server stand-in (" + cd.Name + ").");
             cd.Type = SqlType.Parse(item, ref k);
             while (k < item.Count)
             {
                 var x = item[k];
                 if (x.Is("null")) k++;
                 else if (x.Is("not") && k + 1 < item.Count && item[k + 1].Is("null")) { cd.NotNull = true; k += 2; }
-                else if (x.Is("identity")) { identity = cd.Identity = true; k++; if (k < item.Count && item[k].IsOp("(")) k = TSql.Close(item, k) + 1; }
-                else if (x.Is("constraint")) k += 2;
-                else if (x.Is("default"))
-                {
-                    k++;
-                    List<Tok> d;
-                    if (k < item.Count && item[k].IsOp("(")) { int c = TSql.Close(item, k); d = item.GetRange(k + 1, c - k - 1); k = c + 1; }
-                    else
-                    {
-                        int s0 = k;
-                        if (item[k].IsOp("-") || item[k].IsOp("+")) k++;
-                        k++;
-                        if (k < item.Count && item[k].IsOp("(")) k = TSql.Close(item, k) + 1;   // getdate()
-                        d = item.GetRange(s0, k - s0);
-                    }
-                    while (d.Count > 2 && d[0].IsOp("(") && TSql.Close(d, 0) == d.Count - 1) d = d.GetRange(1, d.Count - 2);
-                    if (d.Count == 1 && d[0].Kind == K.Str && cd.Type.IsDateTime) cd.Default = TSql.Quote(Values.DateToText(Values.ParseDate(d[0].Text)));
-                    else if (d.Count == 1 && d[0].Kind == K.Str && cd.Type.IsBit) cd.Default = Values.ToBit(d[0].Text) ? "1" : "0";
-                    else cd.Default = Translate.Expression(d, this, null);
-                }
-                else if (x.Is("primary")) { isPk = cd.Pk = true; k += 2; while (k < item.Count && (item[k].Is("clustered") || item[k].Is("nonclustered"))) k++; }
-                else if (x.Is("unique")) { unique = cd.Unique = true; k++; while (k < item.Count && (item[k].Is("clustered") || item[k].Is("nonclustered"))) k++; }
-                else if (x.Is("collate")) k += 2;
-                else if (x.Is("check")) { k++; if (k < item.Count && item[k].IsOp("(")) k = TSql.Close(item, k) + 1; }
-                else if (x.Is("references")) break;
-                else if (x.Is("rowguidcol") || x.Is("sparse")) k++;
                 else throw SqlError.Syntax(x.Text);
             }
-            var sb = new StringBuilder(TSql.QuoteId(cd.Name) + " " + cd.Type.Decl());
-            if (cd.NotNull) sb.Append(" NOT NULL");
-            if (cd.Default != null) sb.Append(" DEFAULT (" + cd.Default + ")");
-            if (cd.Type.IsText) sb.Append(" COLLATE NOCASE");
-            cd.Sql = sb.ToString();
             return cd;
         }
     }

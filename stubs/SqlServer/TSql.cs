@@ -147,7 +147,7 @@ namespace SqlServerStandIn
 
         static readonly HashSet<string> StatementStarts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "select","insert","update","delete","set","declare","if","begin","create","drop","alter","truncate","else","end"
+            "select","insert","update","delete","set","declare","if","begin","create","else","end"
         };
 
         // ------------------------------------------------------------------ lexer
@@ -328,8 +328,8 @@ namespace SqlServerStandIn
         public sealed class Declare : Stmt { public List<(string Var, SqlType Type, List<Tok> Init)> Vars; }
         public sealed class If : Stmt { public List<Tok> Cond; public Stmt Then, Else; }
         public sealed class Block : Stmt { public List<Stmt> Body = new List<Stmt>(); }
-        public sealed class Ddl : Stmt { public List<Tok> T; public string Kind; }            // CREATE/DROP/ALTER/TRUNCATE
-        public sealed class CreateProc : Stmt { public Proc Proc; public bool Alter; }
+        public sealed class Ddl : Stmt { public List<Tok> T; public string Kind; }            // CREATE TABLE/VIEW
+        public sealed class CreateProc : Stmt { public Proc Proc; }
 
         public sealed class ProcParam { public string Name; public SqlType Type; public List<Tok> Default; public bool Output; }
         public sealed class Proc
@@ -433,7 +433,7 @@ namespace SqlServerStandIn
                     i++;
                     return new SetOption { T = Collect(stopAtStatement: true) };
                 }
-                if (p.Is("create") || p.Is("alter"))
+                if (p.Is("create"))
                 {
                     var nx = Peek(1);
                     if (nx != null && (nx.Is("procedure") || nx.Is("proc"))) return ParseCreateProc();
@@ -453,9 +453,8 @@ namespace SqlServerStandIn
                         while (i <= close) tt.Add(t[i++]);
                         return new Ddl { T = tt, Kind = "table" };
                     }
-                    return new Ddl { T = Collect(true, forceFirst: true), Kind = "other" };
+                    throw SqlError.Syntax(nx?.Text ?? "CREATE");
                 }
-                if (p.Is("drop") || p.Is("truncate")) return new Ddl { T = Collect(true, forceFirst: true), Kind = p.Text.ToLowerInvariant() };
                 if (p.Is("select") || p.Is("insert") || p.Is("update") || p.Is("delete") || p.Is("with") || p.IsOp("("))
                 {
                     var toks = Collect(true, forceFirst: true);
@@ -475,33 +474,21 @@ namespace SqlServerStandIn
 
             Stmt ParseCreateProc()
             {
-                int start = i;
-                bool alter = t[i].Is("alter");
                 i += 2;
                 var proc = new Proc { Name = ReadObjectName(t, ref i) };
-                if (Peek() != null && Peek().IsOp(";")) { i++; if (Peek()?.Kind == K.Num) i++; }
-                bool paren = Peek() != null && Peek().IsOp("(");
-                if (paren) i++;
                 while (Peek() != null && Peek().Kind == K.Var)
                 {
                     var pp = new ProcParam { Name = t[i++].Text };
                     if (At("as")) i++;
                     pp.Type = SqlType.Parse(t, ref i);
-                    while (Peek() != null && !Peek().IsOp(",") && !Peek().IsOp(")") && !At("as") && !At("with") && !At("for"))
+                    while (Peek() != null && !Peek().IsOp(",") && !At("as"))
                     {
                         if (Peek().IsOp("=")) { i++; pp.Default = ReadDefault(); continue; }
                         if (At("output") || At("out")) { pp.Output = true; i++; continue; }
-                        if (At("readonly") || At("varying")) { i++; continue; }
                         throw Err();
                     }
                     proc.Params.Add(pp);
                     if (Peek() != null && Peek().IsOp(",")) i++;
-                }
-                if (paren) { if (Peek() == null || !Peek().IsOp(")")) throw Err(); i++; }
-                while (At("with") || At("for"))
-                {
-                    i++;
-                    while (Peek() != null && !At("as")) i++;
                 }
                 if (!At("as")) throw Err();
                 i++;
@@ -510,7 +497,7 @@ namespace SqlServerStandIn
                 body.Body.AddRange(bodyParser.ParseBatch());
                 i = t.Count;
                 proc.Body = body;
-                return new CreateProc { Proc = proc, Alter = alter };
+                return new CreateProc { Proc = proc };
             }
 
             List<Tok> ReadDefault()
