@@ -23,22 +23,13 @@ namespace SqlServerStandIn
 
         public static string DateToText(DateTime d) => d.ToString("yyyy-MM-dd HH:mm:ss.fff", Inv);
 
+        // the forms that reach the SQL as quoted text: the documents' own (yyyy-MM-dd [HH:mm:ss]), the library's
+        // ToString formats (dd/MMM/yyyy [HH:mm:ss], dd/MMM/yy hh:mm:ss tt, dd/MMM/yyyy hh:mm:ss tt) and DateTime.ToString()
         static readonly string[] DateFormats =
         {
-            "yyyy-MM-dd HH:mm:ss.FFFFFFF", "yyyy-MM-dd HH:mm:ss", "yyyy-MM-dd HH:mm", "yyyy-MM-dd", "yyyy-MM-ddTHH:mm:ss.FFFFFFF",
-            "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-ddTHH:mm", "yyyyMMdd", "yyyyMMdd HH:mm:ss.FFF", "yyyyMMdd HH:mm:ss", "yyyyMMdd HH:mm",
-            "d/MMM/yyyy", "d/MMM/yy", "d/MMM/yyyy h:mm:ss tt", "d/MMM/yy h:mm:ss tt", "d/MMM/yyyy H:mm:ss", "d/MMM/yy H:mm:ss",
-            "d/MMM/yyyy h:mm tt", "d/MMM/yy h:mm tt", "d/MMM/yyyy H:mm", "d/MMM/yy H:mm", "d/MMM/yyyy H:mm:ss.FFF",
-            "d-MMM-yyyy", "d-MMM-yy", "d-MMM-yyyy H:mm:ss", "d-MMM-yyyy h:mm:ss tt", "d-MMM-yy h:mm:ss tt", "d-MMM-yy H:mm:ss",
-            "d MMM yyyy", "d MMM yy", "d MMM yyyy H:mm:ss", "d MMM yyyy h:mm:ss tt", "d MMM yyyy H:mm", "d MMMM yyyy",
-            "MMM d yyyy h:mmtt", "MMM d yyyy h:mm tt", "MMM d yyyy", "MMM d yyyy H:mm:ss", "MMM d yyyy h:mm:ss tt", "MMM d, yyyy",
-            "MMMM d, yyyy", "MMMM d yyyy",
-            // numeric month first (SQL Server's us_english dateformat mdy), then day first when that cannot be a date
-            "M/d/yyyy", "M/d/yyyy h:mm:ss tt", "M/d/yyyy H:mm:ss", "M/d/yyyy h:mm tt", "M/d/yyyy H:mm", "M/d/yyyy H:mm:ss.FFF",
-            "M/d/yyyy h:mm:ss.FFF tt", "M/d/yy", "M/d/yy h:mm:ss tt", "M/d/yy H:mm:ss", "M/d/yy H:mm", "M-d-yyyy", "M-d-yyyy H:mm:ss",
-            "M.d.yyyy", "d/M/yyyy", "d/M/yyyy h:mm:ss tt", "d/M/yyyy H:mm:ss", "d/M/yyyy H:mm", "d/M/yy", "d/M/yy H:mm:ss",
-            "d.M.yyyy", "d.M.yyyy H:mm:ss", "d-M-yyyy", "yyyy/M/d", "yyyy/M/d H:mm:ss", "yyyy/M/d h:mm:ss tt", "yyyy.M.d",
-            "H:mm:ss", "H:mm", "h:mm:ss tt", "h:mm tt"
+            "yyyy-MM-dd HH:mm:ss.FFFFFFF", "yyyy-MM-dd",
+            "d/MMM/yyyy", "d/MMM/yyyy h:mm:ss tt", "d/MMM/yy h:mm:ss tt", "d/MMM/yyyy H:mm:ss",
+            "M/d/yyyy H:mm:ss"
         };
 
         public static bool TryParseDate(string s, out DateTime d)
@@ -46,12 +37,7 @@ namespace SqlServerStandIn
             s = s.Trim();
             if (s.Length == 23 && s[4] == '-' && s[10] == ' ' &&
                 DateTime.TryParseExact(s, "yyyy-MM-dd HH:mm:ss.fff", Inv, DateTimeStyles.None, out d)) return true;
-            if (DateTime.TryParseExact(s, DateFormats, Inv, DateTimeStyles.AllowWhiteSpaces | DateTimeStyles.NoCurrentDateDefault, out d))
-            {
-                if (d.Year == 1 && d.Month == 1 && d.Day == 1) d = BaseDate.Add(d.TimeOfDay);   // time only: SQL Server's date part is 1900-01-01
-                return true;
-            }
-            return DateTime.TryParse(s, Inv, DateTimeStyles.AllowWhiteSpaces, out d);
+            return DateTime.TryParseExact(s, DateFormats, Inv, DateTimeStyles.None, out d);
         }
 
         public static DateTime ParseDate(string s)
@@ -407,7 +393,7 @@ namespace SqlServerStandIn
                 script = Directory.GetFiles(Program.SchemaDir, "*.sql")
                     .FirstOrDefault(f => string.Equals(Path.GetFileNameWithoutExtension(f), Name, StringComparison.OrdinalIgnoreCase));
             if (script == null) { Console.Error.WriteLine("[sqlserver] created empty database " + Name + " (no script " + Name + ".sql)"); return; }
-            var session = new Session { Db = this, Spid = 1, Conn = conn };
+            var session = new Session { Db = this, Conn = conn };
             var batches = TSql.SplitGo(File.ReadAllText(script));
             Lite.Exec(conn.Handle, "BEGIN");
             int n = 0, firstLine = 1;
@@ -492,11 +478,8 @@ namespace SqlServerStandIn
         public Database Db;
         public SqliteConnection Conn;
         public sqlite3 H => Conn.Handle;
-        public int Spid;
         public bool NoCount;
-        public long RowCount;
         public long TxId;          // transaction descriptor; 0 = none
-        public int TranCount;
         public bool TxStarted;     // BEGIN sent to SQLite (done lazily at the first request inside the transaction)
         public volatile bool Cancelled;   // the client sent an ATTENTION
 
@@ -551,8 +534,7 @@ namespace SqlServerStandIn
 
         public long Begin()
         {
-            if (TxId == 0) { TxId = Interlocked.Increment(ref nextTx); TranCount = 0; }
-            TranCount++;
+            if (TxId == 0) TxId = Interlocked.Increment(ref nextTx);
             return TxId;
         }
 
@@ -562,7 +544,7 @@ namespace SqlServerStandIn
             if (TxId == 0) throw new SqlError(3902, "The COMMIT TRANSACTION request has no corresponding BEGIN TRANSACTION.");
             if (TxStarted) Exec("COMMIT");
             long id = TxId;
-            TxId = 0; TranCount = 0; TxStarted = false;
+            TxId = 0; TxStarted = false;
             return id;
         }
 
@@ -571,7 +553,7 @@ namespace SqlServerStandIn
             if (TxId == 0) throw new SqlError(3903, "The ROLLBACK TRANSACTION request has no corresponding BEGIN TRANSACTION.");
             if (TxStarted) { try { Lite.Exec(H, "ROLLBACK"); } catch (SqlError) { } }
             long id = TxId;
-            TxId = 0; TranCount = 0; TxStarted = false;
+            TxId = 0; TxStarted = false;
             return id;
         }
 
@@ -626,12 +608,6 @@ namespace SqlServerStandIn
 
         object Bind(string name)
         {
-            switch (name)
-            {
-                case "@__rowcount": return s.RowCount;
-                case "@__trancount": return (long)s.TranCount;
-                case "@__spid": return (long)s.Spid;
-            }
             if (Vars.TryGetValue(name, out var v)) return v.Value;
             throw new SqlError(137, "Must declare the scalar variable \"" + name + "\".", 15);
         }
@@ -700,23 +676,11 @@ namespace SqlServerStandIn
                 case TSql.SetVar sv:
                     {
                         var v = Vars.TryGetValue(sv.Var, out var x) ? x : throw new SqlError(137, "Must declare the scalar variable \"" + sv.Var + "\".", 15);
-                        var expr = sv.Expr;
-                        if (sv.Op != "=")
-                        {
-                            expr = new List<Tok> { new Tok(K.Var, sv.Var), new Tok(K.Op, sv.Op), new Tok(K.Op, "(") };
-                            expr.AddRange(sv.Expr); expr.Add(new Tok(K.Op, ")"));
-                        }
-                        v.Value = Values.Coerce(Eval(expr), v.Type);
+                        v.Value = Values.Coerce(Eval(sv.Expr), v.Type);
                         break;
                     }
                 case TSql.SetOption so:
                     if (so.T.Count >= 2 && so.T[0].Is("nocount")) s.NoCount = so.T[1].Is("on");
-                    else if (so.T.Count >= 1 && (so.T[0].Is("identity_insert") || so.T[0].Is("ansi_nulls") || so.T[0].Is("quoted_identifier") || so.T[0].Is("ansi_padding")
-                             || so.T[0].Is("ansi_warnings") || so.T[0].Is("arithabort") || so.T[0].Is("xact_abort") || so.T[0].Is("transaction") || so.T[0].Is("dateformat")
-                             || so.T[0].Is("language") || so.T[0].Is("concat_null_yields_null") || so.T[0].Is("numeric_roundabort") || so.T[0].Is("implicit_transactions")
-                             || so.T[0].Is("textsize") || so.T[0].Is("lock_timeout") || so.T[0].Is("deadlock_priority") || so.T[0].Is("datefirst") || so.T[0].Is("rowcount")
-                             || so.T[0].Is("statistics") || so.T[0].Is("fmtonly") || so.T[0].Is("noexec") || so.T[0].Is("ansi_null_dflt_on") || so.T[0].Is("cursor_close_on_commit")))
-                    { }
                     else throw SqlError.Syntax(so.T.Count > 0 ? so.T[0].Text : "SET");
                     break;
                 case TSql.Declare dc:
@@ -758,7 +722,6 @@ namespace SqlServerStandIn
                 count = r.Changes;
                 sink.Done(CmdOf(d.Kind), count, !s.NoCount);
             }
-            s.RowCount = count;
         }
 
         /// <summary>Result column types: the declared type of a table column, else inferred from the values. An expression
@@ -778,7 +741,6 @@ namespace SqlServerStandIn
         void RunSelectAssign(TSql.SelectAssign sa)
         {
             var t = new List<Tok> { new Tok(K.Word, "SELECT") };
-            if (sa.Top != null) t.AddRange(sa.Top);
             for (int k = 0; k < sa.Items.Count; k++)
             {
                 if (k > 0) t.Add(new Tok(K.Op, ","));
@@ -799,7 +761,6 @@ namespace SqlServerStandIn
                     v.Value = Values.Coerce(last[k], v.Type);
                 }
             }
-            s.RowCount = r.Rows.Count;
             sink.Done(CmdSelect, r.Rows.Count, !s.NoCount);
         }
 

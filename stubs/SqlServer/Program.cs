@@ -24,7 +24,6 @@ namespace SqlServerStandIn
         public static bool Verbose;
         public static int LockTimeoutSeconds = 30;
         public static System.Text.Encoding Ansi;   // code page 1252, of the collation announced at login (varchar parameters)
-        public const string VersionText = "Microsoft SQL Server stand-in (TDS over SQLite), not the real product";
 
         public static int Main(string[] args)
         {

@@ -18,7 +18,7 @@ namespace SqlServerStandIn
         public static SqlError Syntax(string near) => new SqlError(102, "Incorrect syntax near '" + near + "'.", 15);
     }
 
-    public enum K { Word, QIdent, Str, Num, Var, Op, Bin, Raw }   // Raw: SQLite text emitted as is
+    public enum K { Word, QIdent, Str, Num, Var, Op, Bin }
 
     public sealed class Tok
     {
@@ -225,7 +225,6 @@ namespace SqlServerStandIn
                 if (c == '@')
                 {
                     int start = i++;
-                    if (i < n && s[i] == '@') i++;
                     while (i < n && (char.IsLetterOrDigit(s[i]) || s[i] == '_' || s[i] == '#' || s[i] == '$' || s[i] == '@')) i++;
                     list.Add(new Tok(K.Var, s.Substring(start, i - start), line));
                     continue;
@@ -322,8 +321,8 @@ namespace SqlServerStandIn
         // ------------------------------------------------------------------ statements
         public abstract class Stmt { public int Line; }
         public sealed class Dml : Stmt { public List<Tok> T; public string Kind; }            // SELECT/INSERT/UPDATE/DELETE
-        public sealed class SelectAssign : Stmt { public List<(string Var, List<Tok> Expr)> Items; public List<Tok> Rest; public List<Tok> Top; }
-        public sealed class SetVar : Stmt { public string Var; public List<Tok> Expr; public string Op; }
+        public sealed class SelectAssign : Stmt { public List<(string Var, List<Tok> Expr)> Items; public List<Tok> Rest; }
+        public sealed class SetVar : Stmt { public string Var; public List<Tok> Expr; }
         public sealed class SetOption : Stmt { public List<Tok> T; }
         public sealed class Declare : Stmt { public List<(string Var, SqlType Type, List<Tok> Init)> Vars; }
         public sealed class If : Stmt { public List<Tok> Cond; public Stmt Then, Else; }
@@ -406,7 +405,6 @@ namespace SqlServerStandIn
                         if (Peek() == null || Peek().Kind != K.Var) throw Err();
                         string v = t[i++].Text;
                         if (At("as")) i++;
-                        if (At("table") || At("cursor")) throw new SqlError(50000, "DECLARE of table or cursor variables is not supported by this SQL Server stand-in.");
                         var type = SqlType.Parse(t, ref i);
                         List<Tok> init = null;
                         if (Peek() != null && Peek().IsOp("=")) { i++; init = CollectExpr(); }
@@ -422,13 +420,9 @@ namespace SqlServerStandIn
                     {
                         i++;
                         string v = t[i++].Text;
-                        var op = Peek();
-                        if (op == null || op.Kind != K.Op) throw Err();
-                        string o = op.Text;
+                        if (Peek() == null || !Peek().IsOp("=")) throw Err();
                         i++;
-                        if (o != "=" && (o is "+" or "-" or "*" or "/") && Peek() != null && Peek().IsOp("=")) i++;
-                        else if (o != "=") throw SqlError.Syntax(o);
-                        return new SetVar { Var = v, Op = o, Expr = CollectExpr() };
+                        return new SetVar { Var = v, Expr = CollectExpr() };
                     }
                     i++;
                     return new SetOption { T = Collect(stopAtStatement: true) };
@@ -575,14 +569,6 @@ namespace SqlServerStandIn
             static Stmt TrySelectAssign(List<Tok> toks)
             {
                 int k = 1;
-                List<Tok> top = null;
-                if (k < toks.Count && toks[k].Is("top"))
-                {
-                    int s0 = k;
-                    k++;
-                    if (toks[k].IsOp("(")) k = Close(toks, k) + 1; else k++;
-                    top = toks.GetRange(s0, k - s0);
-                }
                 if (k + 1 >= toks.Count || toks[k].Kind != K.Var || !toks[k + 1].IsOp("=")) return null;
                 // the select list ends at FROM/WHERE/... of depth 0
                 int end = k, depth = 0;
@@ -598,7 +584,7 @@ namespace SqlServerStandIn
                     if (part.Count < 3 || part[0].Kind != K.Var || !part[1].IsOp("=")) throw new SqlError(141, "A SELECT statement that assigns a value to a variable must not be combined with data-retrieval operations.", 15);
                     items.Add((part[0].Text, part.Skip(2).ToList()));
                 }
-                return new SelectAssign { Items = items, Rest = toks.Skip(end).ToList(), Top = top };
+                return new SelectAssign { Items = items, Rest = toks.Skip(end).ToList() };
             }
         }
 
@@ -622,52 +608,24 @@ namespace SqlServerStandIn
     /// <summary>Rewrites one T-SQL DML statement or expression into SQLite's dialect.</summary>
     public static class Translate
     {
-        public const string Now = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
-
         static readonly HashSet<string> CompareOps = new HashSet<string> { "=", "<>", "!=", "<", ">", "<=", ">=", "!<", "!>" };
 
         public static string Statement(List<Tok> input, ISchema schema, ICollection<string> varsUsed)
         {
-            var t = Prepare(input);
+            var t = new List<Tok>(input);
             var cols = ColumnTypes(t, schema);
             NormalizeLiterals(t, cols, schema);
-            if (t.Count > 1 && t[0].Is("delete") && !t[1].Is("from") && !t[1].Is("top"))
+            if (t.Count > 1 && t[0].Is("delete") && !t[1].Is("from"))
                 t.Insert(1, new Tok(K.Word, "FROM"));
             return Finish(t, schema, varsUsed);
         }
 
         public static string Expression(List<Tok> input, ISchema schema, ICollection<string> varsUsed)
         {
-            var t = Prepare(input);
+            var t = new List<Tok>(input);
             var cols = ColumnTypes(t, schema);
             NormalizeLiterals(t, cols, schema);
             return Finish(t, schema, varsUsed);
-        }
-
-        /// <summary>Removes dbo. prefixes and table hints.</summary>
-        static List<Tok> Prepare(List<Tok> input)
-        {
-            var t = new List<Tok>(input);
-            for (int i = 0; i < t.Count; i++)
-            {
-                // [db.]dbo.name -> name   (not alias.column: only when the first part is dbo or followed by ..)
-                if ((t[i].Kind == K.Word || t[i].Kind == K.QIdent) && i + 2 < t.Count && t[i + 1].IsOp(".")
-                    && (t[i].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && (t[i + 2].Kind == K.Word || t[i + 2].Kind == K.QIdent)))
-                {
-                    if (i > 0 && t[i - 1].IsOp(".")) { t.RemoveRange(i - 2, 4); i -= 3; continue; }
-                    t.RemoveRange(i, 2); i--; continue;
-                }
-                if (t[i].IsOp(".") && i + 1 < t.Count && t[i + 1].IsOp(".") && i > 0) { t.RemoveRange(i - 1, 3); i -= 2; continue; }
-                // WITH (NOLOCK) / (NOLOCK)
-                if (t[i].IsOp("(") && i + 2 < t.Count && (t[i + 1].Is("nolock") || t[i + 1].Is("rowlock") || t[i + 1].Is("updlock") || t[i + 1].Is("holdlock") || t[i + 1].Is("readpast") || t[i + 1].Is("tablock")))
-                {
-                    int close = TSql.Close(t, i);
-                    int from = i > 0 && t[i - 1].Is("with") ? i - 1 : i;
-                    t.RemoveRange(from, close - from + 1);
-                    i = from - 1;
-                }
-            }
-            return t;
         }
 
         static Dictionary<string, SqlType> ColumnTypes(List<Tok> t, ISchema schema)
@@ -808,7 +766,7 @@ namespace SqlServerStandIn
                     t[i] = new Tok(K.Str, Values.DateToText(Values.ParseDate(x.Text)), x.Line);
                     return 0;
                 }
-                if (x.Kind == K.Var && !x.Text.StartsWith("@@"))
+                if (x.Kind == K.Var)
                 {
                     var vt = schema.VarType(x.Text);
                     if (vt != null && !vt.IsDateTime) { Wrap(t, i, 1, "tsql_datetime"); return 3; }
@@ -826,7 +784,7 @@ namespace SqlServerStandIn
                     t[i] = new Tok(K.Num, nz ? "1" : "0", x.Line);
                     return -1;
                 }
-                if (x.Kind == K.Var && !x.Text.StartsWith("@@"))
+                if (x.Kind == K.Var)
                 {
                     var vt = schema.VarType(x.Text);
                     if (vt != null && !vt.IsBit) { Wrap(t, i, 1, "tsql_bit"); return 3; }
@@ -860,23 +818,6 @@ namespace SqlServerStandIn
                     case K.Var:
                         {
                             string name = x.Text.ToLowerInvariant();
-                            if (name.StartsWith("@@"))
-                            {
-                                s = name switch
-                                {
-                                    "@@identity" => "last_insert_rowid()",
-                                    "@@rowcount" => "@__rowcount",
-                                    "@@trancount" => "@__trancount",
-                                    "@@error" => "0",
-                                    "@@spid" => "@__spid",
-                                    "@@version" => TSql.Quote(Program.VersionText),
-                                    "@@servername" => "'STANDIN'",
-                                    "@@fetch_status" => "-1",
-                                    _ => throw new SqlError(195, "'" + x.Text + "' is not a recognized built-in function name.", 15)
-                                };
-                                if (s.StartsWith("@__")) varsUsed?.Add(s);
-                                break;
-                            }
                             if (schema.VarType(name) == null) throw new SqlError(137, "Must declare the scalar variable \"" + x.Text + "\".", 15);
                             varsUsed?.Add(name);
                             s = name;
@@ -886,7 +827,6 @@ namespace SqlServerStandIn
                         s = x.Text;
                         if (!TSql.Reserved.Contains(s) && !IsPlainIdent(s)) s = TSql.QuoteId(s);
                         break;
-                    case K.Raw: s = x.Text; break;
                     default:
                         s = x.Text switch { "!<" => ">=", "!>" => "<=", _ => x.Text };
                         break;
@@ -920,7 +860,7 @@ namespace SqlServerStandIn
             return true;
         }
 
-        /// <summary>T-SQL built-ins to SQLite ones.</summary>
+        /// <summary>T-SQL built-ins to SQLite ones (CAST, the one sql/ calls).</summary>
         static void Functions(List<Tok> t)
         {
             for (int i = 0; i < t.Count; i++)
@@ -929,62 +869,11 @@ namespace SqlServerStandIn
                 if (x.Kind != K.Word) continue;
                 bool call = i + 1 < t.Count && t[i + 1].IsOp("(");
                 string w = x.Text.ToLowerInvariant();
-                if (!call)
-                {
-                    if (w == "current_timestamp") t[i] = new Tok(K.Raw, Now);
-                    continue;
-                }
+                if (!call) continue;
                 if (i > 0 && t[i - 1].IsOp(".")) continue;
                 int close = TSql.Close(t, i + 1);
                 switch (w)
                 {
-                    case "isnull": t[i] = new Tok(K.Word, "IFNULL"); break;
-                    case "getdate": case "sysdatetime": case "getutcdate":
-                        t.RemoveRange(i, close - i + 1);
-                        t.Insert(i, new Tok(K.Raw, w == "getutcdate" ? "strftime('%Y-%m-%d %H:%M:%f','now')" : Now));
-                        break;
-                    case "scope_identity": case "ident_current":
-                        t.RemoveRange(i, close - i + 1);
-                        t.Insert(i, new Tok(K.Raw, "last_insert_rowid()"));
-                        break;
-                    case "len":
-                        t[i] = new Tok(K.Word, "LENGTH");
-                        t.Insert(close + 1, new Tok(K.Op, ")"));
-                        t.Insert(i + 2, new Tok(K.Op, "("));
-                        t.Insert(i + 2, new Tok(K.Word, "RTRIM"));
-                        break;
-                    case "substring": t[i] = new Tok(K.Word, "SUBSTR"); break;
-                    case "charindex":
-                        {
-                            var args = TSql.SplitCommas(t, i + 2, close);
-                            if (args.Count < 2) break;
-                            var nt = new List<Tok> { new Tok(K.Word, "INSTR"), new Tok(K.Op, "(") };
-                            nt.AddRange(args[1]); nt.Add(new Tok(K.Op, ",")); nt.AddRange(args[0]); nt.Add(new Tok(K.Op, ")"));
-                            t.RemoveRange(i, close - i + 1); t.InsertRange(i, nt);
-                            break;
-                        }
-                    case "left": case "right":
-                        {
-                            var args = TSql.SplitCommas(t, i + 2, close);
-                            if (args.Count != 2) break;
-                            var nt = new List<Tok> { new Tok(K.Word, "SUBSTR"), new Tok(K.Op, "(") };
-                            nt.AddRange(args[0]); nt.Add(new Tok(K.Op, ","));
-                            if (w == "left") { nt.Add(new Tok(K.Num, "1")); nt.Add(new Tok(K.Op, ",")); nt.Add(new Tok(K.Op, "(")); nt.AddRange(args[1]); nt.Add(new Tok(K.Op, ")")); }
-                            else { nt.Add(new Tok(K.Op, "-")); nt.Add(new Tok(K.Op, "(")); nt.AddRange(args[1]); nt.Add(new Tok(K.Op, ")")); }
-                            nt.Add(new Tok(K.Op, ")"));
-                            t.RemoveRange(i, close - i + 1); t.InsertRange(i, nt);
-                            break;
-                        }
-                    case "convert":
-                        {
-                            var args = TSql.SplitCommas(t, i + 2, close);
-                            if (args.Count < 2) break;
-                            var nt = new List<Tok> { new Tok(K.Word, "CAST"), new Tok(K.Op, "(") };
-                            nt.AddRange(args[1]); nt.Add(new Tok(K.Word, "AS")); nt.AddRange(args[0]); nt.Add(new Tok(K.Op, ")"));
-                            t.RemoveRange(i, close - i + 1); t.InsertRange(i, nt);
-                            i--;   // handle the CAST next
-                            break;
-                        }
                     case "cast":
                         {
                             // CAST(expr AS type)
@@ -1015,23 +904,16 @@ namespace SqlServerStandIn
             }
         }
 
-        /// <summary>SELECT TOP n ... -> SELECT ... LIMIT n</summary>
+        /// <summary>SELECT TOP n ... -> SELECT ... LIMIT n (the library's "top 0")</summary>
         static void Top(List<Tok> t)
         {
             for (int i = 0; i < t.Count; i++)
             {
-                if (!t[i].Is("select") && !t[i].Is("delete") && !t[i].Is("update")) continue;
+                if (!t[i].Is("select")) continue;
                 int k = i + 1;
-                if (k < t.Count && (t[k].Is("distinct") || t[k].Is("all"))) k++;
                 if (k >= t.Count || !t[k].Is("top")) continue;
-                if (!t[i].Is("select")) throw new SqlError(50000, "UPDATE/DELETE TOP is not supported by this SQL Server stand-in.");
-                int s = k;
-                List<Tok> n;
-                if (t[k + 1].IsOp("(")) { int c = TSql.Close(t, k + 1); n = t.GetRange(k + 2, c - k - 2); k = c + 1; }
-                else { n = new List<Tok> { t[k + 1] }; k += 2; }
-                if (k < t.Count && t[k].Is("percent")) throw new SqlError(50000, "TOP ... PERCENT is not supported by this SQL Server stand-in.");
-                if (k + 1 < t.Count && t[k].Is("with") && t[k + 1].Is("ties")) k += 2;
-                t.RemoveRange(s, k - s);
+                var n = t[k + 1];
+                t.RemoveRange(k, 2);
                 // the end of this SELECT: a ')' closing its level, or the end
                 int depth = 0, end = t.Count;
                 for (int j = i + 1; j < t.Count; j++)
@@ -1040,14 +922,11 @@ namespace SqlServerStandIn
                     else if (t[j].IsOp(")")) { if (depth == 0) { end = j; break; } depth--; }
                     else if (depth == 0 && (t[j].Is("union") || t[j].Is("except") || t[j].Is("intersect"))) { end = j; break; }
                 }
-                var lim = new List<Tok> { new Tok(K.Word, "LIMIT"), new Tok(K.Op, "(") };
-                lim.AddRange(n);
-                lim.Add(new Tok(K.Op, ")"));
-                t.InsertRange(end, lim);
+                t.InsertRange(end, new[] { new Tok(K.Word, "LIMIT"), n });
             }
         }
 
-        static bool IsOperandEnd(Tok x) => x.Kind is K.Str or K.Num or K.Var or K.QIdent or K.Bin or K.Raw || (x.Kind == K.Word && (!TSql.Reserved.Contains(x.Text) || x.Is("null") || x.Is("end"))) || x.IsOp(")");
+        static bool IsOperandEnd(Tok x) => x.Kind is K.Str or K.Num or K.Var or K.QIdent or K.Bin || (x.Kind == K.Word && (!TSql.Reserved.Contains(x.Text) || x.Is("null") || x.Is("end"))) || x.IsOp(")");
 
         /// <summary>a + b -> tsql_add(a, b): numbers add, text concatenates (as T-SQL decides by the operand types).</summary>
         static void Plus(List<Tok> t)

@@ -210,7 +210,7 @@ namespace SqlServerStandIn
             try
             {
                 var db = Database.Get(catalog);
-                session = new Session { Db = db, Spid = spid, Conn = db.Connect() };
+                session = new Session { Db = db, Conn = db.Connect() };
                 w.EnvString(1, db.Name, "master");
                 w.Info(5701, "Changed database context to '" + db.Name + "'.");
                 if (HasCollation) w.EnvBytes(7, Collation, Array.Empty<byte>());
