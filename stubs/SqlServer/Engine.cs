@@ -481,19 +481,6 @@ namespace SqlServerStandIn
         public bool NoCount;
         public long TxId;          // transaction descriptor; 0 = none
         public bool TxStarted;     // BEGIN sent to SQLite (done lazily at the first request inside the transaction)
-        public volatile bool Cancelled;   // the client sent an ATTENTION
-
-        /// <summary>Called from the connection's reader thread when an ATTENTION arrives.</summary>
-        public void Cancel()
-        {
-            Cancelled = true;
-            try { var c = Conn; if (c != null && c.State == System.Data.ConnectionState.Open) raw.sqlite3_interrupt(c.Handle); } catch { }
-        }
-
-        public void CheckCancel()
-        {
-            if (Cancelled) throw new SqlError(3617, "The query was cancelled by the client (attention).", 11);
-        }
 
         /// <summary>Runs a SQLite step; while another connection's transaction holds the write lock, gives the file
         /// back and retries, up to the lock timeout.</summary>
@@ -506,7 +493,6 @@ namespace SqlServerStandIn
                 try { return f(); }
                 catch (Lite.Busy)
                 {
-                    CheckCancel();
                     if (DateTime.UtcNow > deadline)
                         throw new SqlError(1222, "Lock request time out period exceeded (another connection holds an open transaction on database '" + Db.Name + "').");
                     Db.Release(this);
@@ -557,11 +543,10 @@ namespace SqlServerStandIn
             return id;
         }
 
-        /// <summary>Connection reset (pooled connection reused) or closed: roll back an open transaction.</summary>
+        /// <summary>Connection closed: roll back an open transaction.</summary>
         public void Reset()
         {
             if (TxId != 0) { Db.Acquire(this); try { Rollback(); } finally { Db.Release(this); } }
-            NoCount = false;
         }
 
         public void Close()
@@ -667,7 +652,6 @@ namespace SqlServerStandIn
         // ------------------------------------------------------------ statements
         void Run(TSql.Stmt st)
         {
-            s.CheckCancel();
             if (st.Line > 0) LastLine = st.Line;
             switch (st)
             {

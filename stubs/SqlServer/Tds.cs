@@ -1,6 +1,6 @@
 // Stand-in for Microsoft SQL Server (for testing and running the library here; not the real product).
-// Tds.cs: the TDS 7.x protocol (MS-TDS): packets, PRELOGIN, LOGIN7, SQL batch, RPC (by name and sp_executesql),
-// transaction-manager requests, attention; the token stream written back (COLMETADATA, ROW, DONE*, ERROR, ...).
+// Tds.cs: the TDS 7.4 protocol (MS-TDS) as Mono's SqlClient speaks it: packets, PRELOGIN, LOGIN7, SQL batch, RPC (by
+// name and sp_executesql), transaction-manager requests; the token stream written back (COLMETADATA, ROW, DONE*, ERROR, ...).
 
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,8 @@ namespace SqlServerStandIn
 {
     public sealed class TdsConnection
     {
-        const byte PktSqlBatch = 0x01, PktRpc = 0x03, PktReply = 0x04, PktAttention = 0x06, PktLogin7 = 0x10, PktTm = 0x0E, PktPrelogin = 0x12;
+        const byte PktSqlBatch = 0x01, PktRpc = 0x03, PktReply = 0x04, PktLogin7 = 0x10, PktTm = 0x0E, PktPrelogin = 0x12;
+        const uint TdsVersion = 0x74000004;
         static int nextSpid = 51;
         public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };   // SQL_Latin1_General_CP1_CI_AS
 
@@ -24,9 +25,6 @@ namespace SqlServerStandIn
         Session session;
         int packetSize = 4096;
         byte packetId;
-        public uint TdsVersion = 0x74000004;
-        public bool Yukon => (TdsVersion >> 24) >= 0x72;                      // TDS 7.2+: ALL_HEADERS, 8-byte row counts, PLP
-        public bool HasCollation => (TdsVersion >> 24) >= 0x71;
 
         public TdsConnection(TcpClient c)
         {
@@ -35,36 +33,15 @@ namespace SqlServerStandIn
             spid = System.Threading.Interlocked.Increment(ref nextSpid);
         }
 
-        /// <summary>Messages are read on their own thread, so that an ATTENTION (cancel, command timeout) can stop the
-        /// request that is running; requests are handled in order on the connection's thread.</summary>
+        /// <summary>Reads the client's messages and answers them in order.</summary>
         public void Run()
         {
-            var inbox = new System.Collections.Concurrent.BlockingCollection<(byte Type, byte Status, byte[] Data)>();
-            var reader = new System.Threading.Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        var m = ReadMessage();
-                        if (m.Item3 == null) break;
-                        if (m.Item1 == PktAttention) { if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] ATTENTION " + DateTime.Now.ToString("HH:mm:ss.fff")); session?.Cancel(); }
-                        inbox.Add(m);
-                    }
-                }
-                catch (Exception) { }
-                finally { inbox.CompleteAdding(); }
-            }) { IsBackground = true, Name = "tds-read" };
-            reader.Start();
             try
             {
-                foreach (var (type, status, data) in inbox.GetConsumingEnumerable())
+                while (true)
                 {
-                    if ((status & 0x18) != 0 && session != null && type != PktAttention)
-                    {
-                        if ((status & 0x08) != 0) session.Reset();
-                        session.NoCount = false;
-                    }
+                    var (type, data) = ReadMessage();
+                    if (data == null) break;
                     switch (type)
                     {
                         case PktPrelogin: Prelogin(data); break;
@@ -72,14 +49,6 @@ namespace SqlServerStandIn
                         case PktSqlBatch: Batch(data); break;
                         case PktRpc: Rpc(data); break;
                         case PktTm: Tm(data); break;
-                        case PktAttention:
-                            {
-                                if (session != null) session.Cancelled = false;
-                                var w = new TdsWriter(this);
-                                w.DoneToken(0xFD, 0x0020, 0, 0);
-                                Send(w.ToArray());
-                                break;
-                            }
                         default:
                             {
                                 var w = new TdsWriter(this);
@@ -103,26 +72,23 @@ namespace SqlServerStandIn
         }
 
         // ------------------------------------------------------------------ packets
-        (byte, byte, byte[]) ReadMessage()
+        (byte, byte[]) ReadMessage()
         {
             var ms = new MemoryStream();
-            byte type = 0, status = 0, firstStatus = 0;
-            bool first = true;
+            byte type = 0, status = 0;
             var hdr = new byte[8];
             do
             {
-                if (!ReadExact(hdr, 8)) return (0, 0, null);
+                if (!ReadExact(hdr, 8)) return (0, null);
                 type = hdr[0];
                 status = hdr[1];
-                if (first) { firstStatus = status; first = false; }
                 int len = (hdr[2] << 8) | hdr[3];
                 if (len < 8) throw new IOException("bad TDS packet length");
                 var body = new byte[len - 8];
-                if (!ReadExact(body, body.Length)) return (0, 0, null);
+                if (!ReadExact(body, body.Length)) return (0, null);
                 ms.Write(body, 0, body.Length);
-                if (type == PktAttention) break;
             } while ((status & 0x01) == 0);
-            return (type, firstStatus, ms.ToArray());
+            return (type, ms.ToArray());
         }
 
         bool ReadExact(byte[] buf, int n)
@@ -197,15 +163,6 @@ namespace SqlServerStandIn
             byte flags3 = d[27];
             string user = LoginString(d, 40), app = LoginString(d, 48), catalog = LoginString(d, 68);
             if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] LOGIN7 tds=0x" + ver.ToString("X8") + " packet=" + reqPacket + " user=" + user + " app=" + app + " db=" + catalog + " flags3=0x" + flags3.ToString("X2"));
-            // answer in the version the client asked for (at most 7.4)
-            TdsVersion = (ver >> 24) switch
-            {
-                >= 0x74 => 0x74000004,
-                0x73 => ver == 0x730A0003 ? 0x730A0003u : 0x730B0003u,
-                0x72 => 0x72090002,
-                0x71 => 0x71000001,
-                _ => 0x70000000
-            };
             var w = new TdsWriter(this);
             try
             {
@@ -213,7 +170,7 @@ namespace SqlServerStandIn
                 session = new Session { Db = db, Conn = db.Connect() };
                 w.EnvString(1, db.Name, "master");
                 w.Info(5701, "Changed database context to '" + db.Name + "'.");
-                if (HasCollation) w.EnvBytes(7, Collation, Array.Empty<byte>());
+                w.EnvBytes(7, Collation, Array.Empty<byte>());
                 w.EnvString(2, "us_english", "");
                 w.Info(5703, "Changed language setting to us_english.");
                 w.LoginAck(TdsVersion);
@@ -235,10 +192,10 @@ namespace SqlServerStandIn
         }
 
         // ------------------------------------------------------------------ requests
-        /// <summary>Skips ALL_HEADERS (TDS 7.2+); returns the offset after it.</summary>
+        /// <summary>Skips ALL_HEADERS; returns the offset after it.</summary>
         int SkipHeaders(byte[] d)
         {
-            if (!Yukon || d.Length < 4) return 0;
+            if (d.Length < 4) return 0;
             int total = BitConverter.ToInt32(d, 0);
             return total >= 4 && total <= d.Length ? total : 0;
         }
@@ -294,8 +251,7 @@ namespace SqlServerStandIn
                     int id = r.U16();
                     name = id switch
                     {
-                        10 => "sp_executesql", 11 => "sp_prepare", 12 => "sp_execute", 13 => "sp_prepexec", 15 => "sp_unprepare",
-                        1 => "sp_cursor", 2 => "sp_cursoropen", 9 => "sp_cursorclose", _ => "procid " + id
+                        10 => "sp_executesql", _ => "procid " + id
                     };
                 }
                 else name = r.UcS2(nameLen);
@@ -318,16 +274,12 @@ namespace SqlServerStandIn
 
         static string Show(object v) => v == null ? "NULL" : v is string s ? "'" + (s.Length > 200 ? s.Substring(0, 200) + "..." : s) + "'" : v is DateTime dt ? Values.DateToText(dt) : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
 
-        void RunRpc(TdsWriter w, string name, List<RpcParam> ps, bool last)
+        void RunRpc(TdsWriter w, string proc, List<RpcParam> ps, bool last)
         {
             var outs = new List<(int Ordinal, string Name, SqlType Type, object Value)>();
             w.ProcDepth = 1;
             bool ok = Execute(w, () =>
             {
-                string proc = name.Trim();
-                if (proc.StartsWith("[")) proc = proc.Trim('[', ']');
-                proc = proc.Replace("[", "").Replace("]", "");
-                if (proc.Contains('.')) proc = proc.Substring(proc.LastIndexOf('.') + 1);
                 if (proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
                 {
                     if (ps.Count == 0) throw new SqlError(201, "Procedure or function 'sp_executesql' expects parameter '@statement', which was not supplied.");
@@ -344,16 +296,8 @@ namespace SqlServerStandIn
                     bool noCount = session.NoCount;   // SET options made inside sp_executesql end with it
                     try { ex.RunBatch(stmt); }
                     finally { session.NoCount = noCount; }
-                    for (int k = 2; k < ps.Count; k++)
-                        if ((ps[k].Status & 1) != 0)
-                        {
-                            string pn = string.IsNullOrEmpty(ps[k].Name) ? decl[k - 2].Name : ps[k].Name;
-                            var v = ex.Vars[pn.ToLowerInvariant()];
-                            outs.Add((k, ps[k].Name, v.Type, v.Value));
-                        }
                     return;
                 }
-                if (proc.Equals("sp_reset_connection", StringComparison.OrdinalIgnoreCase)) return;
                 var p = session.Db.GetProc(session.H, proc) ?? throw new SqlError(2812, "Could not find stored procedure '" + proc + "'.");
                 var args = ps.Select(x => (x.Name, Values.FromClr(x.Value), (x.Status & 1) != 0)).ToList();
                 var outputs = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
@@ -361,8 +305,7 @@ namespace SqlServerStandIn
                 for (int k = 0; k < ps.Count; k++)
                 {
                     if ((ps[k].Status & 1) == 0) continue;
-                    string pn = string.IsNullOrEmpty(ps[k].Name) ? p.Params[k].Name : ps[k].Name;
-                    if (!pn.StartsWith("@")) pn = "@" + pn;
+                    string pn = ps[k].Name.StartsWith("@") ? ps[k].Name : "@" + ps[k].Name;
                     var pp = p.Params.First(x => x.Name.Equals(pn, StringComparison.OrdinalIgnoreCase));
                     outputs.TryGetValue(pp.Name, out var val);
                     outs.Add((k, ps[k].Name, pp.Type, val));
@@ -398,11 +341,8 @@ namespace SqlServerStandIn
                     case 7:   // TM_COMMIT_XACT
                     case 8:   // TM_ROLLBACK_XACT
                         {
-                            if (Yukon && r.Pos < d.Length) r.UcS2(r.U8());   // transaction name
-                            byte flags = r.Pos < d.Length ? r.U8() : (byte)0;
                             long id = req == 7 ? session.Commit() : session.Rollback();
                             w.EnvTran((byte)(req == 7 ? 9 : 10), 0, id);
-                            if ((flags & 1) != 0) w.EnvTran(8, session.Begin(), 0);
                             break;
                         }
                     default:
@@ -605,7 +545,7 @@ namespace SqlServerStandIn
         {
             FlushPending();
             U8(token); U16(status); U16(cmd);
-            if (conn.Yukon) U64((ulong)count); else U32((uint)count);
+            U64((ulong)count);
         }
 
         public void FinishBatch()
@@ -625,12 +565,12 @@ namespace SqlServerStandIn
         public void Result(List<Column> cols, List<object[]> rows)
         {
             FlushPending();
-            var wire = cols.Select(c => Wire.Of(c.Type, conn.Yukon)).ToList();
+            var wire = cols.Select(c => Wire.Of(c.Type)).ToList();
             U8(0x81);
             U16(cols.Count);
             for (int i = 0; i < cols.Count; i++)
             {
-                if (conn.Yukon) U32(0); else U16(0);
+                U32(0);
                 U16(0x0009);   // nullable, updateability unknown
                 TypeInfo(wire[i]);
                 BVarChar(cols[i].Name);
@@ -654,7 +594,7 @@ namespace SqlServerStandIn
                 UsVarChar(text);
                 BVarChar("STANDIN");
                 BVarChar("");
-                if (conn.Yukon) I32(1); else U16(1);
+                I32(1);
             });
         }
 
@@ -665,9 +605,8 @@ namespace SqlServerStandIn
         public void EnvTran(byte type, long newId, long oldId) =>
             EnvBytes(type, newId != 0 ? BitConverter.GetBytes(newId) : Array.Empty<byte>(), oldId != 0 ? BitConverter.GetBytes(oldId) : Array.Empty<byte>());
 
-        public void LoginAck(uint version)
+        public void LoginAck(uint v)
         {
-            uint v = version == 0x70000000 ? 0x07000000 : version;
             Sized(0xAD, () =>
             {
                 U8(1);
@@ -684,12 +623,12 @@ namespace SqlServerStandIn
         public void ReturnValue(int ordinal, string name, SqlType type, object value)
         {
             FlushPending();
-            var w = Wire.Of(type, conn.Yukon);
+            var w = Wire.Of(type);
             U8(0xAC);
             U16(ordinal);
             BVarChar(string.IsNullOrEmpty(name) ? "" : (name.StartsWith("@") ? name : "@" + name));
             U8(0x01);
-            if (conn.Yukon) U32(0); else U16(0);
+            U32(0);
             U16(0x0001);
             TypeInfo(w);
             Value(w, value);
@@ -704,7 +643,7 @@ namespace SqlServerStandIn
                 case Wire.DecimalN: U8(w.Len); U8(w.Precision); U8(w.Scale); break;
                 case Wire.NVarChar: case Wire.NChar:
                     U16(w.Len);
-                    if (conn.HasCollation) Raw(TdsConnection.Collation);
+                    Raw(TdsConnection.Collation);
                     break;
                 case Wire.VarBinary: U16(w.Len); break;
             }
@@ -817,7 +756,7 @@ namespace SqlServerStandIn
         public int Len;
         public byte Precision, Scale;
 
-        public static Wire Of(SqlType t, bool yukon)
+        public static Wire Of(SqlType t)
         {
             switch (t.Name)
             {
@@ -839,12 +778,12 @@ namespace SqlServerStandIn
             if (t.IsBinary)
             {
                 int n = t.Length;
-                return new Wire { Type = VarBinary, Len = n < 0 || n > 8000 ? (yukon ? 0xFFFF : 8000) : Math.Max(n, 1) };
+                return new Wire { Type = VarBinary, Len = n < 0 || n > 8000 ? 0xFFFF : Math.Max(n, 1) };
             }
             // text
             int chars = t.Name is "ntext" or "text" or "xml" ? -1 : t.Name == "uniqueidentifier" ? 36 : t.Length;
             bool fixedLen = t.Name is "nchar" or "char";
-            if (chars < 0 || chars > 4000) return new Wire { Type = NVarChar, Len = yukon ? 0xFFFF : 8000 };
+            if (chars < 0 || chars > 4000) return new Wire { Type = NVarChar, Len = 0xFFFF };
             return new Wire { Type = fixedLen ? NChar : NVarChar, Len = Math.Max(chars, 1) * 2 };
         }
     }
