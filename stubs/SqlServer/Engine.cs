@@ -14,7 +14,7 @@ using SQLitePCL;
 
 namespace SqlServerStandIn
 {
-    /// <summary>Value conversions. Values inside the engine are SQLite's: null, long, double, string, byte[];
+    /// <summary>Value conversions. Values inside the engine are SQLite's: null, long, double, string;
     /// datetimes are text "yyyy-MM-dd HH:mm:ss.fff" (sortable), bits are 0/1.</summary>
     public static class Values
     {
@@ -64,19 +64,12 @@ namespace SqlServerStandIn
             switch (v)
             {
                 case null: return null;
-                case DBNull _: return null;
                 case bool b: return b ? 1L : 0L;
-                case byte or short or int or long or sbyte or ushort or uint: return Convert.ToInt64(v, Inv);
-                case ulong u: return (long)u;
-                case float f: return (double)f;
+                case long l: return l;
                 case double d: return d;
                 case decimal m: return (double)m;
                 case DateTime dt: return DateToText(dt);
-                case DateTimeOffset dto: return DateToText(dto.DateTime);
-                case TimeSpan ts: return DateToText(BaseDate.Add(ts));
-                case Guid g: return g.ToString().ToUpperInvariant();
                 case string s: return s;
-                case byte[] bytes: return bytes;
                 default: return Convert.ToString(v, Inv);
             }
         }
@@ -89,7 +82,6 @@ namespace SqlServerStandIn
                 case string s: return s;
                 case long l: return l.ToString(Inv);
                 case double d: return d.ToString("R", Inv);
-                case byte[] b: return "0x" + Convert.ToHexString(b);
                 default: return Convert.ToString(v, Inv);
             }
         }
@@ -107,7 +99,6 @@ namespace SqlServerStandIn
                         if (typeName != "int" && double.TryParse(x, NumberStyles.Float, Inv, out var d)) return (long)Math.Truncate(d);
                         throw new SqlError(245, "Conversion failed when converting the nvarchar value '" + s + "' to data type " + typeName + ".");
                     }
-                case byte[] b: { long r = 0; foreach (var x in b) r = (r << 8) | x; return r; }
             }
             throw new SqlError(245, "Conversion failed when converting to data type " + typeName + ".");
         }
@@ -147,14 +138,13 @@ namespace SqlServerStandIn
             if (t.IsInteger) return ToLong(v, t.Name);
             if (t.IsApprox) return ToDouble(v);
             if (t.IsExact) return Math.Round(ToDouble(v), t.Scale);
-            if (t.IsBinary) return v is string s2 ? Encoding.Unicode.GetBytes(s2) : v;
             return v;
         }
 
         /// <summary>The type of a result column that has no declared type (an expression), from its values.</summary>
         public static SqlType Infer(List<object[]> rows, int col)
         {
-            bool anyLong = false, anyDouble = false, anyText = false, anyBlob = false, allDates = true, intRange = true;
+            bool anyLong = false, anyDouble = false, anyText = false, allDates = true, intRange = true;
             int maxLen = 0;
             foreach (var r in rows)
             {
@@ -163,10 +153,8 @@ namespace SqlServerStandIn
                     case long l: anyLong = true; if (l < int.MinValue || l > int.MaxValue) intRange = false; break;
                     case double _: anyDouble = true; break;
                     case string s: anyText = true; maxLen = Math.Max(maxLen, s.Length); if (!IsCanonicalDate(s)) allDates = false; break;
-                    case byte[] _: anyBlob = true; break;
                 }
             }
-            if (anyBlob) return new SqlType { Name = "varbinary", Length = -1 };
             if (anyText) return allDates && !anyLong && !anyDouble ? SqlType.DateTime : (maxLen > 4000 ? SqlType.NVarCharMax : SqlType.NVarChar(4000));
             if (anyDouble) return SqlType.Float;
             if (anyLong) return intRange ? SqlType.Int : SqlType.BigInt;
@@ -245,7 +233,6 @@ namespace SqlServerStandIn
                         case long l: raw.sqlite3_bind_int64(stmt, i, l); break;
                         case double d: raw.sqlite3_bind_double(stmt, i, d); break;
                         case string s: raw.sqlite3_bind_text(stmt, i, s); break;
-                        case byte[] b: raw.sqlite3_bind_blob(stmt, i, b); break;
                         default: raw.sqlite3_bind_text(stmt, i, Values.ToText(v)); break;
                     }
                 }
@@ -269,7 +256,6 @@ namespace SqlServerStandIn
                             case raw.SQLITE_INTEGER: row[i] = raw.sqlite3_column_int64(stmt, i); break;
                             case raw.SQLITE_FLOAT: row[i] = raw.sqlite3_column_double(stmt, i); break;
                             case raw.SQLITE_TEXT: row[i] = raw.sqlite3_column_text(stmt, i).utf8_to_string(); break;
-                            case raw.SQLITE_BLOB: row[i] = raw.sqlite3_column_blob(stmt, i).ToArray(); break;
                             default: row[i] = null; break;
                         }
                     }

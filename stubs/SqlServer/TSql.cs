@@ -18,12 +18,12 @@ namespace SqlServerStandIn
         public static SqlError Syntax(string near) => new SqlError(102, "Incorrect syntax near '" + near + "'.", 15);
     }
 
-    public enum K { Word, QIdent, Str, Num, Var, Op, Bin }
+    public enum K { Word, QIdent, Str, Num, Var, Op }
 
     public sealed class Tok
     {
         public K Kind;
-        public string Text;   // Word: as written; QIdent: name without quotes; Str: content; Num/Op/Var/Bin: as written
+        public string Text;   // Word: as written; QIdent: name without quotes; Str: content; Num/Op/Var: as written
         public int Line;
         public Tok(K kind, string text, int line = 0) { Kind = kind; Text = text; Line = line; }
         public bool Is(string word) => Kind == K.Word && string.Equals(Text, word, StringComparison.OrdinalIgnoreCase);
@@ -47,23 +47,21 @@ namespace SqlServerStandIn
         public static readonly SqlType NVarCharMax = new SqlType { Name = "nvarchar", Length = -1 };
         public static SqlType NVarChar(int n) => new SqlType { Name = "nvarchar", Length = n };
 
-        public bool IsText => Name is "nvarchar" or "varchar" or "nchar" or "char" or "ntext" or "text" or "sysname" or "xml" or "uniqueidentifier";
-        public bool IsDateTime => Name is "datetime" or "smalldatetime" or "date" or "datetime2" or "datetimeoffset" or "time";
+        public bool IsText => Name is "nvarchar" or "varchar";
+        public bool IsDateTime => Name == "datetime";
         public bool IsBit => Name == "bit";
-        public bool IsInteger => Name is "int" or "bigint" or "smallint" or "tinyint" or "integer";
-        public bool IsApprox => Name is "float" or "real" or "double";
-        public bool IsExact => Name is "decimal" or "numeric" or "money" or "smallmoney";
-        public bool IsBinary => Name is "varbinary" or "binary" or "image" or "timestamp" or "rowversion" or "blob";
+        public bool IsInteger => Name is "int" or "bigint";
+        public bool IsApprox => Name == "float";
+        public bool IsExact => Name == "decimal";
         public bool IsNumeric => IsInteger || IsApprox || IsExact || IsBit;
 
         /// <summary>The declared type as kept in the SQLite schema (SQLite keeps it verbatim and reports it back; MAX is written 2147483647).</summary>
         public string Decl()
         {
             string n = Name.ToUpperInvariant();
-            if (Name == "sysname") return "NVARCHAR(128)";
-            if (Name is "decimal" or "numeric")
+            if (Name == "decimal")
                 return n + "(" + (Precision == 0 ? 18 : Precision) + "," + Scale + ")";
-            if (Name is "nvarchar" or "varchar" or "nchar" or "char" or "varbinary" or "binary")
+            if (Name is "nvarchar" or "varchar")
                 return n + "(" + (Length < 0 ? "2147483647" : (Length == 0 ? "1" : Length.ToString(CultureInfo.InvariantCulture))) + ")";
             return n;
         }
@@ -83,10 +81,6 @@ namespace SqlServerStandIn
             if (i >= t.Count || !(t[i].Kind == K.Word || t[i].Kind == K.QIdent)) throw SqlError.Syntax(i < t.Count ? t[i].Text : "end of input");
             var st = new SqlType { Name = t[i].Text.ToLowerInvariant() };
             i++;
-            if (st.Name == "double" && i < t.Count && t[i].Is("precision")) { st.Name = "float"; i++; }
-            if (st.Name == "integer") st.Name = "int";
-            if (st.Name == "sysname") { st.Name = "nvarchar"; st.Length = 128; }
-            if (i < t.Count && t[i].Is("varying")) i++;
             if (i < t.Count && t[i].IsOp("("))
             {
                 i++;
@@ -100,35 +94,24 @@ namespace SqlServerStandIn
                 }
                 if (i >= t.Count) throw SqlError.Syntax(st.Name);
                 i++;
-                if (st.Name is "decimal" or "numeric") { st.Precision = args.Count > 0 ? args[0] : 18; st.Scale = args.Count > 1 ? args[1] : 0; }
-                else if (st.Name is "float") { st.Name = args.Count > 0 && args[0] <= 24 ? "real" : "float"; }
+                if (st.Name == "decimal") { st.Precision = args.Count > 0 ? args[0] : 18; st.Scale = args.Count > 1 ? args[1] : 0; }
                 else if (args.Count > 0) st.Length = args[0];
             }
             else
             {
-                if (st.Name is "decimal" or "numeric") { st.Precision = 18; st.Scale = 0; }
-                if (st.Name is "nvarchar" or "varchar" or "nchar" or "char" or "varbinary" or "binary") st.Length = 1;
+                if (st.Name == "decimal") { st.Precision = 18; st.Scale = 0; }
+                if (st.Name is "nvarchar" or "varchar") st.Length = 1;
             }
-            if (st.Name == "money") { st.Precision = 19; st.Scale = 4; }
-            if (st.Name == "smallmoney") { st.Precision = 10; st.Scale = 4; }
             return st;
         }
 
-        /// <summary>Maps a declared type reported by SQLite (ours are T-SQL names; others are SQLite's own) to a type.</summary>
+        /// <summary>Maps a declared type reported by SQLite (the T-SQL names of sql/) to a type.</summary>
         public static SqlType FromDecl(string decl)
         {
             if (string.IsNullOrEmpty(decl)) return null;
             SqlType t;
             try { t = Parse(decl); } catch (SqlError) { return null; }
-            switch (t.Name)
-            {
-                case "integer": return Int;
-                case "text": case "clob": return NVarCharMax;
-                case "numeric" when !decl.Contains('('): return Float;
-                case "double": return Float;
-                case "boolean": return Bit;
-            }
-            if (t.IsText || t.IsNumeric || t.IsDateTime || t.IsBinary) return t;
+            if (t.IsText || t.IsNumeric || t.IsDateTime) return t;
             return null;
         }
     }
@@ -205,13 +188,6 @@ namespace SqlServerStandIn
                 if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(s[i + 1])))
                 {
                     int start = i;
-                    if (c == '0' && i + 1 < n && (s[i + 1] == 'x' || s[i + 1] == 'X'))
-                    {
-                        i += 2;
-                        while (i < n && Uri.IsHexDigit(s[i])) i++;
-                        list.Add(new Tok(K.Bin, s.Substring(start, i - start), line));
-                        continue;
-                    }
                     while (i < n && char.IsDigit(s[i])) i++;
                     if (i < n && s[i] == '.') { i++; while (i < n && char.IsDigit(s[i])) i++; }
                     if (i < n && (s[i] == 'e' || s[i] == 'E') && i + 1 < n && (char.IsDigit(s[i + 1]) || ((s[i + 1] == '+' || s[i + 1] == '-') && i + 2 < n && char.IsDigit(s[i + 2]))))
@@ -814,7 +790,6 @@ namespace SqlServerStandIn
                 {
                     case K.Str: s = TSql.Quote(x.Text); break;
                     case K.QIdent: s = TSql.QuoteId(x.Text); break;
-                    case K.Bin: s = "X'" + x.Text.Substring(2) + (x.Text.Length % 2 == 1 ? "0" : "") + "'"; break;
                     case K.Var:
                         {
                             string name = x.Text.ToLowerInvariant();
@@ -893,7 +868,6 @@ namespace SqlServerStandIn
                             else if (ty.IsText) target = "TEXT";
                             else if (ty.IsInteger) target = "INTEGER";
                             else if (ty.IsApprox || ty.IsExact) target = "REAL";
-                            else if (ty.IsBinary) target = "BLOB";
                             else target = "TEXT";
                             t.RemoveRange(asAt, close - asAt);   // drop "AS type"
                             if (fn != null) t[i] = new Tok(K.Word, fn);
@@ -926,7 +900,7 @@ namespace SqlServerStandIn
             }
         }
 
-        static bool IsOperandEnd(Tok x) => x.Kind is K.Str or K.Num or K.Var or K.QIdent or K.Bin || (x.Kind == K.Word && (!TSql.Reserved.Contains(x.Text) || x.Is("null") || x.Is("end"))) || x.IsOp(")");
+        static bool IsOperandEnd(Tok x) => x.Kind is K.Str or K.Num or K.Var or K.QIdent || (x.Kind == K.Word && (!TSql.Reserved.Contains(x.Text) || x.Is("null") || x.Is("end"))) || x.IsOp(")");
 
         /// <summary>a + b -> tsql_add(a, b): numbers add, text concatenates (as T-SQL decides by the operand types).</summary>
         static void Plus(List<Tok> t)

@@ -383,11 +383,10 @@ namespace SqlServerStandIn
             return ms.ToArray();
         }
 
-        static long IntOf(byte[] b) => b.Length switch { 1 => b[0], 2 => BitConverter.ToInt16(b, 0), 4 => BitConverter.ToInt32(b, 0), 8 => BitConverter.ToInt64(b, 0), _ => 0 };
+        static long IntOf(byte[] b) => b.Length == 8 ? BitConverter.ToInt64(b, 0) : BitConverter.ToInt32(b, 0);
 
         static DateTime DateTimeOf(byte[] b)
         {
-            if (b.Length == 4) return Values.BaseDate.AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2));
             int days = BitConverter.ToInt32(b, 0);
             uint ticks = BitConverter.ToUInt32(b, 4);
             return Values.BaseDate.AddDays(days).AddMilliseconds(Math.Round(ticks * 10.0 / 3.0));
@@ -401,99 +400,34 @@ namespace SqlServerStandIn
             return b[0] == 0 ? -v : v;
         }
 
-        static long TimeTicks(byte[] b, int len, int scale)
-        {
-            long v = 0;
-            for (int i = len - 1; i >= 0; i--) v = (v << 8) | b[i];
-            for (int i = scale; i < 7; i++) v *= 10;
-            return v;
-        }
-
         /// <summary>TYPE_INFO followed by a value (an RPC parameter).</summary>
         public (SqlType, object) TypedValue()
         {
             byte ty = U8();
             switch (ty)
             {
-                case 0x1F: return (SqlType.Int, null);
-                case 0x30: return (new SqlType { Name = "tinyint" }, (long)U8());
-                case 0x32: return (SqlType.Bit, U8() != 0);
-                case 0x34: return (new SqlType { Name = "smallint" }, IntOf(Bytes(2)));
-                case 0x38: return (SqlType.Int, IntOf(Bytes(4)));
-                case 0x7F: return (SqlType.BigInt, IntOf(Bytes(8)));
-                case 0x3B: return (new SqlType { Name = "real" }, (double)BitConverter.ToSingle(Bytes(4), 0));
-                case 0x3E: return (SqlType.Float, BitConverter.ToDouble(Bytes(8), 0));
-                case 0x3D: return (SqlType.DateTime, DateTimeOf(Bytes(8)));
-                case 0x3A: return (SqlType.DateTime, DateTimeOf(Bytes(4)));
-                case 0x3C: { var b = Bytes(8); long v = ((long)BitConverter.ToInt32(b, 0) << 32) | BitConverter.ToUInt32(b, 4); return (new SqlType { Name = "money", Precision = 19, Scale = 4 }, v / 10000m); }
-                case 0x7A: return (new SqlType { Name = "smallmoney", Precision = 10, Scale = 4 }, BitConverter.ToInt32(Bytes(4), 0) / 10000m);
                 case 0x26:   // INTN
                     {
                         int len = U8(); int n = U8();
-                        var t = len switch { 1 => new SqlType { Name = "tinyint" }, 2 => new SqlType { Name = "smallint" }, 8 => SqlType.BigInt, _ => SqlType.Int };
-                        return (t, n == 0 ? null : (object)(n == 1 ? Bytes(1)[0] : IntOf(Bytes(n))));
+                        return (len == 8 ? SqlType.BigInt : SqlType.Int, n == 0 ? null : (object)IntOf(Bytes(n)));
                     }
                 case 0x68: { U8(); int n = U8(); return (SqlType.Bit, n == 0 ? null : (object)(Bytes(n)[0] != 0)); }
-                case 0x6D: { int len = U8(); int n = U8(); return (len == 4 ? new SqlType { Name = "real" } : SqlType.Float, n == 0 ? null : n == 4 ? (double)BitConverter.ToSingle(Bytes(4), 0) : (object)BitConverter.ToDouble(Bytes(8), 0)); }
+                case 0x6D: { U8(); int n = U8(); return (SqlType.Float, n == 0 ? null : (object)BitConverter.ToDouble(Bytes(8), 0)); }
                 case 0x6F: { U8(); int n = U8(); return (SqlType.DateTime, n == 0 ? null : (object)DateTimeOf(Bytes(n))); }
-                case 0x6E:
-                    {
-                        U8(); int n = U8();
-                        if (n == 0) return (new SqlType { Name = "money", Precision = 19, Scale = 4 }, null);
-                        var b = Bytes(n);
-                        decimal v = n == 4 ? BitConverter.ToInt32(b, 0) / 10000m : (((long)BitConverter.ToInt32(b, 0) << 32) | BitConverter.ToUInt32(b, 4)) / 10000m;
-                        return (new SqlType { Name = "money", Precision = 19, Scale = 4 }, v);
-                    }
-                case 0x6A: case 0x6C: case 0x37: case 0x3F:
+                case 0x6A: case 0x6C:
                     {
                         U8(); int prec = U8(), scale = U8(); int n = U8();
                         return (new SqlType { Name = "decimal", Precision = prec, Scale = scale }, n == 0 ? null : (object)DecimalOf(Bytes(n), scale));
                     }
-                case 0x24: { U8(); int n = U8(); return (new SqlType { Name = "uniqueidentifier" }, n == 0 ? null : (object)new Guid(Bytes(n))); }
-                case 0x28: { int n = U8(); if (n == 0) return (SqlType.DateTime, null); var b = Bytes(3); int days = b[0] | (b[1] << 8) | (b[2] << 16); return (SqlType.DateTime, DateTime.MinValue.AddDays(days)); }
-                case 0x29: { int scale = U8(); int n = U8(); if (n == 0) return (SqlType.DateTime, null); var b = Bytes(n); return (SqlType.DateTime, Values.BaseDate.AddTicks(TimeTicks(b, n, scale))); }
-                case 0x2A: case 0x2B:
-                    {
-                        int scale = U8(); int n = U8();
-                        if (n == 0) return (SqlType.DateTime, null);
-                        var b = Bytes(n);
-                        int tlen = n - 3 - (ty == 0x2B ? 2 : 0);
-                        long ticks = TimeTicks(b, tlen, scale);
-                        int days = b[tlen] | (b[tlen + 1] << 8) | (b[tlen + 2] << 16);
-                        return (SqlType.DateTime, DateTime.MinValue.AddDays(days).AddTicks(ticks));
-                    }
-                case 0xE7: case 0xEF: case 0xA7: case 0xAF:
+                case 0xE7: case 0xA7:
                     {
                         int max = U16(); Bytes(5);
-                        bool unicode = ty == 0xE7 || ty == 0xEF;
+                        bool unicode = ty == 0xE7;
                         var t = new SqlType { Name = unicode ? "nvarchar" : "varchar", Length = max == 0xFFFF ? -1 : (unicode ? max / 2 : max) };
                         byte[] b;
                         if (max == 0xFFFF) b = Plp();
                         else { int n = U16(); b = n == 0xFFFF ? null : Bytes(n); }
                         return (t, b == null ? null : unicode ? Encoding.Unicode.GetString(b) : Program.Ansi.GetString(b));
-                    }
-                case 0xA5: case 0xAD:
-                    {
-                        int max = U16();
-                        byte[] b;
-                        if (max == 0xFFFF) b = Plp();
-                        else { int n = U16(); b = n == 0xFFFF ? null : Bytes(n); }
-                        return (new SqlType { Name = "varbinary", Length = max == 0xFFFF ? -1 : max }, b);
-                    }
-                case 0x63: case 0x23: case 0x22:
-                    {
-                        U32();
-                        if (ty != 0x22) Bytes(5);
-                        uint n = U32();
-                        byte[] b = n == 0xFFFFFFFF ? null : Bytes((int)n);
-                        if (ty == 0x22) return (new SqlType { Name = "varbinary", Length = -1 }, b);
-                        return (SqlType.NVarCharMax, b == null ? null : ty == 0x63 ? Encoding.Unicode.GetString(b) : Program.Ansi.GetString(b));
-                    }
-                case 0xF1:
-                    {
-                        if (U8() != 0) { UcS2(U8()); UcS2(U8()); UcS2(U16()); }
-                        var b = Plp();
-                        return (SqlType.NVarCharMax, b == null ? null : Encoding.Unicode.GetString(b));
                     }
             }
             throw new SqlError(50000, "Parameter data type 0x" + ty.ToString("X2") + " is not supported by this SQL Server stand-in.");
@@ -639,13 +573,12 @@ namespace SqlServerStandIn
             U8(w.Type);
             switch (w.Type)
             {
-                case Wire.IntN: case Wire.BitN: case Wire.FltN: case Wire.DateTimeN: case Wire.MoneyN: U8(w.Len); break;
+                case Wire.IntN: case Wire.BitN: case Wire.FltN: case Wire.DateTimeN: U8(w.Len); break;
                 case Wire.DecimalN: U8(w.Len); U8(w.Precision); U8(w.Scale); break;
-                case Wire.NVarChar: case Wire.NChar:
+                case Wire.NVarChar:
                     U16(w.Len);
                     Raw(TdsConnection.Collation);
                     break;
-                case Wire.VarBinary: U16(w.Len); break;
             }
         }
 
@@ -668,7 +601,7 @@ namespace SqlServerStandIn
                 case Wire.FltN:
                     if (v == null) { U8(0); return; }
                     U8(w.Len);
-                    Raw(w.Len == 4 ? BitConverter.GetBytes((float)Values.ToDouble(v)) : BitConverter.GetBytes(Values.ToDouble(v)));
+                    Raw(BitConverter.GetBytes(Values.ToDouble(v)));
                     return;
                 case Wire.DateTimeN:
                     {
@@ -678,13 +611,6 @@ namespace SqlServerStandIn
                         long ticks = (long)Math.Round(d.TimeOfDay.TotalMilliseconds * 0.3);
                         if (ticks >= 300L * 86400) { days++; ticks -= 300L * 86400; }
                         U8(8); I32(days); U32((uint)ticks);
-                        return;
-                    }
-                case Wire.MoneyN:
-                    {
-                        if (v == null) { U8(0); return; }
-                        long m = (long)Math.Round(ToDecimal(v) * 10000m);
-                        U8(8); I32((int)(m >> 32)); U32((uint)m);
                         return;
                     }
                 case Wire.DecimalN:
@@ -701,7 +627,6 @@ namespace SqlServerStandIn
                         return;
                     }
                 case Wire.NVarChar:
-                case Wire.NChar:
                     {
                         string s = Values.ToText(v);
                         if (w.Len == 0xFFFF)
@@ -714,26 +639,9 @@ namespace SqlServerStandIn
                             return;
                         }
                         if (s == null) { U16(0xFFFF); return; }
-                        if (w.Type == Wire.NChar && s.Length < w.Len / 2) s = s.PadRight(w.Len / 2);
                         if (s.Length > w.Len / 2) s = s.Substring(0, w.Len / 2);
                         U16(s.Length * 2);
                         Raw(Encoding.Unicode.GetBytes(s));
-                        return;
-                    }
-                case Wire.VarBinary:
-                    {
-                        byte[] b = v switch { null => null, byte[] x => x, string x => Encoding.Unicode.GetBytes(x), _ => Encoding.UTF8.GetBytes(Values.ToText(v)) };
-                        if (w.Len == 0xFFFF)
-                        {
-                            if (b == null) { U64(0xFFFFFFFFFFFFFFFF); return; }
-                            U64((ulong)b.Length);
-                            if (b.Length > 0) { U32((uint)b.Length); Raw(b); }
-                            U32(0);
-                            return;
-                        }
-                        if (b == null) { U16(0xFFFF); return; }
-                        if (b.Length > w.Len) Array.Resize(ref b, w.Len);
-                        U16(b.Length); Raw(b);
                         return;
                     }
             }
@@ -751,7 +659,7 @@ namespace SqlServerStandIn
     /// <summary>How a declared type travels on the wire.</summary>
     public sealed class Wire
     {
-        public const byte IntN = 0x26, BitN = 0x68, FltN = 0x6D, DateTimeN = 0x6F, MoneyN = 0x6E, DecimalN = 0x6A, NVarChar = 0xE7, NChar = 0xEF, VarBinary = 0xA5;
+        public const byte IntN = 0x26, BitN = 0x68, FltN = 0x6D, DateTimeN = 0x6F, DecimalN = 0x6A, NVarChar = 0xE7;
         public byte Type;
         public int Len;
         public byte Precision, Scale;
@@ -762,29 +670,19 @@ namespace SqlServerStandIn
             {
                 case "int": return new Wire { Type = IntN, Len = 4 };
                 case "bigint": return new Wire { Type = IntN, Len = 8 };
-                case "smallint": return new Wire { Type = IntN, Len = 2 };
-                case "tinyint": return new Wire { Type = IntN, Len = 1 };
                 case "bit": return new Wire { Type = BitN, Len = 1 };
                 case "float": return new Wire { Type = FltN, Len = 8 };
-                case "real": return new Wire { Type = FltN, Len = 4 };
-                case "money": case "smallmoney": return new Wire { Type = MoneyN, Len = 8 };
-                case "decimal": case "numeric":
+                case "decimal":
                     {
                         int p = t.Precision <= 0 ? 18 : Math.Min(t.Precision, 38);
                         return new Wire { Type = DecimalN, Precision = (byte)p, Scale = (byte)Math.Min(t.Scale, p), Len = p <= 9 ? 5 : p <= 19 ? 9 : p <= 28 ? 13 : 17 };
                     }
             }
             if (t.IsDateTime) return new Wire { Type = DateTimeN, Len = 8 };
-            if (t.IsBinary)
-            {
-                int n = t.Length;
-                return new Wire { Type = VarBinary, Len = n < 0 || n > 8000 ? 0xFFFF : Math.Max(n, 1) };
-            }
             // text
-            int chars = t.Name is "ntext" or "text" or "xml" ? -1 : t.Name == "uniqueidentifier" ? 36 : t.Length;
-            bool fixedLen = t.Name is "nchar" or "char";
+            int chars = t.Length;
             if (chars < 0 || chars > 4000) return new Wire { Type = NVarChar, Len = 0xFFFF };
-            return new Wire { Type = fixedLen ? NChar : NVarChar, Len = Math.Max(chars, 1) * 2 };
+            return new Wire { Type = NVarChar, Len = Math.Max(chars, 1) * 2 };
         }
     }
 }
