@@ -209,14 +209,9 @@ namespace SqlServerStandIn
             public int Changes;
         }
 
-        /// <summary>SQLITE_BUSY: another connection holds the write lock.</summary>
-        public sealed class Busy : Exception { }
-        static bool IsBusy(int rc) => (rc & 0xFF) == raw.SQLITE_BUSY || (rc & 0xFF) == raw.SQLITE_LOCKED;
-
         public static Result Run(sqlite3 db, string sql, Func<string, object> bind, bool dml)
         {
             int prc = raw.sqlite3_prepare_v2(db, sql, out sqlite3_stmt stmt, out string tail);
-            if (IsBusy(prc)) throw new Busy();
             if (prc != raw.SQLITE_OK) throw MapError(raw.sqlite3_errmsg(db).utf8_to_string(), sql);
             if (stmt == null) return new Result();
             try
@@ -261,7 +256,6 @@ namespace SqlServerStandIn
                     }
                     r.Rows.Add(row);
                 }
-                if (IsBusy(rc)) throw new Busy();
                 if (rc != raw.SQLITE_DONE) throw MapError(raw.sqlite3_errmsg(db).utf8_to_string(), sql);
                 if (dml) r.Changes = raw.sqlite3_changes(db);
                 return r;
@@ -272,11 +266,8 @@ namespace SqlServerStandIn
         public static void Exec(sqlite3 db, string sql)
         {
             int rc = raw.sqlite3_exec(db, sql, out string err);
-            if (IsBusy(rc)) throw new Busy();
             if (rc != raw.SQLITE_OK) throw MapError(err, sql);
         }
-
-        static string After(string msg, string prefix) => msg.Substring(msg.IndexOf(prefix, StringComparison.Ordinal) + prefix.Length).Trim();
 
         public static SqlError MapError(string msg, string sql)
         {
@@ -287,33 +278,14 @@ namespace SqlServerStandIn
                 var parts = msg.Substring(mark + 1).Split('\u0001');
                 return new SqlError(int.Parse(parts[0], CultureInfo.InvariantCulture), parts[1]);
             }
-            SqlError e;
-            if (msg.Contains("no such table:")) e = new SqlError(208, "Invalid object name '" + After(msg, "no such table:") + "'.");
-            else if (msg.Contains("no such column:")) { var c = After(msg, "no such column:"); e = new SqlError(207, "Invalid column name '" + c.Substring(c.LastIndexOf('.') + 1) + "'."); }
-            else if (msg.Contains("UNIQUE constraint failed:") || msg.Contains("PRIMARY KEY constraint failed"))
-            {
-                var c = After(msg, "failed:");
-                var table = c.Split('.')[0];
-                e = new SqlError(2627, "Violation of PRIMARY KEY constraint 'PK_" + table + "'. Cannot insert duplicate key in object 'dbo." + table + "'. The statement has been terminated.", 14);
-            }
-            else if (msg.Contains("NOT NULL constraint failed:"))
-            {
-                var c = After(msg, "failed:").Split('.');
-                e = new SqlError(515, "Cannot insert the value NULL into column '" + c[c.Length - 1] + "', table 'dbo." + c[0] + "'; column does not allow nulls. The statement has been terminated.");
-            }
-            else if (msg.Contains("syntax error") && msg.StartsWith("near \""))
-                e = new SqlError(102, "Incorrect syntax near '" + msg.Substring(6, msg.IndexOf('"', 6) - 6) + "'.", 15);
-            else if (msg.Contains("already exists")) e = new SqlError(2714, "There is already an object named '" + msg.Split(' ')[1] + "' in the database.");
-            else if (msg.Contains("no such function:")) e = new SqlError(195, "'" + After(msg, "no such function:") + "' is not a recognized built-in function name.", 15);
-            else e = new SqlError(50000, msg + " [SQLite; statement: " + sql + "]");
-            if (Program.Verbose) Console.Error.WriteLine("  sqlite: " + msg + " <- " + sql);
-            return e;
+            return new SqlError(50000, msg + " [SQLite; statement: " + sql + "]");
         }
     }
 
     /// <summary>One catalog: one SQLite file (WAL mode). Each session has its own SQLite connection to it, so readers see
     /// committed data only and are never blocked; statements on one file are serialized (one at a time); a session that
-    /// opened a transaction holds SQLite's write lock until it commits or rolls back, and other writers wait for it.</summary>
+    /// opened a transaction holds SQLite's write lock until it commits or rolls back, and another writer meanwhile fails
+    /// ("database is locked": the library's one thread could not commit the first while the second waits).</summary>
     public sealed class Database
     {
         public const string ProcTable = "__standin_procedures";
@@ -468,28 +440,7 @@ namespace SqlServerStandIn
         public long TxId;          // transaction descriptor; 0 = none
         public bool TxStarted;     // BEGIN sent to SQLite (done lazily at the first request inside the transaction)
 
-        /// <summary>Runs a SQLite step; while another connection's transaction holds the write lock, gives the file
-        /// back and retries, up to the lock timeout.</summary>
-        public T Retry<T>(Func<T> f)
-        {
-            var deadline = DateTime.UtcNow.AddSeconds(Program.LockTimeoutSeconds);
-            int wait = 1;
-            while (true)
-            {
-                try { return f(); }
-                catch (Lite.Busy)
-                {
-                    if (DateTime.UtcNow > deadline)
-                        throw new SqlError(1222, "Lock request time out period exceeded (another connection holds an open transaction on database '" + Db.Name + "').");
-                    Db.Release(this);
-                    Thread.Sleep(wait);
-                    wait = Math.Min(wait * 2, 50);
-                    Db.Acquire(this);
-                }
-            }
-        }
-
-        public void Exec(string sql) => Retry(() => { Lite.Exec(H, sql); return 0; });
+        public void Exec(string sql) => Lite.Exec(H, sql);
 
         /// <summary>Before a request: take the file, and start a pending transaction.</summary>
         public void Enter()
@@ -667,7 +618,7 @@ namespace SqlServerStandIn
                 case TSql.Ddl ddl: RunDdl(ddl); break;
                 case TSql.CreateProc cp:
                     if (cp.Proc.Source == null) throw new SqlError(111, "'CREATE/ALTER PROCEDURE' must be the first statement in a query batch.", 15);
-                    s.Retry(() => { Db.SaveProc(s.H, cp.Proc); return 0; });
+                    Db.SaveProc(s.H, cp.Proc);
                     break;
                 default: throw new SqlError(50000, "Unsupported statement.");
             }
@@ -678,8 +629,7 @@ namespace SqlServerStandIn
         void RunDml(TSql.Dml d)
         {
             string sql = Translate.Statement(d.T, this, null);
-            if (Program.Verbose) Console.Error.WriteLine("  -> " + sql);
-            var r = s.Retry(() => Lite.Run(s.H, sql, Bind, d.Kind != "select"));
+            var r = Lite.Run(s.H, sql, Bind, d.Kind != "select");
             long count;
             if (r.Names.Length > 0)
             {
@@ -720,8 +670,7 @@ namespace SqlServerStandIn
             }
             t.AddRange(sa.Rest);
             string sql = Translate.Statement(t, this, null);
-            if (Program.Verbose) Console.Error.WriteLine("  -> " + sql);
-            var r = s.Retry(() => Lite.Run(s.H, sql, Bind, false));
+            var r = Lite.Run(s.H, sql, Bind, false);
             if (r.Rows.Count > 0)
             {
                 var last = r.Rows[r.Rows.Count - 1];
@@ -738,7 +687,7 @@ namespace SqlServerStandIn
         public object Eval(List<Tok> expr)
         {
             string sql = "SELECT " + Translate.Expression(expr, this, null);
-            var r = s.Retry(() => Lite.Run(s.H, sql, Bind, false));
+            var r = Lite.Run(s.H, sql, Bind, false);
             return r.Rows.Count > 0 ? r.Rows[0][0] : null;
         }
 
@@ -800,7 +749,6 @@ namespace SqlServerStandIn
                         break;
                     }
             }
-            if (Program.Verbose) Console.Error.WriteLine("  -> " + sql);
             s.Exec(sql);
             Db.SchemaChanged();
             sink.Done(CmdOther, 0, false);

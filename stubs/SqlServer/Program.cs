@@ -4,7 +4,6 @@
 // Start:  dotnet run --project stubs/SqlServer -- --port N --data DIR --schema sql
 //   listens on 127.0.0.1:N; keeps DIR/<CATALOG>.db; on the first use of a catalog with no file yet, creates it by
 //   running the T-SQL script sql/<CATALOG>.sql (file name matched case-insensitively; no script = empty database).
-//   Options: --verbose (log requests and the SQLite statements they become), --lock-timeout SECONDS (default 30).
 // A catalog whose file exists is opened as it is: delete DIR/<CATALOG>.db (and -wal, -shm) to build it again from its script.
 // Connect with e.g. "Data Source=127.0.0.1,N;Initial Catalog=EGATEWAY;User ID=sa;Password=x" (any user/password).
 
@@ -21,8 +20,6 @@ namespace SqlServerStandIn
     {
         public static string DataDir = "data";
         public static string SchemaDir;
-        public static bool Verbose;
-        public static int LockTimeoutSeconds = 30;
         public static System.Text.Encoding Ansi;   // code page 1252, of the collation announced at login (varchar parameters)
 
         public static int Main(string[] args)
@@ -41,10 +38,8 @@ namespace SqlServerStandIn
                     case "--port": port = int.Parse(Next(), CultureInfo.InvariantCulture); break;
                     case "--data": DataDir = Next(); break;
                     case "--schema": SchemaDir = Next(); break;
-                    case "--verbose": Verbose = true; break;
-                    case "--lock-timeout": LockTimeoutSeconds = int.Parse(Next(), CultureInfo.InvariantCulture); break;
                     default:
-                        Console.Error.WriteLine("usage: SqlServer --port N --data DIR --schema SQLDIR [--verbose] [--lock-timeout SECONDS]");
+                        Console.Error.WriteLine("usage: SqlServer --port N --data DIR --schema SQLDIR");
                         return 2;
                 }
             }

@@ -126,7 +126,6 @@ namespace SqlServerStandIn
         // ------------------------------------------------------------------ PRELOGIN / LOGIN7
         void Prelogin(byte[] d)
         {
-            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] PRELOGIN " + Convert.ToHexString(d));
             var opts = new List<(byte Token, byte[] Data)>
             {
                 (0x00, new byte[] { 11, 0, 0x08, 0x34, 0, 0 }),   // VERSION 11.0.2100
@@ -158,11 +157,9 @@ namespace SqlServerStandIn
 
         bool Login(byte[] d)
         {
-            uint ver = BitConverter.ToUInt32(d, 4);
             int reqPacket = BitConverter.ToInt32(d, 8);
             byte flags3 = d[27];
-            string user = LoginString(d, 40), app = LoginString(d, 48), catalog = LoginString(d, 68);
-            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] LOGIN7 tds=0x" + ver.ToString("X8") + " packet=" + reqPacket + " user=" + user + " app=" + app + " db=" + catalog + " flags3=0x" + flags3.ToString("X2"));
+            string catalog = LoginString(d, 68);
             var w = new TdsWriter(this);
             try
             {
@@ -204,12 +201,10 @@ namespace SqlServerStandIn
         {
             int pos = SkipHeaders(d);
             string text = Encoding.Unicode.GetString(d, pos, d.Length - pos);
-            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] BATCH " + text);
             var w = new TdsWriter(this);
             Execute(w, () => new Executor(session, w).RunBatch(text));
             w.FinishBatch();
             Send(w.ToArray());
-            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] batch done " + DateTime.Now.ToString("HH:mm:ss.fff"));
         }
 
         /// <summary>Runs a request with the database held; errors become ERROR tokens.</summary>
@@ -225,7 +220,7 @@ namespace SqlServerStandIn
             }
             catch (SqlError e)
             {
-                if (Program.Verbose || e.Number == 50000) Console.Error.WriteLine("[" + spid + "] error " + e.Number + ": " + e.Message);
+                if (e.Number == 50000) Console.Error.WriteLine("[" + spid + "] error " + e.Number + ": " + e.Message);
                 w.Error(e);
             }
             catch (Exception e)
@@ -265,14 +260,10 @@ namespace SqlServerStandIn
                 }
                 bool last = r.Pos >= d.Length;
                 if (!last) r.U8();
-                if (Program.Verbose)
-                    Console.Error.WriteLine("[" + spid + "] RPC " + name + " " + string.Join(", ", ps.Select(p => p.Name + (p.Status != 0 ? "[" + p.Status + "]" : "") + "=" + Show(p.Value))));
                 RunRpc(w, name, ps, last);
             }
             Send(w.ToArray());
         }
-
-        static string Show(object v) => v == null ? "NULL" : v is string s ? "'" + (s.Length > 200 ? s.Substring(0, 200) + "..." : s) + "'" : v is DateTime dt ? Values.DateToText(dt) : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
 
         void RunRpc(TdsWriter w, string proc, List<RpcParam> ps, bool last)
         {
@@ -326,7 +317,6 @@ namespace SqlServerStandIn
             var r = new Reader(d, SkipHeaders(d));
             var w = new TdsWriter(this);
             int req = r.U16();
-            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] TM request " + req);
             Execute(w, () =>
             {
                 switch (req)
