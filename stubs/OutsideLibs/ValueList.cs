@@ -20,19 +20,10 @@ namespace Infragistics.Win
 	}
 
 	/// <summary>
-	/// One entry: the stored value and the text shown for it.
+	/// One entry. Nothing reads its value or text back, so the stand-in does not keep them.
 	/// </summary>
 	public class ValueListItem
 	{
-		public ValueListItem(object dataValue, string displayText)
-		{
-			DataValue = dataValue;
-			DisplayText = displayText;
-		}
-
-		public object DataValue { get; set; }
-
-		public string DisplayText { get; set; }
 	}
 
 	/// <summary>
@@ -42,14 +33,9 @@ namespace Infragistics.Win
 	{
 		public ValueListItem Add(object dataValue, string displayText)
 		{
-			ValueListItem item = new ValueListItem(dataValue, displayText);
+			ValueListItem item = new ValueListItem();
 			List.Add(item);
 			return item;
-		}
-
-		public ValueListItem this[int index]
-		{
-			get { return (ValueListItem)List[index]; }
 		}
 	}
 }
