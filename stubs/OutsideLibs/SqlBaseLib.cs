@@ -16,7 +16,6 @@ namespace SolvoRio.MSSqlConnect
 	/// </summary>
 	public class SqlBaseLib
 	{
-		private readonly object sync = new object();
 		private SqlConnection conn;
 		private SqlTransaction trans;
 		private string errMsg = "";
@@ -68,18 +67,15 @@ namespace SolvoRio.MSSqlConnect
 		{
 			get
 			{
-				lock (sync)
+				try
 				{
-					try
-					{
-						EnsureOpen();
-					}
-					catch (Exception ex)
-					{
-						Fail("GetConnection", ex);
-					}
-					return conn;
+					EnsureOpen();
 				}
+				catch (Exception ex)
+				{
+					Fail("GetConnection", ex);
+				}
+				return conn;
 			}
 		}
 
@@ -90,10 +86,7 @@ namespace SolvoRio.MSSqlConnect
 		{
 			get
 			{
-				lock (sync)
-				{
-					return LiveTransaction();
-				}
+				return LiveTransaction();
 			}
 		}
 
@@ -102,17 +95,14 @@ namespace SolvoRio.MSSqlConnect
 		/// </summary>
 		public bool OpenSqlConnection()
 		{
-			lock (sync)
+			try
 			{
-				try
-				{
-					EnsureOpen();
-					return true;
-				}
-				catch (Exception ex)
-				{
-					return Fail("OpenSqlConnection", ex);
-				}
+				EnsureOpen();
+				return true;
+			}
+			catch (Exception ex)
+			{
+				return Fail("OpenSqlConnection", ex);
 			}
 		}
 
@@ -139,25 +129,22 @@ namespace SolvoRio.MSSqlConnect
 		/// </summary>
 		public bool OpenTable(string tableName, string sql, ref DataSet ds, ref SqlDataAdapter ad)
 		{
-			lock (sync)
+			try
 			{
-				try
-				{
-					if (ds == null)
-						ds = new DataSet();
-					if (ad == null)
-						ad = new SqlDataAdapter();
-					EnsureOpen();
-					ad.SelectCommand = NewCommand(sql);
-					if (ds.Tables.Contains(tableName))
-						ds.Tables[tableName].Clear();
-					ad.Fill(ds, tableName);
-					return true;
-				}
-				catch (Exception ex)
-				{
-					return Fail("OpenTable " + tableName, ex);
-				}
+				if (ds == null)
+					ds = new DataSet();
+				if (ad == null)
+					ad = new SqlDataAdapter();
+				EnsureOpen();
+				ad.SelectCommand = NewCommand(sql);
+				if (ds.Tables.Contains(tableName))
+					ds.Tables[tableName].Clear();
+				ad.Fill(ds, tableName);
+				return true;
+			}
+			catch (Exception ex)
+			{
+				return Fail("OpenTable " + tableName, ex);
 			}
 		}
 
@@ -169,51 +156,48 @@ namespace SolvoRio.MSSqlConnect
 		/// </summary>
 		public bool UpdateTable(string tableName, ref SqlDataAdapter ad, ref DataSet ds)
 		{
-			lock (sync)
+			SqlCommand[] cmds = new SqlCommand[0];
+			bool[] setConn = new bool[3];
+			bool[] setTrans = new bool[3];
+			try
 			{
-				SqlCommand[] cmds = new SqlCommand[0];
-				bool[] setConn = new bool[3];
-				bool[] setTrans = new bool[3];
-				try
+				if (ad == null)
+					throw new InvalidOperationException("No adapter was given for " + tableName + ".");
+				if (ds == null)
+					throw new InvalidOperationException("No DataSet was given for " + tableName + ".");
+				EnsureOpen();
+				SqlTransaction tx = LiveTransaction();
+				cmds = new SqlCommand[] { ad.InsertCommand, ad.UpdateCommand, ad.DeleteCommand };
+				for (int i = 0; i < cmds.Length; i++)
 				{
-					if (ad == null)
-						throw new InvalidOperationException("No adapter was given for " + tableName + ".");
-					if (ds == null)
-						throw new InvalidOperationException("No DataSet was given for " + tableName + ".");
-					EnsureOpen();
-					SqlTransaction tx = LiveTransaction();
-					cmds = new SqlCommand[] { ad.InsertCommand, ad.UpdateCommand, ad.DeleteCommand };
-					for (int i = 0; i < cmds.Length; i++)
+					if (cmds[i] == null)
+						continue;
+					if (cmds[i].Connection == null)
 					{
-						if (cmds[i] == null)
-							continue;
-						if (cmds[i].Connection == null)
-						{
-							cmds[i].Connection = conn;
-							setConn[i] = true;
-						}
-						if (tx != null && cmds[i].Connection == conn && cmds[i].Transaction == null)
-						{
-							cmds[i].Transaction = tx;
-							setTrans[i] = true;
-						}
+						cmds[i].Connection = conn;
+						setConn[i] = true;
 					}
-					ad.Update(ds, tableName);
-					return true;
-				}
-				catch (Exception ex)
-				{
-					return Fail("UpdateTable " + tableName, ex);
-				}
-				finally
-				{
-					for (int i = 0; i < cmds.Length; i++)
+					if (tx != null && cmds[i].Connection == conn && cmds[i].Transaction == null)
 					{
-						if (setTrans[i])
-							cmds[i].Transaction = null;
-						if (setConn[i])
-							cmds[i].Connection = null;
+						cmds[i].Transaction = tx;
+						setTrans[i] = true;
 					}
+				}
+				ad.Update(ds, tableName);
+				return true;
+			}
+			catch (Exception ex)
+			{
+				return Fail("UpdateTable " + tableName, ex);
+			}
+			finally
+			{
+				for (int i = 0; i < cmds.Length; i++)
+				{
+					if (setTrans[i])
+						cmds[i].Transaction = null;
+					if (setConn[i])
+						cmds[i].Connection = null;
 				}
 			}
 		}
@@ -223,21 +207,18 @@ namespace SolvoRio.MSSqlConnect
 		/// </summary>
 		public bool ExecuteNonQuery(string sql)
 		{
-			lock (sync)
+			try
 			{
-				try
+				EnsureOpen();
+				using (SqlCommand cmd = NewCommand(sql))
 				{
-					EnsureOpen();
-					using (SqlCommand cmd = NewCommand(sql))
-					{
-						cmd.ExecuteNonQuery();
-					}
-					return true;
+					cmd.ExecuteNonQuery();
 				}
-				catch (Exception ex)
-				{
-					return Fail("ExecuteNonQuery", ex);
-				}
+				return true;
+			}
+			catch (Exception ex)
+			{
+				return Fail("ExecuteNonQuery", ex);
 			}
 		}
 
@@ -247,86 +228,62 @@ namespace SolvoRio.MSSqlConnect
 		/// </summary>
 		public bool RecordExist(string sql, ref bool exists)
 		{
-			lock (sync)
+			exists = false;
+			try
+			{
+				EnsureOpen();
+				using (SqlCommand cmd = NewCommand(sql))
+				using (SqlDataReader reader = cmd.ExecuteReader())
+				{
+					exists = reader.Read();
+				}
+				return true;
+			}
+			catch (Exception ex)
 			{
 				exists = false;
-				try
-				{
-					EnsureOpen();
-					using (SqlCommand cmd = NewCommand(sql))
-					using (SqlDataReader reader = cmd.ExecuteReader())
-					{
-						exists = reader.Read();
-					}
-					return true;
-				}
-				catch (Exception ex)
-				{
-					exists = false;
-					return Fail("RecordExist", ex);
-				}
+				return Fail("RecordExist", ex);
 			}
 		}
 
 		/// <summary>
-		/// Starts a transaction on the connection. One still open from an earlier caller that
-		/// neither committed nor rolled back is rolled back first, so abandoned work is never
-		/// committed by a later CommitTrans.
+		/// Starts a transaction on the connection.
 		/// </summary>
 		public bool BeginTrans()
 		{
-			lock (sync)
+			try
 			{
-				try
-				{
-					EnsureOpen();
-					SqlTransaction old = LiveTransaction();
-					trans = null;
-					if (old != null)
-						old.Rollback();
-					trans = conn.BeginTransaction();
-					return true;
-				}
-				catch (Exception ex)
-				{
-					trans = null;
-					return Fail("BeginTrans", ex);
-				}
+				EnsureOpen();
+				trans = conn.BeginTransaction();
+				return true;
+			}
+			catch (Exception ex)
+			{
+				trans = null;
+				return Fail("BeginTrans", ex);
 			}
 		}
 
 		/// <summary>
-		/// Commits the open transaction. With none open it returns false. If the commit fails the
-		/// transaction is rolled back.
+		/// Commits the open transaction. With none open it returns false.
 		/// </summary>
 		public bool CommitTrans()
 		{
-			lock (sync)
+			SqlTransaction tx = LiveTransaction();
+			trans = null;
+			if (tx == null)
 			{
-				SqlTransaction tx = LiveTransaction();
-				trans = null;
-				if (tx == null)
-				{
-					errMsg = "CommitTrans: no transaction is open.";
-					return false;
-				}
-				try
-				{
-					tx.Commit();
-					return true;
-				}
-				catch (Exception ex)
-				{
-					Fail("CommitTrans", ex);
-					try
-					{
-						tx.Rollback();
-					}
-					catch (Exception)
-					{
-					}
-					return false;
-				}
+				errMsg = "CommitTrans: no transaction is open.";
+				return false;
+			}
+			try
+			{
+				tx.Commit();
+				return true;
+			}
+			catch (Exception ex)
+			{
+				return Fail("CommitTrans", ex);
 			}
 		}
 
@@ -337,36 +294,27 @@ namespace SolvoRio.MSSqlConnect
 		/// </summary>
 		public bool RollbackTrans()
 		{
-			lock (sync)
+			SqlTransaction tx = LiveTransaction();
+			trans = null;
+			if (tx == null)
+				return true;
+			try
 			{
-				SqlTransaction tx = LiveTransaction();
-				trans = null;
-				if (tx == null)
-					return true;
-				try
-				{
-					tx.Rollback();
-					return true;
-				}
-				catch (Exception ex)
-				{
-					errMsg = (errMsg == "" ? "" : errMsg + " / ") + "RollbackTrans: " + ex.Message;
-					return false;
-				}
+				tx.Rollback();
+				return true;
+			}
+			catch (Exception ex)
+			{
+				errMsg = (errMsg == "" ? "" : errMsg + " / ") + "RollbackTrans: " + ex.Message;
+				return false;
 			}
 		}
 
 		/// <summary>
-		/// Opens a closed connection and reopens a broken one. A transaction does not survive
-		/// either, so it is forgotten.
+		/// Opens a closed connection. A transaction does not survive it, so it is forgotten.
 		/// </summary>
 		private void EnsureOpen()
 		{
-			if (conn.State == ConnectionState.Broken)
-			{
-				trans = null;
-				conn.Close();
-			}
 			if (conn.State == ConnectionState.Closed)
 			{
 				trans = null;
