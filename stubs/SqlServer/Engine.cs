@@ -713,9 +713,9 @@ namespace SqlServerStandIn
             return Eval(t);
         }
 
-        public static List<(string Name, SqlType Type, bool Output)> ParseParamDecl(string decl)
+        public static List<(string Name, SqlType Type)> ParseParamDecl(string decl)
         {
-            var list = new List<(string, SqlType, bool)>();
+            var list = new List<(string, SqlType)>();
             if (string.IsNullOrWhiteSpace(decl)) return list;
             var t = TSql.Lex(decl);
             foreach (var part in TSql.SplitCommas(t, 0, t.Count))
@@ -724,8 +724,7 @@ namespace SqlServerStandIn
                 int i = 1;
                 if (part[i].Is("as")) i++;
                 var ty = SqlType.Parse(part, ref i);
-                bool output = i < part.Count && (part[i].Is("output") || part[i].Is("out"));
-                list.Add((part[0].Text, ty, output));
+                list.Add((part[0].Text, ty));
             }
             return list;
         }

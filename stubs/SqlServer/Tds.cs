@@ -277,7 +277,7 @@ namespace SqlServerStandIn
                     string stmt = Values.ToText(Values.FromClr(ps[0].Value));
                     var decl = Executor.ParseParamDecl(ps.Count > 1 ? Values.ToText(Values.FromClr(ps[1].Value)) : null);
                     var ex = new Executor(session, w);
-                    foreach (var (n, t, _) in decl) ex.Declare(n, t, null);
+                    foreach (var (n, t) in decl) ex.Declare(n, t, null);
                     for (int k = 2; k < ps.Count; k++)
                     {
                         string pn = string.IsNullOrEmpty(ps[k].Name) ? (k - 2 < decl.Count ? decl[k - 2].Name : null) : ps[k].Name;
