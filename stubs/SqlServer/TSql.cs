@@ -18,12 +18,12 @@ namespace SqlServerStandIn
         public static SqlError Syntax(string near) => new SqlError(102, "Incorrect syntax near '" + near + "'.", 15);
     }
 
-    public enum K { Word, QIdent, Str, Num, Var, Op, Bin, Raw }   // Raw: SQLite text emitted as is
+    public enum K { Word, QIdent, Str, Num, Var, Op }
 
     public sealed class Tok
     {
         public K Kind;
-        public string Text;   // Word: as written; QIdent: name without quotes; Str: content; Num/Op/Var/Bin: as written
+        public string Text;   // Word: as written; QIdent: name without quotes; Str: content; Num/Op/Var: as written
         public int Line;
         public Tok(K kind, string text, int line = 0) { Kind = kind; Text = text; Line = line; }
         public bool Is(string word) => Kind == K.Word && string.Equals(Text, word, StringComparison.OrdinalIgnoreCase);
@@ -47,23 +47,21 @@ namespace SqlServerStandIn
         public static readonly SqlType NVarCharMax = new SqlType { Name = "nvarchar", Length = -1 };
         public static SqlType NVarChar(int n) => new SqlType { Name = "nvarchar", Length = n };
 
-        public bool IsText => Name is "nvarchar" or "varchar" or "nchar" or "char" or "ntext" or "text" or "sysname" or "xml" or "uniqueidentifier";
-        public bool IsDateTime => Name is "datetime" or "smalldatetime" or "date" or "datetime2" or "datetimeoffset" or "time";
+        public bool IsText => Name is "nvarchar" or "varchar";
+        public bool IsDateTime => Name == "datetime";
         public bool IsBit => Name == "bit";
-        public bool IsInteger => Name is "int" or "bigint" or "smallint" or "tinyint" or "integer";
-        public bool IsApprox => Name is "float" or "real" or "double";
-        public bool IsExact => Name is "decimal" or "numeric" or "money" or "smallmoney";
-        public bool IsBinary => Name is "varbinary" or "binary" or "image" or "timestamp" or "rowversion" or "blob";
+        public bool IsInteger => Name is "int" or "bigint";
+        public bool IsApprox => Name == "float";
+        public bool IsExact => Name == "decimal";
         public bool IsNumeric => IsInteger || IsApprox || IsExact || IsBit;
 
         /// <summary>The declared type as kept in the SQLite schema (SQLite keeps it verbatim and reports it back; MAX is written 2147483647).</summary>
         public string Decl()
         {
             string n = Name.ToUpperInvariant();
-            if (Name == "sysname") return "NVARCHAR(128)";
-            if (Name is "decimal" or "numeric")
+            if (Name == "decimal")
                 return n + "(" + (Precision == 0 ? 18 : Precision) + "," + Scale + ")";
-            if (Name is "nvarchar" or "varchar" or "nchar" or "char" or "varbinary" or "binary")
+            if (Name is "nvarchar" or "varchar")
                 return n + "(" + (Length < 0 ? "2147483647" : (Length == 0 ? "1" : Length.ToString(CultureInfo.InvariantCulture))) + ")";
             return n;
         }
@@ -83,10 +81,6 @@ namespace SqlServerStandIn
             if (i >= t.Count || !(t[i].Kind == K.Word || t[i].Kind == K.QIdent)) throw SqlError.Syntax(i < t.Count ? t[i].Text : "end of input");
             var st = new SqlType { Name = t[i].Text.ToLowerInvariant() };
             i++;
-            if (st.Name == "double" && i < t.Count && t[i].Is("precision")) { st.Name = "float"; i++; }
-            if (st.Name == "integer") st.Name = "int";
-            if (st.Name == "sysname") { st.Name = "nvarchar"; st.Length = 128; }
-            if (i < t.Count && t[i].Is("varying")) i++;
             if (i < t.Count && t[i].IsOp("("))
             {
                 i++;
@@ -100,35 +94,24 @@ namespace SqlServerStandIn
                 }
                 if (i >= t.Count) throw SqlError.Syntax(st.Name);
                 i++;
-                if (st.Name is "decimal" or "numeric") { st.Precision = args.Count > 0 ? args[0] : 18; st.Scale = args.Count > 1 ? args[1] : 0; }
-                else if (st.Name is "float") { st.Name = args.Count > 0 && args[0] <= 24 ? "real" : "float"; }
+                if (st.Name == "decimal") { st.Precision = args.Count > 0 ? args[0] : 18; st.Scale = args.Count > 1 ? args[1] : 0; }
                 else if (args.Count > 0) st.Length = args[0];
             }
             else
             {
-                if (st.Name is "decimal" or "numeric") { st.Precision = 18; st.Scale = 0; }
-                if (st.Name is "nvarchar" or "varchar" or "nchar" or "char" or "varbinary" or "binary") st.Length = 1;
+                if (st.Name == "decimal") { st.Precision = 18; st.Scale = 0; }
+                if (st.Name is "nvarchar" or "varchar") st.Length = 1;
             }
-            if (st.Name == "money") { st.Precision = 19; st.Scale = 4; }
-            if (st.Name == "smallmoney") { st.Precision = 10; st.Scale = 4; }
             return st;
         }
 
-        /// <summary>Maps a declared type reported by SQLite (ours are T-SQL names; others are SQLite's own) to a type.</summary>
+        /// <summary>Maps a declared type reported by SQLite (the T-SQL names of sql/) to a type.</summary>
         public static SqlType FromDecl(string decl)
         {
             if (string.IsNullOrEmpty(decl)) return null;
             SqlType t;
             try { t = Parse(decl); } catch (SqlError) { return null; }
-            switch (t.Name)
-            {
-                case "integer": return Int;
-                case "text": case "clob": return NVarCharMax;
-                case "numeric" when !decl.Contains('('): return Float;
-                case "double": return Float;
-                case "boolean": return Bit;
-            }
-            if (t.IsText || t.IsNumeric || t.IsDateTime || t.IsBinary) return t;
+            if (t.IsText || t.IsNumeric || t.IsDateTime) return t;
             return null;
         }
     }
@@ -147,8 +130,7 @@ namespace SqlServerStandIn
 
         static readonly HashSet<string> StatementStarts = new HashSet<string>(StringComparer.OrdinalIgnoreCase)
         {
-            "select","insert","update","delete","set","declare","if","while","begin","return","exec","execute","print","create","drop",
-            "alter","truncate","commit","rollback","else","end","use","raiserror","save"
+            "select","insert","update","delete","set","declare","if","begin","create","else","end"
         };
 
         // ------------------------------------------------------------------ lexer
@@ -206,13 +188,6 @@ namespace SqlServerStandIn
                 if (char.IsDigit(c) || (c == '.' && i + 1 < n && char.IsDigit(s[i + 1])))
                 {
                     int start = i;
-                    if (c == '0' && i + 1 < n && (s[i + 1] == 'x' || s[i + 1] == 'X'))
-                    {
-                        i += 2;
-                        while (i < n && Uri.IsHexDigit(s[i])) i++;
-                        list.Add(new Tok(K.Bin, s.Substring(start, i - start), line));
-                        continue;
-                    }
                     while (i < n && char.IsDigit(s[i])) i++;
                     if (i < n && s[i] == '.') { i++; while (i < n && char.IsDigit(s[i])) i++; }
                     if (i < n && (s[i] == 'e' || s[i] == 'E') && i + 1 < n && (char.IsDigit(s[i + 1]) || ((s[i + 1] == '+' || s[i + 1] == '-') && i + 2 < n && char.IsDigit(s[i + 2]))))
@@ -226,7 +201,6 @@ namespace SqlServerStandIn
                 if (c == '@')
                 {
                     int start = i++;
-                    if (i < n && s[i] == '@') i++;
                     while (i < n && (char.IsLetterOrDigit(s[i]) || s[i] == '_' || s[i] == '#' || s[i] == '$' || s[i] == '@')) i++;
                     list.Add(new Tok(K.Var, s.Substring(start, i - start), line));
                     continue;
@@ -323,20 +297,14 @@ namespace SqlServerStandIn
         // ------------------------------------------------------------------ statements
         public abstract class Stmt { public int Line; }
         public sealed class Dml : Stmt { public List<Tok> T; public string Kind; }            // SELECT/INSERT/UPDATE/DELETE
-        public sealed class SelectAssign : Stmt { public List<(string Var, List<Tok> Expr)> Items; public List<Tok> Rest; public List<Tok> Top; }
-        public sealed class SetVar : Stmt { public string Var; public List<Tok> Expr; public string Op; }
+        public sealed class SelectAssign : Stmt { public List<(string Var, List<Tok> Expr)> Items; public List<Tok> Rest; }
+        public sealed class SetVar : Stmt { public string Var; public List<Tok> Expr; }
         public sealed class SetOption : Stmt { public List<Tok> T; }
         public sealed class Declare : Stmt { public List<(string Var, SqlType Type, List<Tok> Init)> Vars; }
         public sealed class If : Stmt { public List<Tok> Cond; public Stmt Then, Else; }
-        public sealed class While : Stmt { public List<Tok> Cond; public Stmt Body; }
         public sealed class Block : Stmt { public List<Stmt> Body = new List<Stmt>(); }
-        public sealed class Return : Stmt { public List<Tok> Expr; }
-        public sealed class Print : Stmt { public List<Tok> Expr; public bool Raise; }
-        public sealed class Exec : Stmt { public string ResultVar; public string Proc; public List<(string Name, List<Tok> Value, bool Output)> Args; }
-        public sealed class Ddl : Stmt { public List<Tok> T; public string Kind; }            // CREATE/DROP/ALTER/TRUNCATE
-        public sealed class CreateProc : Stmt { public Proc Proc; public bool Alter; }
-        public sealed class Tran : Stmt { public string Kind; }                               // begin/commit/rollback/save
-        public sealed class Nop : Stmt { }
+        public sealed class Ddl : Stmt { public List<Tok> T; public string Kind; }            // CREATE TABLE/VIEW
+        public sealed class CreateProc : Stmt { public Proc Proc; }
 
         public sealed class ProcParam { public string Name; public SqlType Type; public List<Tok> Default; public bool Output; }
         public sealed class Proc
@@ -356,15 +324,11 @@ namespace SqlServerStandIn
             public List<Stmt> ParseBatch()
             {
                 var list = new List<Stmt>();
-                bool first = true;
                 while (true)
                 {
                     while (Peek() != null && Peek().IsOp(";")) i++;
                     if (Peek() == null) break;
-                    // a batch may start with a bare procedure name: "sp_x @a = 1"
-                    if (first && Peek().IsName && !StatementStarts.Contains(Peek().Text)) list.Add(ParseExec(false));
-                    else list.Add(ParseStatement());
-                    first = false;
+                    list.Add(ParseStatement());
                 }
                 return list;
             }
@@ -385,13 +349,6 @@ namespace SqlServerStandIn
                 var p = Peek();
                 if (p.Is("begin"))
                 {
-                    if (Peek(1) != null && (Peek(1).Is("tran") || Peek(1).Is("transaction")))
-                    {
-                        i += 2;
-                        if (Peek() != null && (Peek().Kind == K.Word && !StatementStarts.Contains(Peek().Text) || Peek().Kind == K.Var)) i++;
-                        return new Tran { Kind = "begin" };
-                    }
-                    if (Peek(1) != null && (Peek(1).Is("try") || Peek(1).Is("catch"))) throw new SqlError(50000, "BEGIN TRY/CATCH is not supported by this SQL Server stand-in.");
                     i++;
                     var b = new Block();
                     while (true)
@@ -402,13 +359,6 @@ namespace SqlServerStandIn
                         b.Body.Add(ParseStatement());
                     }
                     return b;
-                }
-                if (p.Is("commit") || p.Is("rollback") || p.Is("save"))
-                {
-                    i++;
-                    if (At("tran") || At("transaction") || At("work")) i++;
-                    if (Peek() != null && (Peek().Kind == K.Word && !StatementStarts.Contains(Peek().Text) || Peek().Kind == K.Var)) i++;
-                    return new Tran { Kind = p.Text.ToLowerInvariant() };
                 }
                 if (p.Is("if"))
                 {
@@ -422,12 +372,6 @@ namespace SqlServerStandIn
                     else i = save;
                     return st;
                 }
-                if (p.Is("while"))
-                {
-                    i++;
-                    var cond = Collect(stopAtStatement: true);
-                    return new While { Cond = cond, Body = ParseStatement() };
-                }
                 if (p.Is("declare"))
                 {
                     i++;
@@ -437,7 +381,6 @@ namespace SqlServerStandIn
                         if (Peek() == null || Peek().Kind != K.Var) throw Err();
                         string v = t[i++].Text;
                         if (At("as")) i++;
-                        if (At("table") || At("cursor")) throw new SqlError(50000, "DECLARE of table or cursor variables is not supported by this SQL Server stand-in.");
                         var type = SqlType.Parse(t, ref i);
                         List<Tok> init = null;
                         if (Peek() != null && Peek().IsOp("=")) { i++; init = CollectExpr(); }
@@ -453,27 +396,14 @@ namespace SqlServerStandIn
                     {
                         i++;
                         string v = t[i++].Text;
-                        var op = Peek();
-                        if (op == null || op.Kind != K.Op) throw Err();
-                        string o = op.Text;
+                        if (Peek() == null || !Peek().IsOp("=")) throw Err();
                         i++;
-                        if (o != "=" && (o is "+" or "-" or "*" or "/") && Peek() != null && Peek().IsOp("=")) i++;
-                        else if (o != "=") throw SqlError.Syntax(o);
-                        return new SetVar { Var = v, Op = o, Expr = CollectExpr() };
+                        return new SetVar { Var = v, Expr = CollectExpr() };
                     }
                     i++;
                     return new SetOption { T = Collect(stopAtStatement: true) };
                 }
-                if (p.Is("return"))
-                {
-                    i++;
-                    var e = Collect(stopAtStatement: true);
-                    return new Return { Expr = e.Count > 0 ? e : null };
-                }
-                if (p.Is("print")) { i++; return new Print { Expr = CollectExpr() }; }
-                if (p.Is("exec") || p.Is("execute")) return ParseExec(true);
-                if (p.Is("use")) { i++; Collect(true); return new Nop(); }
-                if (p.Is("create") || p.Is("alter"))
+                if (p.Is("create"))
                 {
                     var nx = Peek(1);
                     if (nx != null && (nx.Is("procedure") || nx.Is("proc"))) return ParseCreateProc();
@@ -493,14 +423,7 @@ namespace SqlServerStandIn
                         while (i <= close) tt.Add(t[i++]);
                         return new Ddl { T = tt, Kind = "table" };
                     }
-                    return new Ddl { T = Collect(true, forceFirst: true), Kind = "other" };
-                }
-                if (p.Is("drop") || p.Is("truncate")) return new Ddl { T = Collect(true, forceFirst: true), Kind = p.Text.ToLowerInvariant() };
-                if (p.Is("raiserror"))
-                {
-                    i++;
-                    var e = Collect(true);
-                    return new Print { Expr = e, Raise = true };
+                    throw SqlError.Syntax(nx?.Text ?? "CREATE");
                 }
                 if (p.Is("select") || p.Is("insert") || p.Is("update") || p.Is("delete") || p.Is("with") || p.IsOp("("))
                 {
@@ -519,57 +442,23 @@ namespace SqlServerStandIn
                 throw Err();
             }
 
-            Stmt ParseExec(bool keyword)
-            {
-                if (keyword) i++;
-                var e = new Exec { Args = new List<(string, List<Tok>, bool)>() };
-                if (Peek() != null && Peek().Kind == K.Var && Peek(1) != null && Peek(1).IsOp("=")) { e.ResultVar = t[i].Text; i += 2; }
-                if (Peek() != null && Peek().IsOp("(")) throw new SqlError(50000, "EXEC of a dynamic SQL string is not supported by this SQL Server stand-in.");
-                e.Proc = ReadObjectName(t, ref i);
-                var rest = Collect(true);
-                foreach (var part in SplitCommas(rest, 0, rest.Count))
-                {
-                    if (part.Count == 0) continue;
-                    string name = null;
-                    int k = 0;
-                    if (part.Count >= 2 && part[0].Kind == K.Var && part[1].IsOp("=")) { name = part[0].Text; k = 2; }
-                    var val = part.Skip(k).ToList();
-                    bool output = false;
-                    if (val.Count > 0 && (val[val.Count - 1].Is("output") || val[val.Count - 1].Is("out"))) { output = true; val.RemoveAt(val.Count - 1); }
-                    e.Args.Add((name, val, output));
-                }
-                return e;
-            }
-
             Stmt ParseCreateProc()
             {
-                int start = i;
-                bool alter = t[i].Is("alter");
                 i += 2;
                 var proc = new Proc { Name = ReadObjectName(t, ref i) };
-                if (Peek() != null && Peek().IsOp(";")) { i++; if (Peek()?.Kind == K.Num) i++; }
-                bool paren = Peek() != null && Peek().IsOp("(");
-                if (paren) i++;
                 while (Peek() != null && Peek().Kind == K.Var)
                 {
                     var pp = new ProcParam { Name = t[i++].Text };
                     if (At("as")) i++;
                     pp.Type = SqlType.Parse(t, ref i);
-                    while (Peek() != null && !Peek().IsOp(",") && !Peek().IsOp(")") && !At("as") && !At("with") && !At("for"))
+                    while (Peek() != null && !Peek().IsOp(",") && !At("as"))
                     {
                         if (Peek().IsOp("=")) { i++; pp.Default = ReadDefault(); continue; }
                         if (At("output") || At("out")) { pp.Output = true; i++; continue; }
-                        if (At("readonly") || At("varying")) { i++; continue; }
                         throw Err();
                     }
                     proc.Params.Add(pp);
                     if (Peek() != null && Peek().IsOp(",")) i++;
-                }
-                if (paren) { if (Peek() == null || !Peek().IsOp(")")) throw Err(); i++; }
-                while (At("with") || At("for"))
-                {
-                    i++;
-                    while (Peek() != null && !At("as")) i++;
                 }
                 if (!At("as")) throw Err();
                 i++;
@@ -578,7 +467,7 @@ namespace SqlServerStandIn
                 body.Body.AddRange(bodyParser.ParseBatch());
                 i = t.Count;
                 proc.Body = body;
-                return new CreateProc { Proc = proc, Alter = alter };
+                return new CreateProc { Proc = proc };
             }
 
             List<Tok> ReadDefault()
@@ -656,14 +545,6 @@ namespace SqlServerStandIn
             static Stmt TrySelectAssign(List<Tok> toks)
             {
                 int k = 1;
-                List<Tok> top = null;
-                if (k < toks.Count && toks[k].Is("top"))
-                {
-                    int s0 = k;
-                    k++;
-                    if (toks[k].IsOp("(")) k = Close(toks, k) + 1; else k++;
-                    top = toks.GetRange(s0, k - s0);
-                }
                 if (k + 1 >= toks.Count || toks[k].Kind != K.Var || !toks[k + 1].IsOp("=")) return null;
                 // the select list ends at FROM/WHERE/... of depth 0
                 int end = k, depth = 0;
@@ -679,7 +560,7 @@ namespace SqlServerStandIn
                     if (part.Count < 3 || part[0].Kind != K.Var || !part[1].IsOp("=")) throw new SqlError(141, "A SELECT statement that assigns a value to a variable must not be combined with data-retrieval operations.", 15);
                     items.Add((part[0].Text, part.Skip(2).ToList()));
                 }
-                return new SelectAssign { Items = items, Rest = toks.Skip(end).ToList(), Top = top };
+                return new SelectAssign { Items = items, Rest = toks.Skip(end).ToList() };
             }
         }
 
@@ -703,52 +584,24 @@ namespace SqlServerStandIn
     /// <summary>Rewrites one T-SQL DML statement or expression into SQLite's dialect.</summary>
     public static class Translate
     {
-        public const string Now = "strftime('%Y-%m-%d %H:%M:%f','now','localtime')";
-
         static readonly HashSet<string> CompareOps = new HashSet<string> { "=", "<>", "!=", "<", ">", "<=", ">=", "!<", "!>" };
 
         public static string Statement(List<Tok> input, ISchema schema, ICollection<string> varsUsed)
         {
-            var t = Prepare(input);
+            var t = new List<Tok>(input);
             var cols = ColumnTypes(t, schema);
             NormalizeLiterals(t, cols, schema);
-            if (t.Count > 1 && t[0].Is("delete") && !t[1].Is("from") && !t[1].Is("top"))
+            if (t.Count > 1 && t[0].Is("delete") && !t[1].Is("from"))
                 t.Insert(1, new Tok(K.Word, "FROM"));
             return Finish(t, schema, varsUsed);
         }
 
         public static string Expression(List<Tok> input, ISchema schema, ICollection<string> varsUsed)
         {
-            var t = Prepare(input);
+            var t = new List<Tok>(input);
             var cols = ColumnTypes(t, schema);
             NormalizeLiterals(t, cols, schema);
             return Finish(t, schema, varsUsed);
-        }
-
-        /// <summary>Removes dbo. prefixes and table hints.</summary>
-        static List<Tok> Prepare(List<Tok> input)
-        {
-            var t = new List<Tok>(input);
-            for (int i = 0; i < t.Count; i++)
-            {
-                // [db.]dbo.name -> name   (not alias.column: only when the first part is dbo or followed by ..)
-                if ((t[i].Kind == K.Word || t[i].Kind == K.QIdent) && i + 2 < t.Count && t[i + 1].IsOp(".")
-                    && (t[i].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase) && (t[i + 2].Kind == K.Word || t[i + 2].Kind == K.QIdent)))
-                {
-                    if (i > 0 && t[i - 1].IsOp(".")) { t.RemoveRange(i - 2, 4); i -= 3; continue; }
-                    t.RemoveRange(i, 2); i--; continue;
-                }
-                if (t[i].IsOp(".") && i + 1 < t.Count && t[i + 1].IsOp(".") && i > 0) { t.RemoveRange(i - 1, 3); i -= 2; continue; }
-                // WITH (NOLOCK) / (NOLOCK)
-                if (t[i].IsOp("(") && i + 2 < t.Count && (t[i + 1].Is("nolock") || t[i + 1].Is("rowlock") || t[i + 1].Is("updlock") || t[i + 1].Is("holdlock") || t[i + 1].Is("readpast") || t[i + 1].Is("tablock")))
-                {
-                    int close = TSql.Close(t, i);
-                    int from = i > 0 && t[i - 1].Is("with") ? i - 1 : i;
-                    t.RemoveRange(from, close - from + 1);
-                    i = from - 1;
-                }
-            }
-            return t;
         }
 
         static Dictionary<string, SqlType> ColumnTypes(List<Tok> t, ISchema schema)
@@ -889,7 +742,7 @@ namespace SqlServerStandIn
                     t[i] = new Tok(K.Str, Values.DateToText(Values.ParseDate(x.Text)), x.Line);
                     return 0;
                 }
-                if (x.Kind == K.Var && !x.Text.StartsWith("@@"))
+                if (x.Kind == K.Var)
                 {
                     var vt = schema.VarType(x.Text);
                     if (vt != null && !vt.IsDateTime) { Wrap(t, i, 1, "tsql_datetime"); return 3; }
@@ -907,7 +760,7 @@ namespace SqlServerStandIn
                     t[i] = new Tok(K.Num, nz ? "1" : "0", x.Line);
                     return -1;
                 }
-                if (x.Kind == K.Var && !x.Text.StartsWith("@@"))
+                if (x.Kind == K.Var)
                 {
                     var vt = schema.VarType(x.Text);
                     if (vt != null && !vt.IsBit) { Wrap(t, i, 1, "tsql_bit"); return 3; }
@@ -937,27 +790,9 @@ namespace SqlServerStandIn
                 {
                     case K.Str: s = TSql.Quote(x.Text); break;
                     case K.QIdent: s = TSql.QuoteId(x.Text); break;
-                    case K.Bin: s = "X'" + x.Text.Substring(2) + (x.Text.Length % 2 == 1 ? "0" : "") + "'"; break;
                     case K.Var:
                         {
                             string name = x.Text.ToLowerInvariant();
-                            if (name.StartsWith("@@"))
-                            {
-                                s = name switch
-                                {
-                                    "@@identity" => "last_insert_rowid()",
-                                    "@@rowcount" => "@__rowcount",
-                                    "@@trancount" => "@__trancount",
-                                    "@@error" => "0",
-                                    "@@spid" => "@__spid",
-                                    "@@version" => TSql.Quote(Program.VersionText),
-                                    "@@servername" => "'STANDIN'",
-                                    "@@fetch_status" => "-1",
-                                    _ => throw new SqlError(195, "'" + x.Text + "' is not a recognized built-in function name.", 15)
-                                };
-                                if (s.StartsWith("@__")) varsUsed?.Add(s);
-                                break;
-                            }
                             if (schema.VarType(name) == null) throw new SqlError(137, "Must declare the scalar variable \"" + x.Text + "\".", 15);
                             varsUsed?.Add(name);
                             s = name;
@@ -967,7 +802,6 @@ namespace SqlServerStandIn
                         s = x.Text;
                         if (!TSql.Reserved.Contains(s) && !IsPlainIdent(s)) s = TSql.QuoteId(s);
                         break;
-                    case K.Raw: s = x.Text; break;
                     default:
                         s = x.Text switch { "!<" => ">=", "!>" => "<=", _ => x.Text };
                         break;
@@ -1001,7 +835,7 @@ namespace SqlServerStandIn
             return true;
         }
 
-        /// <summary>T-SQL built-ins to SQLite ones.</summary>
+        /// <summary>T-SQL built-ins to SQLite ones (CAST, the one sql/ calls).</summary>
         static void Functions(List<Tok> t)
         {
             for (int i = 0; i < t.Count; i++)
@@ -1010,62 +844,11 @@ namespace SqlServerStandIn
                 if (x.Kind != K.Word) continue;
                 bool call = i + 1 < t.Count && t[i + 1].IsOp("(");
                 string w = x.Text.ToLowerInvariant();
-                if (!call)
-                {
-                    if (w == "current_timestamp") t[i] = new Tok(K.Raw, Now);
-                    continue;
-                }
+                if (!call) continue;
                 if (i > 0 && t[i - 1].IsOp(".")) continue;
                 int close = TSql.Close(t, i + 1);
                 switch (w)
                 {
-                    case "isnull": t[i] = new Tok(K.Word, "IFNULL"); break;
-                    case "getdate": case "sysdatetime": case "getutcdate":
-                        t.RemoveRange(i, close - i + 1);
-                        t.Insert(i, new Tok(K.Raw, w == "getutcdate" ? "strftime('%Y-%m-%d %H:%M:%f','now')" : Now));
-                        break;
-                    case "scope_identity": case "ident_current":
-                        t.RemoveRange(i, close - i + 1);
-                        t.Insert(i, new Tok(K.Raw, "last_insert_rowid()"));
-                        break;
-                    case "len":
-                        t[i] = new Tok(K.Word, "LENGTH");
-                        t.Insert(close + 1, new Tok(K.Op, ")"));
-                        t.Insert(i + 2, new Tok(K.Op, "("));
-                        t.Insert(i + 2, new Tok(K.Word, "RTRIM"));
-                        break;
-                    case "substring": t[i] = new Tok(K.Word, "SUBSTR"); break;
-                    case "charindex":
-                        {
-                            var args = TSql.SplitCommas(t, i + 2, close);
-                            if (args.Count < 2) break;
-                            var nt = new List<Tok> { new Tok(K.Word, "INSTR"), new Tok(K.Op, "(") };
-                            nt.AddRange(args[1]); nt.Add(new Tok(K.Op, ",")); nt.AddRange(args[0]); nt.Add(new Tok(K.Op, ")"));
-                            t.RemoveRange(i, close - i + 1); t.InsertRange(i, nt);
-                            break;
-                        }
-                    case "left": case "right":
-                        {
-                            var args = TSql.SplitCommas(t, i + 2, close);
-                            if (args.Count != 2) break;
-                            var nt = new List<Tok> { new Tok(K.Word, "SUBSTR"), new Tok(K.Op, "(") };
-                            nt.AddRange(args[0]); nt.Add(new Tok(K.Op, ","));
-                            if (w == "left") { nt.Add(new Tok(K.Num, "1")); nt.Add(new Tok(K.Op, ",")); nt.Add(new Tok(K.Op, "(")); nt.AddRange(args[1]); nt.Add(new Tok(K.Op, ")")); }
-                            else { nt.Add(new Tok(K.Op, "-")); nt.Add(new Tok(K.Op, "(")); nt.AddRange(args[1]); nt.Add(new Tok(K.Op, ")")); }
-                            nt.Add(new Tok(K.Op, ")"));
-                            t.RemoveRange(i, close - i + 1); t.InsertRange(i, nt);
-                            break;
-                        }
-                    case "convert":
-                        {
-                            var args = TSql.SplitCommas(t, i + 2, close);
-                            if (args.Count < 2) break;
-                            var nt = new List<Tok> { new Tok(K.Word, "CAST"), new Tok(K.Op, "(") };
-                            nt.AddRange(args[1]); nt.Add(new Tok(K.Word, "AS")); nt.AddRange(args[0]); nt.Add(new Tok(K.Op, ")"));
-                            t.RemoveRange(i, close - i + 1); t.InsertRange(i, nt);
-                            i--;   // handle the CAST next
-                            break;
-                        }
                     case "cast":
                         {
                             // CAST(expr AS type)
@@ -1085,7 +868,6 @@ namespace SqlServerStandIn
                             else if (ty.IsText) target = "TEXT";
                             else if (ty.IsInteger) target = "INTEGER";
                             else if (ty.IsApprox || ty.IsExact) target = "REAL";
-                            else if (ty.IsBinary) target = "BLOB";
                             else target = "TEXT";
                             t.RemoveRange(asAt, close - asAt);   // drop "AS type"
                             if (fn != null) t[i] = new Tok(K.Word, fn);
@@ -1096,23 +878,16 @@ namespace SqlServerStandIn
             }
         }
 
-        /// <summary>SELECT TOP n ... -> SELECT ... LIMIT n</summary>
+        /// <summary>SELECT TOP n ... -> SELECT ... LIMIT n (the library's "top 0")</summary>
         static void Top(List<Tok> t)
         {
             for (int i = 0; i < t.Count; i++)
             {
-                if (!t[i].Is("select") && !t[i].Is("delete") && !t[i].Is("update")) continue;
+                if (!t[i].Is("select")) continue;
                 int k = i + 1;
-                if (k < t.Count && (t[k].Is("distinct") || t[k].Is("all"))) k++;
                 if (k >= t.Count || !t[k].Is("top")) continue;
-                if (!t[i].Is("select")) throw new SqlError(50000, "UPDATE/DELETE TOP is not supported by this SQL Server stand-in.");
-                int s = k;
-                List<Tok> n;
-                if (t[k + 1].IsOp("(")) { int c = TSql.Close(t, k + 1); n = t.GetRange(k + 2, c - k - 2); k = c + 1; }
-                else { n = new List<Tok> { t[k + 1] }; k += 2; }
-                if (k < t.Count && t[k].Is("percent")) throw new SqlError(50000, "TOP ... PERCENT is not supported by this SQL Server stand-in.");
-                if (k + 1 < t.Count && t[k].Is("with") && t[k + 1].Is("ties")) k += 2;
-                t.RemoveRange(s, k - s);
+                var n = t[k + 1];
+                t.RemoveRange(k, 2);
                 // the end of this SELECT: a ')' closing its level, or the end
                 int depth = 0, end = t.Count;
                 for (int j = i + 1; j < t.Count; j++)
@@ -1121,14 +896,11 @@ namespace SqlServerStandIn
                     else if (t[j].IsOp(")")) { if (depth == 0) { end = j; break; } depth--; }
                     else if (depth == 0 && (t[j].Is("union") || t[j].Is("except") || t[j].Is("intersect"))) { end = j; break; }
                 }
-                var lim = new List<Tok> { new Tok(K.Word, "LIMIT"), new Tok(K.Op, "(") };
-                lim.AddRange(n);
-                lim.Add(new Tok(K.Op, ")"));
-                t.InsertRange(end, lim);
+                t.InsertRange(end, new[] { new Tok(K.Word, "LIMIT"), n });
             }
         }
 
-        static bool IsOperandEnd(Tok x) => x.Kind is K.Str or K.Num or K.Var or K.QIdent or K.Bin or K.Raw || (x.Kind == K.Word && (!TSql.Reserved.Contains(x.Text) || x.Is("null") || x.Is("end"))) || x.IsOp(")");
+        static bool IsOperandEnd(Tok x) => x.Kind is K.Str or K.Num or K.Var or K.QIdent || (x.Kind == K.Word && (!TSql.Reserved.Contains(x.Text) || x.Is("null") || x.Is("end"))) || x.IsOp(")");
 
         /// <summary>a + b -> tsql_add(a, b): numbers add, text concatenates (as T-SQL decides by the operand types).</summary>
         static void Plus(List<Tok> t)

@@ -1,6 +1,6 @@
 // Stand-in for Microsoft SQL Server (for testing and running the library here; not the real product).
-// Tds.cs: the TDS 7.x protocol (MS-TDS): packets, PRELOGIN, LOGIN7, SQL batch, RPC (by name and sp_executesql),
-// transaction-manager requests, attention; the token stream written back (COLMETADATA, ROW, DONE*, ERROR, ...).
+// Tds.cs: the TDS 7.4 protocol (MS-TDS) as Mono's SqlClient speaks it: packets, PRELOGIN, LOGIN7, SQL batch, RPC (by
+// name and sp_executesql), transaction-manager requests; the token stream written back (COLMETADATA, ROW, DONE*, ERROR, ...).
 
 using System;
 using System.Collections.Generic;
@@ -14,7 +14,8 @@ namespace SqlServerStandIn
 {
     public sealed class TdsConnection
     {
-        const byte PktSqlBatch = 0x01, PktRpc = 0x03, PktReply = 0x04, PktAttention = 0x06, PktLogin7 = 0x10, PktTm = 0x0E, PktPrelogin = 0x12;
+        const byte PktSqlBatch = 0x01, PktRpc = 0x03, PktReply = 0x04, PktLogin7 = 0x10, PktTm = 0x0E, PktPrelogin = 0x12;
+        const uint TdsVersion = 0x74000004;
         static int nextSpid = 51;
         public static readonly byte[] Collation = { 0x09, 0x04, 0xD0, 0x00, 0x34 };   // SQL_Latin1_General_CP1_CI_AS
 
@@ -24,9 +25,6 @@ namespace SqlServerStandIn
         Session session;
         int packetSize = 4096;
         byte packetId;
-        public uint TdsVersion = 0x74000004;
-        public bool Yukon => (TdsVersion >> 24) >= 0x72;                      // TDS 7.2+: ALL_HEADERS, 8-byte row counts, PLP
-        public bool HasCollation => (TdsVersion >> 24) >= 0x71;
 
         public TdsConnection(TcpClient c)
         {
@@ -35,36 +33,15 @@ namespace SqlServerStandIn
             spid = System.Threading.Interlocked.Increment(ref nextSpid);
         }
 
-        /// <summary>Messages are read on their own thread, so that an ATTENTION (cancel, command timeout) can stop the
-        /// request that is running; requests are handled in order on the connection's thread.</summary>
+        /// <summary>Reads the client's messages and answers them in order.</summary>
         public void Run()
         {
-            var inbox = new System.Collections.Concurrent.BlockingCollection<(byte Type, byte Status, byte[] Data)>();
-            var reader = new System.Threading.Thread(() =>
-            {
-                try
-                {
-                    while (true)
-                    {
-                        var m = ReadMessage();
-                        if (m.Item3 == null) break;
-                        if (m.Item1 == PktAttention) { if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] ATTENTION " + DateTime.Now.ToString("HH:mm:ss.fff")); session?.Cancel(); }
-                        inbox.Add(m);
-                    }
-                }
-                catch (Exception) { }
-                finally { inbox.CompleteAdding(); }
-            }) { IsBackground = true, Name = "tds-read" };
-            reader.Start();
             try
             {
-                foreach (var (type, status, data) in inbox.GetConsumingEnumerable())
+                while (true)
                 {
-                    if ((status & 0x18) != 0 && session != null && type != PktAttention)
-                    {
-                        if ((status & 0x08) != 0) session.Reset();
-                        session.NoCount = false;
-                    }
+                    var (type, data) = ReadMessage();
+                    if (data == null) break;
                     switch (type)
                     {
                         case PktPrelogin: Prelogin(data); break;
@@ -72,14 +49,6 @@ namespace SqlServerStandIn
                         case PktSqlBatch: Batch(data); break;
                         case PktRpc: Rpc(data); break;
                         case PktTm: Tm(data); break;
-                        case PktAttention:
-                            {
-                                if (session != null) session.Cancelled = false;
-                                var w = new TdsWriter(this);
-                                w.DoneToken(0xFD, 0x0020, 0, 0);
-                                Send(w.ToArray());
-                                break;
-                            }
                         default:
                             {
                                 var w = new TdsWriter(this);
@@ -103,26 +72,23 @@ namespace SqlServerStandIn
         }
 
         // ------------------------------------------------------------------ packets
-        (byte, byte, byte[]) ReadMessage()
+        (byte, byte[]) ReadMessage()
         {
             var ms = new MemoryStream();
-            byte type = 0, status = 0, firstStatus = 0;
-            bool first = true;
+            byte type = 0, status = 0;
             var hdr = new byte[8];
             do
             {
-                if (!ReadExact(hdr, 8)) return (0, 0, null);
+                if (!ReadExact(hdr, 8)) return (0, null);
                 type = hdr[0];
                 status = hdr[1];
-                if (first) { firstStatus = status; first = false; }
                 int len = (hdr[2] << 8) | hdr[3];
                 if (len < 8) throw new IOException("bad TDS packet length");
                 var body = new byte[len - 8];
-                if (!ReadExact(body, body.Length)) return (0, 0, null);
+                if (!ReadExact(body, body.Length)) return (0, null);
                 ms.Write(body, 0, body.Length);
-                if (type == PktAttention) break;
             } while ((status & 0x01) == 0);
-            return (type, firstStatus, ms.ToArray());
+            return (type, ms.ToArray());
         }
 
         bool ReadExact(byte[] buf, int n)
@@ -160,7 +126,6 @@ namespace SqlServerStandIn
         // ------------------------------------------------------------------ PRELOGIN / LOGIN7
         void Prelogin(byte[] d)
         {
-            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] PRELOGIN " + Convert.ToHexString(d));
             var opts = new List<(byte Token, byte[] Data)>
             {
                 (0x00, new byte[] { 11, 0, 0x08, 0x34, 0, 0 }),   // VERSION 11.0.2100
@@ -192,28 +157,17 @@ namespace SqlServerStandIn
 
         bool Login(byte[] d)
         {
-            uint ver = BitConverter.ToUInt32(d, 4);
             int reqPacket = BitConverter.ToInt32(d, 8);
             byte flags3 = d[27];
-            string user = LoginString(d, 40), app = LoginString(d, 48), catalog = LoginString(d, 68);
-            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] LOGIN7 tds=0x" + ver.ToString("X8") + " packet=" + reqPacket + " user=" + user + " app=" + app + " db=" + catalog + " flags3=0x" + flags3.ToString("X2"));
-            // answer in the version the client asked for (at most 7.4)
-            TdsVersion = (ver >> 24) switch
-            {
-                >= 0x74 => 0x74000004,
-                0x73 => ver == 0x730A0003 ? 0x730A0003u : 0x730B0003u,
-                0x72 => 0x72090002,
-                0x71 => 0x71000001,
-                _ => 0x70000000
-            };
+            string catalog = LoginString(d, 68);
             var w = new TdsWriter(this);
             try
             {
                 var db = Database.Get(catalog);
-                session = new Session { Db = db, Spid = spid, Conn = db.Connect() };
+                session = new Session { Db = db, Conn = db.Connect() };
                 w.EnvString(1, db.Name, "master");
                 w.Info(5701, "Changed database context to '" + db.Name + "'.");
-                if (HasCollation) w.EnvBytes(7, Collation, Array.Empty<byte>());
+                w.EnvBytes(7, Collation, Array.Empty<byte>());
                 w.EnvString(2, "us_english", "");
                 w.Info(5703, "Changed language setting to us_english.");
                 w.LoginAck(TdsVersion);
@@ -235,10 +189,10 @@ namespace SqlServerStandIn
         }
 
         // ------------------------------------------------------------------ requests
-        /// <summary>Skips ALL_HEADERS (TDS 7.2+); returns the offset after it.</summary>
+        /// <summary>Skips ALL_HEADERS; returns the offset after it.</summary>
         int SkipHeaders(byte[] d)
         {
-            if (!Yukon || d.Length < 4) return 0;
+            if (d.Length < 4) return 0;
             int total = BitConverter.ToInt32(d, 0);
             return total >= 4 && total <= d.Length ? total : 0;
         }
@@ -247,12 +201,10 @@ namespace SqlServerStandIn
         {
             int pos = SkipHeaders(d);
             string text = Encoding.Unicode.GetString(d, pos, d.Length - pos);
-            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] BATCH " + text);
             var w = new TdsWriter(this);
             Execute(w, () => new Executor(session, w).RunBatch(text));
             w.FinishBatch();
             Send(w.ToArray());
-            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] batch done " + DateTime.Now.ToString("HH:mm:ss.fff"));
         }
 
         /// <summary>Runs a request with the database held; errors become ERROR tokens.</summary>
@@ -268,7 +220,7 @@ namespace SqlServerStandIn
             }
             catch (SqlError e)
             {
-                if (Program.Verbose || e.Number == 50000) Console.Error.WriteLine("[" + spid + "] error " + e.Number + ": " + e.Message);
+                if (e.Number == 50000) Console.Error.WriteLine("[" + spid + "] error " + e.Number + ": " + e.Message);
                 w.Error(e);
             }
             catch (Exception e)
@@ -294,8 +246,7 @@ namespace SqlServerStandIn
                     int id = r.U16();
                     name = id switch
                     {
-                        10 => "sp_executesql", 11 => "sp_prepare", 12 => "sp_execute", 13 => "sp_prepexec", 15 => "sp_unprepare",
-                        1 => "sp_cursor", 2 => "sp_cursoropen", 9 => "sp_cursorclose", _ => "procid " + id
+                        10 => "sp_executesql", _ => "procid " + id
                     };
                 }
                 else name = r.UcS2(nameLen);
@@ -309,33 +260,24 @@ namespace SqlServerStandIn
                 }
                 bool last = r.Pos >= d.Length;
                 if (!last) r.U8();
-                if (Program.Verbose)
-                    Console.Error.WriteLine("[" + spid + "] RPC " + name + " " + string.Join(", ", ps.Select(p => p.Name + (p.Status != 0 ? "[" + p.Status + "]" : "") + "=" + Show(p.Value))));
                 RunRpc(w, name, ps, last);
             }
             Send(w.ToArray());
         }
 
-        static string Show(object v) => v == null ? "NULL" : v is string s ? "'" + (s.Length > 200 ? s.Substring(0, 200) + "..." : s) + "'" : v is DateTime dt ? Values.DateToText(dt) : Convert.ToString(v, System.Globalization.CultureInfo.InvariantCulture);
-
-        void RunRpc(TdsWriter w, string name, List<RpcParam> ps, bool last)
+        void RunRpc(TdsWriter w, string proc, List<RpcParam> ps, bool last)
         {
-            int status = 0;
             var outs = new List<(int Ordinal, string Name, SqlType Type, object Value)>();
             w.ProcDepth = 1;
             bool ok = Execute(w, () =>
             {
-                string proc = name.Trim();
-                if (proc.StartsWith("[")) proc = proc.Trim('[', ']');
-                proc = proc.Replace("[", "").Replace("]", "");
-                if (proc.Contains('.')) proc = proc.Substring(proc.LastIndexOf('.') + 1);
                 if (proc.Equals("sp_executesql", StringComparison.OrdinalIgnoreCase))
                 {
                     if (ps.Count == 0) throw new SqlError(201, "Procedure or function 'sp_executesql' expects parameter '@statement', which was not supplied.");
                     string stmt = Values.ToText(Values.FromClr(ps[0].Value));
                     var decl = Executor.ParseParamDecl(ps.Count > 1 ? Values.ToText(Values.FromClr(ps[1].Value)) : null);
-                    var ex = new Executor(session, w, 1);
-                    foreach (var (n, t, _) in decl) ex.Declare(n, t, null);
+                    var ex = new Executor(session, w);
+                    foreach (var (n, t) in decl) ex.Declare(n, t, null);
                     for (int k = 2; k < ps.Count; k++)
                     {
                         string pn = string.IsNullOrEmpty(ps[k].Name) ? (k - 2 < decl.Count ? decl[k - 2].Name : null) : ps[k].Name;
@@ -343,27 +285,18 @@ namespace SqlServerStandIn
                         v.Value = Values.Coerce(Values.FromClr(ps[k].Value), v.Type);
                     }
                     bool noCount = session.NoCount;   // SET options made inside sp_executesql end with it
-                    try { status = ex.RunBatch(stmt); }
+                    try { ex.RunBatch(stmt); }
                     finally { session.NoCount = noCount; }
-                    for (int k = 2; k < ps.Count; k++)
-                        if ((ps[k].Status & 1) != 0)
-                        {
-                            string pn = string.IsNullOrEmpty(ps[k].Name) ? decl[k - 2].Name : ps[k].Name;
-                            var v = ex.Vars[pn.ToLowerInvariant()];
-                            outs.Add((k, ps[k].Name, v.Type, v.Value));
-                        }
                     return;
                 }
-                if (proc.Equals("sp_reset_connection", StringComparison.OrdinalIgnoreCase)) return;
                 var p = session.Db.GetProc(session.H, proc) ?? throw new SqlError(2812, "Could not find stored procedure '" + proc + "'.");
-                var args = ps.Select(x => (x.Name, Values.FromClr(x.Value), (x.Status & 1) != 0, (x.Status & 2) != 0)).ToList();
+                var args = ps.Select(x => (x.Name, Values.FromClr(x.Value), (x.Status & 1) != 0)).ToList();
                 var outputs = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
-                status = new Executor(session, w).Call(p, args, outputs);
+                new Executor(session, w).Call(p, args, outputs);
                 for (int k = 0; k < ps.Count; k++)
                 {
                     if ((ps[k].Status & 1) == 0) continue;
-                    string pn = string.IsNullOrEmpty(ps[k].Name) ? p.Params[k].Name : ps[k].Name;
-                    if (!pn.StartsWith("@")) pn = "@" + pn;
+                    string pn = ps[k].Name.StartsWith("@") ? ps[k].Name : "@" + ps[k].Name;
                     var pp = p.Params.First(x => x.Name.Equals(pn, StringComparison.OrdinalIgnoreCase));
                     outputs.TryGetValue(pp.Name, out var val);
                     outs.Add((k, ps[k].Name, pp.Type, val));
@@ -373,7 +306,7 @@ namespace SqlServerStandIn
             w.FlushPending();
             if (ok)
             {
-                w.ReturnStatus(status);
+                w.ReturnStatus(0);
                 foreach (var o in outs) w.ReturnValue(o.Ordinal, o.Name, o.Type, o.Value);
             }
             w.DoneToken(0xFE, (ushort)((last ? 0 : 0x01) | (ok ? 0 : 0x02)), 0xE0, 0);
@@ -384,7 +317,6 @@ namespace SqlServerStandIn
             var r = new Reader(d, SkipHeaders(d));
             var w = new TdsWriter(this);
             int req = r.U16();
-            if (Program.Verbose) Console.Error.WriteLine("[" + spid + "] TM request " + req);
             Execute(w, () =>
             {
                 switch (req)
@@ -392,18 +324,15 @@ namespace SqlServerStandIn
                     case 5:   // TM_BEGIN_XACT
                         {
                             bool fresh = session.TxId == 0;
-                            long id = session.Begin(false);
+                            long id = session.Begin();
                             if (fresh) w.EnvTran(8, id, 0);
                             break;
                         }
                     case 7:   // TM_COMMIT_XACT
                     case 8:   // TM_ROLLBACK_XACT
                         {
-                            if (Yukon && r.Pos < d.Length) r.UcS2(r.U8());   // transaction name
-                            byte flags = r.Pos < d.Length ? r.U8() : (byte)0;
-                            long id = req == 7 ? session.Commit(true) : session.Rollback();
+                            long id = req == 7 ? session.Commit() : session.Rollback();
                             w.EnvTran((byte)(req == 7 ? 9 : 10), 0, id);
-                            if ((flags & 1) != 0) w.EnvTran(8, session.Begin(false), 0);
                             break;
                         }
                     default:
@@ -444,11 +373,10 @@ namespace SqlServerStandIn
             return ms.ToArray();
         }
 
-        static long IntOf(byte[] b) => b.Length switch { 1 => b[0], 2 => BitConverter.ToInt16(b, 0), 4 => BitConverter.ToInt32(b, 0), 8 => BitConverter.ToInt64(b, 0), _ => 0 };
+        static long IntOf(byte[] b) => b.Length == 8 ? BitConverter.ToInt64(b, 0) : BitConverter.ToInt32(b, 0);
 
         static DateTime DateTimeOf(byte[] b)
         {
-            if (b.Length == 4) return Values.BaseDate.AddDays(BitConverter.ToUInt16(b, 0)).AddMinutes(BitConverter.ToUInt16(b, 2));
             int days = BitConverter.ToInt32(b, 0);
             uint ticks = BitConverter.ToUInt32(b, 4);
             return Values.BaseDate.AddDays(days).AddMilliseconds(Math.Round(ticks * 10.0 / 3.0));
@@ -462,99 +390,34 @@ namespace SqlServerStandIn
             return b[0] == 0 ? -v : v;
         }
 
-        static long TimeTicks(byte[] b, int len, int scale)
-        {
-            long v = 0;
-            for (int i = len - 1; i >= 0; i--) v = (v << 8) | b[i];
-            for (int i = scale; i < 7; i++) v *= 10;
-            return v;
-        }
-
         /// <summary>TYPE_INFO followed by a value (an RPC parameter).</summary>
         public (SqlType, object) TypedValue()
         {
             byte ty = U8();
             switch (ty)
             {
-                case 0x1F: return (SqlType.Int, null);
-                case 0x30: return (new SqlType { Name = "tinyint" }, (long)U8());
-                case 0x32: return (SqlType.Bit, U8() != 0);
-                case 0x34: return (new SqlType { Name = "smallint" }, IntOf(Bytes(2)));
-                case 0x38: return (SqlType.Int, IntOf(Bytes(4)));
-                case 0x7F: return (SqlType.BigInt, IntOf(Bytes(8)));
-                case 0x3B: return (new SqlType { Name = "real" }, (double)BitConverter.ToSingle(Bytes(4), 0));
-                case 0x3E: return (SqlType.Float, BitConverter.ToDouble(Bytes(8), 0));
-                case 0x3D: return (SqlType.DateTime, DateTimeOf(Bytes(8)));
-                case 0x3A: return (SqlType.DateTime, DateTimeOf(Bytes(4)));
-                case 0x3C: { var b = Bytes(8); long v = ((long)BitConverter.ToInt32(b, 0) << 32) | BitConverter.ToUInt32(b, 4); return (new SqlType { Name = "money", Precision = 19, Scale = 4 }, v / 10000m); }
-                case 0x7A: return (new SqlType { Name = "smallmoney", Precision = 10, Scale = 4 }, BitConverter.ToInt32(Bytes(4), 0) / 10000m);
                 case 0x26:   // INTN
                     {
                         int len = U8(); int n = U8();
-                        var t = len switch { 1 => new SqlType { Name = "tinyint" }, 2 => new SqlType { Name = "smallint" }, 8 => SqlType.BigInt, _ => SqlType.Int };
-                        return (t, n == 0 ? null : (object)(n == 1 ? Bytes(1)[0] : IntOf(Bytes(n))));
+                        return (len == 8 ? SqlType.BigInt : SqlType.Int, n == 0 ? null : (object)IntOf(Bytes(n)));
                     }
                 case 0x68: { U8(); int n = U8(); return (SqlType.Bit, n == 0 ? null : (object)(Bytes(n)[0] != 0)); }
-                case 0x6D: { int len = U8(); int n = U8(); return (len == 4 ? new SqlType { Name = "real" } : SqlType.Float, n == 0 ? null : n == 4 ? (double)BitConverter.ToSingle(Bytes(4), 0) : (object)BitConverter.ToDouble(Bytes(8), 0)); }
+                case 0x6D: { U8(); int n = U8(); return (SqlType.Float, n == 0 ? null : (object)BitConverter.ToDouble(Bytes(8), 0)); }
                 case 0x6F: { U8(); int n = U8(); return (SqlType.DateTime, n == 0 ? null : (object)DateTimeOf(Bytes(n))); }
-                case 0x6E:
-                    {
-                        U8(); int n = U8();
-                        if (n == 0) return (new SqlType { Name = "money", Precision = 19, Scale = 4 }, null);
-                        var b = Bytes(n);
-                        decimal v = n == 4 ? BitConverter.ToInt32(b, 0) / 10000m : (((long)BitConverter.ToInt32(b, 0) << 32) | BitConverter.ToUInt32(b, 4)) / 10000m;
-                        return (new SqlType { Name = "money", Precision = 19, Scale = 4 }, v);
-                    }
-                case 0x6A: case 0x6C: case 0x37: case 0x3F:
+                case 0x6A: case 0x6C:
                     {
                         U8(); int prec = U8(), scale = U8(); int n = U8();
                         return (new SqlType { Name = "decimal", Precision = prec, Scale = scale }, n == 0 ? null : (object)DecimalOf(Bytes(n), scale));
                     }
-                case 0x24: { U8(); int n = U8(); return (new SqlType { Name = "uniqueidentifier" }, n == 0 ? null : (object)new Guid(Bytes(n))); }
-                case 0x28: { int n = U8(); if (n == 0) return (SqlType.DateTime, null); var b = Bytes(3); int days = b[0] | (b[1] << 8) | (b[2] << 16); return (SqlType.DateTime, DateTime.MinValue.AddDays(days)); }
-                case 0x29: { int scale = U8(); int n = U8(); if (n == 0) return (SqlType.DateTime, null); var b = Bytes(n); return (SqlType.DateTime, Values.BaseDate.AddTicks(TimeTicks(b, n, scale))); }
-                case 0x2A: case 0x2B:
-                    {
-                        int scale = U8(); int n = U8();
-                        if (n == 0) return (SqlType.DateTime, null);
-                        var b = Bytes(n);
-                        int tlen = n - 3 - (ty == 0x2B ? 2 : 0);
-                        long ticks = TimeTicks(b, tlen, scale);
-                        int days = b[tlen] | (b[tlen + 1] << 8) | (b[tlen + 2] << 16);
-                        return (SqlType.DateTime, DateTime.MinValue.AddDays(days).AddTicks(ticks));
-                    }
-                case 0xE7: case 0xEF: case 0xA7: case 0xAF:
+                case 0xE7: case 0xA7:
                     {
                         int max = U16(); Bytes(5);
-                        bool unicode = ty == 0xE7 || ty == 0xEF;
+                        bool unicode = ty == 0xE7;
                         var t = new SqlType { Name = unicode ? "nvarchar" : "varchar", Length = max == 0xFFFF ? -1 : (unicode ? max / 2 : max) };
                         byte[] b;
                         if (max == 0xFFFF) b = Plp();
                         else { int n = U16(); b = n == 0xFFFF ? null : Bytes(n); }
                         return (t, b == null ? null : unicode ? Encoding.Unicode.GetString(b) : Program.Ansi.GetString(b));
-                    }
-                case 0xA5: case 0xAD:
-                    {
-                        int max = U16();
-                        byte[] b;
-                        if (max == 0xFFFF) b = Plp();
-                        else { int n = U16(); b = n == 0xFFFF ? null : Bytes(n); }
-                        return (new SqlType { Name = "varbinary", Length = max == 0xFFFF ? -1 : max }, b);
-                    }
-                case 0x63: case 0x23: case 0x22:
-                    {
-                        U32();
-                        if (ty != 0x22) Bytes(5);
-                        uint n = U32();
-                        byte[] b = n == 0xFFFFFFFF ? null : Bytes((int)n);
-                        if (ty == 0x22) return (new SqlType { Name = "varbinary", Length = -1 }, b);
-                        return (SqlType.NVarCharMax, b == null ? null : ty == 0x63 ? Encoding.Unicode.GetString(b) : Program.Ansi.GetString(b));
-                    }
-                case 0xF1:
-                    {
-                        if (U8() != 0) { UcS2(U8()); UcS2(U8()); UcS2(U16()); }
-                        var b = Plp();
-                        return (SqlType.NVarCharMax, b == null ? null : Encoding.Unicode.GetString(b));
                     }
             }
             throw new SqlError(50000, "Parameter data type 0x" + ty.ToString("X2") + " is not supported by this SQL Server stand-in.");
@@ -606,7 +469,7 @@ namespace SqlServerStandIn
         {
             FlushPending();
             U8(token); U16(status); U16(cmd);
-            if (conn.Yukon) U64((ulong)count); else U32((uint)count);
+            U64((ulong)count);
         }
 
         public void FinishBatch()
@@ -623,32 +486,15 @@ namespace SqlServerStandIn
             pending = (ProcDepth > 0 ? (byte)0xFF : (byte)0xFD, (ushort)(hasCount ? 0x10 : 0), curCmd, hasCount ? count : 0);
         }
 
-        public void ProcStart() => ProcDepth++;
-
-        public void ProcEnd(int status)
-        {
-            ProcDepth--;
-            if (ProcDepth == 0)
-            {
-                ReturnStatus(status);
-                FlushPending();
-                pending = (0xFE, 0, 0xE0, 0);
-            }
-        }
-
-        public void Message(string text) => Info(0, text);
-
-        public void TranChange(byte type, long newId, long oldId) => EnvTran(type, newId, oldId);
-
         public void Result(List<Column> cols, List<object[]> rows)
         {
             FlushPending();
-            var wire = cols.Select(c => Wire.Of(c.Type, conn.Yukon)).ToList();
+            var wire = cols.Select(c => Wire.Of(c.Type)).ToList();
             U8(0x81);
             U16(cols.Count);
             for (int i = 0; i < cols.Count; i++)
             {
-                if (conn.Yukon) U32(0); else U16(0);
+                U32(0);
                 U16(0x0009);   // nullable, updateability unknown
                 TypeInfo(wire[i]);
                 BVarChar(cols[i].Name);
@@ -672,7 +518,7 @@ namespace SqlServerStandIn
                 UsVarChar(text);
                 BVarChar("STANDIN");
                 BVarChar("");
-                if (conn.Yukon) I32(1); else U16(1);
+                I32(1);
             });
         }
 
@@ -683,9 +529,8 @@ namespace SqlServerStandIn
         public void EnvTran(byte type, long newId, long oldId) =>
             EnvBytes(type, newId != 0 ? BitConverter.GetBytes(newId) : Array.Empty<byte>(), oldId != 0 ? BitConverter.GetBytes(oldId) : Array.Empty<byte>());
 
-        public void LoginAck(uint version)
+        public void LoginAck(uint v)
         {
-            uint v = version == 0x70000000 ? 0x07000000 : version;
             Sized(0xAD, () =>
             {
                 U8(1);
@@ -702,12 +547,12 @@ namespace SqlServerStandIn
         public void ReturnValue(int ordinal, string name, SqlType type, object value)
         {
             FlushPending();
-            var w = Wire.Of(type, conn.Yukon);
+            var w = Wire.Of(type);
             U8(0xAC);
             U16(ordinal);
             BVarChar(string.IsNullOrEmpty(name) ? "" : (name.StartsWith("@") ? name : "@" + name));
             U8(0x01);
-            if (conn.Yukon) U32(0); else U16(0);
+            U32(0);
             U16(0x0001);
             TypeInfo(w);
             Value(w, value);
@@ -718,13 +563,12 @@ namespace SqlServerStandIn
             U8(w.Type);
             switch (w.Type)
             {
-                case Wire.IntN: case Wire.BitN: case Wire.FltN: case Wire.DateTimeN: case Wire.MoneyN: U8(w.Len); break;
+                case Wire.IntN: case Wire.BitN: case Wire.FltN: case Wire.DateTimeN: U8(w.Len); break;
                 case Wire.DecimalN: U8(w.Len); U8(w.Precision); U8(w.Scale); break;
-                case Wire.NVarChar: case Wire.NChar:
+                case Wire.NVarChar:
                     U16(w.Len);
-                    if (conn.HasCollation) Raw(TdsConnection.Collation);
+                    Raw(TdsConnection.Collation);
                     break;
-                case Wire.VarBinary: U16(w.Len); break;
             }
         }
 
@@ -747,7 +591,7 @@ namespace SqlServerStandIn
                 case Wire.FltN:
                     if (v == null) { U8(0); return; }
                     U8(w.Len);
-                    Raw(w.Len == 4 ? BitConverter.GetBytes((float)Values.ToDouble(v)) : BitConverter.GetBytes(Values.ToDouble(v)));
+                    Raw(BitConverter.GetBytes(Values.ToDouble(v)));
                     return;
                 case Wire.DateTimeN:
                     {
@@ -757,13 +601,6 @@ namespace SqlServerStandIn
                         long ticks = (long)Math.Round(d.TimeOfDay.TotalMilliseconds * 0.3);
                         if (ticks >= 300L * 86400) { days++; ticks -= 300L * 86400; }
                         U8(8); I32(days); U32((uint)ticks);
-                        return;
-                    }
-                case Wire.MoneyN:
-                    {
-                        if (v == null) { U8(0); return; }
-                        long m = (long)Math.Round(ToDecimal(v) * 10000m);
-                        U8(8); I32((int)(m >> 32)); U32((uint)m);
                         return;
                     }
                 case Wire.DecimalN:
@@ -780,7 +617,6 @@ namespace SqlServerStandIn
                         return;
                     }
                 case Wire.NVarChar:
-                case Wire.NChar:
                     {
                         string s = Values.ToText(v);
                         if (w.Len == 0xFFFF)
@@ -793,26 +629,9 @@ namespace SqlServerStandIn
                             return;
                         }
                         if (s == null) { U16(0xFFFF); return; }
-                        if (w.Type == Wire.NChar && s.Length < w.Len / 2) s = s.PadRight(w.Len / 2);
                         if (s.Length > w.Len / 2) s = s.Substring(0, w.Len / 2);
                         U16(s.Length * 2);
                         Raw(Encoding.Unicode.GetBytes(s));
-                        return;
-                    }
-                case Wire.VarBinary:
-                    {
-                        byte[] b = v switch { null => null, byte[] x => x, string x => Encoding.Unicode.GetBytes(x), _ => Encoding.UTF8.GetBytes(Values.ToText(v)) };
-                        if (w.Len == 0xFFFF)
-                        {
-                            if (b == null) { U64(0xFFFFFFFFFFFFFFFF); return; }
-                            U64((ulong)b.Length);
-                            if (b.Length > 0) { U32((uint)b.Length); Raw(b); }
-                            U32(0);
-                            return;
-                        }
-                        if (b == null) { U16(0xFFFF); return; }
-                        if (b.Length > w.Len) Array.Resize(ref b, w.Len);
-                        U16(b.Length); Raw(b);
                         return;
                     }
             }
@@ -830,40 +649,30 @@ namespace SqlServerStandIn
     /// <summary>How a declared type travels on the wire.</summary>
     public sealed class Wire
     {
-        public const byte IntN = 0x26, BitN = 0x68, FltN = 0x6D, DateTimeN = 0x6F, MoneyN = 0x6E, DecimalN = 0x6A, NVarChar = 0xE7, NChar = 0xEF, VarBinary = 0xA5;
+        public const byte IntN = 0x26, BitN = 0x68, FltN = 0x6D, DateTimeN = 0x6F, DecimalN = 0x6A, NVarChar = 0xE7;
         public byte Type;
         public int Len;
         public byte Precision, Scale;
 
-        public static Wire Of(SqlType t, bool yukon)
+        public static Wire Of(SqlType t)
         {
             switch (t.Name)
             {
                 case "int": return new Wire { Type = IntN, Len = 4 };
                 case "bigint": return new Wire { Type = IntN, Len = 8 };
-                case "smallint": return new Wire { Type = IntN, Len = 2 };
-                case "tinyint": return new Wire { Type = IntN, Len = 1 };
                 case "bit": return new Wire { Type = BitN, Len = 1 };
                 case "float": return new Wire { Type = FltN, Len = 8 };
-                case "real": return new Wire { Type = FltN, Len = 4 };
-                case "money": case "smallmoney": return new Wire { Type = MoneyN, Len = 8 };
-                case "decimal": case "numeric":
+                case "decimal":
                     {
                         int p = t.Precision <= 0 ? 18 : Math.Min(t.Precision, 38);
                         return new Wire { Type = DecimalN, Precision = (byte)p, Scale = (byte)Math.Min(t.Scale, p), Len = p <= 9 ? 5 : p <= 19 ? 9 : p <= 28 ? 13 : 17 };
                     }
             }
             if (t.IsDateTime) return new Wire { Type = DateTimeN, Len = 8 };
-            if (t.IsBinary)
-            {
-                int n = t.Length;
-                return new Wire { Type = VarBinary, Len = n < 0 || n > 8000 ? (yukon ? 0xFFFF : 8000) : Math.Max(n, 1) };
-            }
             // text
-            int chars = t.Name is "ntext" or "text" or "xml" ? -1 : t.Name == "uniqueidentifier" ? 36 : t.Length;
-            bool fixedLen = t.Name is "nchar" or "char";
-            if (chars < 0 || chars > 4000) return new Wire { Type = NVarChar, Len = yukon ? 0xFFFF : 8000 };
-            return new Wire { Type = fixedLen ? NChar : NVarChar, Len = Math.Max(chars, 1) * 2 };
+            int chars = t.Length;
+            if (chars < 0 || chars > 4000) return new Wire { Type = NVarChar, Len = 0xFFFF };
+            return new Wire { Type = NVarChar, Len = Math.Max(chars, 1) * 2 };
         }
     }
 }
