@@ -1,5 +1,6 @@
 // Stand-in for Microsoft SQL Server (for testing and running the library here; not the real product):
-// a small TDS server that hands the SQL to SQLite, one SQLite file per database (initial catalog).
+// a TDS 7.4 listener that takes only what the library and sql/ send and runs it on SQLite, one SQLite file per
+// database (initial catalog).
 //
 // Start:  dotnet run --project stubs/SqlServer -- --port N --data DIR --schema sql
 //   listens on 127.0.0.1:N; keeps DIR/<CATALOG>.db; on the first use of a catalog with no file yet, creates it by
