@@ -48,7 +48,13 @@ namespace ra.port.eGatewayLib.CompareCode
 			{
                 // Only cargo types are checked here, so dtTraderCode stays empty and lShow depends
                 // on dtNewCode alone.
+                ErrMsg = "";
                 StandardCode(ref appBS.requiredSTLst);
+                if (ErrMsg != "")
+                {
+                    lShow = false;
+                    return false;
+                }
 				if((dtNewCode.Rows.Count >0 && dtNewCode != null) || (dtTraderCode.Rows.Count >0 && dtTraderCode != null))
 				{
 					retVal = true;
