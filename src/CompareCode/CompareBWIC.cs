@@ -95,9 +95,10 @@ namespace ra.port.eGatewayLib.CompareCode
             }
             catch (Exception ee)
             {
-                // An exception stops the remaining lines, but CompareInternalCode still reports
-                // success.
+                // An exception stops the remaining lines and is passed on, so CompareInternalCode
+                // reports failure.
                 ErrMsg = ee.TargetSite + "- " + ee.Message;
+                throw;
             }
         }
 
