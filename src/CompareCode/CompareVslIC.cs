@@ -52,7 +52,9 @@ namespace ra.port.eGatewayLib.CompareCode
 			bool bCompInternal = false;
 			try
 			{
+				ErrMsg = "";
 				StandardCode();
+				if(ErrMsg != "") throw new Exception(ErrMsg);
 				InternalTraderCode();
 
 				// Row count is read before the null check, so a null table throws here rather than
