@@ -66,6 +66,8 @@ namespace ra.port.eGatewayLib.CompareData
         {
             string own_refNo = "";
             System.Data.DataTable dt;
+            if (ds.Tables["listing"] == null)
+                return;
             foreach (System.Data.DataRow r in ds.Tables["listing"].Rows)
             {
                 // Rows marked Deleted throw when their fields are read, so they are skipped.
