@@ -37,7 +37,7 @@ namespace ra.port.eGatewayLib.CompareData
 			bool bRet = true;
 			// Must run first, because it fills the "listing" table read by GetBSCompareList.
 			GetBSList();
-			GetBSCompareList();
+			if (ErrMsg == "") GetBSCompareList();
 
 			if (ErrMsg != "") bRet = false;			
 			return bRet;
