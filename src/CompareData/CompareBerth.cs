@@ -50,7 +50,7 @@ namespace ra.port.eGatewayLib.CompareData
             bool bREt = true;
 
             GetOtherBBList();
-            GetBBCompareList();
+            if (ErrMsg == "") GetBBCompareList();
 
             if (ErrMsg != "") bREt = false;
             return bREt;
