@@ -29,7 +29,8 @@ namespace ra.port.eGatewayLib.CompareData
             bool bComplete = true;
 
             GetOtherCIList();
-            GetCICompareList();
+            if (ErrMsg == "")
+                GetCICompareList();
 
             if (ErrMsg != "")
                 bComplete = false;
