@@ -182,10 +182,9 @@ namespace ra.port.eGatewayLib.CompareData
                     Cpr = CprApp.Item(j);
                     if (Mth.sType == Cpr.sType && Mth.isCont == Cpr.isCont && Mth.isLoad == Cpr.isLoad)
                     {
-                        // Only a container entry that is not a load is labelled as discharge or
-                        // disembark. Every other combination, including a non-container entry with
-                        // isLoad false, is labelled as loading or embark.
-                        if (Cpr.isCont == true && Cpr.isLoad == false && Mth.isCont == true && Mth.isLoad == false)
+                        // Any entry that is not a load is labelled as discharge or disembark.
+                        // Every load entry is labelled as loading or embark.
+                        if (Cpr.isLoad == false && Mth.isLoad == false)
                         {
                             if (Mth.sType == "PG")
                                 StrLoadType = "Disembark";
