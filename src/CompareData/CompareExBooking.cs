@@ -64,6 +64,7 @@ namespace ra.port.eGatewayLib.CompareData
 		private void GetEXCompareList()
 		{
 			string own_refNo = "";
+			if(ds.Tables["listing"] == null) return;
 			foreach(DataRow drs in ds.Tables["listing"].Rows)
 			{
 				if(drs.RowState != DataRowState.Deleted)
