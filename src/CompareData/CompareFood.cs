@@ -28,7 +28,7 @@ namespace ra.port.eGatewayLib.CompareData
         {
             bool retVal = true;
             GetOtherBFList();
-            GetBFCompareList();
+            if (ds.Tables["listing"] != null) GetBFCompareList();
             // Start returns false once any step has recorded an error. Only the last message is
             // kept.
             if (ErrMsg != "") retVal = false;
