@@ -704,8 +704,7 @@ CREATE TABLE book_gang_itm (
 );
 GO
 
--- fromid is named by the CompareMachine select list (besides from_id); keyed by
--- own_refNo (internal_scn and scn_no also ride in the delete procedure, but internal_scn can be empty)
+-- keyed by own_refNo (internal_scn and scn_no also ride in the delete procedure, but internal_scn can be empty)
 CREATE TABLE book_machine_hdr (
     own_refNo nvarchar(20) NOT NULL,
     internal_scn nvarchar(10) NULL,
@@ -724,7 +723,6 @@ CREATE TABLE book_machine_hdr (
     e_doc bit NULL,
     from_glex bit NULL,
     from_id nvarchar(14) NULL,
-    fromid nvarchar(14) NULL,
     note nvarchar(250) NULL,
     refNo nvarchar(20) NULL,
     roc_no nvarchar(14) NULL,
@@ -2567,7 +2565,6 @@ BEGIN
             e_doc,
             from_glex,
             from_id,
-            fromid,
             note,
             refNo,
             roc_no,

@@ -60,7 +60,7 @@ namespace ra.port.eGatewayLib.CompareData
             gwAdapter.SetBookMachineAd();
 
             string sSql;
-            sSql = "Select fromid,own_RefNo,refNo,roc_no,user_id,apply_on,apply_status,approve_status from book_machine_hdr"
+            sSql = "Select from_id,own_RefNo,refNo,roc_no,user_id,apply_on,apply_status,approve_status from book_machine_hdr"
                  + " where from_id='" + Quote(MthBM.sender.fromID)
                + "' and refNo='" + Quote(MthBM.auth.refNo)
                + "' and roc_no='" + Quote(MthBM.auth.rocNo)
