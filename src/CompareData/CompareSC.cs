@@ -65,6 +65,7 @@ namespace ra.port.eGatewayLib.CompareData
         private void GetSCCompareList()
         {
             string own = "";
+            if (ds.Tables["listing"] == null) return;
             foreach(DataRow dr in ds.Tables["listing"].Rows)
             {
                 if(dr.RowState == DataRowState.Deleted) continue;
