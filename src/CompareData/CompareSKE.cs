@@ -72,6 +72,9 @@ namespace ra.port.eGatewayLib.CompareData
 		{
 			string own_refNo="";
 
+			if(ds.Tables["listing"]==null)
+				return;
+
 			foreach(DataRow row in ds.Tables["listing"].Rows)
 			{
 				if(row.RowState!= DataRowState.Deleted)
