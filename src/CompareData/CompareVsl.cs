@@ -27,14 +27,15 @@ namespace ra.port.eGatewayLib.CompareData
 		}
 
 		/// <summary>
-		/// Both steps always run, and any failure is reported only through ErrMsg.
-		/// GetVslCompareList is called even when the listing failed to open.
+		/// Any failure is reported only through ErrMsg.
+		/// GetVslCompareList is skipped when the listing failed to open.
 		/// </summary>
 		public bool Start()
 		{
 			bool ret = true;
 			GetOtherVslList();
-			GetVslCompareList();
+			if (ErrMsg == "")
+				GetVslCompareList();
 			if (ErrMsg != "")
 				ret = false;
 			return ret;
