@@ -63,6 +63,8 @@ namespace ra.port.eGatewayLib.CompareData
 		private void GetBWCompareList()
 		{
 			string own_refNo="";
+			if (ds.Tables["listing"] == null)
+				return;
 			foreach (DataRow dr in ds.Tables["listing"].Rows)
 			{
 				if (dr.RowState == DataRowState.Deleted) continue;
