@@ -74,9 +74,8 @@ namespace ra.port.eGatewayLib
 		}	//End CloseAll
 
 		/// <summary>
-		/// Only the direct children of the first document node are read. If the file starts with an
-		/// XML declaration, that declaration is the first node, so nothing is read and the method
-		/// still returns true.
+		/// Only the direct children of the root element are read. An XML declaration or other
+		/// nodes before the root element are passed over.
 		/// </summary>
 		public bool ReadMainRoot()
 		{
@@ -88,7 +87,7 @@ namespace ra.port.eGatewayLib
 				if (children.Count == 0)
 					return bRet;
 
-				XmlNodeList top = children.Item(0).ChildNodes;
+				XmlNodeList top = doc.DocumentElement.ChildNodes;
 
 				for(int i=0; i< top.Count; i++)
 				{
@@ -242,7 +241,7 @@ namespace ra.port.eGatewayLib
 				if (children.Count == 0)
 					return bRet;
 
-				XmlNodeList top = children.Item(0).ChildNodes;
+				XmlNodeList top = doc.DocumentElement.ChildNodes;
 
 				for(int i=0; i< top.Count; i++)
 				{
