@@ -681,7 +681,7 @@ namespace ra.port.eGatewayLib
                                                     planLocation = @planLocation, physicalRight = @physicalRight, physicalLeft = @physicalLeft, 
                                                     cylocation = @cylocation, dateInCY = @dateInCY, shortOut = @shortOut, reason = @reason, 
                                                     loaded = @loaded, loadon = @loadon, inwardno = @inwardno, load_seq=@load_seq, stowage_pos=@stowage_pos 
-                                                    WHERE(refno = @Original_refno)";
+                                                    WHERE(refno = @Original_refno) AND (containerno = @Original_containerno OR @Original_containerno IS NULL AND containerno IS NULL)";
 
                 sqlUpdate5.Connection = PortSqlMethod.sqlCont.GetConnection;
                 sqlUpdate5.Parameters.Add(new SqlParameter("@refno", System.Data.SqlDbType.NVarChar, 20, "refno"));
@@ -720,12 +720,14 @@ namespace ra.port.eGatewayLib
                 // Reads refno from the Original row version; the new refno goes out through @refno
                 // in the SET list.
                 sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
               
-                sqlDelete6.CommandText = @"DELETE FROM ExportItem WHERE  (refno = @Original_refno)";
+                sqlDelete6.CommandText = @"DELETE FROM ExportItem WHERE  (refno = @Original_refno) AND (containerno = @Original_containerno OR @Original_containerno IS NULL AND containerno IS NULL)";
                 sqlDelete6.Connection = PortSqlMethod.sqlCont.GetConnection;
                 // Like every DELETE here, it takes only Original values, because a Deleted row no
                 // longer has a Current version to read.
                 sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
                
             }
             catch (Exception err)
@@ -1275,7 +1277,7 @@ namespace ra.port.eGatewayLib
                 sqlUpdate5.CommandText = @"UPDATE chgstatusitem SET refno=@refno, scn=@scn, containerno=@containerno, 
                                         contStatus=@contStatus, newcontStatus=@newcontStatus, 
                                         cargoDesc=@cargoDesc, cargotype=@cargotype, importer=@importer
-                                        WHERE (refno = @Original_refno) ";
+                                        WHERE (refno = @Original_refno) AND (containerno = @Original_containerno OR @Original_containerno IS NULL AND containerno IS NULL) ";
                 sqlUpdate5.Connection = PortSqlMethod.sqlCont.GetConnection;
 
                 sqlUpdate5.Parameters.Add(new SqlParameter("@refno", System.Data.SqlDbType.NVarChar, 20, "refno"));
@@ -1291,14 +1293,16 @@ namespace ra.port.eGatewayLib
                 // Reads the Original version, so an edited refno still finds the stored row and
                 // "SET refno = @refno" renames it.
                 sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
  
                 // T-SQL accepts DELETE without FROM, so this is the same statement as "DELETE FROM
                 // chgstatusitem".
-                sqlDelete6.CommandText = @"DELETE chgstatusitem WHERE refno=@Original_refno ";
+                sqlDelete6.CommandText = @"DELETE chgstatusitem WHERE refno=@Original_refno AND (containerno = @Original_containerno OR @Original_containerno IS NULL AND containerno IS NULL) ";
                 sqlDelete6.Connection = PortSqlMethod.sqlCont.GetConnection;
-                // The only parameter of this DELETE; no other column of the row takes part in the
-                // match.
+                // Original refno and containerno are the only columns of the row that take part
+                // in the match.
                 sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
  
         }
         
