@@ -281,7 +281,7 @@ namespace ra.port.eGatewayLib
                     dr_new["conference_code"] = app.scnInfo.conference.code;
                     dr_new["ship_line_code"] = app.scnInfo.shipLine.code;
                     dr_new["consortium_code"] = app.scnInfo.consortium.code;
-                    dr_new["ship_owner_code"] = app.scnInfo.shipLine.code;
+                    dr_new["ship_owner_code"] = app.owner.code;
                     dr_new["ship_operator_code"] = app.scnInfo.shipOperator.code;
                     dr_new["ship_discharge_ton"] = app.scnInfo.discDwt.qty;
                     dr_new["ship_discharge_unit"] = app.scnInfo.discMwt.qty;
