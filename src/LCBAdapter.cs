@@ -72,15 +72,16 @@ namespace ra.port.eGatewayLib
 				
 				SqlCommand mySQL4 = new SqlCommand();
 				mySQL4.Connection = PortSqlMethod.sqlLCB.GetConnection;
-				// The WHERE clause uses only the current values of prefix, apply_date and Trx,
-				// with no original-value check. Two callers that both read counter 4 and both
-				// write 5 each affect one row and raise no error.
+				// The WHERE clause also requires the stored counter to equal the row's original
+				// value. When two callers both read counter 4 and both write 5, only the first
+				// affects a row; the second affects none and Update raises a DBConcurrencyException.
 				mySQL4.CommandText = "UPDATE apply_LCB_No SET counter=@counter "+
-					"where prefix = @prefix and apply_date = @apply_date and Trx=@Trx";
+					"where prefix = @prefix and apply_date = @apply_date and Trx=@Trx and counter = @Original_counter";
 				mySQL4.Parameters.Add(new SqlParameter("@prefix", SqlDbType.NVarChar, 3, "prefix"));
 				mySQL4.Parameters.Add(new SqlParameter("@apply_date", SqlDbType.NVarChar, 8, "apply_date"));
 				mySQL4.Parameters.Add(new SqlParameter("@counter", SqlDbType.Int, 4, "counter"));
 				mySQL4.Parameters.Add(new SqlParameter("@Trx", SqlDbType.NVarChar, 1, "Trx"));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_counter", SqlDbType.Int, 4, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "counter", DataRowVersion.Original, null));
 				adSysCounter.UpdateCommand = mySQL4;
 				tiao = true;
 			}
