@@ -22,7 +22,7 @@ namespace ra.port.eGatewayLib
             DataSet ds = new DataSet();
             DataRow dr = null;
             // The counter key is the date as MMddyyyy, e.g. 03072024 for 7 March 2024.
-            string dateSql = DateTime.Today.ToString("MM/dd/yyyy");
+            string dateSql = DateTime.Today.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture);
             dateSql = dateSql.Replace("/", "");
             try
             {
