@@ -27,6 +27,7 @@ namespace ra.port.eGatewayLib
         public bool UpdateToMarine_ShipShift(ref ApplyShiftingVsl app, ref DataSet ds)
         {
             bool b = false;
+            bool inTrans = false;
 
             string sql;
 
@@ -70,17 +71,20 @@ namespace ra.port.eGatewayLib
                 }
 
                 sqlMarine.BeginTrans();
+                inTrans = true;
 
                 gwSql.SetSqlTrans(sqlMarine.GetTransaction, ref MarineAdapter.adMarineShipShift, true, true, true);
 
                 if (!sqlMarine.UpdateTable("shipShift", ref MarineAdapter.adMarineShipShift, ref ds))
                 {
+                    inTrans = false;
                     sqlMarine.RollbackTrans();
                     this.errMsg = sqlMarine.GetErrorMsg;
                     return b;
                 }
 
                 sqlMarine.CommitTrans();
+                inTrans = false;
 
                 b = true;
 
@@ -90,6 +94,8 @@ namespace ra.port.eGatewayLib
                 this.errMsg = excp.TargetSite.Name + "\n"
                             + excp.Source + "\n" + excp.Message;
                 b = false;
+                if (inTrans)
+                    sqlMarine.RollbackTrans();
             }
             finally
             {
