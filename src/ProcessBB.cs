@@ -158,6 +158,7 @@ namespace ra.port.eGatewayLib
 			// Fetches the own reference number before the try block, so a failure here never
 			// reaches RevertOwnRefNo in the catch.
 			if (!gwSql.GetOwnRefNo(ref appBB.appHeader.own_refNo,"BB")) return bRet;
+			bool bInTrans = false;
 			try
 			{
 				if (!SaveIncoming(fileName)) return bRet;
@@ -166,6 +167,7 @@ namespace ra.port.eGatewayLib
 				if (!SaveAck(false)) return bRet;
 
 				PortSqlMethod.sqlEGateway.BeginTrans();
+				bInTrans = true;
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction,ref gwAdapter.adIncoming,true,true,true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction,ref gwAdapter.adBookBerth,true,true,true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction,ref gwAdapter.adOutgoing,true,true,true);
@@ -192,12 +194,14 @@ namespace ra.port.eGatewayLib
 				}
 
 				PortSqlMethod.sqlEGateway.CommitTrans();
+				bInTrans = false;
 				bRet = true;
 			}
 			catch(Exception e)
 			{
 				// Only an exception gives back the reference number; a false return after a
 				// rollback keeps it.
+				if (bInTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
 				gwSql.RevertOwnRefNo("BB",ref ds);
 				this.errMsg = e.TargetSite.Name+"\n"+e.Source+"\n"+e.Message;
 			}
