@@ -289,6 +289,7 @@ namespace ra.port.eGatewayLib {
         /// <returns></returns>
         private bool SaveIncBF(string fileName) {
             bool flag = false;
+            bool bTrans = false;
 
             this.gwSql.gwAdapter = this.gwAdapter;
             // This runs outside the try block, so failure here has nothing to revert.
@@ -309,6 +310,7 @@ namespace ra.port.eGatewayLib {
 
                 // Transaction Processing  //
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bTrans = true;
 
                 // Enlist Adapter in Transaction 
                 this.gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref this.gwAdapter.adIncoming, true, true, true);
@@ -335,12 +337,15 @@ namespace ra.port.eGatewayLib {
                     return flag;
                 }
                 PortSqlMethod.sqlEGateway.CommitTrans();
+                bTrans = false;
 
                 flag = true;
             }
             catch (Exception exception) {
                 // Only thrown exceptions release the reserved reference. Ordinary false returns
                 // keep it.
+                if (bTrans)
+                    PortSqlMethod.sqlEGateway.RollbackTrans();
                 this.gwSql.RevertOwnRefNo("BF", ref this.ds);
                 this.errMsg = exception.TargetSite.Name + "\n" + exception.Source + "\n" + exception.Message;
             }
