@@ -35,7 +35,7 @@ namespace ra.port.eGatewayLib
         /// <summary>
         /// Entry point for a received file. It returns false both when the request is refused and
         /// when saving fails. bDeleteFile is cleared only when the file should be kept, which is a
-        /// save failure or a failure to record the refusal.
+        /// save failure, a failed existence lookup or a failure to record the refusal.
         /// </summary>
         public bool SaveIncomingBS(ref ra.port.DocClass.BookSimultaneous BS, string fileName)
         {
@@ -552,6 +552,7 @@ namespace ra.port.eGatewayLib
                         sqlChk = "Select own_refNo from book_simultaneous_hdr where (refNo='" + EscapeSql(this.appBS.auth.refNo) + "') and (roc_no='" + EscapeSql(this.appBS.auth.rocNo) + "') and (user_Id='" + EscapeSql(this.appBS.auth.userId) + "') ";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(sqlChk, ref bExist))
                         {
+                            this.bDeleteFile = false;
                             this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bAns;
                         }
@@ -580,6 +581,7 @@ namespace ra.port.eGatewayLib
                         sqlChk = "Select own_refNo from book_simultaneous_hdr where (refNo='" + EscapeSql(this.appBS.auth.refNo) + "') and (roc_no='" + EscapeSql(this.appBS.auth.rocNo) + "') and (user_Id='" + EscapeSql(this.appBS.auth.userId) + "')";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(sqlChk, ref bExist))
                         {
+                            this.bDeleteFile = false;
                             this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bAns;
                         }
