@@ -176,6 +176,7 @@ namespace ra.port.eGatewayLib
         private bool SaveIncBW(string fileName)
         {
             bool b = false;
+            bool bTrans = false;
             gwSql.gwAdapter = gwAdapter;
 
             // The reference number is taken before the try block, so a failure here returns before
@@ -203,6 +204,7 @@ namespace ra.port.eGatewayLib
                 // incoming row, the booking rows and the acknowledgement are all prepared in the
                 // DataSet first, so every write that can fail is covered by one rollback.
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bTrans = true;
 
                 // Each adapter that writes inside the transaction must be enlisted in it first.
                 // The finally block detaches the same four adapters, so they can be reused outside
@@ -237,6 +239,7 @@ namespace ra.port.eGatewayLib
                 }
 
                 PortSqlMethod.sqlEGateway.CommitTrans();
+                bTrans = false;
 
                 b = true;
             }
@@ -244,6 +247,8 @@ namespace ra.port.eGatewayLib
             {
                 // The reference number is reverted only on an exception. A step that returns false
                 // leaves the number taken by GetOwnRefNo in place.
+                if (bTrans)
+                    PortSqlMethod.sqlEGateway.RollbackTrans();
                 gwSql.RevertOwnRefNo("BW", ref ds);
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
             }
