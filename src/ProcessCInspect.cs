@@ -150,6 +150,7 @@ namespace ra.port.eGatewayLib
 		private bool SaveIncCInspect(string fileName)
 		{
 			bool retValue = false;
+			bool bTrans = false;
             gwSql.gwAdapter = gwAdapter;
             // A new own reference number is assigned before anything is saved. SaveIncoming and
             // every table row below are keyed on it.
@@ -172,6 +173,7 @@ namespace ra.port.eGatewayLib
 				// are all written in one transaction. A failure partway rolls back every earlier
 				// write, so no request is left half stored.
 				PortSqlMethod.sqlEGateway.BeginTrans();
+				bTrans = true;
 				// Every adapter written below has to be enlisted in the open transaction. An
 				// adapter left out would write outside the transaction and would not be rolled
 				// back.
@@ -227,6 +229,8 @@ namespace ra.port.eGatewayLib
                 // The reference number was taken before the transaction began, so it is handed
                 // back if an exception escapes. A plain false return from a step does not hand it
                 // back.
+                if (bTrans)
+                    PortSqlMethod.sqlEGateway.RollbackTrans();
                 gwSql.RevertOwnRefNo("CI", ref ds);
                 errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
 			}
