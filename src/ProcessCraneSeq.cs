@@ -62,6 +62,7 @@ namespace ra.port.eGatewayLib
 		private bool SaveIncCraneSeq(string fileName)
 		{
 			bool bSuccess = false;
+			bool bInTrans = false;
 			gwSql.gwAdapter = gwAdapter;
 
 			// Reserves the CRS number before anything is staged. Only the exception path below
@@ -81,6 +82,7 @@ namespace ra.port.eGatewayLib
 			
 				//------------- Start SQL Transaction ------------------
 				PortSqlMethod.sqlEGateway.BeginTrans();
+				bInTrans = true;
 				// All four adapters must share the one transaction so that a rollback undoes every
 				// table. The finally block detaches them again on every exit path.
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming, true, true, true);
@@ -112,12 +114,14 @@ namespace ra.port.eGatewayLib
 				}
 				
 				PortSqlMethod.sqlEGateway.CommitTrans();
+				bInTrans = false;
 				//------------- End SQL Transaction ------------------
 			
 				bSuccess = true;
 			}
 			catch(Exception Ex)
 			{
+				if (bInTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
 				// An exception after the number was reserved gives the CRS number back.
 				gwSql.RevertOwnRefNo("CRS", ref ds);			
 				errMsg = Ex.TargetSite.Name + "\n" + Ex.Source + "\n" + Ex.Message;
