@@ -80,6 +80,7 @@ namespace ra.port.eGatewayLib
         private bool SaveIncEX(string fileName)
         {
             bool bReturn = false;
+            bool bInTrans = false;
 
             gwSql.gwAdapter = gwAdapter;
 
@@ -117,6 +118,7 @@ namespace ra.port.eGatewayLib
                 // Every adapter has to be enlisted in the open transaction before any UpdateTable
                 // call, otherwise its commands would run outside it and could not be rolled back.
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bInTrans = true;
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adExportBookingHdr, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adExportBookingItm, true, true, true);
@@ -154,6 +156,10 @@ namespace ra.port.eGatewayLib
             {
                 // Only an exception gives the reference number back; a plain false return after
                 // GetOwnRefNo keeps the number it took.
+                if (bInTrans)
+                {
+                    PortSqlMethod.sqlEGateway.RollbackTrans();
+                }
                 gwSql.RevertOwnRefNo("EB", ref ds);
                 errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
             }
