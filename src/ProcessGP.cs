@@ -44,8 +44,8 @@ namespace ra.port.eGatewayLib
 				// filled in during saving are visible to the caller afterwards.
 				appGP = GP;
 				// A rejected request still returns false, but bDeleteFile stays true so the file
-				// can be removed. It only becomes false when storing or reporting the rejection
-				// fails.
+				// can be removed. It only becomes false when the duplicate check, storing or
+				// reporting the rejection fails.
 				if(!ChkGPStatus(fileName))
 					return bResult;
 				if(!SaveIncGP(fileName))
@@ -66,6 +66,7 @@ namespace ra.port.eGatewayLib
 		{
 			bool bResult = false;
 			gwSql.gwAdapter = gwAdapter;
+			bool bTransStarted = false;
 
 			// The reference number has to exist before SaveIncoming, LoadGPTable and SaveAck,
 			// because each of them keys its rows on appGP.appHeader.own_refNo.
@@ -87,6 +88,7 @@ namespace ra.port.eGatewayLib
 				// written in one transaction so an accepted file leaves all four or none.
 				// Everything before this point only fills the DataSet in memory.
 				PortSqlMethod.sqlEGateway.BeginTrans();
+				bTransStarted = true;
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming,		true, true, true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adGatePassHdr,	true, true, true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adGatePassItm,	true, true, true);
@@ -121,6 +123,8 @@ namespace ra.port.eGatewayLib
 			{
 				// A fresh own_refNo was taken before the try block. On an exception it is handed
 				// back here, but the plain failure returns above do not hand it back.
+				if(bTransStarted)
+					PortSqlMethod.sqlEGateway.RollbackTrans();
 				gwSql.RevertOwnRefNo("GP", ref ds);
 				errMsg = err.TargetSite.Name + "\n" + err.Source + "\n" + err.Message;
 			}
@@ -440,6 +444,7 @@ namespace ra.port.eGatewayLib
 							"') and ((eir_no <> '')) and (approve_status <> 'R')";
 						if(!PortSqlMethod.sqlEGateway.RecordExist(sql, ref bRecordExist))
 						{
+							bDeleteFile = false;
 							errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return result;
 						}
