@@ -185,7 +185,7 @@ namespace ra.port.eGatewayLib
 			}
 			catch (Exception e)
 			{
-				gwSql.RevertOwnRefNo( "BS", ref ds );
+				gwSql.RevertOwnRefNo( "BO", ref ds );
                 errMsg  = "3001 - " + e.TargetSite.Name + "\n";
                 errMsg += e.Source + "\n";
                 errMsg += e.Message;
