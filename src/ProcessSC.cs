@@ -145,6 +145,7 @@ namespace ra.port.eGatewayLib
             // instance this class uses for its updates.
             gwSql.gwAdapter = gwAdapter;
             if (!gwSql.GetOwnRefNo(ref appSC.appHeader.own_refNo, "SC")) return chk;
+            bool bTrans = false;
 
             try
             {
@@ -163,6 +164,7 @@ namespace ra.port.eGatewayLib
                 // Every adapter written below must be enlisted in this transaction. An adapter
                 // left out would write outside it and would not be rolled back.
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bTrans = true;
 
                 //set transaction for table adapters within current transaction
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction,
@@ -209,12 +211,14 @@ namespace ra.port.eGatewayLib
                 }
 
                 PortSqlMethod.sqlEGateway.CommitTrans();
+                bTrans = false;
                 chk = true;
             }
             catch (Exception e)
             {
                 // Only an exception hands the reference number back. A plain false result after a
                 // rollback keeps the number already taken.
+                if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
                 gwSql.RevertOwnRefNo("SC", ref ds);
                 errMsg = e.TargetSite.Name + "\n" + e.Source + "\n" + e.Message;
             }
