@@ -68,6 +68,7 @@ namespace ra.port.eGatewayLib
 		private bool SaveIncSKIDS(string fileName)
 		{
 			bool ret = false;
+			bool bInTrans = false;
 			
 			gwSql.gwAdapter	= gwAdapter;
 			// The number has to be assigned before SaveIncoming and LoadSKIDSTable, because both
@@ -88,6 +89,7 @@ namespace ra.port.eGatewayLib
 				// The four adapters must be enlisted in the same transaction before any
 				// UpdateTable call, or a rollback would not undo the writes already made.
 				PortSqlMethod.sqlEGateway.BeginTrans();
+				bInTrans = true;
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction,ref gwAdapter.adIncoming ,true,true,true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction,ref gwAdapter.adSKIDiscHdr, true,true,true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction,ref gwAdapter.adSKIDiscItm, true,true,true);
@@ -119,6 +121,7 @@ namespace ra.port.eGatewayLib
 			}
 			catch (Exception e)
 			{
+				if (bInTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
 				// The reference number is given back only when an exception is thrown. A failed
 				// update that returns false keeps the number.
 				gwSql.RevertOwnRefNo("SKI",ref ds);
@@ -372,10 +375,11 @@ namespace ra.port.eGatewayLib
 						sql  = "Select own_refNo from Ins_skidisc_hdr where (refNo='" + SqlEscape(appskids.authInfo.refNo) +
 							"') and (roc_no='" + SqlEscape(appskids.authInfo.rocNo) +
 							"') and (user_Id='" + SqlEscape(appskids.authInfo.userId) + "')";
-                        // A failed lookup returns before the error record is written and does not
-                        // change bDeleteFile.
+                        // A failed lookup returns before the error record is written and clears
+                        // bDeleteFile so the file is kept.
                         if (!PortSqlMethod.sqlEGateway.RecordExist(sql, ref bRecordExist))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return ret;
                         }
@@ -393,6 +397,7 @@ namespace ra.port.eGatewayLib
 							"') and (user_Id='" + SqlEscape(appskids.authInfo.userId) + "')";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(sql,ref bRecordExist))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return ret;
                         }
