@@ -295,6 +295,7 @@ namespace ra.port.eGatewayLib
         private bool SaveIncSCN(string fileName)
         {
             bool bRet = false;
+            bool bTrans = false;
 
             // assign the same sqlAdapter to Incoming table
             gwSql.gwAdapter = gwAdapter;
@@ -315,9 +316,11 @@ namespace ra.port.eGatewayLib
                 // Every adapter must be enlisted before the first UpdateTable. A command left
                 // without the transaction would fail or commit on its own.
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bTrans = true;
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adScn, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adScnCargo, true, true, true);
+                gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adScnCargoDtls, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adScnPartner, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adScnPortOprt, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adScnVsl, true, true, true);
@@ -349,12 +352,15 @@ namespace ra.port.eGatewayLib
                 }
 
                 PortSqlMethod.sqlEGateway.CommitTrans();
+                bTrans = false;
 
                 bRet = true;
                 
             }
             catch (Exception e)
             {
+                if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
+
                 // revert RefOwnNo back
                 gwSql.RevertOwnRefNo("AS", ref ds);
 
@@ -368,6 +374,7 @@ namespace ra.port.eGatewayLib
                 gwSql.RemoveSqlTrans(ref gwAdapter.adIncoming, true, true, true);
                 gwSql.RemoveSqlTrans(ref gwAdapter.adScn, true, true, true);
                 gwSql.RemoveSqlTrans(ref gwAdapter.adScnCargo, true, true, true);
+                gwSql.RemoveSqlTrans(ref gwAdapter.adScnCargoDtls, true, true, true);
                 gwSql.RemoveSqlTrans(ref gwAdapter.adScnPartner, true, true, true);
                 gwSql.RemoveSqlTrans(ref gwAdapter.adScnPortOprt, true, true, true);
                 gwSql.RemoveSqlTrans(ref gwAdapter.adScnVsl, true, true, true);
@@ -514,7 +521,7 @@ namespace ra.port.eGatewayLib
                 errMsg = e.TargetSite + ">> \n" + e.Message;
             }
             
-            return true;
+            return bRet;
         }
 
         /// <summary>
@@ -1255,6 +1262,7 @@ namespace ra.port.eGatewayLib
             catch (Exception e)
             {
                 errMsg = e.TargetSite + "/n" + e.Message;
+                return false;
             }
 
             return true;
