@@ -62,6 +62,7 @@ namespace ra.port.eGatewayLib
             // and acknowledgement rows are all keyed by it.
             if (!gwSql.GetOwnRefNo(ref appStuff.appHeader.own_refNo, "ST"))
                 return iRet;
+            bool bInTrans = false;
             try
             {
                 // Incoming is staged first: SaveIncoming may replace own_refNo with the value the
@@ -82,6 +83,7 @@ namespace ra.port.eGatewayLib
                 // transaction, so a failure at any table rolls back all of them; each adapter must
                 // be enlisted before its UpdateTable call.
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bInTrans = true;
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adStuffHdr, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adStuffItm, true, true, true);
@@ -107,6 +109,7 @@ namespace ra.port.eGatewayLib
                 }
 
                 PortSqlMethod.sqlEGateway.CommitTrans();
+                bInTrans = false;
 
                 iRet = true;
             }
@@ -114,6 +117,8 @@ namespace ra.port.eGatewayLib
             {
                 // Only the exception path hands the "ST" reference number back; a false return
                 // from an earlier step keeps the number already taken.
+                if (bInTrans)
+                    PortSqlMethod.sqlEGateway.RollbackTrans();
                 gwSql.RevertOwnRefNo("ST", ref ds);
 
                 errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
