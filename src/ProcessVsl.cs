@@ -770,6 +770,7 @@ namespace ra.port.eGatewayLib
 				// cannot be stored, the file is kept by setting bDeleteFile to false.
 				if (!bChk)
 				{
+					success = false;
 					ProcessIncError chkError = new ProcessIncError();
 					
 					chkError.SetErrorClass(appVsl.senderInfo, appVsl.authInfo, fileName, errMsg, "AV", appVsl.vslInfo.sa.name);
