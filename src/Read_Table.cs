@@ -2067,9 +2067,8 @@ try{
 				vsl.vslID		= r["VESSEL_CODE"].ToString();
 				vsl.vslName		= r["VESSEL_NAME"].ToString();
 				vsl.callSign	= r["VESSEL_SIGN"].ToString();
-				// Convert.ToInt32 throws on an empty or non-numeric DATE_BUILT. That path sends
-				// the method to the catch, with the fields above already set.
-				vsl.yearBuild	= Convert.ToInt32(r["DATE_BUILT"].ToString());
+				// DATE_BUILT goes through Conv2Int, as in Apply_MW_Vessel_File.
+				vsl.yearBuild	= Utility.Conv2Int(r["DATE_BUILT"].ToString());
 				vsl.shipClass	= r["SHIP_CLASS_CODE"].ToString();
 				vsl.shipType	= r["SHIP_TYPE_CODE"].ToString();
 				vsl.shipSubType	= r["SHIP_SUB_TYPE_CODE"].ToString();
