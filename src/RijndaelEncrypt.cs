@@ -49,6 +49,7 @@ namespace ra.port.eGatewayLib
 			catch (Exception e) 
 			{
 				System.Console.WriteLine("Encrypting "+ e.Source + " " + e.Message);
+				throw;
 			}
 			finally 
 			{
@@ -131,6 +132,7 @@ namespace ra.port.eGatewayLib
 			catch (Exception e) 
 			{
 				System.Console.WriteLine(e.Source + " " +  e.Message);
+				throw;
 			}
 			finally 
 			{
