@@ -181,7 +181,8 @@ namespace ra.port.eGatewayLib
 		/// </summary>
 		private static void SetCBODataSource(ref ComboBox cbo, string tableName)
 		{
-			cbo.DataSource = ds.Tables[tableName];
+			DataTable dt = ds.Tables[tableName];
+			cbo.DataSource = dt == null ? null : new DataView(dt);
 			cbo.ValueMember = "code";
 			cbo.DisplayMember = "descr";
 		}
