@@ -33,6 +33,7 @@ namespace ra.port.eGatewayLib.Xml
                     ErrMsg = "2000 - File not exist";
                     return retVal;
                 }
+                doc.XmlResolver = null;
                 doc.Load(xmlFile);
                 retVal = ReadMainRoot();
             }
@@ -50,8 +51,8 @@ namespace ra.port.eGatewayLib.Xml
 
 		}
 		/// <summary>
-		/// Takes the first child node's name, so a file that starts with an XML declaration reports
-		/// that instead of the document element. An empty document returns false with no message.
+		/// Takes the document element's name, so a leading XML declaration is not reported.
+		/// An empty document returns false with no message.
 		/// </summary>
 		public bool ReadMainRoot()
 		{
@@ -61,7 +62,7 @@ namespace ra.port.eGatewayLib.Xml
 			{
                 XmlNodeList rootList = doc.ChildNodes;
                 if (rootList.Count == 0) return retVal;
-                sRoot = rootList.Item(0).Name.Trim();
+                sRoot = doc.DocumentElement.Name.Trim();
                 retVal = true;
 
 			}
