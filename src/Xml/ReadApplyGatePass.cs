@@ -43,6 +43,7 @@ namespace ra.port.eGatewayLib.Xml
                     return b;
                 }
                 // Start Read XML	
+                doc.XmlResolver = null;
                 doc.Load(this.xmlFile);
 
                 // Start Read From Main Root Node
