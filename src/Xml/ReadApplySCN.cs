@@ -40,6 +40,7 @@ namespace ra.port.eGatewayLib.Xml
                     ErrMsg = "2000 - File not exist";
                     return retVal;
                 }
+                doc.XmlResolver = null;
                 doc.Load(xmlFile);
                 retVal = ReadMainRoot();
             }
