@@ -40,6 +40,7 @@ namespace ra.port.eGatewayLib.Xml
                     ErrMsg = "2000 - File not exist";
                     return bRet;
                 }
+                doc.XmlResolver = null;
                 doc.Load(this.xmlFile);
                 bRet = this.ReadMainRoot();
             }
