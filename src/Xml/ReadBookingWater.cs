@@ -41,6 +41,7 @@ namespace ra.port.eGatewayLib.Xml
 				}
 				
 
+				doc.XmlResolver = null;
 				doc.Load(xmlFile);
 				bRet = ReadMainRoot();
 			}
