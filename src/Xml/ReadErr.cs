@@ -42,6 +42,7 @@ namespace ra.port.eGatewayLib.Xml
                     return rtn;
                 }
 
+                doc.XmlResolver = null;
                 doc.Load(xmlFile);
                 rtn = ReadMainRoot();
             }
