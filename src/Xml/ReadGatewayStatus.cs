@@ -39,6 +39,7 @@ namespace ra.port.eGatewayLib.Xml
                     this.ErrMsg = "2000 - File not exist";
                     return ret;
                 }
+                doc.XmlResolver = null;
                 doc.Load(this.xmlFile);
                 ret = ReadMainRoot();
             }
