@@ -72,6 +72,7 @@ namespace ra.port.eGatewayLib
 					UserRights.ExtractUserRights(mRights, ref GUserMnuRights);
 
                     //Extract Button Rights
+                    GUserLbRights.Clear();
                     string lRihts = ds.Tables[0].Rows[0]["lb_rights"].ToString().Trim();
                     UserRights.ExtractUserRights(lRihts, ref GUserLbRights);
 				}
