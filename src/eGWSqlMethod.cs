@@ -937,14 +937,18 @@ namespace ra.port.eGatewayLib
                     if (ds.Tables["ParaSetting"].Rows.Count > 0)
                     {
                         scnNo = ds.Tables["ParaSetting"].Rows[0]["ScnNo"].ToString();
-                        // The result of NextScnNo is overwritten by the update result below, so a
-                        // failed NextScnNo still stores newSCN and can return true.
-                        bPass = gNextSCN.NextScnNo(scnNo, ref newSCN);
+                        // A failed NextScnNo stops here, so nothing is stored and false is returned.
+                        if (!gNextSCN.NextScnNo(scnNo, ref newSCN))
+                        {
+                            errMsg = "Cannot generate next SCN number from " + scnNo + ".";
+                            return false;
+                        }
                         ds.Tables["ParaSetting"].Rows[0]["ScnNo"] = newSCN;
 
-                        if (PortSqlMethod.sqlEGateway.UpdateTable("paraSetting", ref gwAdapter.adParaSetting, ref ds))
+                        bPass = PortSqlMethod.sqlEGateway.UpdateTable("paraSetting", ref gwAdapter.adParaSetting, ref ds);
+                        if (!bPass)
                         {
-                            bPass = true;
+                            errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                         }
                     }
                     else
