@@ -1698,14 +1698,19 @@ FROM ins_craneseq_hdr;
 GO
 
 CREATE PROCEDURE sp_DelApplyContStatusHdr
+    @Original_own_refNo nvarchar(20)
+AS
+BEGIN
+    DELETE FROM apply_change_status_hdr WHERE own_refNo = @Original_own_refNo;
+END
+GO
+
+CREATE PROCEDURE sp_DelApplyContStatusItm
     @Original_own_refNo nvarchar(20),
     @Original_cont_no nvarchar(20) = NULL
 AS
 BEGIN
-    IF EXISTS (SELECT 1 WHERE @Original_cont_no IS NOT NULL)
-        DELETE FROM apply_change_status_itm WHERE own_refNo = @Original_own_refNo AND cont_no = @Original_cont_no;
-    ELSE
-        DELETE FROM apply_change_status_hdr WHERE own_refNo = @Original_own_refNo;
+    DELETE FROM apply_change_status_itm WHERE own_refNo = @Original_own_refNo AND cont_no = @Original_cont_no;
 END
 GO
 
@@ -3291,7 +3296,16 @@ CREATE PROCEDURE sp_InsertApplyContStatusHdr
     @SNRF nvarchar(45) = NULL,
     @from_id nvarchar(14) = NULL,
     @e_doc bit = NULL,
-    @required_on datetime = NULL,
+    @required_on datetime = NULL
+AS
+BEGIN
+    INSERT INTO apply_change_status_hdr (own_refNo, roc_no, user_id, refNo, scn_no, apply_on, apply_status, apply_remark, approve_by, approve_on, approve_status, approve_remark, note, payment_mode, charge_to_acct, applicant_co, applicant_name, applicant_phone, change_status, from_glex, snrf, from_id, e_doc, required_on)
+        VALUES (@own_refNo, @roc_no, @user_id, @refNo, @scn_no, @apply_on, @apply_status, @apply_remark, @approve_by, @approve_on, @approve_status, @approve_remark, @note, @payment_mode, @charge_to_acct, @applicant_co, @applicant_name, @applicant_phone, @change_status, @from_glex, @SNRF, @from_id, @e_doc, @required_on);
+END
+GO
+
+CREATE PROCEDURE sp_InsertApplyContStatusItm
+    @own_refNo nvarchar(20),
     @cont_no nvarchar(20) = NULL,
     @weight float = NULL,
     @weight_unit nvarchar(3) = NULL,
@@ -3300,12 +3314,8 @@ CREATE PROCEDURE sp_InsertApplyContStatusHdr
     @cargo_desc nvarchar(50) = NULL
 AS
 BEGIN
-    IF EXISTS (SELECT 1 WHERE @cont_no IS NOT NULL)
-        INSERT INTO apply_change_status_itm (own_refNo, cont_no, weight, weight_unit, receiver, cargo_code, cargo_desc)
-            VALUES (@own_refNo, @cont_no, @weight, @weight_unit, @receiver, @cargo_code, @cargo_desc);
-    ELSE
-        INSERT INTO apply_change_status_hdr (own_refNo, roc_no, user_id, refNo, scn_no, apply_on, apply_status, apply_remark, approve_by, approve_on, approve_status, approve_remark, note, payment_mode, charge_to_acct, applicant_co, applicant_name, applicant_phone, change_status, from_glex, snrf, from_id, e_doc, required_on)
-            VALUES (@own_refNo, @roc_no, @user_id, @refNo, @scn_no, @apply_on, @apply_status, @apply_remark, @approve_by, @approve_on, @approve_status, @approve_remark, @note, @payment_mode, @charge_to_acct, @applicant_co, @applicant_name, @applicant_phone, @change_status, @from_glex, @SNRF, @from_id, @e_doc, @required_on);
+    INSERT INTO apply_change_status_itm (own_refNo, cont_no, weight, weight_unit, receiver, cargo_code, cargo_desc)
+        VALUES (@own_refNo, @cont_no, @weight, @weight_unit, @receiver, @cargo_code, @cargo_desc);
 END
 GO
 
@@ -4217,6 +4227,40 @@ CREATE PROCEDURE sp_UpdApplyContStatusHdr
     @from_id nvarchar(14) = NULL,
     @e_doc bit = NULL,
     @required_on datetime = NULL,
+    @Original_own_refNo nvarchar(20)
+AS
+BEGIN
+    UPDATE apply_change_status_hdr
+        SET own_refNo = @own_refNo,
+            roc_no = @roc_no,
+            user_id = @user_id,
+            refNo = @refNo,
+            scn_no = @scn_no,
+            apply_on = @apply_on,
+            apply_status = @apply_status,
+            apply_remark = @apply_remark,
+            approve_by = @approve_by,
+            approve_on = @approve_on,
+            approve_status = @approve_status,
+            approve_remark = @approve_remark,
+            note = @note,
+            payment_mode = @payment_mode,
+            charge_to_acct = @charge_to_acct,
+            applicant_co = @applicant_co,
+            applicant_name = @applicant_name,
+            applicant_phone = @applicant_phone,
+            change_status = @change_status,
+            from_glex = @from_glex,
+            snrf = @SNRF,
+            from_id = @from_id,
+            e_doc = @e_doc,
+            required_on = @required_on
+        WHERE own_refNo = @Original_own_refNo;
+END
+GO
+
+CREATE PROCEDURE sp_UpdApplyContStatusItm
+    @own_refNo nvarchar(20),
     @Original_own_refNo nvarchar(20),
     @cont_no nvarchar(20) = NULL,
     @weight float = NULL,
@@ -4227,43 +4271,15 @@ CREATE PROCEDURE sp_UpdApplyContStatusHdr
     @Original_cont_no nvarchar(20) = NULL
 AS
 BEGIN
-    IF EXISTS (SELECT 1 WHERE @Original_cont_no IS NOT NULL)
-        UPDATE apply_change_status_itm
-            SET own_refNo = @own_refNo,
-                cont_no = @cont_no,
-                weight = @weight,
-                weight_unit = @weight_unit,
-                receiver = @receiver,
-                cargo_code = @cargo_code,
-                cargo_desc = @cargo_desc
-            WHERE own_refNo = @Original_own_refNo AND cont_no = @Original_cont_no;
-    ELSE
-        UPDATE apply_change_status_hdr
-            SET own_refNo = @own_refNo,
-                roc_no = @roc_no,
-                user_id = @user_id,
-                refNo = @refNo,
-                scn_no = @scn_no,
-                apply_on = @apply_on,
-                apply_status = @apply_status,
-                apply_remark = @apply_remark,
-                approve_by = @approve_by,
-                approve_on = @approve_on,
-                approve_status = @approve_status,
-                approve_remark = @approve_remark,
-                note = @note,
-                payment_mode = @payment_mode,
-                charge_to_acct = @charge_to_acct,
-                applicant_co = @applicant_co,
-                applicant_name = @applicant_name,
-                applicant_phone = @applicant_phone,
-                change_status = @change_status,
-                from_glex = @from_glex,
-                snrf = @SNRF,
-                from_id = @from_id,
-                e_doc = @e_doc,
-                required_on = @required_on
-            WHERE own_refNo = @Original_own_refNo;
+    UPDATE apply_change_status_itm
+        SET own_refNo = @own_refNo,
+            cont_no = @cont_no,
+            weight = @weight,
+            weight_unit = @weight_unit,
+            receiver = @receiver,
+            cargo_code = @cargo_code,
+            cargo_desc = @cargo_desc
+        WHERE own_refNo = @Original_own_refNo AND cont_no = @Original_cont_no;
 END
 GO
 

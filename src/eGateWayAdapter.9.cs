@@ -26,13 +26,13 @@ namespace ra.port.eGatewayLib
             // Parameter names are bound by SourceColumn to DataRow columns. The row table must
             // therefore have columns with exactly these names, or Update throws when it resolves
             // them.
-            setApplyContStatus_ItmParameter(ref sqlCmd, "sp_InsertApplyContStatusHdr", "add");
+            setApplyContStatus_ItmParameter(ref sqlCmd, "sp_InsertApplyContStatusItm", "add");
             adChangeContItm.InsertCommand = sqlCmd;
 
-            setApplyContStatus_ItmParameter(ref sqlCmd1, "sp_UpdApplyContStatusHdr", "upd");
+            setApplyContStatus_ItmParameter(ref sqlCmd1, "sp_UpdApplyContStatusItm", "upd");
             adChangeContItm.UpdateCommand = sqlCmd1;
 
-            setApplyContStatus_ItmParameter(ref sqlCmd2, "sp_DelApplyContStatusHdr", "del");
+            setApplyContStatus_ItmParameter(ref sqlCmd2, "sp_DelApplyContStatusItm", "del");
             adChangeContItm.DeleteCommand = sqlCmd2;
         }
 
@@ -373,7 +373,7 @@ namespace ra.port.eGatewayLib
             updateCmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@approve_status", System.Data.SqlDbType.NVarChar, 1, "approve_status"));
             updateCmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@approve_remark", System.Data.SqlDbType.NVarChar, 250, "approve_remark"));
             updateCmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@note", System.Data.SqlDbType.NVarChar, 250, "note"));
-            updateCmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sa", System.Data.SqlDbType.NVarChar, 4, "sa"));
+            updateCmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@sa", System.Data.SqlDbType.NVarChar, 6, "sa"));
             updateCmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@cont_no", System.Data.SqlDbType.NVarChar, 20, "cont_no"));
             updateCmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@from_yard", System.Data.SqlDbType.NVarChar, 10, "from_yard"));
             updateCmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@to_yard", System.Data.SqlDbType.NVarChar, 10, "to_yard"));
