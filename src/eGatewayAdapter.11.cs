@@ -142,10 +142,11 @@ namespace ra.port.eGatewayLib
             sqlCommand5.Parameters.Add(new System.Data.SqlClient.SqlParameter("@cont_no", System.Data.SqlDbType.NVarChar, 20, "cont_no"));
             // sqlCommand6
             sqlCommand6.CommandText = "UPDATE apply_fumigate_itm set cont_no = @cont_no WHERE (own_refNo = @own_refNo) AN" +
-                "D (cont_no = @cont_no)";
+                "D (cont_no = @Original_cont_no)";
             sqlCommand6.Connection = PortSqlMethod.sqlEGateway.GetConnection;
             sqlCommand6.Parameters.Add(new System.Data.SqlClient.SqlParameter("@own_refNo", System.Data.SqlDbType.NVarChar, 20, "own_refNo"));
             sqlCommand6.Parameters.Add(new System.Data.SqlClient.SqlParameter("@cont_no", System.Data.SqlDbType.NVarChar, 20, "cont_no"));
+            sqlCommand6.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_cont_no", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cont_no", System.Data.DataRowVersion.Original, null));
             // sqlCommand7
             sqlCommand7.CommandText = "DELETE FROM apply_fumigate_itm WHERE (own_refNo = @own_refNo) AND (cont_no = @cont" +
                 "_no)";
