@@ -320,8 +320,8 @@ namespace ra.port.eGatewayLib
         #region CraneSeqDet
         /// <summary>
         /// Builds the header and bay line adapters for crane work sequences. An exception is caught
-        /// and kept in errMsg, not thrown. The value returned is blnSuccess, which nothing here
-        /// sets after it is first given false.
+        /// and kept in errMsg, not thrown. The value returned is blnSuccess, which is true only
+        /// when both adapters are built.
         /// </summary>
         public bool SetCraneSeqAd()
         {
@@ -330,6 +330,7 @@ namespace ra.port.eGatewayLib
             {
                 this.setInsCraneSeqHdr_Cmd();
                 this.setInsCraneSeqItm_Cmd();
+                blnSuccess = true;
             }
             catch (Exception ex)
             {
