@@ -166,7 +166,7 @@ namespace ra.port.eGatewayLib
 
         public bool SetStuffAd()
         {
-            // Starts false and stays false on every path through this method.
+            // Starts false and is set true only once both setup steps complete.
             bool retVal = false;
             try
             {
@@ -175,6 +175,7 @@ namespace ra.port.eGatewayLib
                 // stuffing adapters to be complete.
                 setInsStuffHdr_Cmd();
                 setInsStuffItm_Cmd();
+                retVal = true;
                             }
             catch (System.Exception myException)
             {
@@ -184,8 +185,8 @@ namespace ra.port.eGatewayLib
                              myException.Source + "\n" +
                              myException.Message;
             }
-            // retVal is never set to true, so this always returns false, whether or not the
-            // commands were built; callers cannot use it to tell success from failure.
+            // retVal is true only when both commands were built; on failure it stays false and
+            // errMsg holds the details.
             return retVal;
         }
 
