@@ -90,7 +90,8 @@ namespace ra.port.eGatewayLib
 						// Only the first ParaSetting row is used. Any further rows are neither
 						// read nor updated.
 						scnNo = ds.Tables["ParaSetting"].Rows[0]["ScnNo"].ToString();						
-						blnRes = objNxScn.NextScnNo(scnNo, ref nextScnNo);
+						if(!objNxScn.NextScnNo(scnNo, ref nextScnNo))
+							return blnRes;
 
 						// The next number is written into the in-memory row first. UpdateTable
 						// then sends it back through adParaSetting, which SetParaSettingAdapter
@@ -253,6 +254,8 @@ namespace ra.port.eGatewayLib
 				sqlDeleteCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@doc_type", System.Data.SqlDbType.NVarChar, 3, "doc_type"));
 				sqlDeleteCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@file_type", System.Data.SqlDbType.NVarChar, 1, "file_type"));
 				sqlDeleteCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@to_mailbox", System.Data.SqlDbType.NVarChar, 13, "to_mailbox"));
+
+				blnRes = true;
 			}
 			catch(Exception ex)
 			{
@@ -350,6 +353,8 @@ namespace ra.port.eGatewayLib
 				sqlDeleteCommand.CommandText = "DELETE FROM incoming WHERE (own_refNo = @own_refNo)";
 				sqlDeleteCommand.Connection = PortSqlMethod.sqlEGateway.GetConnection;
 				sqlDeleteCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@own_refNo", System.Data.SqlDbType.NVarChar, 20, "own_refNo"));
+
+				blnRes = true;
 
 
 			}
