@@ -207,10 +207,9 @@ namespace ra.port.eGatewayLib
             ins.Parameters.Add(new SqlParameter("@roc_no", SqlDbType.NVarChar, 10, "roc_no"));
             ins.Parameters.Add(new SqlParameter("@user_id", SqlDbType.NVarChar, 50, "user_id"));
             ins.Parameters.Add(new SqlParameter("@refNo", SqlDbType.NVarChar, 10, "refNo"));
-            // This doc_id is 2 characters, while the document adapter declares doc_id as 3. A
-            // 3-character document id passed through this parameter would be cut to its size by
-            // ADO.NET, which sends at most Size characters.
-            ins.Parameters.Add(new SqlParameter("@doc_id", SqlDbType.NVarChar, 2, "doc_id"));
+            // This doc_id is 3 characters, matching the document adapter's doc_id. ADO.NET
+            // sends at most Size characters through a parameter.
+            ins.Parameters.Add(new SqlParameter("@doc_id", SqlDbType.NVarChar, 3, "doc_id"));
             ins.Parameters.Add(new SqlParameter("@task_fr_date", SqlDbType.DateTime, 8, "task_fr_date"));
             ins.Parameters.Add(new SqlParameter("@task_to_date", SqlDbType.DateTime, 8, "task_to_date"));
             ins.Parameters.Add(new SqlParameter("@agent", SqlDbType.NVarChar, 50, "agent"));
@@ -224,7 +223,7 @@ namespace ra.port.eGatewayLib
             upd.Parameters.Add(new SqlParameter("@roc_no", SqlDbType.NVarChar, 10, "roc_no"));
             upd.Parameters.Add(new SqlParameter("@user_id", SqlDbType.NVarChar, 50, "user_id"));
             upd.Parameters.Add(new SqlParameter("@refNo", SqlDbType.NVarChar, 10, "refNo"));
-            upd.Parameters.Add(new SqlParameter("@doc_id", SqlDbType.NVarChar, 2, "doc_id"));
+            upd.Parameters.Add(new SqlParameter("@doc_id", SqlDbType.NVarChar, 3, "doc_id"));
             upd.Parameters.Add(new SqlParameter("@task_fr_date", SqlDbType.DateTime, 8, "task_fr_date"));
             upd.Parameters.Add(new SqlParameter("@task_to_date", SqlDbType.DateTime, 8, "task_to_date"));
             upd.Parameters.Add(new SqlParameter("@agent", SqlDbType.NVarChar, 50, "agent"));
