@@ -1787,16 +1787,21 @@ END
 GO
 
 CREATE PROCEDURE sp_DelBookSimultaneousHdr
+    @Original_own_refNo nvarchar(20)
+AS
+BEGIN
+    DELETE FROM book_simultaneous_hdr WHERE own_refNo = @Original_own_refNo;
+END
+GO
+
+CREATE PROCEDURE sp_DelBookSimultaneousItm
     @Original_own_refNo nvarchar(20),
     @Original_cargo_type nvarchar(4) = NULL,
     @Original_opt_type bit = NULL,
     @Original_sdl_no nvarchar(20) = NULL
 AS
 BEGIN
-    IF EXISTS (SELECT 1 WHERE @Original_opt_type IS NOT NULL)
-        DELETE FROM book_simultaneous_itm WHERE own_refNo = @Original_own_refNo AND sdl_no = @Original_sdl_no AND cargo_type = @Original_cargo_type AND opt_type = @Original_opt_type;
-    ELSE
-        DELETE FROM book_simultaneous_hdr WHERE own_refNo = @Original_own_refNo;
+    DELETE FROM book_simultaneous_itm WHERE own_refNo = @Original_own_refNo AND sdl_no = @Original_sdl_no AND cargo_type = @Original_cargo_type AND opt_type = @Original_opt_type;
 END
 GO
 
@@ -3804,7 +3809,16 @@ CREATE PROCEDURE sp_InsertBookSimultaneousHdr
     @from_glex bit = NULL,
     @snrf nvarchar(45) = NULL,
     @from_id nvarchar(14) = NULL,
-    @e_doc bit = NULL,
+    @e_doc bit = NULL
+AS
+BEGIN
+    INSERT INTO book_simultaneous_hdr (own_refNo, roc_no, user_id, refNo, apply_on, apply_status, apply_remark, approve_by, approve_on, approve_remark, approve_status, scn_no, berth, applicant_name, applicant_phone, from_glex, snrf, from_id, e_doc)
+        VALUES (@own_refNo, @roc_no, @user_id, @refNo, @apply_on, @apply_status, @apply_remark, @approve_by, @approve_on, @approve_remark, @approve_status, @scn_no, @berth, @applicant_name, @applicant_phone, @from_glex, @snrf, @from_id, @e_doc);
+END
+GO
+
+CREATE PROCEDURE sp_InsertBookSimultaneousItm
+    @own_refNo nvarchar(20),
     @opt_type bit = NULL,
     @sdl_no nvarchar(20) = NULL,
     @cargo_type nvarchar(4) = NULL,
@@ -3815,12 +3829,8 @@ CREATE PROCEDURE sp_InsertBookSimultaneousHdr
     @remark nvarchar(250) = NULL
 AS
 BEGIN
-    IF EXISTS (SELECT 1 WHERE @opt_type IS NOT NULL)
-        INSERT INTO book_simultaneous_itm (own_refNo, opt_type, sdl_no, cargo_type, chemical, volume, requested_by, requested_on, remark)
-            VALUES (@own_refNo, @opt_type, @sdl_no, @cargo_type, @chemical, @volume, @requested_by, @requested_on, @remark);
-    ELSE
-        INSERT INTO book_simultaneous_hdr (own_refNo, roc_no, user_id, refNo, apply_on, apply_status, apply_remark, approve_by, approve_on, approve_remark, approve_status, scn_no, berth, applicant_name, applicant_phone, from_glex, snrf, from_id, e_doc)
-            VALUES (@own_refNo, @roc_no, @user_id, @refNo, @apply_on, @apply_status, @apply_remark, @approve_by, @approve_on, @approve_remark, @approve_status, @scn_no, @berth, @applicant_name, @applicant_phone, @from_glex, @snrf, @from_id, @e_doc);
+    INSERT INTO book_simultaneous_itm (own_refNo, opt_type, sdl_no, cargo_type, chemical, volume, requested_by, requested_on, remark)
+        VALUES (@own_refNo, @opt_type, @sdl_no, @cargo_type, @chemical, @volume, @requested_by, @requested_on, @remark);
 END
 GO
 
@@ -5130,6 +5140,35 @@ CREATE PROCEDURE sp_UpdBookSimultaneousHdr
     @snrf nvarchar(45) = NULL,
     @from_id nvarchar(14) = NULL,
     @e_doc bit = NULL,
+    @Original_own_refNo nvarchar(20)
+AS
+BEGIN
+    UPDATE book_simultaneous_hdr
+        SET own_refNo = @own_refNo,
+            roc_no = @roc_no,
+            user_id = @user_id,
+            refNo = @refNo,
+            apply_on = @apply_on,
+            apply_status = @apply_status,
+            apply_remark = @apply_remark,
+            approve_by = @approve_by,
+            approve_on = @approve_on,
+            approve_remark = @approve_remark,
+            approve_status = @approve_status,
+            scn_no = @scn_no,
+            berth = @berth,
+            applicant_name = @applicant_name,
+            applicant_phone = @applicant_phone,
+            from_glex = @from_glex,
+            snrf = @snrf,
+            from_id = @from_id,
+            e_doc = @e_doc
+        WHERE own_refNo = @Original_own_refNo;
+END
+GO
+
+CREATE PROCEDURE sp_UpdBookSimultaneousItm
+    @own_refNo nvarchar(20),
     @Original_own_refNo nvarchar(20),
     @opt_type bit = NULL,
     @sdl_no nvarchar(20) = NULL,
@@ -5144,40 +5183,17 @@ CREATE PROCEDURE sp_UpdBookSimultaneousHdr
     @Original_sdl_no nvarchar(20) = NULL
 AS
 BEGIN
-    IF EXISTS (SELECT 1 WHERE @Original_opt_type IS NOT NULL)
-        UPDATE book_simultaneous_itm
-            SET own_refNo = @own_refNo,
-                opt_type = @opt_type,
-                sdl_no = @sdl_no,
-                cargo_type = @cargo_type,
-                chemical = @chemical,
-                volume = @volume,
-                requested_by = @requested_by,
-                requested_on = @requested_on,
-                remark = @remark
-            WHERE own_refNo = @Original_own_refNo AND sdl_no = @Original_sdl_no AND cargo_type = @Original_cargo_type AND opt_type = @Original_opt_type;
-    ELSE
-        UPDATE book_simultaneous_hdr
-            SET own_refNo = @own_refNo,
-                roc_no = @roc_no,
-                user_id = @user_id,
-                refNo = @refNo,
-                apply_on = @apply_on,
-                apply_status = @apply_status,
-                apply_remark = @apply_remark,
-                approve_by = @approve_by,
-                approve_on = @approve_on,
-                approve_remark = @approve_remark,
-                approve_status = @approve_status,
-                scn_no = @scn_no,
-                berth = @berth,
-                applicant_name = @applicant_name,
-                applicant_phone = @applicant_phone,
-                from_glex = @from_glex,
-                snrf = @snrf,
-                from_id = @from_id,
-                e_doc = @e_doc
-            WHERE own_refNo = @Original_own_refNo;
+    UPDATE book_simultaneous_itm
+        SET own_refNo = @own_refNo,
+            opt_type = @opt_type,
+            sdl_no = @sdl_no,
+            cargo_type = @cargo_type,
+            chemical = @chemical,
+            volume = @volume,
+            requested_by = @requested_by,
+            requested_on = @requested_on,
+            remark = @remark
+        WHERE own_refNo = @Original_own_refNo AND sdl_no = @Original_sdl_no AND cargo_type = @Original_cargo_type AND opt_type = @Original_opt_type;
 END
 GO
 

@@ -40,11 +40,11 @@ namespace ra.port.eGatewayLib
             SqlCommand sqlUpdate = new SqlCommand();
             SqlCommand sqlDelete = new SqlCommand();
 
-            setBookSimultaneousItmParameter(ref sqlInsert, "sp_InsertBookSimultaneousHdr", "add");
+            setBookSimultaneousItmParameter(ref sqlInsert, "sp_InsertBookSimultaneousItm", "add");
             this.adBookSimultaneousItm.InsertCommand = sqlInsert;
-            setBookSimultaneousItmParameter(ref sqlUpdate, "sp_UpdBookSimultaneousHdr", "upd");
+            setBookSimultaneousItmParameter(ref sqlUpdate, "sp_UpdBookSimultaneousItm", "upd");
             this.adBookSimultaneousItm.UpdateCommand = sqlUpdate;
-            setBookSimultaneousItmParameter(ref sqlDelete, "sp_DelBookSimultaneousHdr", "del");
+            setBookSimultaneousItmParameter(ref sqlDelete, "sp_DelBookSimultaneousItm", "del");
             this.adBookSimultaneousItm.DeleteCommand = sqlDelete;
         }
 
