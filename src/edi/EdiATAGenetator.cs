@@ -422,8 +422,8 @@ namespace ra.port.eGatewayLib.edi
 			{
 				// get scn no
 				string SCNno=ConvertToEDIFormat(rowASCN["scn_no"].ToString().Trim());
-				// Values that may hold ?, +, ' or : are escaped before truncation. A cut can
-				// therefore split an escape pair and leave a lone "?" at the end.
+				// Values that may hold ?, +, ' or : are escaped before truncation. A cut that
+				// would split an escape pair drops the lone "?" at the end.
 				if(!CEdi.RFF_Seg("SCN",truncate(SCNno,35)))
 					return false;
 
@@ -576,7 +576,14 @@ namespace ra.port.eGatewayLib.edi
 		{
 			string result=strval;
 			if(result.Length>length)
+			{
 				result =result.Substring(0,length);
+				int q=0;
+				while(q<result.Length && result[result.Length-1-q]=='?')
+					q++;
+				if(q%2==1)
+					result=result.Substring(0,result.Length-1);
+			}
 			return result;
 		}
 
