@@ -502,12 +502,12 @@ namespace ra.port.eGatewayLib.edi
                 string nationality = ConvertToEDIFormat(rowSCNvsl["nationality"].ToString().Trim());
 
                 //TDM segment (Conveyance reference number)
-                voyageNo = truncate(voyageNo, 17);
-                shipType = truncate(shipType,8);
-                shipNo = truncate(shipNo, 9); //Coz for shipno, since can't truncate entering of "9337990CQMX", if truncate to 9, the data will become 933799'. 
+                voyageNo = truncateEdi(voyageNo, 17);
+                shipType = truncateEdi(shipType,8);
+                shipNo = truncateEdi(shipNo, 9); //Coz for shipno, since can't truncate entering of "9337990CQMX", if truncate to 9, the data will become 933799'. 
                                                     //if truncate at letter, the 933799 will become 93378, cause data error.
-                shipName = truncate(shipName,17);
-                nationality = truncate(nationality, 3);
+                shipName = truncateEdi(shipName,17);
+                nationality = truncateEdi(nationality, 3);
 
                 // Qualifier 11 and mode 1 are fixed. When nationality is empty, TDT_Seg leaves out
                 // its trailing component and separator.
@@ -578,6 +578,20 @@ namespace ra.port.eGatewayLib.edi
             string lRet = strval;
             if (lRet.Length > length)
                 lRet = lRet.Substring(0, length);
+            return lRet;
+        }
+
+        /// <summary>
+        /// Cuts an escaped value like truncate, but drops a release character left alone at the end.
+        /// </summary>
+        private string truncateEdi(string strval, int length)
+        {
+            string lRet = truncate(strval, length);
+            int n = 0;
+            while (n < lRet.Length && lRet[lRet.Length - 1 - n] == '?')
+                n++;
+            if (n % 2 == 1)
+                lRet = lRet.Substring(0, lRet.Length - 1);
             return lRet;
         }
 
