@@ -37,7 +37,7 @@ namespace ra.port.eGatewayLib.CompareData
 				bool bRet = true;
 				// Must run first: GetCSCompareList reads the "listing" table that this call fills.
 				GetOtherCSList();
-				GetCSCompareList();
+				if (ErrMsg == "") GetCSCompareList();
 
 				if (ErrMsg != "") bRet = false;			
 				return bRet;

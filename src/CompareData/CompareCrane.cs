@@ -34,7 +34,7 @@ namespace ra.port.eGatewayLib.CompareData
 		{
 			bool ret = true;
 			GetOtherCraneList();
-			GetCraneCompareList();			
+			if (ErrMsg == "") GetCraneCompareList();			
 			if (ErrMsg != "")
 				ret = false;
 

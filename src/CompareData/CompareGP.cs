@@ -50,7 +50,7 @@ namespace ra.port.eGatewayLib.CompareData
             bool bREt = true;
 
             GetOtherGPList();
-            GetGPCompareList();
+            if (ErrMsg == "") GetGPCompareList();
 
             if (ErrMsg != "") bREt = false;
             return bREt;

@@ -50,7 +50,7 @@ namespace ra.port.eGatewayLib.CompareData
             bool bREt = true;
 
             GetOtherBMList();
-            GetBMCompareList();
+            if (ErrMsg == "") GetBMCompareList();
 
             if (ErrMsg != "") bREt = false;
             return bREt;

@@ -33,7 +33,7 @@ namespace ra.port.eGatewayLib.CompareData
 			bool bResult = true;
 			this.GetOtherBPList();
 
-			this.GetBPCompareList();
+			if (this.ErrMsg == "") this.GetBPCompareList();
 
 			if (this.ErrMsg != "") bResult = false;
 

@@ -36,7 +36,7 @@ namespace ra.port.eGatewayLib.CompareData
 		{
 			bool bSta = true;
 			GetOtherSKIList();
-			GetSKICompareList();
+			if (ErrMsg == "") GetSKICompareList();
 			if(ErrMsg != "") bSta = false;
 			return bSta;
 		}

@@ -44,7 +44,7 @@ namespace ra.port.eGatewayLib.CompareData
             // Must run first, because GetSVCompareList walks the "listing" table that this call
             // adds to ds.
             GetOtherSVList();
-            GetSVCompareList();
+            if (ErrMsg == "") GetSVCompareList();
 
             if (ErrMsg != "")
                 bflag = false;

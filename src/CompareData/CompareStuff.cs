@@ -29,7 +29,7 @@ namespace ra.port.eGatewayLib.CompareData
             bool bComplete = true;
 
             GetOtherSTFList();
-            GetSTFCompareList();
+            if (ErrMsg == "") GetSTFCompareList();
 
             if (ErrMsg != "")
                 bComplete = false;

@@ -37,7 +37,7 @@ namespace ra.port.eGatewayLib.CompareData
 
             GetOtherUSTFList();
            
-            GetUSTFCompareList();
+            if (ErrMsg == "") GetUSTFCompareList();
             
             if (ErrMsg != "")
                 b = false;
