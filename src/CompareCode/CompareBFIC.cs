@@ -93,8 +93,10 @@ namespace ra.port.eGatewayLib.CompareCode
 			}
 			catch (Exception ee)
 			{
-				// Exceptions are reported only through ErrMsg. The caller's result is not changed.
+				// An exception stops the remaining lines and is passed on, so CompareInternalCode
+				// reports failure.
 				ErrMsg = ee.TargetSite + "- " + ee.Message;
+				throw;
 			}
 		}
 

@@ -45,7 +45,7 @@ namespace ra.port.eGatewayLib.CompareCode
 
         /// <summary>
         /// Returns true whenever the checks ran, and lShow tells whether there is anything to show.
-        /// Errors inside StandardCode are caught there and do not reach this catch.
+        /// An error inside StandardCode is passed on to this catch and returns false.
         /// </summary>
         public bool CompareInternalCode(ref bool lShow)
         {
@@ -89,6 +89,7 @@ namespace ra.port.eGatewayLib.CompareCode
             catch (Exception e)
             {
                 ErrMsg = e.TargetSite + "- " + e.Message;
+                throw;
             }
         }
 

@@ -73,8 +73,7 @@ namespace ra.port.eGatewayLib.CompareCode
 			return bResult;
 		}
 		/// <summary>
-		/// An exception here only sets ErrMsg. CompareInternalCode still returns true and goes on
-		/// to check the agent.
+		/// An exception here sets ErrMsg and is passed on, so CompareInternalCode returns false.
 		/// </summary>
 		public void  StandardCode()
 		{
@@ -90,6 +89,7 @@ namespace ra.port.eGatewayLib.CompareCode
 				catch(Exception err)
 				{
 					this.ErrMsg =	err.TargetSite+"- "+err.Message;
+					throw;
 				}
 			
 			

@@ -86,6 +86,7 @@ namespace ra.port.eGatewayLib.CompareCode
 		catch(Exception e)
 		{
 			ErrMsg = e.TargetSite + "- " + e.Message;
+			throw;
 		}
 	}
 	/// <summary>

@@ -79,8 +79,8 @@ namespace ra.port.eGatewayLib.CompareCode
         }
 
         /// <summary>
-        /// Any error here is recorded in ErrMsg and swallowed, so CompareInternalCode still reports
-        /// success.
+        /// Any error here is recorded in ErrMsg and passed on, so CompareInternalCode reports
+        /// failure.
         /// </summary>
         public void StandardCode(ref CargoInfoLst cargoLst)
         {
@@ -97,6 +97,7 @@ namespace ra.port.eGatewayLib.CompareCode
             catch (Exception ex)
             {
                 ErrMsg = ex.TargetSite + "- " + ex.Message;
+                throw;
             }
            
         }

@@ -46,8 +46,7 @@ namespace ra.port.eGatewayLib.CompareCode
             bool bRet = false;
             try
             {
-                // StandardCode catches its own errors, so a failed lookup still leads to a true
-                // result here, with whatever rows were added before the failure.
+                // An error in StandardCode is passed on to the catch below, which returns false.
                 this.StandardCode();
 
                 if (dtNewCode.Rows.Count > 0 && dtNewCode != null)
@@ -96,6 +95,7 @@ namespace ra.port.eGatewayLib.CompareCode
             catch (Exception ex)
             {
                 ErrMsg = ex.TargetSite + "- " + ex.Message;
+                throw;
             }
         }
 

@@ -48,8 +48,8 @@ namespace ra.port.eGatewayLib.CompareCode
             bool retVal = false;
             try
             {
-                    // StandardCode catches its own exceptions, so a failure there sets ErrMsg
-                    // while this method still returns true.
+                    // An exception in StandardCode is passed on to the catch below, which returns
+                    // false.
                     StandardCode();
                     InternalTraderCode();
                     // lShow is true when either table has any row. The method returns true whether
@@ -151,6 +151,7 @@ namespace ra.port.eGatewayLib.CompareCode
             catch (Exception err)
             {
                 ErrMsg = err.TargetSite + "- " + err.Message;
+                throw;
             }
         }
 		/// <summary>
