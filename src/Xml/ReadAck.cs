@@ -80,13 +80,13 @@ namespace ra.port.eGatewayLib.Xml
                 if (nList.Count == 0)
                     return b;
 
-                if (nList.Item(0).Name.Trim() != "ACK")
+                if (doc.DocumentElement.Name.Trim() != "ACK")
                 {
                     ErrMsg = "Invalid Apply Vessel Xml Root Name";
                     return b;
                 }
 
-                XmlNodeList nodelist = nList.Item(0).ChildNodes;
+                XmlNodeList nodelist = doc.DocumentElement.ChildNodes;
 
                 for (int i = 0; i < nodelist.Count; i++)
                 {

@@ -65,14 +65,14 @@ namespace ra.port.eGatewayLib.Xml
                 XmlNodeList xmlParentNodes = doc.ChildNodes;
                 // An empty document returns false with ErrMsg left empty.
                 if (xmlParentNodes.Count == 0) return retVal;
-                // The root must be the document's first child node and must be named
-                // APPLY_CONT_INSPECT.
-                if (xmlParentNodes.Item(0).Name.Trim() != "APPLY_CONT_INSPECT")
+                // The root element is checked by name; an XML declaration or comment before it is
+                // passed over.
+                if (doc.DocumentElement.Name.Trim() != "APPLY_CONT_INSPECT")
                 {
                     ErrMsg = "Invalid Apply Container Inspection Xml Root Name";
                     return retVal;
                 }
-                XmlNodeList xmlChildNodes = xmlParentNodes.Item(0).ChildNodes;
+                XmlNodeList xmlChildNodes = doc.DocumentElement.ChildNodes;
 
                 // Unknown element names are ignored. Each CONTAINER adds one entry, while a
                 // repeated single-valued element overwrites the earlier value.

@@ -74,13 +74,13 @@ namespace ra.port.eGatewayLib.Xml
                 XmlNodeList nodeList = doc.ChildNodes;
                 if (nodeList.Count == 0) return b;
 
-                if (nodeList.Item(0).Name.Trim() != "APPLY_CHANGE_CONT_STATUS")
+                if (doc.DocumentElement.Name.Trim() != "APPLY_CHANGE_CONT_STATUS")
                 {
                     ErrMsg = "Invalid Apply Container Status Xml Root Name";
                     return b;
                 }
 
-                XmlNodeList childList = nodeList.Item(0).ChildNodes;
+                XmlNodeList childList = doc.DocumentElement.ChildNodes;
                 for (int i = 0; i < childList.Count; i++)
                 {
                     string nodeName = childList.Item(i).Name.Trim();

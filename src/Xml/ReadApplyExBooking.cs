@@ -92,15 +92,15 @@ namespace ra.port.eGatewayLib.Xml
                 if (nlMain.Count == 0)
 					return retval;
 
-                // Only the first child node is checked as the root. A leading XML declaration or
-                // comment makes the file count as invalid.
-                if (nlMain.Item(0).Name.Trim() != "APPLY_EXPORT_BOOKING")
+                // The root element is checked by name; an XML declaration or comment before it is
+                // passed over.
+                if (doc.DocumentElement.Name.Trim() != "APPLY_EXPORT_BOOKING")
 				{
 					ErrMsg = "Invalid Apply Export Booking Xml Root Name";
 					return retval;
 				}
 
-                XmlNodeList nlChild = nlMain.Item(0).ChildNodes;
+                XmlNodeList nlChild = doc.DocumentElement.ChildNodes;
 
 				for(int i=0; i<nlChild.Count; i++ )
 				{

@@ -78,13 +78,13 @@ namespace ra.port.eGatewayLib.Xml
                 if (nList.Count == 0)
                     return b;
 
-                if (nList.Item(0).Name.Trim() != "APPLY_GATEPASS")
+                if (doc.DocumentElement.Name.Trim() != "APPLY_GATEPASS")
                 {
                     ErrMsg = "Invalid Apply GatePass Xml Root Name";
                     return b;
                 }
 
-                XmlNodeList MainRootList = nList.Item(0).ChildNodes;
+                XmlNodeList MainRootList = doc.DocumentElement.ChildNodes;
 
                 for (int i = 0; i < MainRootList.Count; i++)
                 {

@@ -57,15 +57,15 @@ namespace ra.port.eGatewayLib.Xml
 			try
 			{
 				XmlNodeList mainRootList = doc.ChildNodes;
-				// Only the first child node is checked, so a leading XML declaration or comment
-				// would fail the root-name test.
+				// The root element is checked by name; an XML declaration or comment before it is
+				// passed over.
 				if (mainRootList.Count == 0) return Result;
-				if (mainRootList.Item(0).Name.Trim() != "APPLY_SHIFT_CARGO")
+				if (doc.DocumentElement.Name.Trim() != "APPLY_SHIFT_CARGO")
 				{
 					ErrMsg = "Invalid Apply Shift Cargo Xml Root Name"; 
 					return Result;
 				}
-				XmlNodeList Lists = mainRootList.Item(0).ChildNodes;
+				XmlNodeList Lists = doc.DocumentElement.ChildNodes;
 				for (int i=0; i<Lists.Count; i++)
 				{
 					string currTag = Lists.Item(i).Name.Trim();

@@ -58,9 +58,8 @@ namespace ra.port.eGatewayLib.Xml
 
 		}
 		/// <summary>
-		/// Only the first child of the document is checked, so a file that opens with an XML
-		/// declaration or comment is rejected as a bad root. Unknown child elements are skipped
-		/// without error.
+		/// The root element is checked by name; an XML declaration or comment before it is
+		/// passed over. Unknown child elements are skipped without error.
 		/// </summary>
 		public bool ReadMainRoot()
 		{
@@ -70,12 +69,12 @@ namespace ra.port.eGatewayLib.Xml
                 // Returns false with ErrMsg unchanged when the document has no children.
                 XmlNodeList rootList = doc.ChildNodes;
                 if (rootList.Count == 0) return retVal;
-                if (rootList.Item(0).Name.Trim() != "APPLY_SCN") 
+                if (doc.DocumentElement.Name.Trim() != "APPLY_SCN") 
                 {
                     this.ErrMsg = "Invalid Apply SCN Xml Root Name";
                     return retVal;
                 }
-                XmlNodeList mainList = rootList.Item(0).ChildNodes;
+                XmlNodeList mainList = doc.DocumentElement.ChildNodes;
 
                 for (int j = 0; j < mainList.Count; j++) 
                 {

@@ -62,14 +62,14 @@ namespace ra.port.eGatewayLib.Xml
             {
                 XmlNodeList nodeList = doc.ChildNodes;
                 if (nodeList.Count == 0) return ret;
-                // Only the first document child is tested, so an XML declaration or leading
-                // comment ahead of the root is rejected.
-                if (nodeList.Item(0).Name.Trim() != "APPLY_SHIFTING_VSL")
+                // The root element is checked by name; an XML declaration or comment before it is
+                // passed over.
+                if (doc.DocumentElement.Name.Trim() != "APPLY_SHIFTING_VSL")
                 {
                     this.ErrMsg = "Invalid Apply Shifting Vessel Xml Root Name";
                     return ret;
                 }
-                XmlNodeList subList = nodeList.Item(0).ChildNodes;
+                XmlNodeList subList = doc.DocumentElement.ChildNodes;
                 for (int i = 0; i < subList.Count; i++)
                 {
                     string nodeName = subList.Item(i).Name.Trim();

@@ -79,8 +79,8 @@ namespace ra.port.eGatewayLib.Xml
 		#region Private Method
 
 		/// <summary>
-		/// Only the first child of the document is checked as the root. A leading XML declaration
-		/// or comment makes that check fail.
+		/// The root element is checked by name; an XML declaration or comment before it is
+		/// passed over.
 		/// </summary>
 		public bool ReadMainRoot()
 		{
@@ -96,13 +96,13 @@ namespace ra.port.eGatewayLib.Xml
                 if (nlMain.Count == 0)
 					return retval;
 
-                if (nlMain.Item(0).Name.Trim() != "APPLY_VESSEL") 
+                if (doc.DocumentElement.Name.Trim() != "APPLY_VESSEL") 
 				{
 					ErrMsg = "Invalid Apply Vessel Xml Root Name";
 					return retval;
 				}
 
-                XmlNodeList nlChild = nlMain.Item(0).ChildNodes;
+                XmlNodeList nlChild = doc.DocumentElement.ChildNodes;
 
 				for(int i=0; i<nlChild.Count; i++ )
 				{

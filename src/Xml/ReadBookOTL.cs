@@ -62,13 +62,13 @@ namespace ra.port.eGatewayLib.Xml
 				// An empty document returns false and leaves ErrMsg empty.
 				if (nodeList.Count == 0) return bRet;
 			
-				if (nodeList.Item(0).Name.Trim() != "APPLY_OTL")
+				if (doc.DocumentElement.Name.Trim() != "APPLY_OTL")
 				{
 					ErrMsg = "Invalid Apply Simultaneous Xml Root Name";
 					return bRet;
 				}
 
-				XmlNodeList childList = nodeList.Item(0).ChildNodes;
+				XmlNodeList childList = doc.DocumentElement.ChildNodes;
 				// Unknown element names are skipped without error. A repeated single-value element
 				// overwrites the earlier one.
 				for (int i=0; i<childList.Count; i++)

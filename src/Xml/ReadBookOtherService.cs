@@ -64,14 +64,14 @@ namespace ra.port.eGatewayLib.Xml
             {
                 XmlNodeList nodeLst = doc.ChildNodes;
                 if (nodeLst.Count == 0) return blnVal;
-                // Only the first child node is checked, so an XML declaration or comment placed
-                // before the root fails this name test.
-                if (nodeLst.Item(0).Name.Trim() != "BOOK_OTHERSER")
+                // The root element is checked by name; an XML declaration or comment before it is
+                // passed over.
+                if (doc.DocumentElement.Name.Trim() != "BOOK_OTHERSER")
                 {
                     ErrMsg = "Invalid Book Other Service Xml Root Name";
                     return blnVal;
                 }
-                XmlNodeList subNodeLst = nodeLst.Item(0).ChildNodes;
+                XmlNodeList subNodeLst = doc.DocumentElement.ChildNodes;
                 // Unknown child elements are skipped without error; SCN_NO and BERTH contribute
                 // only their trimmed text.
                 for (int i = 0; i < subNodeLst.Count; i++)

@@ -70,18 +70,18 @@ namespace ra.port.eGatewayLib.Xml
 			try
 			{
 
-				// Only the first child is taken as the root, so an XML declaration or comment
-				// placed before the root element would fail the name check.
+				// The root element is checked by name; an XML declaration or comment before it is
+				// passed over.
 				XmlNodeList		rootlist = doc.ChildNodes;
 				if (rootlist.Count == 0) return bflag;
 				
-				if (rootlist.Item(0).Name.Trim() != "APPLY_SIMULTANEOUS")
+				if (doc.DocumentElement.Name.Trim() != "APPLY_SIMULTANEOUS")
 				{
 					ErrMsg = "Invalid Apply Simultaneous Xml Root Name";
 					return bflag;
 				}
 
-				XmlNodeList		nodeLst = rootlist.Item(0).ChildNodes;
+				XmlNodeList		nodeLst = doc.DocumentElement.ChildNodes;
 				for (int i = 0; i < nodeLst.Count; i++)
 				{
 					tag = nodeLst.Item(i).Name.Trim();

@@ -63,19 +63,19 @@ namespace ra.port.eGatewayLib.Xml
             bool bRet = false;
             try
             {
-                // Only the first child of the document is checked. An XML declaration placed
-                // before the root element would fail the name test.
+                // The root element is checked by name; an XML declaration or comment before it is
+                // passed over.
                 XmlNodeList rootNodeList = this.doc.ChildNodes;
                 if (rootNodeList.Count == 0)
                     return bRet;
 
-                if (rootNodeList.Item(0).Name.Trim() != "APPLY_BERTH")
+                if (this.doc.DocumentElement.Name.Trim() != "APPLY_BERTH")
                 {
                     ErrMsg = "Invalid Apply Berth Xml Root Name";
                     return bRet;
                 }
 
-                XmlNodeList nodeList = rootNodeList.Item(0).ChildNodes;
+                XmlNodeList nodeList = this.doc.DocumentElement.ChildNodes;
                 for (int i = 0; i < nodeList.Count; i++)
                 {
                     string tagName = nodeList.Item(i).Name.Trim();

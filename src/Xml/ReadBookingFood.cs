@@ -69,18 +69,18 @@ namespace ra.port.eGatewayLib.Xml
 			
 			try
 			{
-				// The first child node must be APPLY_FOOD, so a leading XML declaration or comment
-				// would be rejected.
+				// The root element is checked by name; an XML declaration or comment before it is
+				// passed over.
 				XmlNodeList		rootlist = doc.ChildNodes;
 				if (rootlist.Count == 0) return bflag;
 				
-				if (rootlist.Item(0).Name.Trim() != "APPLY_FOOD")
+				if (doc.DocumentElement.Name.Trim() != "APPLY_FOOD")
 				{
 					ErrMsg = "Invalid Apply food Xml Root Name";
 					return bflag;
 				}
 
-				XmlNodeList			nodeLst = rootlist.Item(0).ChildNodes;
+				XmlNodeList			nodeLst = doc.DocumentElement.ChildNodes;
 				for (int i = 0; i < nodeLst.Count; i++)
 				{
 					tag = nodeLst.Item(i).Name.Trim();

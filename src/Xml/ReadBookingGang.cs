@@ -42,6 +42,7 @@ namespace ra.port.eGatewayLib.Xml
                     ErrMsg = "2000 - File not exist";
                     return bRet;
                 }
+                doc.XmlResolver = null;
                 doc.Load(this.xmlFile);
                 bRet = this.ReadMainRoot();
             }
@@ -68,14 +69,15 @@ namespace ra.port.eGatewayLib.Xml
                 if (rootNodeList.Count == 0)
                     return bRet;
 
-                // Only the first document child is tested for the root name.
-                if (rootNodeList.Item(0).Name.Trim() != "APPLY_GANG")
+                // The root element is checked by name; an XML declaration or comment before it is
+                // passed over.
+                if (this.doc.DocumentElement.Name.Trim() != "APPLY_GANG")
                 {
                     ErrMsg = "Invalid Apply gang Xml Root Name";
                     return bRet;
                 }
 
-                XmlNodeList nodeList = rootNodeList.Item(0).ChildNodes;
+                XmlNodeList nodeList = this.doc.DocumentElement.ChildNodes;
                 for (int i = 0; i < nodeList.Count; i++)
                 {
                     string tagName = nodeList.Item(i).Name.Trim();

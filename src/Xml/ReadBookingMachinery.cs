@@ -74,13 +74,13 @@ namespace ra.port.eGatewayLib.Xml
                 XmlNodeList nodeList = doc.ChildNodes;
                 if (nodeList.Count == 0) return b;
 
-                if (nodeList.Item(0).Name.Trim() != "APPLY_MACHINERY")
+                if (doc.DocumentElement.Name.Trim() != "APPLY_MACHINERY")
                 {
                     ErrMsg = "Invalid Apply Machinery Xml Root Name";
                     return b;
                 }
 
-                XmlNodeList childList = nodeList.Item(0).ChildNodes;
+                XmlNodeList childList = doc.DocumentElement.ChildNodes;
                 for (int i = 0; i < childList.Count; i++)
                 {
                     string nodeName = childList.Item(i).Name.Trim();

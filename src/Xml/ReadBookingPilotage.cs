@@ -62,13 +62,13 @@ namespace ra.port.eGatewayLib.Xml
 				// An empty document returns false and leaves ErrMsg empty.
 				if (nodeList.Count == 0) return bRet;
 			
-				if (nodeList.Item(0).Name.Trim() != "APPLY_PILOT")
+				if (doc.DocumentElement.Name.Trim() != "APPLY_PILOT")
 				{
 					ErrMsg = "Invalid Apply Pilotage Xml Root Name";
 					return bRet;
 				}
 
-				XmlNodeList childList = nodeList.Item(0).ChildNodes;
+				XmlNodeList childList = doc.DocumentElement.ChildNodes;
 				// Unknown element names are skipped without error. A repeated element overwrites
 				// the value read before it, since every field here holds a single value.
 				for (int i=0; i<childList.Count; i++)

@@ -74,15 +74,15 @@ namespace ra.port.eGatewayLib.Xml
 				// An empty document returns false without setting ErrMsg.
 				if (nodelst.Count ==0) return bRet;
 
-				// Only the first child is checked, so an XML declaration before the root fails
-				// this test.
-				if (nodelst.Item(0).Name.Trim() != "APPLY_WATER")
+				// The root element is checked by name; an XML declaration or comment before it is
+				// passed over.
+				if (doc.DocumentElement.Name.Trim() != "APPLY_WATER")
 				{
 					ErrMsg = "Invalid Apply Water Xml Root Name";
 					return bRet;
 				}
 
-				XmlNodeList chnodelst = nodelst.Item(0).ChildNodes;
+				XmlNodeList chnodelst = doc.DocumentElement.ChildNodes;
 
 				for (int i=0; i < chnodelst.Count; i++)
 				{

@@ -66,15 +66,15 @@ namespace ra.port.eGatewayLib.Xml
                 // An empty document returns false with no ErrMsg.
                 if (root_lst.Count == 0)
                     return bOk;
-                // Only the first child node is checked, so a leading declaration or comment fails
-                // this check.
-                if (root_lst.Item(0).Name.Trim() != "GET_CI_INDI")
+                // The root element is checked by name; an XML declaration or comment before it is
+                // passed over.
+                if (doc.DocumentElement.Name.Trim() != "GET_CI_INDI")
                 {
                     ErrMsg = "Invalid Get CInspect Individual Xml Root Name";
                     return bOk;
                 }
 
-                XmlNodeList node_lst = root_lst.Item(0).ChildNodes;
+                XmlNodeList node_lst = doc.DocumentElement.ChildNodes;
                 for (int i = 0; i < node_lst.Count; i++)
                 {
                     string node_cmd = node_lst.Item(i).Name.Trim();

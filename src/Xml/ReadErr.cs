@@ -71,15 +71,15 @@ namespace ra.port.eGatewayLib.Xml
                 // An empty document returns false without setting ErrMsg.
                 if (mainChildNodes.Count == 0) return rtn;
 
-                // Only the first child node is checked, so a leading XML declaration makes this
-                // test fail.
-                if (mainChildNodes.Item(0).Name.Trim() != "EXCEPTION")
+                // The root element is checked by name; an XML declaration or comment before it is
+                // passed over.
+                if (doc.DocumentElement.Name.Trim() != "EXCEPTION")
                 {
                     ErrMsg = "Invalid Apply Vessel Xml Root Name";
                     return rtn;
                 }
 
-                XmlNodeList childNodesAV = mainChildNodes.Item(0).ChildNodes;
+                XmlNodeList childNodesAV = doc.DocumentElement.ChildNodes;
                 for (int i = 0; i < childNodesAV.Count; i++)
                 {
                     String NodeName = childNodesAV.Item(i).Name.Trim();

@@ -62,14 +62,14 @@ namespace ra.port.eGatewayLib.Xml
             {
                 XmlNodeList nodeList = doc.ChildNodes;
                 if (nodeList.Count == 0) return ret;
-                // Only the first child of the document is checked. A declaration or comment placed
-                // before the root element makes this test fail.
-                if (nodeList.Item(0).Name.Trim() != "FileStatus")
+                // The root element is checked by name; an XML declaration or comment before it is
+                // passed over.
+                if (doc.DocumentElement.Name.Trim() != "FileStatus")
                 {
                     this.ErrMsg = "Invalid FileStatus Xml Root Name";
                     return ret;
                 }
-                XmlNodeList subList = nodeList.Item(0).ChildNodes;
+                XmlNodeList subList = doc.DocumentElement.ChildNodes;
                 for (int i = 0; i < subList.Count; i++)
                 {
                     string nodeName = subList.Item(i).Name.Trim();

@@ -51,14 +51,14 @@ namespace ra.port.eGatewayLib.Xml {
                 if (nodes.Count == 0)
                     return flag;
 
-                // The first child must be GET_SKI_DISC. A leading XML declaration or comment fails
-                // this check.
-                if (nodes.Item(0).Name.Trim() != "GET_SKI_DISC") {
+                // The root element is checked by name; an XML declaration or comment before it is
+                // passed over.
+                if (this.doc.DocumentElement.Name.Trim() != "GET_SKI_DISC") {
                     this.ErrMsg = "Invalid Get SKI DISCHARGE Xml Root Name";
                     return flag;
                 }
 
-                XmlNodeList nodes1 = nodes.Item(0).ChildNodes;
+                XmlNodeList nodes1 = this.doc.DocumentElement.ChildNodes;
                 for (int i = 0; i < nodes1.Count ; i++) {
                     string nodeName = nodes1.Item(i).Name.Trim();
                     XmlNode node1 = nodes1.Item(i);

@@ -62,14 +62,14 @@ namespace ra.port.eGatewayLib.Xml {
                     s_rootName = "STUFFING";
                 else if (doc_type == "UST")
                     s_rootName = "UNSTUFF";
-                // Only the first child is checked. An XML declaration or comment placed before the
-                // root element fails this test.
-                if (nodes.Item(0).Name.Trim() != "GET_" + s_rootName) {
+                // The root element is checked by name; an XML declaration or comment before it is
+                // passed over.
+                if (this.doc.DocumentElement.Name.Trim() != "GET_" + s_rootName) {
                     this.ErrMsg = "Invalid Get "+ s_rootName + " Xml Root Name";
                     return flag;
                 }
 
-                XmlNodeList nodes1 = nodes.Item(0).ChildNodes;
+                XmlNodeList nodes1 = this.doc.DocumentElement.ChildNodes;
                 for (int i = 0; i < nodes1.Count; i++) {
                     string nodeName = nodes1.Item(i).Name.Trim();
                     XmlNode node1 = nodes1.Item(i);
