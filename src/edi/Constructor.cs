@@ -419,8 +419,8 @@ namespace ra.port.eGatewayLib.edi
             bool retVal = true;
             try
             {
-                // The SCN number is escaped before it is cut to 35 characters. A cut can therefore
-                // split an escape pair and leave a trailing "?".
+                // The SCN number is escaped before it is cut to 35 characters. A cut that would
+                // split an escape pair drops the lone "?" at the end.
                 string sScnNo = ConvertToEDIFormat(rowASCN["scn_no"].ToString().Trim());
                 if (CEdi.RFF_Seg("SCN", truncate(sScnNo, 35)) == false)
                     return false;
@@ -593,13 +593,21 @@ namespace ra.port.eGatewayLib.edi
             return cTextIn;
         }
         /// <summary>
-        /// Returns the string unchanged when it is not longer than the given length.
+        /// Returns the string unchanged when it is not longer than the given length. A cut that
+        /// would split an escape pair drops the lone "?" at the end.
         /// </summary>
         private string truncate(string strval,int length)
         {
             string retval = strval;
             if (strval.Length > length)
+            {
                 retval = strval.Substring(0, length);
+                int q = 0;
+                while (q < retval.Length && retval[retval.Length - 1 - q] == '?')
+                    q++;
+                if (q % 2 == 1)
+                    retval = retval.Substring(0, retval.Length - 1);
+            }
             return retval;
         }
     }

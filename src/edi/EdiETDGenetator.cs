@@ -610,13 +610,21 @@ namespace ra.port.eGatewayLib.edi
 		}
 
 		/// <summary>
-		/// The input must not be null. Strings at or under the length are returned unchanged.
+		/// The input must not be null. Strings at or under the length are returned unchanged. A cut
+		/// that would split an escape pair drops the lone "?" at the end.
 		/// </summary>
 		private string truncate(string strval, int length)
 		{
 			string sResult = strval;
 			if (sResult.Length>length) 
+			{
 				sResult = sResult.Substring(0,length);
+				int q=0;
+				while(q<sResult.Length && sResult[sResult.Length-1-q]=='?')
+					q++;
+				if(q%2==1)
+					sResult=sResult.Substring(0,sResult.Length-1);
+			}
 			return sResult;
 		}
 
