@@ -423,6 +423,7 @@ namespace ra.port.eGatewayLib
 							"') and (roc_no='"+SqlQuote(appBB.auth.rocNo)+"') and (user_Id='"+SqlQuote(appBB.auth.userId)+"')";
 						if (!PortSqlMethod.sqlEGateway.RecordExist(sqlStmt,ref bRecExist))
 						{
+							this.bDeleteFile = false;
 							this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bRet;
 						}
@@ -456,6 +457,7 @@ namespace ra.port.eGatewayLib
 							"') and (roc_no='"+SqlQuote(appBB.auth.rocNo)+"') and (user_Id='"+SqlQuote(appBB.auth.userId)+"') ";
 						if (!PortSqlMethod.sqlEGateway.RecordExist(sqlStmt,ref bRecExist))
 						{
+							this.bDeleteFile = false;
 							this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bRet;
 						}
@@ -474,6 +476,7 @@ namespace ra.port.eGatewayLib
 							"') and (roc_no='"+SqlQuote(appBB.auth.rocNo)+"') and (user_Id='"+SqlQuote(appBB.auth.userId)+"')";
 						if (!PortSqlMethod.sqlEGateway.RecordExist(sqlStmt,ref bRecExist))
 						{
+							this.bDeleteFile = false;
 							this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bRet;
 						}

@@ -565,6 +565,7 @@ namespace ra.port.eGatewayLib {
                     case "C":
                         strSQL = "Select own_refNo from book_food_hdr where (refNo='" + SqlStr(this.appBF.auth.refNo) + "') and (roc_no='" + SqlStr(this.appBF.auth.rocNo) + "') and (user_Id='" + SqlStr(this.appBF.auth.userId) + "') ";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(strSQL, ref bReturn)) {
+                            this.bDeleteFile = false;
                             this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return flag;
                         }
@@ -578,6 +579,7 @@ namespace ra.port.eGatewayLib {
                     case "X":
                         strSQL = "Select own_refNo from book_food_hdr where (refNo='" + SqlStr(this.appBF.auth.refNo) + "') and (roc_no='" + SqlStr(this.appBF.auth.rocNo) + "') and (user_Id='" + SqlStr(this.appBF.auth.userId) + "')";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(strSQL, ref bReturn)) {
+                            this.bDeleteFile = false;
                             this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return flag;
                         }

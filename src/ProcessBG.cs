@@ -611,6 +611,7 @@ namespace ra.port.eGatewayLib
                         
                         if (!PortSqlMethod.sqlEGateway.RecordExist(strSql, ref isRecordExist))
                         {
+                            this.bDeleteFile = false;
                             this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bReturn;
                         }
@@ -643,6 +644,7 @@ namespace ra.port.eGatewayLib
                         
                         if (!PortSqlMethod.sqlEGateway.RecordExist(strSql, ref isRecordExist))
                         {
+                            this.bDeleteFile = false;
                             this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bReturn;
                         }

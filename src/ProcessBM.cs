@@ -491,6 +491,7 @@ namespace ra.port.eGatewayLib
 						sqlCmd = "Select own_refNo from book_machine_hdr where (refNo='"+SqlStr(appBM.auth.refNo)+"') and (roc_no='"+SqlStr(appBM.auth.rocNo)+"') and (user_Id='"+SqlStr(appBM.auth.userId)+"') ";
 						if (! PortSqlMethod.sqlEGateway.RecordExist(sqlCmd, ref exist))
 						{
+							bDeleteFile = false;
 							errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bRet;
 						}
@@ -507,6 +508,7 @@ namespace ra.port.eGatewayLib
 						sqlCmd = "Select own_refNo from book_machine_hdr where (refNo='"+SqlStr(appBM.auth.refNo)+"') and (roc_no='"+SqlStr(appBM.auth.rocNo)+"') and (user_Id='"+SqlStr(appBM.auth.userId)+"')";
 						if (! PortSqlMethod.sqlEGateway.RecordExist(sqlCmd, ref exist))
 						{
+							bDeleteFile = false;
 							errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bRet;
 						}

@@ -487,6 +487,7 @@ namespace ra.port.eGatewayLib
                                  "and (user_Id='" + SqlText(appBP.auth.userId) + "') ";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(strSql, ref bExist))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return retVal;
                         }
@@ -505,6 +506,7 @@ namespace ra.port.eGatewayLib
                                  "and (user_Id='" + SqlText(appBP.auth.userId) + "')";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(strSql, ref bExist))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return retVal;
                         }

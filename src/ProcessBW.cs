@@ -509,6 +509,7 @@ namespace ra.port.eGatewayLib
 
                         if (!PortSqlMethod.sqlEGateway.RecordExist(strSQL, ref bRecordExist))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return b;
                         }
@@ -529,6 +530,7 @@ namespace ra.port.eGatewayLib
 
                         if (!PortSqlMethod.sqlEGateway.RecordExist(strSQL, ref bRecordExist))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return b;
                         }

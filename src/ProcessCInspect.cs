@@ -43,7 +43,7 @@ namespace ra.port.eGatewayLib
 			try
 			{
 				this.appCInspect = CI;
-				// A status check that fails does not clear bDeleteFile. A save that fails does
+				// A refused request does not clear bDeleteFile. A failed lookup or save does
 				// clear it, so the incoming file is kept for another attempt.
 				if (this.ChkCInspectStatus(fileName) == false)
 					return bFind;
@@ -86,6 +86,7 @@ namespace ra.port.eGatewayLib
                             SqlText(appCInspect.authInfo.rocNo) + "') and (user_Id='" + SqlText(appCInspect.authInfo.userId) + "')";
                         if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
 						{
+							bDeleteFile = false;
 							errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bFind;
 						}
@@ -108,6 +109,7 @@ namespace ra.port.eGatewayLib
                             SqlText(appCInspect.authInfo.rocNo) + "') and (user_Id='" + SqlText(appCInspect.authInfo.userId) + "')";
                         if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
 						{
+							bDeleteFile = false;
 							errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bFind;
 						}

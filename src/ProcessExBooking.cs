@@ -474,6 +474,7 @@ namespace ra.port.eGatewayLib
                                 SqlText(appEx.authInfo.userId) + "')";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(s_cmd, ref bExisted))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bReturn;
                         }
@@ -495,6 +496,7 @@ namespace ra.port.eGatewayLib
                                 SqlText(appEx.authInfo.userId) + "')";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(s_cmd, ref bExisted))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bReturn;
                         }

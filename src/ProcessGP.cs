@@ -44,7 +44,7 @@ namespace ra.port.eGatewayLib
 				// filled in during saving are visible to the caller afterwards.
 				appGP = GP;
 				// A rejected request still returns false, but bDeleteFile stays true so the file
-				// can be removed. It only becomes false when the duplicate check, storing or
+				// can be removed. It only becomes false when a lookup, storing or
 				// reporting the rejection fails.
 				if(!ChkGPStatus(fileName))
 					return bResult;
@@ -462,6 +462,7 @@ namespace ra.port.eGatewayLib
 							"') and (user_Id='" + SqlQuote(appGP.authInfo.userId) + "')";
 						if(!PortSqlMethod.sqlEGateway.RecordExist(sql, ref bRecordExist))
 						{
+							bDeleteFile = false;
 							errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return result;
 						}
@@ -477,6 +478,7 @@ namespace ra.port.eGatewayLib
 								"') and (eir_no is not NULL)";
 							if(!PortSqlMethod.sqlEGateway.RecordExist(sql, ref bRecordExist))
 							{
+								bDeleteFile = false;
 								errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 								return result;
 							}
@@ -488,6 +490,7 @@ namespace ra.port.eGatewayLib
 									"') and (eir_no = '" + SqlQuote(appGP.s_eirNo) + "')";
 								if(!PortSqlMethod.sqlEGateway.RecordExist(sql, ref bRecordExist))
 								{
+									bDeleteFile = false;
 									errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 									return result;
 								}
@@ -527,6 +530,7 @@ namespace ra.port.eGatewayLib
 							"') and (user_Id='" + SqlQuote(appGP.authInfo.userId) + "')";
 						if(!PortSqlMethod.sqlEGateway.RecordExist(sql, ref bRecordExist))
 						{
+							bDeleteFile = false;
 							errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return result;
 						}
@@ -538,6 +542,7 @@ namespace ra.port.eGatewayLib
 								"') and (eir_no is not NULL)";
 							if(!PortSqlMethod.sqlEGateway.RecordExist(sql, ref bRecordExist))
 							{
+								bDeleteFile = false;
 								errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 								return result;
 							}
@@ -549,6 +554,7 @@ namespace ra.port.eGatewayLib
 									"') and (eir_no = '" + SqlQuote(appGP.s_eirNo) + "')";
 								if(!PortSqlMethod.sqlEGateway.RecordExist(sql, ref bRecordExist))
 								{
+									bDeleteFile = false;
 									errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 									return result;
 								}

@@ -438,6 +438,7 @@ namespace ra.port.eGatewayLib
 
 						if ( !PortSqlMethod.sqlEGateway.RecordExist( sql, ref bExist ) ) 
 						{
+							this.bDeleteFile = false;
 							this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bValid;	
 						}
@@ -459,6 +460,7 @@ namespace ra.port.eGatewayLib
 
 						if ( !PortSqlMethod.sqlEGateway.RecordExist( sql, ref bExist ) ) 
 						{
+							this.bDeleteFile = false;
 							this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bValid;
 						}

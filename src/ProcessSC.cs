@@ -479,6 +479,7 @@ namespace ra.port.eGatewayLib
                            "') and (user_Id='" + SqlText(appSC.auth.userId) + "') ";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(sqlHdr, ref found))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return chk;
                         }
@@ -494,6 +495,7 @@ namespace ra.port.eGatewayLib
                                 "') and (user_Id='" + SqlText(appSC.auth.userId) + "')";
                             if (!PortSqlMethod.sqlEGateway.RecordExist(sqlHdr, ref found))
                             {
+                                bDeleteFile = false;
                                 errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                                 return chk;
                             }
@@ -514,6 +516,7 @@ namespace ra.port.eGatewayLib
                            "') and (user_Id='" + SqlText(appSC.auth.userId) + "')";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(sqlHdr, ref found))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return chk;
                         }
@@ -529,6 +532,7 @@ namespace ra.port.eGatewayLib
                                 "') and (user_Id='" + SqlText(appSC.auth.userId) + "')";
                             if (!PortSqlMethod.sqlEGateway.RecordExist(sqlHdr, ref found))
                             {
+                                bDeleteFile = false;
                                 errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                                 return chk;
                             }
@@ -544,6 +548,7 @@ namespace ra.port.eGatewayLib
                                     "') and (user_Id='" + SqlText(appSC.auth.userId) + "')";
                                 if (!PortSqlMethod.sqlEGateway.RecordExist(sqlHdr, ref found))
                                 {
+                                    bDeleteFile = false;
                                     errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                                     return chk;
                                 }

@@ -433,6 +433,7 @@ namespace ra.port.eGatewayLib
 
                         if (!PortSqlMethod.sqlEGateway.RecordExist(sSql, ref bExist))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg; return bRet;
                         }
 
@@ -448,6 +449,7 @@ namespace ra.port.eGatewayLib
 
                         if (!PortSqlMethod.sqlEGateway.RecordExist(sSql, ref bExist))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg; return bRet;
                         }
 

@@ -472,6 +472,7 @@ namespace ra.port.eGatewayLib
                                         SqlText(appSV.auth.rocNo) + "') and (user_Id='" + SqlText(appSV.auth.userId) + "')";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(cmd, ref bIsExist))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bRes;
                         }
@@ -490,6 +491,7 @@ namespace ra.port.eGatewayLib
                                         SqlText(appSV.auth.rocNo) + "') and (user_Id='" + SqlText(appSV.auth.userId) + "') ";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(cmd, ref bIsExist))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bRes;
                         }
@@ -520,6 +522,7 @@ namespace ra.port.eGatewayLib
                                        SqlText(appSV.auth.rocNo) + "') and (user_Id='" + SqlText(appSV.auth.userId) + "')";
                         if (!PortSqlMethod.sqlEGateway.RecordExist(cmd, ref bIsExist))
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bRes;
                         }

@@ -50,7 +50,7 @@ namespace ra.port.eGatewayLib
             {
                 appSCN = SCN;
                 // ChkSCNStatus has already reported the rejection. bDeleteFile is cleared there
-                // only if that report failed.
+                // only if a lookup or that report failed.
                 if (ChkSCNStatus(fileName) == false) return bRet;
                 if (SaveIncSCN(fileName) == false)
                 {
@@ -549,6 +549,7 @@ namespace ra.port.eGatewayLib
 
                         if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bRet;
                         }
@@ -568,6 +569,7 @@ namespace ra.port.eGatewayLib
 
                         if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bRet;
                         }
@@ -586,6 +588,7 @@ namespace ra.port.eGatewayLib
                                 "') and (scn_no <> '')";
                             if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
                             {
+                                bDeleteFile = false;
                                 errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                                 return bRet;
                             }
@@ -599,6 +602,7 @@ namespace ra.port.eGatewayLib
 
                                 if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
                                 {
+                                    bDeleteFile = false;
                                     errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                                     return bRet;
                                 }
@@ -626,6 +630,7 @@ namespace ra.port.eGatewayLib
 
                         if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bRet;
                         }
@@ -649,6 +654,7 @@ namespace ra.port.eGatewayLib
 
                         if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
                         {
+                            bDeleteFile = false;
                             errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                             return bRet;
                         }
@@ -668,6 +674,7 @@ namespace ra.port.eGatewayLib
 
                             if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
                             {
+                                bDeleteFile = false;
                                 errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                                 return bRet;
                             }
@@ -680,6 +687,7 @@ namespace ra.port.eGatewayLib
 
                                 if (PortSqlMethod.sqlEGateway.RecordExist(sql, ref bExist) == false)
                                 {
+                                    bDeleteFile = false;
                                     errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
                                     return bRet;
                                 }

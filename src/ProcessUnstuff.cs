@@ -370,6 +370,7 @@ namespace ra.port.eGatewayLib
 						sqlStr = "Select own_refNo from Ins_unstuff_hdr where (refNo='" + EscapeSql(appUnstuff.authInfo.refNo) + "') and (roc_no='" + EscapeSql(appUnstuff.authInfo.rocNo) + "') and (user_Id='" + EscapeSql(appUnstuff.authInfo.userId) + "')";
 						if (!PortSqlMethod.sqlEGateway.RecordExist(sqlStr, ref bFound))
 						{
+							bDeleteFile = false;
 							errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bRet;
 						}
@@ -389,6 +390,7 @@ namespace ra.port.eGatewayLib
 						sqlStr = "Select own_refNo from Ins_unstuff_hdr where (refNo='" + EscapeSql(appUnstuff.authInfo.refNo) + "') and (roc_no='" + EscapeSql(appUnstuff.authInfo.rocNo) + "') and (user_Id='" + EscapeSql(appUnstuff.authInfo.userId) + "')";
 						if (!PortSqlMethod.sqlEGateway.RecordExist(sqlStr, ref bFound))
 						{
+							bDeleteFile = false;
 							errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return bRet;
 						}

@@ -648,6 +648,7 @@ namespace ra.port.eGatewayLib
 						}
 						else
 						{
+							this.bDeleteFile = false;
 							this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return success;
 						}
@@ -680,6 +681,7 @@ namespace ra.port.eGatewayLib
 										}
 										else
 										{
+											this.bDeleteFile = false;
 											this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 											return success;
 										}
@@ -692,6 +694,7 @@ namespace ra.port.eGatewayLib
 								}
 								else 
 								{
+									this.bDeleteFile = false;
 									this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 									return success;
 								}
@@ -704,6 +707,7 @@ namespace ra.port.eGatewayLib
 						}
 						else
 						{
+							this.bDeleteFile = false;
 							this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return success;
 						}
@@ -736,6 +740,7 @@ namespace ra.port.eGatewayLib
 										}
 										else
 										{
+											this.bDeleteFile = false;
 											this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 											return success;
 										}
@@ -748,6 +753,7 @@ namespace ra.port.eGatewayLib
 								}
 								else 
 								{
+									this.bDeleteFile = false;
 									this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 									return success;
 								}
@@ -760,6 +766,7 @@ namespace ra.port.eGatewayLib
 						}
 						else
 						{
+							this.bDeleteFile = false;
 							this.errMsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
 							return success;
 						}
