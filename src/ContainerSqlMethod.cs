@@ -96,6 +96,7 @@ namespace ra.port.eGatewayLib
 		public bool UpdateToPortSysV2ChgStatus(ref ApplyChangeContStatus app, ref DataSet ds)
 		{
 			bool valid=false;
+			bool bTrans = false;
 			try
 			{
 				try
@@ -139,6 +140,7 @@ namespace ra.port.eGatewayLib
 					// The transaction starts only after all rows are prepared in memory. This
 					// keeps it short and covers only the two writes.
 					PortSqlMethod.sqlCont.BeginTrans();
+					bTrans = true;
 					// Both adapters must be attached to the transaction before Update. Otherwise
 					// their commands would run outside it.
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContChgStatusHdr, true, true, true);
@@ -160,10 +162,12 @@ namespace ra.port.eGatewayLib
 						return valid;
 					}
 					PortSqlMethod.sqlCont.CommitTrans();
+					bTrans = false;
 					valid = true;
 				}
 				catch(Exception er)
 				{ 
+					if (bTrans) PortSqlMethod.sqlCont.RollbackTrans();
 					errMsg = er.TargetSite.Name+"\n"+er.Source+"\n"+er.Message;
 					valid =false;
 				}
@@ -188,6 +192,7 @@ namespace ra.port.eGatewayLib
 		public bool UpdateToPortSysV2SKELD(ref SK app, ref DataSet ds)
 		{
 			bool valid=false;
+			bool bTrans = false;
 			try
 			{
 				try
@@ -226,6 +231,7 @@ namespace ra.port.eGatewayLib
 					}
 				
 					PortSqlMethod.sqlCont.BeginTrans();
+					bTrans = true;
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkeldHdr, true, true, true);
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkeldItm, true, true, true);
 				
@@ -244,10 +250,12 @@ namespace ra.port.eGatewayLib
 						return valid;
 					}
 					PortSqlMethod.sqlCont.CommitTrans();
+					bTrans = false;
 					valid = true;
 				}
 				catch(Exception er)
 				{ 
+					if (bTrans) PortSqlMethod.sqlCont.RollbackTrans();
 					errMsg = er.TargetSite.Name+"\n"+er.Source+"\n"+er.Message;
 					valid =false;
 				}
@@ -268,6 +276,7 @@ namespace ra.port.eGatewayLib
 		public bool UpdateToPortSysV2SKIDS(ref SK app, ref DataSet ds)
 		{
 			bool valid=false;
+			bool bTrans = false;
 			try
 			{
 				try
@@ -308,6 +317,7 @@ namespace ra.port.eGatewayLib
 					}
 				
 					PortSqlMethod.sqlCont.BeginTrans();
+					bTrans = true;
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkidsHdr, true, true, true);
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContSkidsItm, true, true, true);
 				
@@ -326,10 +336,12 @@ namespace ra.port.eGatewayLib
 						return valid;
 					}
 					PortSqlMethod.sqlCont.CommitTrans();
+					bTrans = false;
 					valid = true;
 				}
 				catch(Exception er)
 				{ 
+					if (bTrans) PortSqlMethod.sqlCont.RollbackTrans();
 					errMsg = er.TargetSite.Name+"\n"+er.Source+"\n"+er.Message;
 					valid =false;
 				}
@@ -362,6 +374,7 @@ namespace ra.port.eGatewayLib
 		public bool UpdateToPortSysV2Stuff(ref Stuff app, ref DataSet ds)
 		{
 			bool valid=false;
+			bool bTrans = false;
 			try
 			{
 				try
@@ -401,6 +414,7 @@ namespace ra.port.eGatewayLib
 					}
 				
 					PortSqlMethod.sqlCont.BeginTrans();
+					bTrans = true;
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContStuffHdr, true, true, true);
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContStuffItm, true, true, true);
 				
@@ -419,10 +433,12 @@ namespace ra.port.eGatewayLib
 						return valid;
 					}
 					PortSqlMethod.sqlCont.CommitTrans();
+					bTrans = false;
 					valid = true;
 				}
 				catch(Exception er)
 				{ 
+					if (bTrans) PortSqlMethod.sqlCont.RollbackTrans();
 					errMsg = er.TargetSite.Name+"\n"+er.Source+"\n"+er.Message;
 					valid =false;
 				}
@@ -443,6 +459,7 @@ namespace ra.port.eGatewayLib
 		public bool UpdateToPortSysV2Unstuff(ref Stuff app, ref DataSet ds)
 		{
 			bool valid=false;
+			bool bTrans = false;
 			try
 			{
 				try
@@ -480,6 +497,7 @@ namespace ra.port.eGatewayLib
 					}
 				
 					PortSqlMethod.sqlCont.BeginTrans();
+					bTrans = true;
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContUnstuffHdr, true, true, true);
 					gwSql.SetSqlTrans(PortSqlMethod.sqlCont.GetTransaction,ref ContAdapter.adContUnstuffItm, true, true, true);
 				
@@ -498,10 +516,12 @@ namespace ra.port.eGatewayLib
 						return valid;
 					}
 					PortSqlMethod.sqlCont.CommitTrans();
+					bTrans = false;
 					valid = true;
 				}
 				catch(Exception er)
 				{ 
+					if (bTrans) PortSqlMethod.sqlCont.RollbackTrans();
 					errMsg = er.TargetSite.Name+"\n"+er.Source+"\n"+er.Message;
 					valid =false;
 				}

@@ -108,6 +108,7 @@ namespace ra.port.eGatewayLib
         public bool UpdateToMarine_pilotschedule(ref BookingPilot app, ref DataSet ds)
         {
             bool b = false;
+            bool bTrans = false;
 
             string sql;
 
@@ -134,6 +135,7 @@ namespace ra.port.eGatewayLib
                 }
 
                 sqlMarine.BeginTrans();
+                bTrans = true;
 
                 gwSql.SetSqlTrans(sqlMarine.GetTransaction, ref MarineAdapter.adMarinePilotSchedule, true, true, true);
 
@@ -145,12 +147,14 @@ namespace ra.port.eGatewayLib
                 }
 
                 sqlMarine.CommitTrans();
+                bTrans = false;
 
                 b = true;
 
             }
             catch (Exception excp)
             {
+                if (bTrans) sqlMarine.RollbackTrans();
                 this.errMsg = excp.TargetSite.Name + "\n"
                             + excp.Source + "\n" + excp.Message;
                 b = false;
@@ -166,6 +170,7 @@ namespace ra.port.eGatewayLib
         public bool UpdateToMarine_shipbook(ref BookingPilot app, ref DataSet ds)
         {
             bool b = false;
+            bool bTrans = false;
 
             string sql;
 
@@ -192,6 +197,7 @@ namespace ra.port.eGatewayLib
                 }
 
                 sqlMarine.BeginTrans();
+                bTrans = true;
 
                 gwSql.SetSqlTrans(sqlMarine.GetTransaction, ref MarineAdapter.adMarineShipbook, true, true, true);
 
@@ -203,12 +209,14 @@ namespace ra.port.eGatewayLib
                 }
 
                 sqlMarine.CommitTrans();
+                bTrans = false;
 
                 b = true;
 
             }
             catch (Exception excp)
             {
+                if (bTrans) sqlMarine.RollbackTrans();
                 this.errMsg = excp.TargetSite.Name + "\n"
                             + excp.Source + "\n" + excp.Message;
 

@@ -236,6 +236,7 @@ namespace ra.port.eGatewayLib
         private bool SaveIncBG(string fileName)
         {
             bool bReturn = false;
+            bool bTrans = false;
 
             gwSql.gwAdapter = this.gwAdapter;
 
@@ -264,6 +265,7 @@ namespace ra.port.eGatewayLib
 
                 //Begin Transaction
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bTrans = true;
 
                 // Each adapter is bound to the open transaction before it is used. An adapter left
                 // unbound would write outside the transaction and survive a rollback.
@@ -298,6 +300,7 @@ namespace ra.port.eGatewayLib
                 }
 
                 PortSqlMethod.sqlEGateway.CommitTrans();
+                bTrans = false;
                 bReturn = true;
                 goto quit;
 
@@ -318,6 +321,7 @@ namespace ra.port.eGatewayLib
             }
             catch (Exception err)
             {
+                if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
                 gwSql.RevertOwnRefNo("BG", ref ds);
                 errMsg = err.TargetSite.Name + "\n" + err.Source + "\n" + err.Message;
                 bReturn = false;

@@ -183,6 +183,7 @@ namespace ra.port.eGatewayLib
 		private bool SaveIncBM(string fileName)
 		{
 			bool bRet = false;
+			bool bTrans = false;
 
 			gwSql.gwAdapter = this.gwAdapter;
 			// The own reference number must exist before SaveIncoming, LoadBMTable and SetBMValue,
@@ -208,6 +209,7 @@ namespace ra.port.eGatewayLib
 				// finally block detaches them again, so the shared adapters never keep a finished
 				// transaction.
 				PortSqlMethod.sqlEGateway.BeginTrans();
+				bTrans = true;
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming, true, true, true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adBookMachineHdr, true, true, true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adBookMachineItm, true, true, true);
@@ -234,10 +236,12 @@ namespace ra.port.eGatewayLib
 				}
 
 				PortSqlMethod.sqlEGateway.CommitTrans();
+				bTrans = false;
 				bRet = true;
 			}
 			catch(Exception e)
 			{
+				if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
 				gwSql.RevertOwnRefNo("BM", ref ds);
 				errMsg = e.TargetSite.Name + "\n" + e.Source + "\n" + e.Message;
 			}

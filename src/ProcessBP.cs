@@ -194,6 +194,7 @@ namespace ra.port.eGatewayLib
         private bool SaveIncBP(string fileName)
         {
             bool retVal = false;
+            bool bTrans = false;
 
             gwSql.gwAdapter = gwAdapter;
 
@@ -219,6 +220,7 @@ namespace ra.port.eGatewayLib
                     return retVal;
 
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bTrans = true;
 
                 // All three adapters must join the transaction before any UpdateTable call, or
                 // their writes would escape the rollback.
@@ -249,11 +251,13 @@ namespace ra.port.eGatewayLib
                 }
 
                 PortSqlMethod.sqlEGateway.CommitTrans();
+                bTrans = false;
 
                 retVal = true;
             }
             catch (Exception e)
             {
+                if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
                 // An exception gives back the reserved own reference; a plain false return from a
                 // step does not.
                 gwSql.RevertOwnRefNo("BP", ref ds);

@@ -199,6 +199,7 @@ namespace ra.port.eGatewayLib
         private bool SaveIncBS(string fileName)
         {
             bool bAns = false;
+            bool bTrans = false;
             this.gwSql.gwAdapter = this.gwAdapter;
 
             if (!this.gwSql.GetOwnRefNo(ref this.appBS.appHeader.own_refNo, "BS"))
@@ -223,6 +224,7 @@ namespace ra.port.eGatewayLib
                 // the database writes short; a failure before this point has written nothing
                 // through these adapters.
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bTrans = true;
                 // Each adapter used below must join the same transaction, or its update would
                 // commit on its own while a later rollback undoes only the others.
                 this.gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref this.gwAdapter.adIncoming, true, true, true);
@@ -252,10 +254,12 @@ namespace ra.port.eGatewayLib
                 }
 
                 PortSqlMethod.sqlEGateway.CommitTrans();
+                bTrans = false;
                 bAns = true;
             }
             catch (Exception e)
             {
+                if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
                 // Only the exception path gives back the reference number taken by GetOwnRefNo.
                 // The rollback paths above return without reverting it.
                 this.gwSql.RevertOwnRefNo("BS", ref this.ds);

@@ -137,6 +137,7 @@ namespace ra.port.eGatewayLib
         private bool SaveIncCS(string fileName)
         {
             bool valid = false;
+            bool bTrans = false;
             gwSql.gwAdapter = gwAdapter;
             if (!gwSql.GetOwnRefNo(ref appCS.appHeader.own_refNo, "CS"))
                 return valid;
@@ -160,6 +161,7 @@ namespace ra.port.eGatewayLib
                 // The four adapters must join the same transaction before any UpdateTable call,
                 // otherwise their writes would not be covered by the rollback.
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bTrans = true;
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adChangeContHdr, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adChangeContItm, true, true, true);
@@ -185,10 +187,12 @@ namespace ra.port.eGatewayLib
                     return valid;
                 }
                 PortSqlMethod.sqlEGateway.CommitTrans();
+                bTrans = false;
                 valid = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
                 // Only an exception gives back the reserved own_refNo; a plain false return keeps
                 // it.
                 gwSql.RevertOwnRefNo("CS", ref ds);

@@ -154,6 +154,7 @@ namespace ra.port.eGatewayLib
 		private bool SaveIncOSer(string fileName)
 		{
 			bool saved = false;
+			bool bTrans = false;
 			gwSql.gwAdapter = gwAdapter;
 			if (!gwSql.GetOwnRefNo(ref appOSer.appHeader.own_refNo,"OS"))
 				return saved;
@@ -174,6 +175,7 @@ namespace ra.port.eGatewayLib
 				// acknowledgement are prepared in memory first, so a failure before this point
 				// leaves nothing written.
 				PortSqlMethod.sqlEGateway.BeginTrans();
+				bTrans = true;
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming, true, true, true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adBookOtherServiceHdr, true,true,true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adBookOtherServiceItm, true, true, true);
@@ -201,10 +203,12 @@ namespace ra.port.eGatewayLib
 				}
 
 				PortSqlMethod.sqlEGateway.CommitTrans();
+				bTrans = false;
 				saved = true;
 			}
 			catch (Exception ex)
 			{
+				if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
 				// Only the exception path hands back the reference number taken at the start; a
 				// failed table update rolls back the transaction but keeps the number taken.
 				gwSql.RevertOwnRefNo("OS", ref ds);

@@ -136,6 +136,7 @@ namespace ra.port.eGatewayLib
 		private bool SaveIncOTL( string fileName ) 
 		{
 			bool bValid = false;
+			bool bTrans = false;
 			gwSql.gwAdapter = gwAdapter;
 	                          		
 			if ( !gwSql.GetOwnRefNo( ref appOTL.appHeader.own_refNo, "BO" ) ) return bValid;
@@ -152,6 +153,7 @@ namespace ra.port.eGatewayLib
 				if ( !SaveAck(	false ) ) return bValid;
 
 				PortSqlMethod.sqlEGateway.BeginTrans();
+				bTrans = true;
 	                            		
 				gwSql.SetSqlTrans( PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming, true, true, true );
 				gwSql.SetSqlTrans( PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adBookOTLHdr, true, true, true ); 
@@ -180,11 +182,13 @@ namespace ra.port.eGatewayLib
 				}
 
 				PortSqlMethod.sqlEGateway.CommitTrans(); 
+				bTrans = false;
 				bValid = true;
 
 			}
 			catch (Exception e)
 			{
+				if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
 				gwSql.RevertOwnRefNo( "BO", ref ds );
                 errMsg  = "3001 - " + e.TargetSite.Name + "\n";
                 errMsg += e.Source + "\n";

@@ -84,6 +84,7 @@ namespace ra.port.eGatewayLib
         private bool SaveIncSKELD(string fileName)
         {
             bool bRet = false;
+            bool bTrans = false;
 
             gwSql.gwAdapter = gwAdapter;
 
@@ -110,6 +111,7 @@ namespace ra.port.eGatewayLib
                 // same transaction before any update. Otherwise a failure in a later table would
                 // leave the earlier tables committed.
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bTrans = true;
 
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming, true, true, true);
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adSKELoadHdr, true, true, true);
@@ -139,11 +141,13 @@ namespace ra.port.eGatewayLib
                 }
 
                 PortSqlMethod.sqlEGateway.CommitTrans();
+                bTrans = false;
 
                 bRet = true;
             }
             catch (Exception e)
             {
+                if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
                 // Only an exception gives back the reserved reference number. A false return from
                 // one of the steps above keeps it used.
                 gwSql.RevertOwnRefNo("SKE", ref ds);

@@ -171,6 +171,7 @@ namespace ra.port.eGatewayLib
         private bool SaveIncSV(string fileName)
         {
             bool bRes = false;
+            bool bTrans = false;
 
             gwSql.gwAdapter = this.gwAdapter;
 
@@ -194,6 +195,7 @@ namespace ra.port.eGatewayLib
                     return bRes;
 
                 PortSqlMethod.sqlEGateway.BeginTrans();
+                bTrans = true;
                 // The three adapters are attached to the transaction before any UpdateTable call,
                 // so every write joins it.
                 gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming, true, true, true);
@@ -222,10 +224,12 @@ namespace ra.port.eGatewayLib
                 }
 
                 PortSqlMethod.sqlEGateway.CommitTrans();
+                bTrans = false;
                 bRes = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
                 // If an exception occurs, the own_refNo taken at the start is handed back.
                 gwSql.RevertOwnRefNo("SV", ref ds);
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;

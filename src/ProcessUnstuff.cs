@@ -64,6 +64,7 @@ namespace ra.port.eGatewayLib
 		private bool SaveIncUnstuff(string fileName)
 		{
 			bool bRet = false;
+			bool bTrans = false;
 			gwSql.gwAdapter = gwAdapter;
 
 			// The own reference number is allocated before the transaction opens, so every row
@@ -85,6 +86,7 @@ namespace ra.port.eGatewayLib
 				// All four adapters are enlisted in one transaction, so the incoming, unstuff and
 				// ack rows commit or roll back together.
 				PortSqlMethod.sqlEGateway.BeginTrans();
+				bTrans = true;
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adIncoming,	true, true, true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adUnstuffHdr,	true, true, true);
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction, ref gwAdapter.adUnstuffItm,	true, true, true);
@@ -112,10 +114,12 @@ namespace ra.port.eGatewayLib
 				}
 
 				PortSqlMethod.sqlEGateway.CommitTrans();
+				bTrans = false;
 				bRet = true;
 			}
 			catch(Exception ex)
 			{
+				if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
 				gwSql.RevertOwnRefNo("UST", ref ds);
 				errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
 			}

@@ -92,6 +92,7 @@ namespace ra.port.eGatewayLib
 		private bool SaveIncVessel(string fileName)
 		{
 			bool success = false;
+			bool bTrans = false;
 
 			gwSql.gwAdapter = gwAdapter;
 			
@@ -119,6 +120,7 @@ namespace ra.port.eGatewayLib
 				
 				//create new transaction
 				PortSqlMethod.sqlEGateway.BeginTrans();
+				bTrans = true;
 				
 				//pass transaction to datatable
 				gwSql.SetSqlTrans(PortSqlMethod.sqlEGateway.GetTransaction,ref gwAdapter.adIncoming,true,true,true);
@@ -150,11 +152,13 @@ namespace ra.port.eGatewayLib
 				}
 
 				PortSqlMethod.sqlEGateway.CommitTrans();
+				bTrans = false;
 				
 				success = true;
 			}
 			catch(Exception err)
 			{
+				if (bTrans) PortSqlMethod.sqlEGateway.RollbackTrans();
 				//revert OwnRefNo
 				gwSql.RevertOwnRefNo("AV",ref ds);
 				

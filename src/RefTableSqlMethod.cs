@@ -66,6 +66,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdateTraderProfile(ref TraderProfile app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             try
             {
                 // Unlike the other updates, only the trader adapter is prepared here; SetGeneralAd
@@ -100,6 +101,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 // The transaction begins only after the row is loaded and changed, so it stays
                 // open just for the write.
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 // This must follow BeginTrans because it takes the transaction that BeginTrans has
                 // just opened, which the adapter's commands then use.
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adTrader, true, true, true);
@@ -114,10 +116,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 // Joins the failing method name, source and message on separate lines into errMsg.
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
@@ -142,6 +146,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdateEquipCode(ref Equipment app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             string sTable = "";
             string sSql = "";
             try
@@ -167,6 +172,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 }
 
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adEquip, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable(sTable, ref RefAdapter.adEquip, ref ds))
                 {
@@ -177,10 +183,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
@@ -202,6 +210,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdateShiftCategory(ref ShiftCat app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             string sTable = "";
             string sSql = "";
             try
@@ -226,6 +235,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 }
 
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adShift, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable(sTable, ref RefAdapter.adShift, ref ds))
                 {
@@ -236,10 +246,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
@@ -261,6 +273,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdateServiceType(ref CommonClass app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             string sTable = "";
             string sSql = "";
             try
@@ -287,6 +300,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 }
 
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adType, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable(sTable, ref RefAdapter.adType, ref ds))
                 {
@@ -297,10 +311,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
@@ -322,6 +338,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdatePortCode(ref CommonClass app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             string sTable = "";
             string sSql = "";
             try
@@ -346,6 +363,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 }
 
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adPortCode, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable(sTable, ref RefAdapter.adPortCode, ref ds))
                 {
@@ -356,10 +374,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
@@ -381,6 +401,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdateShipClassCode(ref CommonClass app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             string sTable = "";
             string sSql = "";
             try
@@ -405,6 +426,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 }
 
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adShipClass, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable(sTable, ref RefAdapter.adShipClass, ref ds))
                 {
@@ -415,10 +437,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
@@ -440,6 +464,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdateCountry(ref CommonClass app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             string sTable = "";
             string sSql = "";
             try
@@ -465,6 +490,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 }
 
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adCountry, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable(sTable, ref RefAdapter.adCountry, ref ds)) 
                 {
@@ -475,10 +501,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
@@ -500,6 +528,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdateShipType(ref CommonClass app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             string sTable = "";
             string sSql = "";
             try
@@ -525,6 +554,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 }
 
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adShipType, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable(sTable, ref RefAdapter.adShipType, ref ds))
                 {
@@ -535,10 +565,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
@@ -560,6 +592,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdateShipSubType(ref CommonClass app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             string sTable = "";
             string sSql = "";
             try
@@ -585,6 +618,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 }
 
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adShipSubType, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable(sTable, ref RefAdapter.adShipSubType, ref ds))
                 {
@@ -595,10 +629,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
@@ -620,6 +656,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdateCustom(ref CommonClass app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             string sTable = "";
             string sSql = "";
             try
@@ -645,6 +682,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 }
 
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adCustom, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable(sTable, ref RefAdapter.adCustom, ref ds))
                 {
@@ -655,10 +693,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
@@ -680,6 +720,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdateMea(ref CommonClass app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             string sTable = "";
             string sSql = "";
             try
@@ -705,6 +746,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 }
 
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adMea, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable(sTable, ref RefAdapter.adMea, ref ds))
                 {
@@ -715,10 +757,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
@@ -740,6 +784,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
         public Boolean UpdateCCL(ref CCLCode app, ref DataSet ds)
         {
             Boolean RetVal = false;
+            Boolean bTrans = false;
             string sTable = "";
             string sSql = "";
             try
@@ -766,6 +811,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adCCL, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable(sTable, ref RefAdapter.adCCL, ref ds))
                 {
@@ -776,10 +822,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
@@ -804,6 +852,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
             // The argument is only stored here; the lookup below uses app.rgo_code.
             rgo_type = rgoType;
             Boolean RetVal = false;
+            Boolean bTrans = false;
             try
             {
                 RefAdapter.SetRefCargoDtls(); 
@@ -828,6 +877,7 @@ using System; using System.Collections.Generic; using System.Data; using System.
                 // As in the other updates, the transaction starts only after the rows are loaded
                 // and changed.
                 PortSqlMethod.sqlRefTable.BeginTrans();
+                bTrans = true;
                 ewMethod.SetSqlTrans(PortSqlMethod.sqlRefTable.GetTransaction, ref RefAdapter.adCargoDtls, true, true, true);
                 if (!PortSqlMethod.sqlRefTable.UpdateTable("cargoDtls", ref RefAdapter.adCargoDtls, ref ds))
                 {
@@ -838,10 +888,12 @@ using System; using System.Collections.Generic; using System.Data; using System.
                     }
                 }
                 PortSqlMethod.sqlRefTable.CommitTrans();
+                bTrans = false;
                 RetVal = true;
             }
             catch (Exception ex)
             {
+                if (bTrans) PortSqlMethod.sqlRefTable.RollbackTrans();
                 this.errMsg = ex.TargetSite.Name + "\n" + ex.Source + "\n" + ex.Message;
                 RetVal = false;
             }
