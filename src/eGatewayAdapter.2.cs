@@ -163,14 +163,17 @@ namespace ra.port.eGatewayLib
 				SqlCommand updateCmd	= new SqlCommand();
 				updateCmd.Connection	= PortSqlMethod.sqlEGateway.GetConnection;
 				// A counter row is found by type, month and year together, so each type has one
-				// counter per month of each year, and only the counter value changes.
+				// counter per month of each year, and only the counter value changes. The stored
+				// counter must still be the one read, so two callers cannot both save the same
+				// next number: the second affects no row and Update raises a DBConcurrencyException.
 				updateCmd.CommandText = "UPDATE System_Counter"+
 					" SET counter=@counter where type = @type"+
-					" and mth_Count=@mth_Count and in_Year=@in_Year";
+					" and mth_Count=@mth_Count and in_Year=@in_Year and counter=@Original_counter";
 				updateCmd.Parameters.Add(new SqlParameter("@type",SqlDbType.NVarChar,3,"type"));
 				updateCmd.Parameters.Add(new SqlParameter("@mth_Count",SqlDbType.Int,4,"mth_Count"));
 				updateCmd.Parameters.Add(new SqlParameter("@counter",SqlDbType.Int,4,"counter"));
 				updateCmd.Parameters.Add(new SqlParameter("@in_Year",SqlDbType.Int,4,"in_Year"));
+				updateCmd.Parameters.Add(new SqlParameter("@Original_counter",SqlDbType.Int,4,ParameterDirection.Input,false,((System.Byte)(0)),((System.Byte)(0)),"counter",DataRowVersion.Original,null));
 				adSysCounter.UpdateCommand	= updateCmd;
 				result=true;
 			}
@@ -207,12 +210,13 @@ namespace ra.port.eGatewayLib
 				SqlCommand updateCmd	= new SqlCommand();
 				updateCmd.Connection	= PortSqlMethod.sqlEGateway.GetConnection;
 				updateCmd.CommandText = "UPDATE VesselNumber"+
-					" SET Number=@number where (code = @code)";
+					" SET Number=@number where (code = @code) and (Number = @Original_number)";
 				// Source columns here are "code" and "number" while the insert uses "Code" and
 				// "Number"; DataTable column lookup ignores case when the names differ only by
 				// case.
 				updateCmd.Parameters.Add(new SqlParameter("@code",SqlDbType.NVarChar,1,"code"));
 				updateCmd.Parameters.Add(new SqlParameter("@number",SqlDbType.BigInt,8,"number"));
+				updateCmd.Parameters.Add(new SqlParameter("@Original_number",SqlDbType.BigInt,8,ParameterDirection.Input,false,((System.Byte)(0)),((System.Byte)(0)),"number",DataRowVersion.Original,null));
 				adVesselNumber.UpdateCommand	= updateCmd;
 
 				SqlCommand deleteCmd = new SqlCommand();

@@ -203,14 +203,16 @@ namespace ra.port.eGatewayLib
                 this.adParaSetting = new System.Data.SqlClient.SqlDataAdapter();
                 System.Data.SqlClient.SqlCommand commandUpdate = new System.Data.SqlClient.SqlCommand();
                 commandUpdate.Connection = PortSqlMethod.sqlEGateway.GetConnection;
-                // There is no WHERE clause, so saving through this adapter writes scnNo and
-                // ediCounter to every row of ParaSetting. Only an update command is set, so
-                // pushing added or deleted rows through this adapter throws.
-                commandUpdate.CommandText = "Update ParaSetting set scnNo=@scnNo,ediCounter=@ediCounter";
+                // The WHERE clause only requires the stored scnNo to be the one read, so two callers
+                // cannot both save the same next number; otherwise every row of ParaSetting is
+                // written. Only an update command is set, so pushing added or deleted rows through
+                // this adapter throws.
+                commandUpdate.CommandText = "Update ParaSetting set scnNo=@scnNo,ediCounter=@ediCounter where scnNo=@Original_scnNo";
                 // scnNo is capped at 4 characters when sent. ediCounter goes as BigInt, so it can
                 // hold numbers beyond the int range used by GetNewParaSettingNo.
                 commandUpdate.Parameters.Add(new System.Data.SqlClient.SqlParameter("@scnNo", System.Data.SqlDbType.NVarChar, 4, "scnNo"));
                 commandUpdate.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ediCounter", System.Data.SqlDbType.BigInt, 8, "ediCounter"));
+                commandUpdate.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_scnNo", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "scnNo", System.Data.DataRowVersion.Original, null));
                 this.adParaSetting.UpdateCommand = commandUpdate;
                 isSuccess = true;
 
