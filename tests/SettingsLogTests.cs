@@ -11,7 +11,7 @@ namespace eGatewayLib.Tests
 		public void SettingsAreReadAndSavedBackUnchanged()
 		{
 			string file = Path.GetTempFileName();
-			File.WriteAllText(file, "<Config><Inbox>/gw/in</Inbox><Outbox>/gw/out</Outbox><SendChkMinute>5</SendChkMinute>"
+			File.WriteAllText(file, "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<Config><Inbox>/gw/in</Inbox><Outbox>/gw/out</Outbox><SendChkMinute>5</SendChkMinute>"
 				+ "<VesselAutoAssign>1</VesselAutoAssign><CustomSender>PORT01</CustomSender><CustomPwd>pw</CustomPwd></Config>");
 			ConfigXml cx = new ConfigXml(file);
 			Assert.True(cx.StartRead(), cx.ErrMsg);

@@ -25,7 +25,8 @@ namespace eGatewayLib.Tests
 		public void NewShipCallIsApprovedIntoTheMastersAndAnsweredWithStatusAndCusrep()
 		{
 			Config cfg = Gateway.Folders();
-			string vsl = Vessel("SEA LARK");
+			// an escaped apostrophe at the 17th character of the name, where TDT cuts it
+			string vsl = Vessel("SEA LARK OF PORT'S");
 
 			ProcessSCN first = Approved(cfg, "SR7B01", vsl);
 			string scn = first.appSCN.scnInfo.scnNo, voyage = first.appSCN.scnInfo.intScnNo;
@@ -49,7 +50,7 @@ namespace eGatewayLib.Tests
 			Assert.StartsWith("DTM+150:", edi[3]);
 			Assert.Equal(new[] { "MEA+AAN+AAM+TNE:12500", "MEA+AAN+AAN+TNE:7000", "RFF+SCN:" + scn, "RFF+POP:WP01", "RFF+CSC:B10", "RFF+CSG:9MAB1",
 				"LOC+60+MYPKG:::MYPKG+::::", "LOC+89+MYPKG", "LOC+61+MYPEN", "LOC+125+SGSIN", "DTM+132:202612200800:203", "NAD+PSA+SA01:109:199",
-				"TDT+11+V012+1+CELL++++" + vsl + ":::SEA LARK:MY", "TPL+::::PA", "UNT+18+1", "UNZ+1+" + next }, edi.Skip(4));
+				"TDT+11+V012+1+CELL++++" + vsl + ":::SEA LARK OF PORT:MY", "TPL+::::PA", "UNT+18+1", "UNZ+1+" + next }, edi.Skip(4));
 		}
 
 		[Fact]
@@ -79,6 +80,8 @@ namespace eGatewayLib.Tests
 			Assert.Equal("A|False", Row("Select approve_status, latest from apply_scn where own_refNo = @p", first.appSCN.appHeader.own_refNo));
 			Assert.Equal("A", Scalar("Select status from Incoming where own_refNo = @p", change.appSCN.appHeader.own_refNo));
 			Assert.Equal(voyage, change.appSCN.scnInfo.intScnNo);
+			// the owner (OWN1), cut to the column's three characters
+			Assert.Equal("OWN", Scalar("Select ship_owner_code from mw_voyage_file where voyage_code = @p", voyage, PortSqlMethod.sqlInternal));
 			Assert.Equal(new DateTime(2026, 12, 21, 6, 30, 0), DateTime.Parse(Scalar("Select eta from master_scn where scn_no = @p", scn)));
 			Gateway.Pass(cfg);
 			Assert.Equal(2, Directory.GetFiles(cfg.outbox, "ASSR7B06*.xml").Length);
@@ -113,7 +116,7 @@ namespace eGatewayLib.Tests
 		public void ArrivalAndDepartureOfAStoredShipCallGoToCustomsAsCusrep()
 		{
 			Config cfg = Gateway.Folders();
-			string vsl = Vessel("SEA WREN");
+			string vsl = Vessel("SEA WREN OF PORT'S");
 			ProcessSCN p = Approved(cfg, "SR7B02", vsl);
 			string scn = p.appSCN.scnInfo.scnNo, own = p.appSCN.appHeader.own_refNo;
 
@@ -130,7 +133,7 @@ namespace eGatewayLib.Tests
 			string[] etd = Cusrep(cfg, new EdiETDGenetator("AGENT01", own, "SR7B02", "ROC123", "USER01", cfg.outbox, "custpwd"));
 			string[] atd = Cusrep(cfg, new EdiATDGenetator("AGENT01", own, "SR7B02", "ROC123", "USER01", cfg.outbox, "custpwd"));
 
-			string tdt = "TDT+11+V012+1+CELL++++" + vsl + ":::SEA WREN:MY";
+			string tdt = "TDT+11+V012+1+CELL++++" + vsl + ":::SEA WREN OF PORT:MY";
 			Assert.StartsWith("BGM+958+K4RB10SA01  ", ata[2]);
 			Assert.Equal(new[] { "RFF+SCN:" + scn, "RFF+POP:WP01", "RFF+CSC:B10", "RFF+CSG:9MAB1", "LOC+60+MYPKG:::MYPKG+::::", "LOC+89+MYPKG",
 				"LOC+61+MYPEN", "DTM+178:202612200745:203", tdt, "TPL+::::PA", "UNT+14+1" }, ata.Skip(4).Take(11));

@@ -24,7 +24,8 @@ namespace eGatewayLib.Tests
 		{
 			Config cfg = Gateway.Folders();
 
-			Gateway.Pass(cfg, ReaderTests.Data("APPLY_VESSEL_NEW.xml"), "AV_NEW.xml");
+			// sent, as most senders do, behind an XML declaration
+			Gateway.Pass(cfg, Gateway.Doc(cfg, "APPLY_VESSEL_NEW.xml", "<APPLY_VESSEL>", "<?xml version=\"1.0\" encoding=\"utf-8\"?>\n<APPLY_VESSEL>"), "AV_NEW.xml");
 			Assert.Single(Directory.GetFiles(cfg.outbox, "ACKAVVR2001*.xml"));
 			string id = Approve(Db.Scalar(gw, "Select own_refNo from apply_vsl where refNo = 'VR2001'"));
 			Gateway.Pass(cfg);
@@ -95,14 +96,21 @@ namespace eGatewayLib.Tests
 			Config cfg = Gateway.Folders();
 			Assert.True(PortSqlMethod.sqlEGateway.ExecuteNonQuery("Insert into master_vessel (vsl_id, vsl_name) values ('T9999', 'TAKEN NAME')"));
 
-			// a CHANGE for a vessel never applied for, and a NEW whose name is already a master vessel
+			Assert.True(PortSqlMethod.sqlEGateway.ExecuteNonQuery("Insert into apply_vsl (own_refNo, refNo, roc_no, user_id, vsl_id, approve_status) values ('TESTDUP', 'VR2903', 'ROC123', 'USER01', 'T9998', 'A')"));
+
+			// a CHANGE for a vessel never applied for, a NEW whose name is already a master vessel,
+			// and a NEW with a free name under an application that already has its vessel id
 			Gateway.Pass(cfg, Doc(cfg, "APPLY_VESSEL_CHANGE.xml", "O0001", null, null, "VR2901"), "AV_NOAPP.xml");
 			Gateway.Pass(cfg, Doc(cfg, "APPLY_VESSEL_NEW.xml", "", "TAKEN NAME", null, "VR2902"), "AV_TAKEN.xml");
+			Gateway.Pass(cfg, Doc(cfg, "APPLY_VESSEL_NEW.xml", "", "FREE NAME", null, "VR2903"), "AV_DUP.xml");
 
 			Assert.True(File.Exists(Path.Combine(cfg.invalid, "AV_NOAPP.xml")));
 			Assert.True(File.Exists(Path.Combine(cfg.invalid, "AV_TAKEN.xml")));
 			Assert.Contains("No new Vessel application", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRAVVR2901*.xml"))));
 			Assert.Contains("Vessel Name already Exist", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRAVVR2902*.xml"))));
+			Assert.True(File.Exists(Path.Combine(cfg.invalid, "AV_DUP.xml")));
+			Assert.Contains("Vessel ID has been assigned", File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "ERRAVVR2903*.xml"))));
+			Assert.Equal("TESTDUP", Db.Scalar(gw, "Select own_refNo from apply_vsl where refNo = 'VR2903'"));
 			Assert.Empty(Directory.GetFiles(cfg.outbox, "ACK*.xml"));
 			Assert.Null(Db.Scalar(gw, "Select own_refNo from apply_vsl where refNo in ('VR2901', 'VR2902')"));
 		}
