@@ -226,14 +226,14 @@ namespace ra.port.eGatewayLib
                 // gatepassno = @gatepassno" renumbers it. Only gatepassno is compared, so values
                 // another user wrote to the other columns after this row was read are replaced
                 // without any concurrency exception.
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_gatepassno", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "gatepassno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_gatepassno", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "gatepassno", System.Data.DataRowVersion.Original, null));
                 // adContGatePass.DeleteCommand
                 sqlDelete3.CommandText = "DELETE FROM gatepass WHERE (gatepassno = @Original_gatepassno)";
                 sqlDelete3.Connection = PortSqlMethod.sqlCont.GetConnection;
                 // Matches on the original gatepassno only. If that row is already gone, the DELETE
                 // affects 0 rows and the adapter raises DBConcurrencyException instead of silently
                 // skipping it.
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_gatepassno", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "gatepassno", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_gatepassno", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "gatepassno", System.Data.DataRowVersion.Original, null));
             }
             catch (Exception err)
             {
@@ -304,22 +304,22 @@ namespace ra.port.eGatewayLib
                 // The Original_ parameters take the values the row had when it was read or last
                 // saved. That lets the WHERE clause find the stored row even after the DataRow's
                 // SET values were edited.
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_SCN", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "SCN", System.Data.DataRowVersion.Original, null));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "shipAgent", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_SCN", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "SCN", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "shipAgent", System.Data.DataRowVersion.Original, null));
                 // submitOn is matched as a DateTime. A value set in .NET and never reloaded is
                 // rounded to SQL datetime precision on both the stored and the compared side.
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_submitOn", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "submitOn", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_submitOn", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "submitOn", System.Data.DataRowVersion.Original, null));
              
                 // Same four-column match as the UPDATE. A DBNull original in any of them, or a
                 // concurrent change to one, leaves the row in place and raises
                 // DBConcurrencyException.
                 sqlDelete3.CommandText = "DELETE FROM importhdr WHERE (refno = @Original_refno) AND (SCN = @Original_SCN) AND (shipAgent = @Original_shipAgent) AND (submitOn = @Original_submitOn)";
                 sqlDelete3.Connection = PortSqlMethod.sqlCont.GetConnection;
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_SCN", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "SCN", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "shipAgent", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_submitOn", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "submitOn", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_SCN", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "SCN", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "shipAgent", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_submitOn", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "submitOn", System.Data.DataRowVersion.Original, null));
  
                 // adContSkidsItm
                 SqlCommand sqlInsert4 = new SqlCommand();
@@ -418,25 +418,25 @@ namespace ra.port.eGatewayLib
 
                 // refno is matched with plain equality. The same refno is also written back
                 // through @refno, so a renamed refno moves the row.
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_Operator", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "Operator", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_contAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "contAgent", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_contStatus", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "contStatus", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_contType", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "contType", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_disc_seq", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "disc_seq", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_importer", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "importer", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_ship_stow", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "ship_stow", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "size", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_stowage_pos", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "stowage_pos", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "tonnage", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_transhipment", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "transhipment", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_restow", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "restow", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_custom", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "custom", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_Operator", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "Operator", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_contAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "contAgent", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_contStatus", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, 0, 0, "contStatus", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_contType", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, 0, 0, "contType", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, 0, 0, "containerno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_disc_seq", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "disc_seq", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_importer", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, 0, 0, "importer", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_ship_stow", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "ship_stow", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "size", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_stowage_pos", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "stowage_pos", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "tonnage", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_transhipment", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "transhipment", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_restow", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "restow", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_custom", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "custom", System.Data.DataRowVersion.Original, null));
                 // unloaded is the only Bit column here without an IS NULL branch, so its original
                 // value must be 0 or 1 for the row to be found.
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_unloaded", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "unloaded", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_unloaded", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "unloaded", System.Data.DataRowVersion.Original, null));
          
                 // Uses the same WHERE clause as the ImportItem UPDATE, so the same null rule
                 // holds. If another user changed any compared column after the row was read, or
@@ -460,23 +460,23 @@ namespace ra.port.eGatewayLib
                                             AND (custom = @Original_custom OR @Original_custom IS NULL AND custom IS NULL) 
                                             AND (unloaded = @Original_unloaded)";
                 sqlDelete6.Connection = PortSqlMethod.sqlCont.GetConnection;
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_Operator", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "Operator", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_contAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "contAgent", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_contStatus", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "contStatus", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_contType", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "contType", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_disc_seq", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "disc_seq", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_importer", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "importer", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_ship_stow", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "ship_stow", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "size", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_stowage_pos", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "stowage_pos", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "tonnage", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_transhipment", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "transhipment", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_restow", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "restow", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_custom", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "custom", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_unloaded", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "unloaded", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_Operator", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "Operator", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_contAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "contAgent", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_contStatus", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, 0, 0, "contStatus", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_contType", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, 0, 0, "contType", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, 0, 0, "containerno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_disc_seq", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "disc_seq", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_importer", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, 0, 0, "importer", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_ship_stow", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "ship_stow", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "size", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_stowage_pos", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "stowage_pos", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "tonnage", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_transhipment", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "transhipment", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_restow", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "restow", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_custom", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "custom", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_unloaded", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "unloaded", System.Data.DataRowVersion.Original, null));
                
                 
             }
@@ -572,13 +572,13 @@ namespace ra.port.eGatewayLib
                 // Original_refno is the only Original_ parameter on this UPDATE. The precision and
                 // scale of 0 matter only for Decimal parameters, and the null value is replaced by
                 // the row's value when Update runs.
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
                
                 // Deletes by original refno alone. A refno already removed gives 0 affected rows
                 // and DBConcurrencyException.
                 sqlDelete3.CommandText = "DELETE FROM exporthdr WHERE (refno = @Original_refno)";
                 sqlDelete3.Connection = PortSqlMethod.sqlCont.GetConnection;
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
                
 
                 // adContSkeldItm
@@ -719,15 +719,15 @@ namespace ra.port.eGatewayLib
                 
                 // Reads refno from the Original row version; the new refno goes out through @refno
                 // in the SET list.
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, 0, 0, "containerno", System.Data.DataRowVersion.Original, null));
               
                 sqlDelete6.CommandText = @"DELETE FROM ExportItem WHERE  (refno = @Original_refno) AND (containerno = @Original_containerno OR @Original_containerno IS NULL AND containerno IS NULL)";
                 sqlDelete6.Connection = PortSqlMethod.sqlCont.GetConnection;
                 // Like every DELETE here, it takes only Original values, because a Deleted row no
                 // longer has a Current version to read.
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, 0, 0, "containerno", System.Data.DataRowVersion.Original, null));
                
             }
             catch (Exception err)
@@ -802,15 +802,15 @@ namespace ra.port.eGatewayLib
                 sqlUpdate2.Parameters.Add(new SqlParameter("@submiton", System.Data.SqlDbType.DateTime, 8, "submiton"));
                 sqlUpdate2.Parameters.Add(new SqlParameter("@requiredon", System.Data.SqlDbType.DateTime, 8, "requiredon"));
                 sqlUpdate2.Parameters.Add(new SqlParameter("@completed", System.Data.SqlDbType.Bit, 1, "completed"));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
                 // completed may be DBNull in the original row: the IS NULL branch in the WHERE
                 // clause still matches a stored NULL.
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_completed", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "completed", System.Data.DataRowVersion.Original, null));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_exporter", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "exporter", System.Data.DataRowVersion.Original, null));            
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_requiredon", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "requiredon", System.Data.DataRowVersion.Original, null));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "shipAgent", System.Data.DataRowVersion.Original, null));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_submiton", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "submiton", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_completed", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "completed", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_exporter", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, 0, 0, "exporter", System.Data.DataRowVersion.Original, null));            
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_requiredon", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "requiredon", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "shipAgent", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_submiton", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "submiton", System.Data.DataRowVersion.Original, null));
                 
                 // Same match as the Stuffhdr UPDATE: completed may be null on both sides, and
                 // every other compared column must be non-null and unchanged for the row to be
@@ -822,13 +822,13 @@ namespace ra.port.eGatewayLib
                                             AND (scn = @Original_scn) AND (shipAgent = @Original_shipAgent) AND (submiton = @Original_submiton)
                     ";
                 sqlDelete3.Connection = PortSqlMethod.sqlCont.GetConnection;
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_completed", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "completed", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_exporter", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "exporter", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_requiredon", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "requiredon", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "shipAgent", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_submiton", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "submiton", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_completed", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "completed", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_exporter", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, 0, 0, "exporter", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_requiredon", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "requiredon", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "shipAgent", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_submiton", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "submiton", System.Data.DataRowVersion.Original, null));
                 // adStuffItm
                 SqlCommand sqlInsert4 = new SqlCommand();
                 SqlCommand sqlUpdate5 = new SqlCommand();
@@ -907,18 +907,18 @@ namespace ra.port.eGatewayLib
                 sqlUpdate5.Parameters.Add(new SqlParameter("@Marking", System.Data.SqlDbType.NVarChar, 100, "Marking"));    
                 sqlUpdate5.Parameters.Add(new SqlParameter("@cargotype", System.Data.SqlDbType.NVarChar, 10, "cargotype"));
                 sqlUpdate5.Parameters.Add(new SqlParameter("@cargoDesc", System.Data.SqlDbType.NVarChar, 50, "cargoDesc"));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_cargoDesc", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cargoDesc", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_cargotype", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cargotype", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_Marking", System.Data.SqlDbType.NVarChar, 100, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "Marking", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_iedno", System.Data.SqlDbType.NVarChar, 15, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "iedno", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_measurement", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "measurement", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_nopackage", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "nopackage", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_packunit", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "packunit", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "size", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "tonnage", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_cargoDesc", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, 0, 0, "cargoDesc", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_cargotype", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "cargotype", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_Marking", System.Data.SqlDbType.NVarChar, 100, System.Data.ParameterDirection.Input, false, 0, 0, "Marking", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, 0, 0, "containerno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_iedno", System.Data.SqlDbType.NVarChar, 15, System.Data.ParameterDirection.Input, false, 0, 0, "iedno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_measurement", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "measurement", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_nopackage", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "nopackage", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_packunit", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, 0, 0, "packunit", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "size", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "tonnage", System.Data.DataRowVersion.Original, null));
                 
                 // Keeps exactly the WHERE clause of the Stuffitem UPDATE, so a row that cannot be
                 // updated for a null or changed value cannot be deleted either.
@@ -937,18 +937,18 @@ namespace ra.port.eGatewayLib
                                             AND (Marking = @Original_Marking OR @Original_Marking IS NULL AND Marking IS NULL)
                     ";
                 sqlDelete6.Connection = PortSqlMethod.sqlCont.GetConnection;
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_cargoDesc", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cargoDesc", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_cargotype", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cargotype", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_Marking", System.Data.SqlDbType.NVarChar, 100, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "Marking", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_iedno", System.Data.SqlDbType.NVarChar, 15, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "iedno", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_measurement", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "measurement", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_nopackage", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "nopackage", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_packunit", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "packunit", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "size", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "tonnage", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_cargoDesc", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, 0, 0, "cargoDesc", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_cargotype", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "cargotype", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_Marking", System.Data.SqlDbType.NVarChar, 100, System.Data.ParameterDirection.Input, false, 0, 0, "Marking", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, 0, 0, "containerno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_iedno", System.Data.SqlDbType.NVarChar, 15, System.Data.ParameterDirection.Input, false, 0, 0, "iedno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_measurement", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "measurement", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_nopackage", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "nopackage", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_packunit", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, 0, 0, "packunit", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "size", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "tonnage", System.Data.DataRowVersion.Original, null));
                 
         
     
@@ -1019,13 +1019,13 @@ namespace ra.port.eGatewayLib
                 sqlUpdate2.Parameters.Add(new SqlParameter("@submiton", System.Data.SqlDbType.DateTime, 8, "submiton"));
                 sqlUpdate2.Parameters.Add(new SqlParameter("@requiredon", System.Data.SqlDbType.DateTime, 8, "requiredon"));
                 sqlUpdate2.Parameters.Add(new SqlParameter("@completed", System.Data.SqlDbType.Bit, 1, "completed"));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_completed", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "completed", System.Data.DataRowVersion.Original, null));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_importer", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "importer", System.Data.DataRowVersion.Original, null));            
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_requiredon", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "requiredon", System.Data.DataRowVersion.Original, null));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "shipAgent", System.Data.DataRowVersion.Original, null));
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_submiton", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "submiton", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_completed", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "completed", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_importer", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, 0, 0, "importer", System.Data.DataRowVersion.Original, null));            
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_requiredon", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "requiredon", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "shipAgent", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_submiton", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "submiton", System.Data.DataRowVersion.Original, null));
                 
                 // Keeps the unstuffhdr UPDATE's WHERE clause, so the same columns must be non-null
                 // and unchanged for the delete to take effect.
@@ -1035,13 +1035,13 @@ namespace ra.port.eGatewayLib
                                             AND (importer = @Original_importer) 
                                             AND (requiredon = @Original_requiredon) AND (scn = @Original_scn) AND (shipAgent = @Original_shipAgent) AND (submiton = @Original_submiton)";
                 sqlDelete3.Connection = PortSqlMethod.sqlCont.GetConnection;
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_completed", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "completed", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_importer", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "importer", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_requiredon", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "requiredon", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "shipAgent", System.Data.DataRowVersion.Original, null));
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_submiton", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "submiton", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_completed", System.Data.SqlDbType.Bit, 1, System.Data.ParameterDirection.Input, false, 0, 0, "completed", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_importer", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, 0, 0, "importer", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_requiredon", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "requiredon", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_shipAgent", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "shipAgent", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_submiton", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "submiton", System.Data.DataRowVersion.Original, null));
                 // adUnstuffitem
                 SqlCommand sqlInsert4 = new SqlCommand();
                 SqlCommand sqlUpdate5 = new SqlCommand();
@@ -1112,18 +1112,18 @@ namespace ra.port.eGatewayLib
                 sqlUpdate5.Parameters.Add(new SqlParameter("@cargotype", System.Data.SqlDbType.NVarChar, 10, "cargotype"));
                 sqlUpdate5.Parameters.Add(new SqlParameter("@Marking", System.Data.SqlDbType.NVarChar, 100, "Marking"));    
                 sqlUpdate5.Parameters.Add(new SqlParameter("@cargoDesc", System.Data.SqlDbType.NVarChar, 50, "cargoDesc"));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));                
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_cargoDesc", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cargoDesc", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_cargotype", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cargotype", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_Marking", System.Data.SqlDbType.NVarChar, 100, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "Marking", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));            
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_measurement", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "measurement", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_nopackage", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "nopackage", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_packinglistno", System.Data.SqlDbType.NVarChar, 15, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "packinglistno", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_packunit", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "packunit", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "size", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "tonnage", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));                
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_cargoDesc", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, 0, 0, "cargoDesc", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_cargotype", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "cargotype", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_Marking", System.Data.SqlDbType.NVarChar, 100, System.Data.ParameterDirection.Input, false, 0, 0, "Marking", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, 0, 0, "containerno", System.Data.DataRowVersion.Original, null));            
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_measurement", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "measurement", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_nopackage", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "nopackage", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_packinglistno", System.Data.SqlDbType.NVarChar, 15, System.Data.ParameterDirection.Input, false, 0, 0, "packinglistno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_packunit", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, 0, 0, "packunit", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "size", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "tonnage", System.Data.DataRowVersion.Original, null));
                 
                 // Same WHERE clause as the unstuffitem UPDATE, including the plain equality on
                 // size, refno and scn.
@@ -1141,18 +1141,18 @@ namespace ra.port.eGatewayLib
                                             AND (tonnage = @Original_tonnage OR @Original_tonnage IS NULL AND tonnage IS NULL) 
                                             AND (Marking = @Original_Marking OR @Original_Marking IS NULL AND Marking IS NULL)";
                 sqlDelete6.Connection = PortSqlMethod.sqlCont.GetConnection;
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_cargoDesc", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cargoDesc", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_cargotype", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cargotype", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_Marking", System.Data.SqlDbType.NVarChar, 100, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "Marking", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_measurement", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "measurement", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_nopackage", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "nopackage", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_packinglistno", System.Data.SqlDbType.NVarChar, 15, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "packinglistno", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_packunit", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "packunit", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "size", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "tonnage", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_cargoDesc", System.Data.SqlDbType.NVarChar, 50, System.Data.ParameterDirection.Input, false, 0, 0, "cargoDesc", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_cargotype", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "cargotype", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_Marking", System.Data.SqlDbType.NVarChar, 100, System.Data.ParameterDirection.Input, false, 0, 0, "Marking", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, 0, 0, "containerno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_measurement", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "measurement", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_nopackage", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "nopackage", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_packinglistno", System.Data.SqlDbType.NVarChar, 15, System.Data.ParameterDirection.Input, false, 0, 0, "packinglistno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_packunit", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, 0, 0, "packunit", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_size", System.Data.SqlDbType.Int, 4, System.Data.ParameterDirection.Input, false, 0, 0, "size", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_tonnage", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "tonnage", System.Data.DataRowVersion.Original, null));
                 
             }
             catch (Exception err)
@@ -1230,13 +1230,13 @@ namespace ra.port.eGatewayLib
                 sqlUpdate2.Parameters.Add(new SqlParameter("@completed", System.Data.SqlDbType.Bit, 1, "completed"));
                 // Original row version of refno, bound by name to @Original_refno in the WHERE
                 // clause.
-                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate2.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
                 
                 // Deletes by original refno. A refno no longer present gives 0 affected rows and
                 // DBConcurrencyException.
                 sqlDelete3.CommandText = @"DELETE FROM chgstatushdr WHERE (refno = @Original_refno)";
                 sqlDelete3.Connection = PortSqlMethod.sqlCont.GetConnection;
-                sqlDelete3.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete3.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
               
 
                 // adContChgStatusItm
@@ -1292,8 +1292,8 @@ namespace ra.port.eGatewayLib
 
                 // Reads the Original version, so an edited refno still finds the stored row and
                 // "SET refno = @refno" renames it.
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlUpdate5.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, 0, 0, "containerno", System.Data.DataRowVersion.Original, null));
  
                 // T-SQL accepts DELETE without FROM, so this is the same statement as "DELETE FROM
                 // chgstatusitem".
@@ -1301,8 +1301,8 @@ namespace ra.port.eGatewayLib
                 sqlDelete6.Connection = PortSqlMethod.sqlCont.GetConnection;
                 // Original refno and containerno are the only columns of the row that take part
                 // in the match.
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refno", System.Data.DataRowVersion.Original, null));
-                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "containerno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_refno", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refno", System.Data.DataRowVersion.Original, null));
+                sqlDelete6.Parameters.Add(new SqlParameter("@Original_containerno", System.Data.SqlDbType.NVarChar, 17, System.Data.ParameterDirection.Input, false, 0, 0, "containerno", System.Data.DataRowVersion.Original, null));
  
         }
         

@@ -131,17 +131,17 @@ namespace ra.port.eGatewayLib
                 // Decimal(11,0) allows only whole numbers, up to 11 digits. For example, 85000.6
                 // is sent with its scale set to 0, not as a fraction. The size of 9 is the byte
                 // length of the value, not its digit count.
-                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DWT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, ((byte)(11)), ((byte)(0)), "DWT", System.Data.DataRowVersion.Current, null));
+                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DWT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, 11, 0, "DWT", System.Data.DataRowVersion.Current, null));
                 // Decimal(10,3) holds at most 7 digits before the point and 3 after it, so the
                 // largest value is 9999999.999. GRT and NRT share this format.
-                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@GRT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, ((byte)(10)), ((byte)(3)), "GRT", System.Data.DataRowVersion.Current, null));
-                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@NRT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, ((byte)(10)), ((byte)(3)), "NRT", System.Data.DataRowVersion.Current, null));
+                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@GRT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, 10, 3, "GRT", System.Data.DataRowVersion.Current, null));
+                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@NRT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, 10, 3, "NRT", System.Data.DataRowVersion.Current, null));
                 // Decimal(8,2) holds values up to 999999.99. LOA and DRAFT share this format.
                 // Extra decimal places beyond 2 do not fit the declared scale.
-                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@LOA", System.Data.SqlDbType.Decimal, 5, System.Data.ParameterDirection.Input, false, ((byte)(8)), ((byte)(2)), "LOA", System.Data.DataRowVersion.Current, null));
+                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@LOA", System.Data.SqlDbType.Decimal, 5, System.Data.ParameterDirection.Input, false, 8, 2, "LOA", System.Data.DataRowVersion.Current, null));
                 // Decimal(10,2) holds values up to 99999999.99.
-                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DISPLWT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, ((byte)(10)), ((byte)(2)), "DISPLWT", System.Data.DataRowVersion.Current, null));
-                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DRAFT", System.Data.SqlDbType.Decimal, 5, System.Data.ParameterDirection.Input, false, ((byte)(8)), ((byte)(2)), "DRAFT", System.Data.DataRowVersion.Current, null));
+                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DISPLWT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, 10, 2, "DISPLWT", System.Data.DataRowVersion.Current, null));
+                sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DRAFT", System.Data.SqlDbType.Decimal, 5, System.Data.ParameterDirection.Input, false, 8, 2, "DRAFT", System.Data.DataRowVersion.Current, null));
                 sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@SHIP_CLASS_CODE", System.Data.SqlDbType.VarChar, 2, "SHIP_CLASS_CODE"));
                 sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@SHIP_TYPE_CODE", System.Data.SqlDbType.VarChar, 2, "SHIP_TYPE_CODE"));
                 sqlInsertCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@SHIP_SUB_TYPE_CODE", System.Data.SqlDbType.VarChar, 2, "SHIP_SUB_TYPE_CODE"));
@@ -187,12 +187,12 @@ namespace ra.port.eGatewayLib
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@VESSEL_NAME", System.Data.SqlDbType.VarChar, 30, "VESSEL_NAME"));
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@VESSEL_SIGN", System.Data.SqlDbType.VarChar, 10, "VESSEL_SIGN"));
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DATE_BUILT", System.Data.SqlDbType.VarChar, 4, "DATE_BUILT"));
-                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DWT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, ((byte)(11)), ((byte)(0)), "DWT", System.Data.DataRowVersion.Current, null));
-                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@GRT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, ((byte)(10)), ((byte)(3)), "GRT", System.Data.DataRowVersion.Current, null));
-                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@NRT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, ((byte)(10)), ((byte)(3)), "NRT", System.Data.DataRowVersion.Current, null));
-                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@LOA", System.Data.SqlDbType.Decimal, 5, System.Data.ParameterDirection.Input, false, ((byte)(8)), ((byte)(2)), "LOA", System.Data.DataRowVersion.Current, null));
-                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DISPLWT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, ((byte)(10)), ((byte)(2)), "DISPLWT", System.Data.DataRowVersion.Current, null));
-                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DRAFT", System.Data.SqlDbType.Decimal, 5, System.Data.ParameterDirection.Input, false, ((byte)(8)), ((byte)(2)), "DRAFT", System.Data.DataRowVersion.Current, null));
+                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DWT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, 11, 0, "DWT", System.Data.DataRowVersion.Current, null));
+                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@GRT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, 10, 3, "GRT", System.Data.DataRowVersion.Current, null));
+                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@NRT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, 10, 3, "NRT", System.Data.DataRowVersion.Current, null));
+                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@LOA", System.Data.SqlDbType.Decimal, 5, System.Data.ParameterDirection.Input, false, 8, 2, "LOA", System.Data.DataRowVersion.Current, null));
+                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DISPLWT", System.Data.SqlDbType.Decimal, 9, System.Data.ParameterDirection.Input, false, 10, 2, "DISPLWT", System.Data.DataRowVersion.Current, null));
+                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DRAFT", System.Data.SqlDbType.Decimal, 5, System.Data.ParameterDirection.Input, false, 8, 2, "DRAFT", System.Data.DataRowVersion.Current, null));
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@SHIP_CLASS_CODE", System.Data.SqlDbType.VarChar, 2, "SHIP_CLASS_CODE"));
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@SHIP_TYPE_CODE", System.Data.SqlDbType.VarChar, 2, "SHIP_TYPE_CODE"));
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@SHIP_SUB_TYPE_CODE", System.Data.SqlDbType.VarChar, 2, "SHIP_SUB_TYPE_CODE"));

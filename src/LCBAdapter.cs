@@ -81,7 +81,7 @@ namespace ra.port.eGatewayLib
 				mySQL4.Parameters.Add(new SqlParameter("@apply_date", SqlDbType.NVarChar, 8, "apply_date"));
 				mySQL4.Parameters.Add(new SqlParameter("@counter", SqlDbType.Int, 4, "counter"));
 				mySQL4.Parameters.Add(new SqlParameter("@Trx", SqlDbType.NVarChar, 1, "Trx"));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_counter", SqlDbType.Int, 4, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "counter", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_counter", SqlDbType.Int, 4, ParameterDirection.Input, false, 0, 0, "counter", DataRowVersion.Original, null));
 				adSysCounter.UpdateCommand = mySQL4;
 				tiao = true;
 			}
@@ -197,13 +197,13 @@ namespace ra.port.eGatewayLib
 				// values, and the SET list then writes the new ones. If no row matches, because
 				// someone else changed or removed it, the adapter's Update reports zero rows
 				// affected and raises a DBConcurrencyException.
-				mySQL4.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Berth", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "SCN_No", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_SDL_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "SDL_No", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Trx", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_CargoType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "CargoType", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_OprType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "OprType", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "RequestedBy", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, 0, 0, "Berth", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "SCN_No", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_SDL_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, 0, 0, "SDL_No", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "Trx", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_CargoType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "CargoType", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_OprType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "OprType", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "RequestedBy", DataRowVersion.Original, null));
 				
 				//刪除SDL到資料庫
 				mySQL6.CommandText = "DELETE FROM LCB_SDL WHERE (Berth = @Original_Berth) AND (SCN_No = "+
@@ -215,16 +215,16 @@ namespace ra.port.eGatewayLib
 				// The DELETE carries only @Original_ parameters, because a deleted row has no
 				// Current version to read.
 				mySQL6.Connection = PortSqlMethod.sqlLCB.GetConnection;
-				mySQL6.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Berth", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "SCN_No", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_SDL_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "SDL_No", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Trx", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, 0, 0, "Berth", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "SCN_No", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_SDL_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, 0, 0, "SDL_No", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "Trx", DataRowVersion.Original, null));
 				// These parameters are added in a different order from their place in the DELETE
 				// text. SqlClient binds parameters by name, so the order here does not matter.
 				// Each name must still match the text exactly.
-				mySQL6.Parameters.Add(new SqlParameter("@Original_OprType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "OprType", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_CargoType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "CargoType", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "RequestedBy", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_OprType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "OprType", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_CargoType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "CargoType", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "RequestedBy", DataRowVersion.Original, null));
 			}
 			catch(Exception e)
 			{
@@ -309,12 +309,12 @@ namespace ra.port.eGatewayLib
 				mySQL4.Parameters.Add(new SqlParameter("@RequestedDate", SqlDbType.DateTime, 8, "RequestedDate"));
 				mySQL4.Parameters.Add(new SqlParameter("@Remark", SqlDbType.NVarChar, 35, "Remark"));
 				mySQL4.Parameters.Add(new SqlParameter("@ApplyDate", SqlDbType.DateTime, 8, "ApplyDate"));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Berth", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_OTL_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "OTL_No", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "SCN_No", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Trx", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_CargoType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "CargoType", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "RequestedBy", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, 0, 0, "Berth", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_OTL_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, 0, 0, "OTL_No", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "SCN_No", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "Trx", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_CargoType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "CargoType", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "RequestedBy", DataRowVersion.Original, null));
 				
 				//刪除OTL到資料庫
 				mySQL6.CommandText = "DELETE FROM LCB_OTL WHERE (Berth = "+
@@ -324,12 +324,12 @@ namespace ra.port.eGatewayLib
 					"@Original_RequestedBy )";
 
 				mySQL6.Connection = PortSqlMethod.sqlLCB.GetConnection;
-				mySQL6.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Berth", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "SCN_No", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_OTL_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "OTL_No", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Trx", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_CargoType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "CargoType", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "RequestedBy", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, 0, 0, "Berth", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "SCN_No", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_OTL_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, 0, 0, "OTL_No", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "Trx", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_CargoType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "CargoType", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "RequestedBy", DataRowVersion.Original, null));
 			}
 			catch(Exception e)
 			{
@@ -443,27 +443,27 @@ namespace ra.port.eGatewayLib
 				mySQL4.Parameters.Add(new SqlParameter("@ApplyDate", SqlDbType.DateTime, 8, "ApplyDate"));
 				mySQL4.Parameters.Add(new SqlParameter("@StartTime", SqlDbType.NVarChar, 5, "StartTime"));
 				mySQL4.Parameters.Add(new SqlParameter("@EndTime", SqlDbType.NVarChar, 5, "EndTime"));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Berth", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_PPS_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "PPS_No", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "SCN_No", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Trx", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, 0, 0, "Berth", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_PPS_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, 0, 0, "PPS_No", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "SCN_No", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "Trx", DataRowVersion.Original, null));
 				// @Original_ApplyDate is compared as a DateTime. A stored value that differs from
 				// the loaded one, even slightly, makes the row miss.
-				mySQL4.Parameters.Add(new SqlParameter("@Original_ApplyDate", SqlDbType.DateTime, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ApplyDate", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_EndTime", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "EndTime", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_ID", SqlDbType.Int, 4, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ID", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_Location", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Location", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_OprType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "OprType", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_PaymentType", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "PaymentType", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_ApplyDate", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "ApplyDate", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_EndTime", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, 0, 0, "EndTime", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_ID", SqlDbType.Int, 4, ParameterDirection.Input, false, 0, 0, "ID", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_Location", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, 0, 0, "Location", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_OprType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "OprType", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_PaymentType", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "PaymentType", DataRowVersion.Original, null));
 				// Qty is a Float compared with "=" on its original value. It matches only when the
 				// loaded value equals the stored value exactly.
-				mySQL4.Parameters.Add(new SqlParameter("@Original_Qty", SqlDbType.Float, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Qty", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "RequestedBy", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_RequestedDate", SqlDbType.DateTime, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "RequestedDate", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_ServiceRemark", SqlDbType.NVarChar, 35, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ServiceRemark", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_StartTime", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "StartTime", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_Unit", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Unit", DataRowVersion.Original, null));
-				mySQL4.Parameters.Add(new SqlParameter("@Original_WorkInstruction", SqlDbType.NVarChar, 70, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "WorkInstruction", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_Qty", SqlDbType.Float, 8, ParameterDirection.Input, false, 0, 0, "Qty", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "RequestedBy", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_RequestedDate", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "RequestedDate", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_ServiceRemark", SqlDbType.NVarChar, 35, ParameterDirection.Input, false, 0, 0, "ServiceRemark", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_StartTime", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, 0, 0, "StartTime", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_Unit", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, 0, 0, "Unit", DataRowVersion.Original, null));
+				mySQL4.Parameters.Add(new SqlParameter("@Original_WorkInstruction", SqlDbType.NVarChar, 70, ParameterDirection.Input, false, 0, 0, "WorkInstruction", DataRowVersion.Original, null));
 				
 				//刪除LCB_PPS 到資料庫
 				mySQL6.CommandText = "DELETE FROM LCB_PPS WHERE (Berth = @Original_Berth) AND (PPS_No = @Original_PPS_No) AND (SCN_No = @Original_SCN_No) AND (Trx = @Original_Trx) AND (ApplyDate = @Original_ApplyDate OR "+
@@ -479,23 +479,23 @@ namespace ra.port.eGatewayLib
 				// The DELETE needs only the original-value parameters. Each name must appear in
 				// the text above exactly as written.
 				mySQL6.Connection = PortSqlMethod.sqlLCB.GetConnection;
-				mySQL6.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Berth", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_PPS_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "PPS_No", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "SCN_No", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Trx", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_ApplyDate", SqlDbType.DateTime, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ApplyDate", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_EndTime", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "EndTime", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_ID", SqlDbType.Int, 4, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ID", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_Location", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Location", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_OprType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "OprType", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_PaymentType", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "PaymentType", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_Qty", SqlDbType.Float, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Qty", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "RequestedBy", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_RequestedDate", SqlDbType.DateTime, 8, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "RequestedDate", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_ServiceRemark", SqlDbType.NVarChar, 35, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ServiceRemark", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_StartTime", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "StartTime", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_Unit", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Unit", DataRowVersion.Original, null));
-				mySQL6.Parameters.Add(new SqlParameter("@Original_WorkInstruction", SqlDbType.NVarChar, 70, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "WorkInstruction", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_Berth", SqlDbType.NVarChar, 8, ParameterDirection.Input, false, 0, 0, "Berth", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_PPS_No", SqlDbType.NVarChar, 15, ParameterDirection.Input, false, 0, 0, "PPS_No", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_SCN_No", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "SCN_No", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_Trx", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "Trx", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_ApplyDate", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "ApplyDate", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_EndTime", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, 0, 0, "EndTime", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_ID", SqlDbType.Int, 4, ParameterDirection.Input, false, 0, 0, "ID", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_Location", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, 0, 0, "Location", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_OprType", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "OprType", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_PaymentType", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "PaymentType", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_Qty", SqlDbType.Float, 8, ParameterDirection.Input, false, 0, 0, "Qty", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_RequestedBy", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "RequestedBy", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_RequestedDate", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "RequestedDate", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_ServiceRemark", SqlDbType.NVarChar, 35, ParameterDirection.Input, false, 0, 0, "ServiceRemark", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_StartTime", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, 0, 0, "StartTime", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_Unit", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, 0, 0, "Unit", DataRowVersion.Original, null));
+				mySQL6.Parameters.Add(new SqlParameter("@Original_WorkInstruction", SqlDbType.NVarChar, 70, ParameterDirection.Input, false, 0, 0, "WorkInstruction", DataRowVersion.Original, null));
 			}
 			catch(Exception e)
 			{

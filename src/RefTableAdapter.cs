@@ -214,8 +214,8 @@ namespace ra.port.eGatewayLib
 				// accepted. Without it, a row whose key was edited would be looked up by the new
 				// key and not be found. If no row matches, Update reports a concurrency failure
 				// for that row.
-				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_trader_code", SqlDbType.NVarChar, 14, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "trader_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_trader_code", SqlDbType.NVarChar, 14, ParameterDirection.Input, false, 0, 0, "trader_code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
@@ -223,8 +223,8 @@ namespace ra.port.eGatewayLib
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
 				// Deleted rows only expose their Original version, so delete parameters must read
 				// DataRowVersion.Original to get any value at all.
-				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
-				delCmd.Parameters.Add(new SqlParameter("@Original_trader_code", SqlDbType.NVarChar, 14, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "trader_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_trader_code", SqlDbType.NVarChar, 14, ParameterDirection.Input, false, 0, 0, "trader_code", DataRowVersion.Original, null));
 			}
 			catch (Exception e)
 			{
@@ -298,16 +298,16 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@date_update", SqlDbType.DateTime, 8, "date_update"));
 				// Both key parts read the Original row version, so the update finds the stored row
 				// even after either key column has been edited.
-				updCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "code", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.VarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.VarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = "DELETE FROM Ref_Equipment_Code WHERE (code = @Original_code) AND (company_code = @" +
 					"Original_company_code) ";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "code", DataRowVersion.Original, null));
-				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.VarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.VarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
 			}
 			catch(Exception e)
 			{
@@ -383,14 +383,14 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@equipment", SqlDbType.NVarChar, 5, "equipment"));
 				// The single key value comes from the Original version, so the row is matched as
 				// it was loaded.
-				updCmd.Parameters.Add(new SqlParameter("@Original_rgo_type_code", SqlDbType.NVarChar, 4, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "rgo_type_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_rgo_type_code", SqlDbType.NVarChar, 4, ParameterDirection.Input, false, 0, 0, "rgo_type_code", DataRowVersion.Original, null));
 
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = "DELETE FROM Ref_Cargo_Detail WHERE (rgo_type_code = @Original_rgo_type_code)";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_rgo_type_code", SqlDbType.NVarChar, 4, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "rgo_type_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_rgo_type_code", SqlDbType.NVarChar, 4, ParameterDirection.Input, false, 0, 0, "rgo_type_code", DataRowVersion.Original, null));
 
 			}
 			catch(Exception e)
@@ -460,17 +460,17 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@entry_id", SqlDbType.NVarChar, 10, "entry_id"));
 				updCmd.Parameters.Add(new SqlParameter("@date_add", SqlDbType.DateTime, 8, "date_add"));
 				updCmd.Parameters.Add(new SqlParameter("@date_update", SqlDbType.DateTime, 8, "date_update"));
-				updCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "code", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = @"DELETE FROM REF_SHIFT_CATEGORY WHERE (code = @Original_code) AND (company_code = @Original_company_code)";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "code", DataRowVersion.Original, null));
 				// This key parameter is VarChar 2, while the update uses NVarChar 10 for the same
 				// column. Values longer than 2 characters are cut to 2 before the delete runs.
-				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.VarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.VarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
 			}
 			catch (Exception e)
 			{
@@ -537,18 +537,18 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@date_update", SqlDbType.DateTime, 8, "date_update"));
 				// The order of these parameters does not need to match the WHERE clause, because
 				// SqlClient binds by name.
-				updCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "code", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_type", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "type", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, 0, 0, "code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_type", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, 0, 0, "type", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = "DELETE FROM port_gen_table WHERE (code = @Original_code) AND (type = @Original_ty" +
 					"pe) AND (company_code = @Original_company_code)";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "code", DataRowVersion.Original, null));
-				delCmd.Parameters.Add(new SqlParameter("@Original_type", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "type", DataRowVersion.Original, null));
-				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_code", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, 0, 0, "code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_type", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, 0, 0, "type", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
 			}
 			catch (Exception e)
 			{
@@ -608,16 +608,16 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@entry_id", SqlDbType.NVarChar, 10, "entry_id"));
 				updCmd.Parameters.Add(new SqlParameter("@date_add", SqlDbType.DateTime, 4, "date_add"));
 				updCmd.Parameters.Add(new SqlParameter("@date_update", SqlDbType.DateTime, 4, "date_update"));
-				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_port_code", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "port_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_port_code", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, 0, 0, "port_code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = "DELETE FROM REF_PORT_CODE WHERE (company_code = @Original_company_code) AND (por" +
 					"t_code = @Original_port_code)";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
-				delCmd.Parameters.Add(new SqlParameter("@Original_port_code", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "port_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_port_code", SqlDbType.NVarChar, 5, ParameterDirection.Input, false, 0, 0, "port_code", DataRowVersion.Original, null));
 			}
 			catch (Exception e)
 			{
@@ -675,13 +675,13 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@entry_id", SqlDbType.NVarChar, 10, "entry_id"));
 				// The Original version of Code is used to find the stored row, because Code itself
 				// may have been edited.
-				updCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "Code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = "DELETE FROM COUNTRY WHERE (Code = @Original_Code)";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "Code", DataRowVersion.Original, null));
 			}
 			catch (Exception e)
 			{
@@ -743,16 +743,16 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@entry_id", SqlDbType.NVarChar, 10, "entry_id"));
 				updCmd.Parameters.Add(new SqlParameter("@date_add", SqlDbType.DateTime, 4, "date_add"));
 				updCmd.Parameters.Add(new SqlParameter("@date_update", SqlDbType.DateTime, 4, "date_update"));
-				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_ship_type_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ship_type_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_ship_type_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "ship_type_code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = "DELETE FROM REF_SHIP_TYPE_CODE WHERE (company_code = @Original_company_code) AN" +
 					"D (ship_type_code = @Original_ship_type_code)";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
-				delCmd.Parameters.Add(new SqlParameter("@Original_ship_type_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ship_type_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_ship_type_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "ship_type_code", DataRowVersion.Original, null));
 			}
 			catch (Exception e)
 			{
@@ -814,16 +814,16 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@entry_id", SqlDbType.NVarChar, 10, "entry_id"));
 				updCmd.Parameters.Add(new SqlParameter("@date_add", SqlDbType.DateTime, 4, "date_add"));
 				updCmd.Parameters.Add(new SqlParameter("@date_update", SqlDbType.DateTime, 4, "date_update"));
-				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_ship_sub_type_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ship_sub_type_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_ship_sub_type_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "ship_sub_type_code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = "DELETE FROM REF_SHIP_SUB_TYPE_CODE WHERE (company_code = @Original_company_code" +
 					") AND (ship_sub_type_code = @Original_ship_sub_type_code)";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
-				delCmd.Parameters.Add(new SqlParameter("@Original_ship_sub_type_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ship_sub_type_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_ship_sub_type_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "ship_sub_type_code", DataRowVersion.Original, null));
 			}
 			catch (Exception e)
 			{
@@ -888,18 +888,18 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@entry_id", SqlDbType.NVarChar, 10, "entry_id"));
 				updCmd.Parameters.Add(new SqlParameter("@date_add", SqlDbType.DateTime, 8, "date_add"));
 				updCmd.Parameters.Add(new SqlParameter("@date_update", SqlDbType.DateTime, 8, "date_update"));
-				updCmd.Parameters.Add(new SqlParameter("@Original_ccl_code", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ccl_code", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_ccl_ind", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ccl_ind", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_ccl_code", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, 0, 0, "ccl_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_ccl_ind", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "ccl_ind", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = "DELETE FROM REF_CCLCODE_TABLE WHERE (ccl_code = @Original_ccl_code) AND (ccl_ind" +
 					" = @Original_ccl_ind) AND (company_code = @Original_company_code)and (ccl_ind = @Original_ccl_ind)";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_ccl_code", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ccl_code", DataRowVersion.Original, null));
-				delCmd.Parameters.Add(new SqlParameter("@Original_ccl_ind", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ccl_ind", DataRowVersion.Original, null));
-				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_ccl_code", SqlDbType.NVarChar, 3, ParameterDirection.Input, false, 0, 0, "ccl_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_ccl_ind", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "ccl_ind", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
 			}
 			catch (Exception e)
 			{
@@ -960,16 +960,16 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@entry_id", SqlDbType.VarChar, 10, "entry_id"));
 				updCmd.Parameters.Add(new SqlParameter("@date_add", SqlDbType.DateTime, 8, "date_add"));
 				updCmd.Parameters.Add(new SqlParameter("@date_update", SqlDbType.DateTime, 8, "date_update"));
-				updCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.VarChar, 3, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Code", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.VarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.VarChar, 3, ParameterDirection.Input, false, 0, 0, "Code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.VarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = "DELETE FROM CustomsStation WHERE (Code = @Original_Code) AND (company_code = @O" +
 					"riginal_company_code) ";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.VarChar, 3, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Code", DataRowVersion.Original, null));
-				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.VarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.VarChar, 3, ParameterDirection.Input, false, 0, 0, "Code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.VarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
 			}
 			catch (Exception e)
 			{
@@ -1029,13 +1029,13 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@date_add", SqlDbType.DateTime, 8, "date_add"));
 				updCmd.Parameters.Add(new SqlParameter("@date_update", SqlDbType.DateTime, 8, "date_update"));
 				updCmd.Parameters.Add(new SqlParameter("@entry_id", SqlDbType.VarChar, 10, "entry_id"));
-				updCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.VarChar, 3, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.VarChar, 3, ParameterDirection.Input, false, 0, 0, "Code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = "DELETE FROM Measurement WHERE (Code = @Original_Code) ";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.VarChar, 3, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "Code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_Code", SqlDbType.VarChar, 3, ParameterDirection.Input, false, 0, 0, "Code", DataRowVersion.Original, null));
 			}
 			catch (Exception e)
 			{
@@ -1095,16 +1095,16 @@ namespace ra.port.eGatewayLib
 				updCmd.Parameters.Add(new SqlParameter("@entry_id", SqlDbType.NVarChar, 10, "entry_id"));
 				updCmd.Parameters.Add(new SqlParameter("@date_add", SqlDbType.DateTime, 4, "date_add"));
 				updCmd.Parameters.Add(new SqlParameter("@date_update", SqlDbType.DateTime, 4, "date_update"));
-				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
-				updCmd.Parameters.Add(new SqlParameter("@Original_ship_class_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ship_class_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
+				updCmd.Parameters.Add(new SqlParameter("@Original_ship_class_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "ship_class_code", DataRowVersion.Original, null));
 				// 
 				// delCmd
 				// 
 				delCmd.CommandText = "DELETE FROM REF_SHIP_CLASS_CODE WHERE (company_code = @Original_company_code) A" +
 					"ND (ship_class_code = @Original_ship_class_code)";
 				delCmd.Connection = PortSqlMethod.sqlRefTable.GetConnection;
-				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "company_code", DataRowVersion.Original, null));
-				delCmd.Parameters.Add(new SqlParameter("@Original_ship_class_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "ship_class_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_company_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "company_code", DataRowVersion.Original, null));
+				delCmd.Parameters.Add(new SqlParameter("@Original_ship_class_code", SqlDbType.NVarChar, 2, ParameterDirection.Input, false, 0, 0, "ship_class_code", DataRowVersion.Original, null));
 			}
 			catch (Exception e)
 			{

@@ -132,7 +132,7 @@ namespace ra.port.eGatewayLib
 			// was when the row was filled or last accepted. @own_refNo above reads the current
 			// value. For example, a row loaded as "A1" and edited to "A2" updates WHERE own_refNo
 			// = 'A1' and sets the column to 'A2'.
-			this.adShiftCargoHdr.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoHdr.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
 			// The delete matches on own_refNo only. It removes the header row and nothing else;
 			// rows in the item and machine tables that carry the same own_refNo are not deleted by
 			// this statement.
@@ -199,13 +199,13 @@ namespace ra.port.eGatewayLib
 			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@deck", System.Data.SqlDbType.NVarChar, 6, "deck"));
 			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@shift_category", System.Data.SqlDbType.NVarChar, 2, "shift_category"));
 			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@machine_needed", System.Data.SqlDbType.NVarChar, 250, "machine_needed"));
-			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
-			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_type_of_cargo", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "type_of_cargo", System.Data.DataRowVersion.Original, null));
-			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_deck", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "deck", System.Data.DataRowVersion.Original, null));
-			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_machine_needed", System.Data.SqlDbType.NVarChar, 250, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "machine_needed", System.Data.DataRowVersion.Original, null));
-			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_qty_shift", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "qty_shift", System.Data.DataRowVersion.Original, null));
-			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_shift_category", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "shift_category", System.Data.DataRowVersion.Original, null));
-			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_shift_date", System.Data.SqlDbType.DateTime, 4, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "shift_date", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_type_of_cargo", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, 0, 0, "type_of_cargo", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_deck", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, 0, 0, "deck", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_machine_needed", System.Data.SqlDbType.NVarChar, 250, System.Data.ParameterDirection.Input, false, 0, 0, "machine_needed", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_qty_shift", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "qty_shift", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_shift_category", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, 0, 0, "shift_category", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoItm.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_shift_date", System.Data.SqlDbType.DateTime, 4, System.Data.ParameterDirection.Input, false, 0, 0, "shift_date", System.Data.DataRowVersion.Original, null));
 			// An item is identified by the pair own_refNo and type_of_cargo. The delete removes
 			// every row that has that pair.
 			this.adShiftCargoItm.DeleteCommand.CommandText = "DELETE FROM apply_shift_cargo_itm WHERE (own_refNo = @own_refNo and type_of_cargo" +
@@ -248,16 +248,16 @@ namespace ra.port.eGatewayLib
 			this.adShiftCargoMachine.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@machine_code", System.Data.SqlDbType.NVarChar, 10, "machine_code"));
 			// The Original_ parameters read the values the row had when it was loaded. An edit to
 			// any part of the key therefore still finds the stored row.
-			this.adShiftCargoMachine.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_machine_code", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "machine_code", System.Data.DataRowVersion.Original, null));
-			this.adShiftCargoMachine.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
-			this.adShiftCargoMachine.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_type_of_cargo", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "type_of_cargo", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoMachine.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_machine_code", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "machine_code", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoMachine.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoMachine.UpdateCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_type_of_cargo", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, 0, 0, "type_of_cargo", System.Data.DataRowVersion.Original, null));
 			// The delete also matches the original values of all three key columns. This matters
 			// because a row marked as deleted no longer exposes a current version to read from.
 			this.adShiftCargoMachine.DeleteCommand.CommandText = @"DELETE FROM apply_shift_cargo_machine WHERE (machine_code = @Original_machine_code) AND (own_refNo = @Original_own_refNo) AND (type_of_cargo = @Original_type_of_cargo)";
 			this.adShiftCargoMachine.DeleteCommand.Connection = PortSqlMethod.sqlEGateway.GetConnection;
-			this.adShiftCargoMachine.DeleteCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_machine_code", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "machine_code", System.Data.DataRowVersion.Original, null));
-			this.adShiftCargoMachine.DeleteCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
-			this.adShiftCargoMachine.DeleteCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_type_of_cargo", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "type_of_cargo", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoMachine.DeleteCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_machine_code", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "machine_code", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoMachine.DeleteCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
+			this.adShiftCargoMachine.DeleteCommand.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_type_of_cargo", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, 0, 0, "type_of_cargo", System.Data.DataRowVersion.Original, null));
 		}
 	}
 }

@@ -149,13 +149,13 @@ namespace ra.port.eGatewayLib
             // last accepted before the edit. If the key is edited from "A1" to "A2", the update
             // still targets the row stored as "A1". With the Current version the WHERE clause
             // would match nothing and no row would change.
-            this.adShiftingVsl.UpdateCommand.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+            this.adShiftingVsl.UpdateCommand.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
             // 
             // adShiftingVsl.DeleteCommand
             // 
             this.adShiftingVsl.DeleteCommand.CommandText = "DELETE FROM apply_shifting_vsl WHERE (own_refNo = @Original_own_refNo)";
             this.adShiftingVsl.DeleteCommand.Connection = PortSqlMethod.sqlEGateway.GetConnection;
-            this.adShiftingVsl.DeleteCommand.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+            this.adShiftingVsl.DeleteCommand.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
         }
 
         /// <summary>
@@ -268,7 +268,7 @@ namespace ra.port.eGatewayLib
             // Original row version. This lets them find a header whose key was edited in the
             // DataTable.
             if (type != "add")                
-                cmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+                cmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
         }
 
         /// <summary>
@@ -301,11 +301,11 @@ namespace ra.port.eGatewayLib
             // required_on, shift and stevedore. If any of these is edited, the old combination is
             // still used to find the stored row.
             if (type != "add") {
-                cmd.Parameters.Add(new SqlParameter("@Original_opt_type", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "opt_type", System.Data.DataRowVersion.Original, null));
-                cmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
-                cmd.Parameters.Add(new SqlParameter("@Original_required_on", System.Data.SqlDbType.DateTime, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "required_on", System.Data.DataRowVersion.Original, null));
-                cmd.Parameters.Add(new SqlParameter("@Original_shift", System.Data.SqlDbType.NVarChar, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "shift", System.Data.DataRowVersion.Original, null));
-                cmd.Parameters.Add(new SqlParameter("@Original_stevedore", System.Data.SqlDbType.NVarChar, 14, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "stevedore", System.Data.DataRowVersion.Original, null));
+                cmd.Parameters.Add(new SqlParameter("@Original_opt_type", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, 0, 0, "opt_type", System.Data.DataRowVersion.Original, null));
+                cmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
+                cmd.Parameters.Add(new SqlParameter("@Original_required_on", System.Data.SqlDbType.DateTime, 4, System.Data.ParameterDirection.Input, false, 0, 0, "required_on", System.Data.DataRowVersion.Original, null));
+                cmd.Parameters.Add(new SqlParameter("@Original_shift", System.Data.SqlDbType.NVarChar, 1, System.Data.ParameterDirection.Input, false, 0, 0, "shift", System.Data.DataRowVersion.Original, null));
+                cmd.Parameters.Add(new SqlParameter("@Original_stevedore", System.Data.SqlDbType.NVarChar, 14, System.Data.ParameterDirection.Input, false, 0, 0, "stevedore", System.Data.DataRowVersion.Original, null));
             }
         }
 
@@ -385,7 +385,7 @@ namespace ra.port.eGatewayLib
             }
             
             if (type != "add")                
-                cmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+                cmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
         }
 
         /// <summary>

@@ -129,10 +129,10 @@ namespace ra.port.eGatewayLib
 				// Update and delete match the row as it was first read: DataRowVersion.Original
 				// sends the loaded key values, not any edits, so a changed key still finds its old
 				// row.
-				cmd.Parameters.Add(new SqlParameter("@Original_cargo_code",SqlDbType.NVarChar,4,ParameterDirection.Input,false,(System.Byte)(0),(System.Byte)(0),"cargo_code",DataRowVersion.Original,null ));
-				cmd.Parameters.Add(new SqlParameter("@Original_internal_scn",SqlDbType.NVarChar,10,ParameterDirection.Input,false,(System.Byte)(0),(System.Byte)(0),"internal_scn",DataRowVersion.Original,null));
-				cmd.Parameters.Add(new SqlParameter("@Original_rgo_type_code",SqlDbType.NVarChar,4,ParameterDirection.Input,false,(System.Byte)(0),(System.Byte)(0),"rgo_type_code",DataRowVersion.Original,null));
-				cmd.Parameters.Add(new SqlParameter("@Original_scn_no",SqlDbType.NVarChar,10,ParameterDirection.Input,false,(System.Byte)(0),(System.Byte)(0),"scn_no",DataRowVersion.Original,null));
+				cmd.Parameters.Add(new SqlParameter("@Original_cargo_code",SqlDbType.NVarChar,4,ParameterDirection.Input,false,0,0,"cargo_code",DataRowVersion.Original,null ));
+				cmd.Parameters.Add(new SqlParameter("@Original_internal_scn",SqlDbType.NVarChar,10,ParameterDirection.Input,false,0,0,"internal_scn",DataRowVersion.Original,null));
+				cmd.Parameters.Add(new SqlParameter("@Original_rgo_type_code",SqlDbType.NVarChar,4,ParameterDirection.Input,false,0,0,"rgo_type_code",DataRowVersion.Original,null));
+				cmd.Parameters.Add(new SqlParameter("@Original_scn_no",SqlDbType.NVarChar,10,ParameterDirection.Input,false,0,0,"scn_no",DataRowVersion.Original,null));
 			}
 		}
 		#endregion
@@ -173,7 +173,7 @@ namespace ra.port.eGatewayLib
 				updateCmd.Parameters.Add(new SqlParameter("@mth_Count",SqlDbType.Int,4,"mth_Count"));
 				updateCmd.Parameters.Add(new SqlParameter("@counter",SqlDbType.Int,4,"counter"));
 				updateCmd.Parameters.Add(new SqlParameter("@in_Year",SqlDbType.Int,4,"in_Year"));
-				updateCmd.Parameters.Add(new SqlParameter("@Original_counter",SqlDbType.Int,4,ParameterDirection.Input,false,((System.Byte)(0)),((System.Byte)(0)),"counter",DataRowVersion.Original,null));
+				updateCmd.Parameters.Add(new SqlParameter("@Original_counter",SqlDbType.Int,4,ParameterDirection.Input,false,0,0,"counter",DataRowVersion.Original,null));
 				adSysCounter.UpdateCommand	= updateCmd;
 				result=true;
 			}
@@ -216,7 +216,7 @@ namespace ra.port.eGatewayLib
 				// case.
 				updateCmd.Parameters.Add(new SqlParameter("@code",SqlDbType.NVarChar,1,"code"));
 				updateCmd.Parameters.Add(new SqlParameter("@number",SqlDbType.BigInt,8,"number"));
-				updateCmd.Parameters.Add(new SqlParameter("@Original_number",SqlDbType.BigInt,8,ParameterDirection.Input,false,((System.Byte)(0)),((System.Byte)(0)),"number",DataRowVersion.Original,null));
+				updateCmd.Parameters.Add(new SqlParameter("@Original_number",SqlDbType.BigInt,8,ParameterDirection.Input,false,0,0,"number",DataRowVersion.Original,null));
 				adVesselNumber.UpdateCommand	= updateCmd;
 
 				SqlCommand deleteCmd = new SqlCommand();

@@ -212,7 +212,7 @@ namespace ra.port.eGatewayLib
                 // hold numbers beyond the int range used by GetNewParaSettingNo.
                 commandUpdate.Parameters.Add(new System.Data.SqlClient.SqlParameter("@scnNo", System.Data.SqlDbType.NVarChar, 4, "scnNo"));
                 commandUpdate.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ediCounter", System.Data.SqlDbType.BigInt, 8, "ediCounter"));
-                commandUpdate.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_scnNo", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "scnNo", System.Data.DataRowVersion.Original, null));
+                commandUpdate.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_scnNo", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, 0, 0, "scnNo", System.Data.DataRowVersion.Original, null));
                 this.adParaSetting.UpdateCommand = commandUpdate;
                 isSuccess = true;
 

@@ -91,11 +91,11 @@ namespace ra.port.eGatewayLib
                 // The @Original_ parameters read DataRowVersion.Original, so they carry the key
                 // values from before the edit. That lets a row whose refNo or scn was changed
                 // still be found.
-                updCmd.Parameters.Add(new SqlParameter("@Original_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refNo", System.Data.DataRowVersion.Original, null));
-                updCmd.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                updCmd.Parameters.Add(new SqlParameter("@Original_book_date", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "book_date", System.Data.DataRowVersion.Original, null));
-                updCmd.Parameters.Add(new SqlParameter("@Original_charge_to_acc", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "charge_to_acc", System.Data.DataRowVersion.Original, null));
-                updCmd.Parameters.Add(new SqlParameter("@Original_sa", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "sa", System.Data.DataRowVersion.Original, null));
+                updCmd.Parameters.Add(new SqlParameter("@Original_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refNo", System.Data.DataRowVersion.Original, null));
+                updCmd.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                updCmd.Parameters.Add(new SqlParameter("@Original_book_date", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "book_date", System.Data.DataRowVersion.Original, null));
+                updCmd.Parameters.Add(new SqlParameter("@Original_charge_to_acc", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "charge_to_acc", System.Data.DataRowVersion.Original, null));
+                updCmd.Parameters.Add(new SqlParameter("@Original_sa", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, 0, 0, "sa", System.Data.DataRowVersion.Original, null));
                 // 
                 // delCmd
                 // 
@@ -108,11 +108,11 @@ namespace ra.port.eGatewayLib
                 delCmd.Connection = PortSqlMethod.sqlEGateway.GetConnection;
                 // Deletes use only original values, because a deleted DataRow no longer has a
                 // current version to read.
-                delCmd.Parameters.Add(new SqlParameter("@Original_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refNo", System.Data.DataRowVersion.Original, null));
-                delCmd.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                delCmd.Parameters.Add(new SqlParameter("@Original_book_date", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "book_date", System.Data.DataRowVersion.Original, null));
-                delCmd.Parameters.Add(new SqlParameter("@Original_charge_to_acc", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "charge_to_acc", System.Data.DataRowVersion.Original, null));
-                delCmd.Parameters.Add(new SqlParameter("@Original_sa", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "sa", System.Data.DataRowVersion.Original, null));
+                delCmd.Parameters.Add(new SqlParameter("@Original_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refNo", System.Data.DataRowVersion.Original, null));
+                delCmd.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                delCmd.Parameters.Add(new SqlParameter("@Original_book_date", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "book_date", System.Data.DataRowVersion.Original, null));
+                delCmd.Parameters.Add(new SqlParameter("@Original_charge_to_acc", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "charge_to_acc", System.Data.DataRowVersion.Original, null));
+                delCmd.Parameters.Add(new SqlParameter("@Original_sa", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, 0, 0, "sa", System.Data.DataRowVersion.Original, null));
                 #endregion
 
                 #region masterFoodItm
@@ -175,14 +175,14 @@ namespace ra.port.eGatewayLib
                 updFItemCmd.Parameters.Add(new SqlParameter("@request_amt", System.Data.SqlDbType.Float, 8, "request_amt"));
                 updFItemCmd.Parameters.Add(new SqlParameter("@request_unit", System.Data.SqlDbType.NVarChar, 3, "request_unit"));
                 updFItemCmd.Parameters.Add(new SqlParameter("@remark", System.Data.SqlDbType.NVarChar, 250, "remark"));
-                updFItemCmd.Parameters.Add(new SqlParameter("@Original_oprt_type", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "oprt_type", System.Data.DataRowVersion.Original, null));
-                updFItemCmd.Parameters.Add(new SqlParameter("@Original_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refNo", System.Data.DataRowVersion.Original, null));
-                updFItemCmd.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                updFItemCmd.Parameters.Add(new SqlParameter("@Original_shift", System.Data.SqlDbType.NVarChar, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "shift", System.Data.DataRowVersion.Original, null));
-                updFItemCmd.Parameters.Add(new SqlParameter("@Original_book_date", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "book_date", System.Data.DataRowVersion.Original, null));
-                updFItemCmd.Parameters.Add(new SqlParameter("@Original_remark", System.Data.SqlDbType.NVarChar, 250, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "remark", System.Data.DataRowVersion.Original, null));
-                updFItemCmd.Parameters.Add(new SqlParameter("@Original_request_amt", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "request_amt", System.Data.DataRowVersion.Original, null));
-                updFItemCmd.Parameters.Add(new SqlParameter("@Original_request_unit", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "request_unit", System.Data.DataRowVersion.Original, null));
+                updFItemCmd.Parameters.Add(new SqlParameter("@Original_oprt_type", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, 0, 0, "oprt_type", System.Data.DataRowVersion.Original, null));
+                updFItemCmd.Parameters.Add(new SqlParameter("@Original_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refNo", System.Data.DataRowVersion.Original, null));
+                updFItemCmd.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                updFItemCmd.Parameters.Add(new SqlParameter("@Original_shift", System.Data.SqlDbType.NVarChar, 1, System.Data.ParameterDirection.Input, false, 0, 0, "shift", System.Data.DataRowVersion.Original, null));
+                updFItemCmd.Parameters.Add(new SqlParameter("@Original_book_date", System.Data.SqlDbType.DateTime, 8, System.Data.ParameterDirection.Input, false, 0, 0, "book_date", System.Data.DataRowVersion.Original, null));
+                updFItemCmd.Parameters.Add(new SqlParameter("@Original_remark", System.Data.SqlDbType.NVarChar, 250, System.Data.ParameterDirection.Input, false, 0, 0, "remark", System.Data.DataRowVersion.Original, null));
+                updFItemCmd.Parameters.Add(new SqlParameter("@Original_request_amt", System.Data.SqlDbType.Float, 8, System.Data.ParameterDirection.Input, false, 0, 0, "request_amt", System.Data.DataRowVersion.Original, null));
+                updFItemCmd.Parameters.Add(new SqlParameter("@Original_request_unit", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, 0, 0, "request_unit", System.Data.DataRowVersion.Original, null));
                 // 
                 // delCmd
                 // 
@@ -193,10 +193,10 @@ namespace ra.port.eGatewayLib
                     "(scn = @Original_scn) AND " + 
                     "(shift = @Original_shift)";
                 delFItemCmd.Connection = PortSqlMethod.sqlEGateway.GetConnection;
-                delFItemCmd.Parameters.Add(new SqlParameter("@Original_oprt_type", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "oprt_type", System.Data.DataRowVersion.Original, null));
-                delFItemCmd.Parameters.Add(new SqlParameter("@Original_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "refNo", System.Data.DataRowVersion.Original, null));
-                delFItemCmd.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "scn", System.Data.DataRowVersion.Original, null));
-                delFItemCmd.Parameters.Add(new SqlParameter("@Original_shift", System.Data.SqlDbType.NVarChar, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "shift", System.Data.DataRowVersion.Original, null));
+                delFItemCmd.Parameters.Add(new SqlParameter("@Original_oprt_type", System.Data.SqlDbType.NVarChar, 2, System.Data.ParameterDirection.Input, false, 0, 0, "oprt_type", System.Data.DataRowVersion.Original, null));
+                delFItemCmd.Parameters.Add(new SqlParameter("@Original_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "refNo", System.Data.DataRowVersion.Original, null));
+                delFItemCmd.Parameters.Add(new SqlParameter("@Original_scn", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, 0, 0, "scn", System.Data.DataRowVersion.Original, null));
+                delFItemCmd.Parameters.Add(new SqlParameter("@Original_shift", System.Data.SqlDbType.NVarChar, 1, System.Data.ParameterDirection.Input, false, 0, 0, "shift", System.Data.DataRowVersion.Original, null));
                 #endregion
                 // This is set only after every command is built, so a partly built adapter leaves
                 // the result false.
@@ -274,8 +274,8 @@ namespace ra.port.eGatewayLib
             // The command is new, so this leaves its parameter list empty before the two keys are
             // added.
             del_scncargoCmd.Parameters.Clear();
-            del_scncargoCmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
-            del_scncargoCmd.Parameters.Add(new SqlParameter("@Original_type", System.Data.SqlDbType.NVarChar, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "type", System.Data.DataRowVersion.Original, null));
+            del_scncargoCmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
+            del_scncargoCmd.Parameters.Add(new SqlParameter("@Original_type", System.Data.SqlDbType.NVarChar, 1, System.Data.ParameterDirection.Input, false, 0, 0, "type", System.Data.DataRowVersion.Original, null));
             this.adScnPartner.DeleteCommand = del_scncargoCmd;
         }
         private void setApply_Scn_PortOprtCmd()
@@ -289,16 +289,16 @@ namespace ra.port.eGatewayLib
             // port_operator, so a row whose key was edited can still be found.
             setApply_SCN_PortOprtParameter(ref up_scnportoprtCmd, "sp_UpdApplySCNPortOprt");
 
-            up_scnportoprtCmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
-            up_scnportoprtCmd.Parameters.Add(new SqlParameter("@Original_port_operator", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "port_operator", System.Data.DataRowVersion.Original, null));
+            up_scnportoprtCmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
+            up_scnportoprtCmd.Parameters.Add(new SqlParameter("@Original_port_operator", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, 0, 0, "port_operator", System.Data.DataRowVersion.Original, null));
 
             this.adScnPortOprt.UpdateCommand = up_scnportoprtCmd;
             // The port operator delete passes just the original own_refNo and port_operator, with
             // a size of 6 for port_operator as in the update.
             SqlCommand del_scncargoCmd = new SqlCommand("sp_DeleteApplySCNPortOprt", PortSqlMethod.sqlEGateway.GetConnection);
             del_scncargoCmd.CommandType = System.Data.CommandType.StoredProcedure;
-            del_scncargoCmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
-            del_scncargoCmd.Parameters.Add(new SqlParameter("@Original_port_operator", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "port_operator", System.Data.DataRowVersion.Original, null));
+            del_scncargoCmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
+            del_scncargoCmd.Parameters.Add(new SqlParameter("@Original_port_operator", System.Data.SqlDbType.NVarChar, 6, System.Data.ParameterDirection.Input, false, 0, 0, "port_operator", System.Data.DataRowVersion.Original, null));
             this.adScnPortOprt.DeleteCommand = del_scncargoCmd;
         }
 
@@ -313,11 +313,11 @@ namespace ra.port.eGatewayLib
             setApply_SCN_VslParameter(ref up_scnvslCmd, "sp_UpdApplySCNVsl");
             // The vessel update and delete locate the row by the original own_refNo alone, which
             // means one vessel row for each reference number.
-            up_scnvslCmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+            up_scnvslCmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
             this.adScnVsl.UpdateCommand = up_scnvslCmd;
             del_scnvslCmd = new SqlCommand("sp_DeleteApplySCNVsl",PortSqlMethod.sqlEGateway.GetConnection);
             del_scnvslCmd.CommandType = System.Data.CommandType.StoredProcedure;
-            del_scnvslCmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+            del_scnvslCmd.Parameters.Add(new SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
             this.adScnVsl.DeleteCommand = del_scnvslCmd;
         }
 

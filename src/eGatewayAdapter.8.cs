@@ -137,7 +137,7 @@ namespace ra.port.eGatewayLib
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@date_add", System.Data.SqlDbType.DateTime, 8, "date_add"));
             // Reads own_refNo from the row's Original version, so an UPDATE or DELETE still finds
             // the record after the key column is edited in the grid.
-            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
         }
 
         private void setApply_Vsl_MeasureParameter(ref System.Data.SqlClient.SqlCommand cmd)
@@ -171,7 +171,7 @@ namespace ra.port.eGatewayLib
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@speed_unit", System.Data.SqlDbType.NVarChar, 3, "speed_unit"));
             // Same original-key pattern as the vessel record: the WHERE clauses in the measure
             // commands depend on this name matching @Original_own_refNo exactly.
-            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
         }
 
         private void setApply_Vsl_PartnerParameter(ref System.Data.SqlClient.SqlCommand cmd)
@@ -189,10 +189,10 @@ namespace ra.port.eGatewayLib
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@telNo", System.Data.SqlDbType.NVarChar, 50, "telNo"));
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@faxNo", System.Data.SqlDbType.NVarChar, 50, "faxNo"));
             cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@authCode", System.Data.SqlDbType.NVarChar, 14, "authCode"));
-            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
             // Holds the type value as loaded, with length 1 matching @type, so the partner key
             // pair stays consistent between update and delete.
-            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_type", System.Data.SqlDbType.NVarChar, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "type", System.Data.DataRowVersion.Original, null));
+            cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_type", System.Data.SqlDbType.NVarChar, 1, System.Data.ParameterDirection.Input, false, 0, 0, "type", System.Data.DataRowVersion.Original, null));
         }
 
         /// <summary>
@@ -311,7 +311,7 @@ namespace ra.port.eGatewayLib
             // and delete both locate the header by the own_refNo the row held when it was loaded,
             // so changing own_refNo in the row still updates the old record.
             if (type != "add")
-                cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+                cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
         }
 
         private void setApplyGatepass_ItmParameter(ref System.Data.SqlClient.SqlCommand cmd, string procName, string type)
@@ -340,9 +340,9 @@ namespace ra.port.eGatewayLib
             // record as it was loaded, because these parameters read DataRowVersion.Original.
             if (type != "add")
             {
-                cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_cont_part_code", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cont_part_code", System.Data.DataRowVersion.Original, null));
-                cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_cont_view_code", System.Data.SqlDbType.VarChar, 1, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cont_view_code", System.Data.DataRowVersion.Original, null));
-                cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+                cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_cont_part_code", System.Data.SqlDbType.NVarChar, 3, System.Data.ParameterDirection.Input, false, 0, 0, "cont_part_code", System.Data.DataRowVersion.Original, null));
+                cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_cont_view_code", System.Data.SqlDbType.VarChar, 1, System.Data.ParameterDirection.Input, false, 0, 0, "cont_view_code", System.Data.DataRowVersion.Original, null));
+                cmd.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
             }
         }
 

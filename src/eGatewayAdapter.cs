@@ -231,12 +231,12 @@ namespace ra.port.eGatewayLib
             // The WHERE clause uses the Original version of own_refNo. This lets an edit change
             // the key itself: own_refNo is set to the new value while the row is still found by
             // the old one.
-            upd.Parameters.Add(new SqlParameter("@Original_own_refNo", SqlDbType.NVarChar, 20, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "own_refNo", DataRowVersion.Original, null));
+            upd.Parameters.Add(new SqlParameter("@Original_own_refNo", SqlDbType.NVarChar, 20, ParameterDirection.Input, false, 0, 0, "own_refNo", DataRowVersion.Original, null));
             del.CommandText = "DELETE FROM task WHERE (own_refNo = @Original_own_refNo)";
             del.Connection = PortSqlMethod.sqlEGateway.GetConnection;
             // The delete binds to the Original version because a deleted DataRow has no Current
             // version. Reading Current on a deleted row throws, so deletes must key on Original.
-            del.Parameters.Add(new SqlParameter("@Original_own_refNo", SqlDbType.NVarChar, 20, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "own_refNo", DataRowVersion.Original, null));
+            del.Parameters.Add(new SqlParameter("@Original_own_refNo", SqlDbType.NVarChar, 20, ParameterDirection.Input, false, 0, 0, "own_refNo", DataRowVersion.Original, null));
         }
         //Master SCN
         public void SetMasterSCN()
@@ -269,14 +269,14 @@ namespace ra.port.eGatewayLib
             // in the collection. It reads scn_no from the row's Original version, which lets the
             // update procedure find the row even when the edited row has a new scn_no in its
             // Current version.
-            upd.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "scn_no", DataRowVersion.Original, null));
+            upd.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "scn_no", DataRowVersion.Original, null));
             adMasterSCN.UpdateCommand = upd;
 
             // Delete does not use the shared parameter builder. It only needs the Original key, so
             // it is built directly as a stored-procedure command on the shared gateway connection.
             SqlCommand del = new SqlCommand("sp_DeleteMasterSCN", PortSqlMethod.sqlEGateway.GetConnection);
             del.CommandType = CommandType.StoredProcedure;
-            del.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "scn_no", DataRowVersion.Original, null));
+            del.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "scn_no", DataRowVersion.Original, null));
             adMasterSCN.DeleteCommand = del;
         }
         #endregion
@@ -292,16 +292,16 @@ namespace ra.port.eGatewayLib
             setMasterSCN_CargoParameter(ref upd, "sp_UpdMasterSCNCargo");
             // The cargo row is keyed on both cargo_code and scn_no, taken from their Original
             // versions. This lets either part of the key be changed by an edit.
-            upd.Parameters.Add(new SqlParameter("@Original_cargo_code", SqlDbType.NVarChar, 4, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "cargo_code", DataRowVersion.Original, null));
-            upd.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "scn_no", DataRowVersion.Original, null));
+            upd.Parameters.Add(new SqlParameter("@Original_cargo_code", SqlDbType.NVarChar, 4, ParameterDirection.Input, false, 0, 0, "cargo_code", DataRowVersion.Original, null));
+            upd.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "scn_no", DataRowVersion.Original, null));
             adMasterSCNCargo.UpdateCommand = upd;
 
             // The delete procedure takes the same two Original keys as the update. Both must match
             // for a single cargo line to be removed.
             SqlCommand del = new SqlCommand("sp_DeleteMasterSCNCargo1", PortSqlMethod.sqlEGateway.GetConnection);
             del.CommandType = CommandType.StoredProcedure;
-            del.Parameters.Add(new SqlParameter("@Original_cargo_code", SqlDbType.NVarChar, 4, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "cargo_code", DataRowVersion.Original, null));
-            del.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "scn_no", DataRowVersion.Original, null));
+            del.Parameters.Add(new SqlParameter("@Original_cargo_code", SqlDbType.NVarChar, 4, ParameterDirection.Input, false, 0, 0, "cargo_code", DataRowVersion.Original, null));
+            del.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "scn_no", DataRowVersion.Original, null));
             adMasterSCNCargo.DeleteCommand = del;
         }
         #endregion
@@ -315,10 +315,10 @@ namespace ra.port.eGatewayLib
             setMasterSCN_TrdParameter(ref ins, "sp_InsertMasterSCNPartner");
             adMasterSCNPartner.InsertCommand = ins;
             setMasterSCN_TrdParameter(ref upd, "sp_UpdMasterSCNPartner");
-            upd.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "scn_no", DataRowVersion.Original, null));
+            upd.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "scn_no", DataRowVersion.Original, null));
             // Partner rows are keyed by scn_no plus a single-character type. Both are read from
             // their Original versions so that an edited type still matches the stored row.
-            upd.Parameters.Add(new SqlParameter("@Original_type", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "type", DataRowVersion.Original, null));
+            upd.Parameters.Add(new SqlParameter("@Original_type", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "type", DataRowVersion.Original, null));
             adMasterSCNPartner.UpdateCommand = upd;
 
             // The delete takes the scn_no and type keys. By its name this procedure removes
@@ -326,8 +326,8 @@ namespace ra.port.eGatewayLib
             // available on a deleted row.
             SqlCommand del = new SqlCommand("sp_DelMasterSCNTrdByType", PortSqlMethod.sqlEGateway.GetConnection);
             del.CommandType = CommandType.StoredProcedure;
-            del.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "scn_no", DataRowVersion.Original, null));
-            del.Parameters.Add(new SqlParameter("@Original_type", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, ((System.Byte)(0)), ((System.Byte)(0)), "type", DataRowVersion.Original, null));
+            del.Parameters.Add(new SqlParameter("@Original_scn_no", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "scn_no", DataRowVersion.Original, null));
+            del.Parameters.Add(new SqlParameter("@Original_type", SqlDbType.NVarChar, 1, ParameterDirection.Input, false, 0, 0, "type", DataRowVersion.Original, null));
             adMasterSCNPartner.DeleteCommand = del;
         }
         #endregion

@@ -242,13 +242,13 @@ namespace ra.port.eGatewayLib
             sqlUpdate.Parameters.Add(new System.Data.SqlClient.SqlParameter("@e_doc", System.Data.SqlDbType.Bit, 1, "e_doc"));
             // This is the only parameter that reads the original row version. All the others read
             // the current values that are written to the table.
-            sqlUpdate.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+            sqlUpdate.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
             // 
             // sqlDelete
             // 
             sqlDelete.CommandText = "DELETE FROM book_OTL_hdr WHERE (own_refNo = @Original_own_refNo) ";
             sqlDelete.Connection = PortSqlMethod.sqlEGateway.GetConnection;
-            sqlDelete.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+            sqlDelete.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
 
 
             //doc_srv_hdr1
@@ -308,15 +308,15 @@ namespace ra.port.eGatewayLib
             sqlUpdateDoc_srv_hdr1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@remark", System.Data.SqlDbType.NVarChar, 35, "remark"));
             // The original cargoType and own_refNo come from the row as loaded, so editing either
             // column in the DataSet still targets the stored line.
-            sqlUpdateDoc_srv_hdr1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_cargoType", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cargoType", System.Data.DataRowVersion.Original, null));
-            sqlUpdateDoc_srv_hdr1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+            sqlUpdateDoc_srv_hdr1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_cargoType", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, 0, 0, "cargoType", System.Data.DataRowVersion.Original, null));
+            sqlUpdateDoc_srv_hdr1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
             // 
             // sqlDeleteDoc_srv_hdr1
             // 
             sqlDeleteDoc_srv_hdr1.CommandText = "DELETE FROM book_OTL_itm WHERE (cargoType = @Original_cargoType) AND (own_refNo = @Original_own_refNo)";
             sqlDeleteDoc_srv_hdr1.Connection = PortSqlMethod.sqlEGateway.GetConnection;
-            sqlDeleteDoc_srv_hdr1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_cargoType", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "cargoType", System.Data.DataRowVersion.Original, null));
-            sqlDeleteDoc_srv_hdr1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, ((byte)(0)), ((byte)(0)), "own_refNo", System.Data.DataRowVersion.Original, null));
+            sqlDeleteDoc_srv_hdr1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_cargoType", System.Data.SqlDbType.NVarChar, 4, System.Data.ParameterDirection.Input, false, 0, 0, "cargoType", System.Data.DataRowVersion.Original, null));
+            sqlDeleteDoc_srv_hdr1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_own_refNo", System.Data.SqlDbType.NVarChar, 20, System.Data.ParameterDirection.Input, false, 0, 0, "own_refNo", System.Data.DataRowVersion.Original, null));
         }
 
         /// <summary>
