@@ -28,7 +28,7 @@ namespace ra.port.eGatewayLib {
 			try{
 				// DBNull.ToString() gives an empty string, so null columns become "" rather than
 				// throwing. A missing column name throws ArgumentException, which is caught below.
-				DataRow r				= (DataRow)dt.Rows[0];
+				DataRow r				= dt.Rows[0];
 				app.appHeader.own_refNo		= r["own_refNo"].ToString();
 				app.senderInfo.fromID		= r["from_id"].ToString();
 				app.authInfo.rocNo		= r["roc_no"].ToString();
@@ -96,7 +96,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r	= (DataRow)dt.Rows[0];
+				DataRow r	= dt.Rows[0];
 				measure.grt.qty	= Utility.Conv2Double(r["grt"].ToString());
 				measure.grt.unitCode		= r["grt_unit"].ToString();
 				measure.nrt.qty	= Utility.Conv2Double(r["nrt"].ToString());
@@ -136,7 +136,7 @@ namespace ra.port.eGatewayLib {
 			if (dt.Rows.Count == 0) return true;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r = (DataRow)dt.Rows[i];
+					DataRow r = dt.Rows[i];
 					// In this method "A" fills psa and "S" fills sa. Apply_Scn_Partner maps "S" to
 					// psa and "A" to sa, so the same letter lands in a different slot there.
 					switch(r["type"].ToString()){
@@ -192,7 +192,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.sender.fromID		= r["from_id"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
@@ -295,7 +295,7 @@ namespace ra.port.eGatewayLib {
 			if (dt.Rows.Count == 0) return true;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r = (DataRow)dt.Rows[i];
+					DataRow r = dt.Rows[i];
 					switch(r["type"].ToString()){
 						case "S":
 							app.psa.code			= r["code"].ToString();
@@ -400,7 +400,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				vslInfo.vslID		= r["vsl_id"].ToString();
 				vslInfo.vslName		= r["vsl_name"].ToString();
 				vslInfo.regDate		= r["reg_date"].ToString();
@@ -489,7 +489,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 					appGatePass.appHeader.own_refNo		= r["own_refNo"].ToString();
 					appGatePass.senderInfo.fromID		= r["from_id"].ToString();
 					appGatePass.authInfo.rocNo			= r["roc_no"].ToString();
@@ -561,7 +561,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r = (DataRow)dt.Rows[i];
+					DataRow r = dt.Rows[i];
 					ContPartStatus contStatus = new ContPartStatus();
 					contStatus.s_viewCode		= r["cont_view_code"].ToString();
 					contStatus.s_partCode		= r["cont_part_code"].ToString();
@@ -582,7 +582,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 					app.appHeader.own_refNo		= r["own_refNo"].ToString();
 					app.senderInfo.fromID		= r["from_id"].ToString();
 					app.authInfo.rocNo			= r["roc_no"].ToString();
@@ -625,7 +625,7 @@ namespace ra.port.eGatewayLib {
 			if (dt.Rows.Count == 0) return true;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r = (DataRow)dt.Rows[i];
+					DataRow r = dt.Rows[i];
 					ContainerInfo conInfo = new ContainerInfo();
 					conInfo.s_contNo	= r["cont_no"].ToString();
 					conInfo.s_req_type	= r["req_type"].ToString();
@@ -649,7 +649,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r	= (DataRow)dt.Rows[0];
+				DataRow r	= dt.Rows[0];
 				app.Open.s_Cargo_Owner	= r["cargo_owner"].ToString();
 				app.Open.Reason			= r["Reason"].ToString();
 
@@ -664,7 +664,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r	= (DataRow)dt.Rows[0];
+				DataRow r	= dt.Rows[0];
 				app.Pretrip.s_requestFrDate = r["Request_fr"].ToString();
 				app.Pretrip.s_requestToDate	= r["Request_to"].ToString();
 				app.Pretrip.Haulier			= r["Haulier"].ToString();
@@ -685,7 +685,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r	= (DataRow)dt.Rows[0];
+				DataRow r	= dt.Rows[0];
 				app.Fumigation.s_Cargo_Owner	= r["cargo_owner"].ToString();
 				app.Fumigation.s_Requested_By	= r["request_by"].ToString();
 				app.Fumigation.s_Fumigated_By	= r["fumigate_by"].ToString();
@@ -705,7 +705,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r	= (DataRow)dt.Rows[0];
+				DataRow r	= dt.Rows[0];
 				app.Transfer.s_frYard	= r["fr_yard"].ToString();
 				app.Transfer.s_toYard	= r["to_yard"].ToString();
 				app.Transfer.Reason		= r["Reason"].ToString();
@@ -721,7 +721,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r	= (DataRow)dt.Rows[0];
+				DataRow r	= dt.Rows[0];
 				app.Weight.Export.s_code	= r["Export_Code"].ToString();
 				app.Weight.Reason				= r["Reason"].ToString();
 
@@ -743,7 +743,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r					= (DataRow)dt.Rows[0];
+				DataRow r					= dt.Rows[0];
 				app.vslID					= r["VESSEL_CODE"].ToString();
 				app.vslName					= r["VESSEL_NAME"].ToString();
 				app.callSign				= r["VESSEL_SIGN"].ToString();
@@ -785,7 +785,7 @@ namespace ra.port.eGatewayLib {
 			if (dt.Rows.Count == 0) return true;
 			try
 			{
-				DataRow r			= (DataRow)dt.Rows[0];
+				DataRow r			= dt.Rows[0];
 				app.vslID			= r["vsl_id"].ToString();
 				app.vslName			= r["vsl_name"].ToString();
 				app.vslType			= r["vsl_type"].ToString();
@@ -844,7 +844,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r			= (DataRow)dt.Rows[0];
+				DataRow r			= dt.Rows[0];
 				app.scnInfo.scnNo	= r["scn_no"].ToString();
 				app.scnInfo.intScnNo= r["internal_scn"].ToString();
 				app.scnInfo.vslInfo.vslID	= r["vsl_id"].ToString();
@@ -941,7 +941,7 @@ namespace ra.port.eGatewayLib {
 			if (dt.Rows.Count == 0) return true;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r		= (DataRow)dt.Rows[i];
+					DataRow r		= dt.Rows[i];
 					switch(r["type"].ToString()){
 						case "S":
 							app.psa.sType		= "S";
@@ -1018,7 +1018,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo		= r["own_refNo"].ToString();
 				app.senderInfo.fromID		= r["from_id"].ToString();
 				app.authInfo.rocNo			= r["roc_no"].ToString();
@@ -1068,7 +1068,7 @@ namespace ra.port.eGatewayLib {
 			bool result = false;
 try{
 	for(int i=0;i<dt.Rows.Count;i++){
-		DataRow r					= (DataRow)dt.Rows[i];
+		DataRow r					= dt.Rows[i];
 		ContainerInfo cont			= new ContainerInfo();
 		cont.s_contNo				= r["cont_no"].ToString();
 		cont.s_RegNo				= r["RegNo"].ToString();
@@ -1089,7 +1089,7 @@ return result;
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r					= (DataRow)dt.Rows[i];
+					DataRow r					= dt.Rows[i];
 					CargoInfo cargo		= new CargoInfo();
 					cargo.s_cargo_code	= r["cargo_type_code"].ToString();
 					cargoLst.Add(cargo);
@@ -1113,7 +1113,7 @@ return result;
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo		= r["own_refNo"].ToString();
 				app.senderInfo.fromID		= r["from_id"].ToString();
 				app.authInfo.rocNo			= r["roc_no"].ToString();
@@ -1155,7 +1155,7 @@ return result;
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r					= (DataRow)dt.Rows[i];
+					DataRow r					= dt.Rows[i];
 					CraneInfo crane				= new CraneInfo();
 					crane.ItemNo				= Utility.ConvertStrToInt32(r["itm_index"].ToString());
 					crane.bay					= r["bay"].ToString();
@@ -1184,7 +1184,7 @@ return result;
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo		= r["own_refNo"].ToString();
 				app.senderInfo.fromID		= r["from_id"].ToString();
 				app.authInfo.rocNo			= r["roc_no"].ToString();
@@ -1227,7 +1227,7 @@ return result;
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r				= (DataRow)dt.Rows[i];
+					DataRow r				= dt.Rows[i];
 					StuffInfo stf			= new StuffInfo();
 					stf.ItemNo				= Utility.ConvertStrToInt32(r["cargo_itm"].ToString());
 					stf.Mark				= r["cargo_mark"].ToString();
@@ -1255,7 +1255,7 @@ return result;
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo		= r["own_refNo"].ToString();
 				app.senderInfo.fromID		= r["from_id"].ToString();
 				app.authInfo.rocNo			= r["roc_no"].ToString();
@@ -1295,7 +1295,7 @@ return result;
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r				= (DataRow)dt.Rows[i];
+					DataRow r				= dt.Rows[i];
 					StuffInfo stf			= new StuffInfo();
 					stf.ItemNo				= Utility.ConvertStrToInt32(r["cargo_itm"].ToString());
 					stf.Mark				= r["cargo_mark"].ToString();
@@ -1329,7 +1329,7 @@ return result;
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo		= r["own_refNo"].ToString();
 				app.senderInfo.fromID		= r["from_id"].ToString();
 				app.authInfo.rocNo			= r["roc_no"].ToString();
@@ -1369,7 +1369,7 @@ return result;
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r					= (DataRow)dt.Rows[i];
+					DataRow r					= dt.Rows[i];
 					ContainerInfo cnt			= new ContainerInfo();
 					cnt.s_contNo				= r["cont_no"].ToString();
 					cnt.s_type					= r["cont_type"].ToString();
@@ -1400,7 +1400,7 @@ return result;
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo		= r["own_refNo"].ToString();
 				app.senderInfo.fromID		= r["from_id"].ToString();
 				app.authInfo.rocNo			= r["roc_no"].ToString();
@@ -1441,7 +1441,7 @@ return result;
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r					= (DataRow)dt.Rows[i];
+					DataRow r					= dt.Rows[i];
 					ContainerInfo cnt			= new ContainerInfo();
 					cnt.s_contNo				= r["cont_no"].ToString();
 					cnt.s_type					= r["cont_type"].ToString();
@@ -1478,7 +1478,7 @@ return result;
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo		= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -1521,7 +1521,7 @@ return result;
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r			= (DataRow)dt.Rows[i];
+					DataRow r			= dt.Rows[i];
 					ContainerInfo cont	= new ContainerInfo();
 					cont.s_contNo		= r["cont_no"].ToString();
 					contLst.Add(cont);
@@ -1543,7 +1543,7 @@ return result;
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -1583,7 +1583,7 @@ return result;
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r			= (DataRow)dt.Rows[i];
+					DataRow r			= dt.Rows[i];
 					ShiftCargo shiftCargo	= new ShiftCargo();
 					shiftCargo.s_shiftDate		= r["shift_date"].ToString();
 					// A column value is never the C# null, since DBNull comes back instead.
@@ -1639,7 +1639,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -1690,7 +1690,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -1734,7 +1734,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -1781,7 +1781,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -1824,7 +1824,7 @@ try{
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r						= (DataRow)dt.Rows[i];
+					DataRow r						= dt.Rows[i];
 					GangInfo gang					= new GangInfo();
 					gang.s_Type						= r["opt_type"].ToString();
 					gang.s_Company					= r["stevedore"].ToString();
@@ -1853,7 +1853,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -1893,7 +1893,7 @@ try{
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r						= (DataRow)dt.Rows[i];
+					DataRow r						= dt.Rows[i];
 					WaterInfo Water					= new WaterInfo();
 					Water.s_Type					= r["opt_type"].ToString();
 					Water.s_Shift					= r["shift"].ToString();
@@ -1921,7 +1921,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -1963,7 +1963,7 @@ try{
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r						= (DataRow)dt.Rows[i];
+					DataRow r						= dt.Rows[i];
 					FoodInfo Food					= new FoodInfo();
 					Food.s_Type						= r["opt_type"].ToString();
 					Food.s_Shift					= r["shift"].ToString();
@@ -1991,7 +1991,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r = (DataRow)dt.Rows[0];
+				DataRow r = dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -2034,7 +2034,7 @@ try{
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r						= (DataRow)dt.Rows[i];
+					DataRow r						= dt.Rows[i];
 					MachineInfo Machine				= new MachineInfo();
 					Machine.s_Type					= r["type"].ToString();
 					Machine.s_Equipment				= r["equipment"].ToString();
@@ -2063,7 +2063,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r		= (DataRow)dt.Rows[0];
+				DataRow r		= dt.Rows[0];
 				vsl.vslID		= r["VESSEL_CODE"].ToString();
 				vsl.vslName		= r["VESSEL_NAME"].ToString();
 				vsl.callSign	= r["VESSEL_SIGN"].ToString();
@@ -2124,7 +2124,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r		= (DataRow)dt.Rows[0];
+				DataRow r		= dt.Rows[0];
 				intSCN.scn.intScnNo		= r["VOYAGE_CODE"].ToString().Trim();
 				intSCN.scn.vslInfo.vslID		= r["VESSEL_CODE"].ToString().Trim();
 				intSCN.scn.tugboat1				= r["TUGBOAT_CODE"].ToString().Trim();
@@ -2202,7 +2202,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r		= (DataRow)dt.Rows[0];
+				DataRow r		= dt.Rows[0];
 				trader.trader.code		= r["trader_code"].ToString().Trim();
 				trader.trader.name		= r["trader_name"].ToString().Trim();
 				trader.trader.shortName	= r["short_name"].ToString().Trim();
@@ -2250,7 +2250,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r				= (DataRow)dt.Rows[0];
+				DataRow r				= dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -2283,7 +2283,7 @@ try{
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r						= (DataRow)dt.Rows[i];
+					DataRow r						= dt.Rows[i];
 					SimultaneousInfo st				= new SimultaneousInfo();
 					// opt_type is read as a boolean here, while the other booking item readers
 					// keep it as text.
@@ -2315,7 +2315,7 @@ try{
 			bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r				= (DataRow)dt.Rows[0];
+				DataRow r				= dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -2351,7 +2351,7 @@ try{
 			bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r						= (DataRow)dt.Rows[i];
+					DataRow r						= dt.Rows[i];
 					OpenTL OT						= new OpenTL();
 					OT.OTL							= r["otl_no"].ToString();
 					OT.ReqDate						= r["requestDate"].ToString();
@@ -2379,7 +2379,7 @@ try{
             bool result = false;
 			if (dt.Rows.Count == 0) return true;
 			try{
-				DataRow r				= (DataRow)dt.Rows[0];
+				DataRow r				= dt.Rows[0];
 				app.appHeader.own_refNo	= r["own_refNo"].ToString();
 				app.auth.rocNo			= r["roc_no"].ToString();
 				app.auth.userId			= r["user_id"].ToString();
@@ -2419,7 +2419,7 @@ try{
             bool result = false;
 			try{
 				for(int i=0;i<dt.Rows.Count;i++){
-					DataRow r						= (DataRow)dt.Rows[i];
+					DataRow r						= dt.Rows[i];
 					OtherSer OS						= new OtherSer();
 					OS.PPS							= r["PPS"].ToString();
 					OS.ServiceType					= r["ServiceType"].ToString();

@@ -32,7 +32,7 @@ namespace ra.port.eGatewayLib
                 this.adMasterFoodHdr.DeleteCommand = delCmd;
                 this.adMasterFoodHdr.InsertCommand = insertCmd;
                 this.adMasterFoodHdr.UpdateCommand = updCmd;
-                ((System.Data.Common.DataAdapter)this.adMasterFoodHdr).TableMappings.AddRange(new System.Data.Common.DataTableMapping[] 
+                this.adMasterFoodHdr.TableMappings.AddRange(new System.Data.Common.DataTableMapping[] 
                 {
                     new System.Data.Common.DataTableMapping("Table", 
                     "master_book_food_hdr", 
@@ -126,7 +126,7 @@ namespace ra.port.eGatewayLib
                 this.adMasterFoodItm.DeleteCommand = delFItemCmd;
                 this.adMasterFoodItm.InsertCommand = insertFItemCmd;
                 this.adMasterFoodItm.UpdateCommand = updFItemCmd;
-                ((System.Data.Common.DataAdapter)this.adMasterFoodItm).TableMappings.AddRange(new System.Data.Common.DataTableMapping[] 
+                this.adMasterFoodItm.TableMappings.AddRange(new System.Data.Common.DataTableMapping[] 
                 {
                     new System.Data.Common.DataTableMapping("Table", 
                     "master_book_food_itm", 
