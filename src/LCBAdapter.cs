@@ -44,7 +44,7 @@ namespace ra.port.eGatewayLib
 		public bool SetSysCounterAd()
 		{
 			// Stays false unless every step in the try block completes.
-			bool tiao = false;
+			bool bRet = false;
 			try
 			{
 				// A new adapter each time drops any commands that an earlier call had set.
@@ -83,7 +83,7 @@ namespace ra.port.eGatewayLib
 				mySQL4.Parameters.Add(new SqlParameter("@Trx", SqlDbType.NVarChar, 1, "Trx"));
 				mySQL4.Parameters.Add(new SqlParameter("@Original_counter", SqlDbType.Int, 4, ParameterDirection.Input, false, 0, 0, "counter", DataRowVersion.Original, null));
 				adSysCounter.UpdateCommand = mySQL4;
-				tiao = true;
+				bRet = true;
 			}
 			catch(Exception e)
 			{
@@ -92,7 +92,7 @@ namespace ra.port.eGatewayLib
 				// later call succeeds.
 				errMsg = e.TargetSite.Name + "\n" + e.Source + "\n" + e.Message;
 			}
-			return tiao;
+			return bRet;
 		}
 		#endregion
 		#region SDL

@@ -29,11 +29,10 @@ namespace ra.port.eGatewayLib
 			try
 			{
 				string[] arr;
-				// The separator is a semicolon, whatever the variable name says.
-				char[] delComma = new char[]{';'};
+				char[] delSemicolon = new char[]{';'};
 				string tmpStr = decrytedRightsStr;
 		
-				arr = tmpStr.Split(delComma);
+				arr = tmpStr.Split(delSemicolon);
 				for(int i=0; i < arr.Length; i++)
 				{
 				}
