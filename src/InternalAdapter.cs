@@ -177,7 +177,7 @@ namespace ra.port.eGatewayLib
                     " CONSORTIUM_CODE = @CONSORTIUM_CODE, SHIP_LINE_CODE = @SHIP_LINE_CODE, SHIP_AGENT_CODE = @SHIP_AGENT_CODE," +
                     " ACCOUNT_HOLDER_CODE = @ACCOUNT_HOLDER_CODE, SHIP_OWNER_CODE = @SHIP_OWNER_CODE, ROUTE_CODE = @ROUTE_CODE," +
                     " DATE_ADVICE = @DATE_ADVICE, ENTRY_ID = @ENTRY_ID, DATE_ADD = @DATE_ADD, DATE_UPDATE = @DATE_UPDATE, ABC_CODE = @ABC_CODE" +
-                    " WHERE (COMPANY_CODE = @COMPANY_CODE) AND (VESSEL_CODE = @VESSEL_CODE)";
+                    " WHERE (COMPANY_CODE = @Original_COMPANY_CODE) AND (VESSEL_CODE = @Original_VESSEL_CODE)";
                 // The insert, update and delete commands all use the connection that GetConnection
                 // returns while this method runs. The adapter opens and closes that connection
                 // itself only if it is closed when Update starts.
@@ -211,6 +211,9 @@ namespace ra.port.eGatewayLib
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DATE_ADD", System.Data.SqlDbType.DateTime, 8, "DATE_ADD"));
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DATE_UPDATE", System.Data.SqlDbType.DateTime, 8, "DATE_UPDATE"));
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ABC_CODE", System.Data.SqlDbType.VarChar, 2, "ABC_CODE"));
+                // The row is found by the key it was read with, so an edited key moves that row.
+                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_COMPANY_CODE", System.Data.SqlDbType.VarChar, 2, System.Data.ParameterDirection.Input, false, 0, 0, "COMPANY_CODE", System.Data.DataRowVersion.Original, null));
+                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_VESSEL_CODE", System.Data.SqlDbType.VarChar, 5, System.Data.ParameterDirection.Input, false, 0, 0, "VESSEL_CODE", System.Data.DataRowVersion.Original, null));
                 // 
                 // sqlcmDelete
                 // 
@@ -319,10 +322,9 @@ namespace ra.port.eGatewayLib
                 //
                 System.Data.SqlClient.SqlCommand sqlUpdateCommand1 = new System.Data.SqlClient.SqlCommand();
                 sqlUpdateCommand1.Connection = PortSqlMethod.sqlInternal.GetConnection;
-                // COMPANY_CODE is left out of SET but appears in WHERE. VOYAGE_CODE is both set
-                // and matched from the same Current value. An edited voyage code therefore targets
-                // the row holding the new code, not the row holding the original one.
-                sqlUpdateCommand1.CommandText = "UPDATE MW_VOYAGE_FILE SET VOYAGE_CODE=@VOYAGE_CODE,VESSEL_CODE=@VESSEL_CODE,TUGBOAT_CODE=@TUGBOAT_CODE,IN_BERTH_CODE=@IN_BERTH_CODE,STEVEDORE_CODE=@STEVEDORE_CODE,TALLY_CLERK_CODE=@TALLY_CLERK_CODE,SA_VOYAGE_NO=@SA_VOYAGE_NO,ETA=@ETA,ETA2=@ETA2,ARRIVAL_TIME=@ARRIVAL_TIME,ARRIVAL_POINT=@ARRIVAL_POINT,ATA=@ATA,ETD=@ETD,ATD=@ATD,CLD=@CLD,OED=@OED,LAST_PORT_CODE=@LAST_PORT_CODE,nEXT_PORT_CODE=@nEXT_PORT_CODE,FINAL_PORT_CODE=@FINAL_PORT_CODE,SHIP_AGENT_CODE=@SHIP_AGENT_CODE,ACCOUNT_HOLDER_CODE=@ACCOUNT_HOLDER_CODE,DWT=@DWT,GRT=@GRT,NRT=@NRT,LOA=@LOA,DISPLWT=@DISPLWT,DRAFT=@DRAFT,SHIP_CLASS_CODE=@SHIP_CLASS_CODE,SHIP_TYPE_CODE=@SHIP_TYPE_CODE,SHIP_SUB_TYPE_CODE=@SHIP_SUB_TYPE_CODE,CARGO_TYPE_CODE=@CARGO_TYPE_CODE,PORT_REGN_CODE=@PORT_REGN_CODE,CONFERENCE_CODE=@CONFERENCE_CODE,SHIP_LINE_CODE=@SHIP_LINE_CODE,CONSORTIUM_CODE=@CONSORTIUM_CODE,SHIP_OWNER_CODE=@SHIP_OWNER_CODE,SHIP_OPERATOR_CODE=@SHIP_OPERATOR_CODE,SHIP_AGENT_CODE2=@SHIP_AGENT_CODE2,SHIP_DISCHARGE_TON=@SHIP_DISCHARGE_TON,SHIP_DISCHARGE_UNIT=@SHIP_DISCHARGE_UNIT,SHIP_LOAD_TON=@SHIP_LOAD_TON,SHIP_LOAD_UNIT=@SHIP_LOAD_UNIT,CARGO_REMARKS=@CARGO_REMARKS,SAIL_STATUS=@SAIL_STATUS,WORK_STATUS=@WORK_STATUS,ENTRY_ID=@ENTRY_ID,DATE_ADD=@DATE_ADD,DATE_UPDATE=@DATE_UPDATE,ABC_CODE=@ABC_CODE where (COMPANY_CODE=@COMPANY_CODE and VOYAGE_CODE=@VOYAGE_CODE)";
+                // COMPANY_CODE is left out of SET but appears in WHERE. The row is matched by the
+                // voyage code it was read with, so an edited voyage code moves that row.
+                sqlUpdateCommand1.CommandText = "UPDATE MW_VOYAGE_FILE SET VOYAGE_CODE=@VOYAGE_CODE,VESSEL_CODE=@VESSEL_CODE,TUGBOAT_CODE=@TUGBOAT_CODE,IN_BERTH_CODE=@IN_BERTH_CODE,STEVEDORE_CODE=@STEVEDORE_CODE,TALLY_CLERK_CODE=@TALLY_CLERK_CODE,SA_VOYAGE_NO=@SA_VOYAGE_NO,ETA=@ETA,ETA2=@ETA2,ARRIVAL_TIME=@ARRIVAL_TIME,ARRIVAL_POINT=@ARRIVAL_POINT,ATA=@ATA,ETD=@ETD,ATD=@ATD,CLD=@CLD,OED=@OED,LAST_PORT_CODE=@LAST_PORT_CODE,nEXT_PORT_CODE=@nEXT_PORT_CODE,FINAL_PORT_CODE=@FINAL_PORT_CODE,SHIP_AGENT_CODE=@SHIP_AGENT_CODE,ACCOUNT_HOLDER_CODE=@ACCOUNT_HOLDER_CODE,DWT=@DWT,GRT=@GRT,NRT=@NRT,LOA=@LOA,DISPLWT=@DISPLWT,DRAFT=@DRAFT,SHIP_CLASS_CODE=@SHIP_CLASS_CODE,SHIP_TYPE_CODE=@SHIP_TYPE_CODE,SHIP_SUB_TYPE_CODE=@SHIP_SUB_TYPE_CODE,CARGO_TYPE_CODE=@CARGO_TYPE_CODE,PORT_REGN_CODE=@PORT_REGN_CODE,CONFERENCE_CODE=@CONFERENCE_CODE,SHIP_LINE_CODE=@SHIP_LINE_CODE,CONSORTIUM_CODE=@CONSORTIUM_CODE,SHIP_OWNER_CODE=@SHIP_OWNER_CODE,SHIP_OPERATOR_CODE=@SHIP_OPERATOR_CODE,SHIP_AGENT_CODE2=@SHIP_AGENT_CODE2,SHIP_DISCHARGE_TON=@SHIP_DISCHARGE_TON,SHIP_DISCHARGE_UNIT=@SHIP_DISCHARGE_UNIT,SHIP_LOAD_TON=@SHIP_LOAD_TON,SHIP_LOAD_UNIT=@SHIP_LOAD_UNIT,CARGO_REMARKS=@CARGO_REMARKS,SAIL_STATUS=@SAIL_STATUS,WORK_STATUS=@WORK_STATUS,ENTRY_ID=@ENTRY_ID,DATE_ADD=@DATE_ADD,DATE_UPDATE=@DATE_UPDATE,ABC_CODE=@ABC_CODE where (COMPANY_CODE=@COMPANY_CODE and VOYAGE_CODE=@Original_VOYAGE_CODE)";
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@COMPANY_CODE", System.Data.SqlDbType.NVarChar, 2, "COMPANY_CODE"));
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@VOYAGE_CODE", System.Data.SqlDbType.NVarChar, 10, "VOYAGE_CODE"));
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@VESSEL_CODE", System.Data.SqlDbType.NVarChar, 5, "VESSEL_CODE"));
@@ -373,6 +375,7 @@ namespace ra.port.eGatewayLib
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DATE_ADD", System.Data.SqlDbType.DateTime, 8, "DATE_ADD"));
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@DATE_UPDATE", System.Data.SqlDbType.DateTime, 8, "DATE_UPDATE"));
                 sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@ABC_CODE", System.Data.SqlDbType.NVarChar, 2, "ABC_CODE"));
+                sqlUpdateCommand1.Parameters.Add(new System.Data.SqlClient.SqlParameter("@Original_VOYAGE_CODE", System.Data.SqlDbType.NVarChar, 10, System.Data.ParameterDirection.Input, false, 0, 0, "VOYAGE_CODE", System.Data.DataRowVersion.Original, null));
 
                 // The UpdateCommand is attached last. It is present only when its setup completed,
                 // and the success flag is set right after this line.
