@@ -185,9 +185,10 @@ namespace ra.port.eGatewayLib
 				        new DataColumnMapping("Description", "Description")
 			        })
 		        });
-                // Statements are batched after the INSERT, so whatever the trailing SELECT returns
-                // is read back into the inserted row by the adapter.
-                sqlCommand.CommandText = "INSERT INTO pilotschedule(pilotcode, scn, starttime, endtime, moveType, Description) VALUES (@pilotcode, @scn, @starttime, @endtime, @moveType, @Description); SELECT pilotcode, scn, starttime, endtime, moveType, Description FROM pilotschedule";
+                // Statements are batched after the INSERT, so the row the trailing SELECT returns
+                // (the one just inserted, by the five columns that identify it) is read back into
+                // the inserted row by the adapter.
+                sqlCommand.CommandText = "INSERT INTO pilotschedule(pilotcode, scn, starttime, endtime, moveType, Description) VALUES (@pilotcode, @scn, @starttime, @endtime, @moveType, @Description); SELECT pilotcode, scn, starttime, endtime, moveType, Description FROM pilotschedule WHERE (scn=@scn) AND (moveType=@moveType) AND (starttime=@starttime) AND (endtime=@endtime) AND pilotcode=@pilotcode";
                 sqlCommand.Connection = PortSqlMethod.sqlMarine.GetConnection;
                 sqlCommand.Parameters.Add(new SqlParameter("@pilotcode", SqlDbType.NVarChar, 10, "pilotcode"));
                 sqlCommand.Parameters.Add(new SqlParameter("@scn", SqlDbType.NVarChar, 10, "scn"));
@@ -219,11 +220,11 @@ namespace ra.port.eGatewayLib
                 // stored row that shares all five values, not just one.
                 sqlCommand3.CommandText = "DELETE FROM pilotschedule WHERE (scn=@Original_scn) AND (moveType=@Original_moveType) AND (starttime=@Original_starttime) AND (endtime=@Original_endtime) AND pilotcode=@Original_pilotcode";
                 sqlCommand3.Connection = PortSqlMethod.sqlMarine.GetConnection;
-                sqlCommand3.Parameters.Add(new SqlParameter("@Original_scn", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "Original_scn", DataRowVersion.Original, null));
-                sqlCommand3.Parameters.Add(new SqlParameter("@Original_pilotcode", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "Original_pilotcode", DataRowVersion.Original, null));
-                sqlCommand3.Parameters.Add(new SqlParameter("@Original_starttime", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "Original_starttime", DataRowVersion.Original, null));
-                sqlCommand3.Parameters.Add(new SqlParameter("@Original_endtime", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "Original_endtime", DataRowVersion.Original, null));
-                sqlCommand3.Parameters.Add(new SqlParameter("@Original_moveType", SqlDbType.VarChar, 1, ParameterDirection.Input, false, 0, 0, "Original_moveType", DataRowVersion.Original, null));
+                sqlCommand3.Parameters.Add(new SqlParameter("@Original_scn", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "scn", DataRowVersion.Original, null));
+                sqlCommand3.Parameters.Add(new SqlParameter("@Original_pilotcode", SqlDbType.NVarChar, 10, ParameterDirection.Input, false, 0, 0, "pilotcode", DataRowVersion.Original, null));
+                sqlCommand3.Parameters.Add(new SqlParameter("@Original_starttime", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "starttime", DataRowVersion.Original, null));
+                sqlCommand3.Parameters.Add(new SqlParameter("@Original_endtime", SqlDbType.DateTime, 8, ParameterDirection.Input, false, 0, 0, "endtime", DataRowVersion.Original, null));
+                sqlCommand3.Parameters.Add(new SqlParameter("@Original_moveType", SqlDbType.VarChar, 1, ParameterDirection.Input, false, 0, 0, "moveType", DataRowVersion.Original, null));
             }
             catch (Exception ex)
             {

@@ -82,6 +82,12 @@ namespace eGatewayLib.Tests
 			Assert.NotEmpty(cmp.ds.Tables[own].Rows);
 			Assert.True(p.Delete(own2), p.errMsg);
 			Assert.Null(Db.Scalar(gw, "Select own_refNo from book_pilotage where own_refNo='" + own2 + "'"));
+			// a further pilot time keeps its own remark in the row the insert reads back
+			DataSet marine = new DataSet();
+			p.appBP.sRequiredOn = "21/Dec/2026 06:00:00";
+			p.appBP.sRemark = "inbound, 3 tugs";
+			Assert.True(new MarineSqlMethod().UpdateToMarine_pilotschedule(ref p.appBP, ref marine));
+			Assert.Equal("inbound, 3 tugs", marine.Tables["pilotschedule"].Rows[0]["Description"]);
 		}
 
 		[Fact]
