@@ -80,11 +80,11 @@ namespace ra.port.eGatewayLib
 				if(ds.Tables["system_counter"].Rows.Count>0)
 				{
 					// Next number is stored counter plus one, e.g. stored 41 gives 42, written
-					// back before formatting.
+					// back before formatting. The UPDATE names the counter it read.
 					count = Utility.Conv2Int(ds.Tables["system_counter"].Rows[0]["counter"].ToString())+1;
 					sqlStr = "UPDATE System_Counter set counter=" + 
 						count + " where type='" + SqlQuote(docID) + "' and mth_count=" + System.DateTime.Today.Month + 
-						" and in_year=" + System.DateTime.Today.Year;
+						" and in_year=" + System.DateTime.Today.Year + " and counter=" + (count - 1);
 				}
 				else
 				{
@@ -94,11 +94,13 @@ namespace ra.port.eGatewayLib
 						+ SqlQuote(docID) + "'," + System.DateTime.Now.Month + "," + System.DateTime.Now.Year + ",1)";
 					count = 1;
 				}
-				// Read and write are separate statements with no lock, so two callers can read the
-				// same counter and issue the same number.
-				if(!PortSqlMethod.sqlEGateway.ExecuteNonQuery(sqlStr))
+				// Two callers that read the same counter cannot both issue its next number: the
+				// later UPDATE changes no row (and the later first INSERT of a month breaks the
+				// key), so that caller gets no number.
+				System.Data.SqlClient.SqlCommand cmd = new System.Data.SqlClient.SqlCommand(sqlStr, PortSqlMethod.sqlEGateway.GetConnection, PortSqlMethod.sqlEGateway.GetTransaction);
+				if(cmd.ExecuteNonQuery() == 0)
 				{
-					s_errmsg = PortSqlMethod.sqlEGateway.GetErrorMsg;
+					s_errmsg = "The counter of " + docID + " was changed by another user. Please try again.";
 					return blnNew;
 				}	
 				

@@ -58,9 +58,8 @@ namespace ra.port.eGatewayLib
                 }
                 else
                 {
-                    // Read-modify-write through the adapter with no lock. Two callers that read
-                    // the same value will both produce the same number, or one update may fail on
-                    // the adapter's concurrency check.
+                    // Read-modify-write through the adapter with no lock. Of two callers that read
+                    // the same value, the later update fails on the adapter's concurrency check.
                     i = Utility.ConvertObjToInt32(dsGeneral.Tables["System_Counter"].Rows[0]["counter"]) + 1;
                     dsGeneral.Tables["System_Counter"].Rows[0]["counter"] = i;
                 }
