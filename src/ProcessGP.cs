@@ -500,6 +500,8 @@ namespace ra.port.eGatewayLib
 									// in, which is what CheckIsDone reports.
 									if(CheckIsDone(appGP.s_eirNo))
 										result = true;
+									else if(!bDeleteFile)
+										return result;
 									else
 									{
 										msg = "Gate Pass process already done. Request for Changes is ignored.";
@@ -562,6 +564,8 @@ namespace ra.port.eGatewayLib
 								{
 									if(CheckIsDone(appGP.s_eirNo))
 										result = true;
+									else if(!bDeleteFile)
+										return result;
 									else
 									{
 										msg = "Gate Pass process already done. Request for Cancel is ignored.";
@@ -614,8 +618,8 @@ namespace ra.port.eGatewayLib
 
 		/// <summary>
 		/// Returns true when the gatepass row exists with checkedin = '0', meaning the pass is
-		/// still open. A query failure is also reported as false, so it looks the same as a pass
-		/// that is done or missing.
+		/// still open. A query failure also returns false, but keeps the file (bDeleteFile false)
+		/// with the reason in errMsg.
 		/// </summary>
 		public bool CheckIsDone(string gatepassno)
 		{
@@ -627,6 +631,11 @@ namespace ra.port.eGatewayLib
 			if(PortSqlMethod.sqlCont.RecordExist(sql, ref bRecExist))
 			{ 
 				if(bRecExist) result = true;
+			}
+			else
+			{
+				bDeleteFile = false;
+				errMsg = PortSqlMethod.sqlCont.GetErrorMsg;
 			}
 			
 			return result;

@@ -507,6 +507,8 @@ namespace ra.port.eGatewayLib
                             // shift is completed.
                             if (CheckIsDone(appSV.sa.code + appSV.auth.refNo))
                                 bRes = true;
+                            else if (!bDeleteFile)
+                                return bRes;
                             else
                             {
                                 strErrMsg = "Shifting Vessel process already done. Request for Cancel is ignored.";
@@ -535,6 +537,8 @@ namespace ra.port.eGatewayLib
                         {
                             if (CheckIsDone(appSV.sa.code + appSV.auth.refNo))
                                 bRes = true;
+                            else if (!bDeleteFile)
+                                return bRes;
                             else
                             {
                                 strErrMsg = "Shifting Vessel process already done. Request for Cancel is ignored.";
@@ -645,7 +649,7 @@ namespace ra.port.eGatewayLib
 
         /// <summary>
         /// This returns false both when the row is missing or completed and when the query itself
-        /// fails, so a database error is treated the same as "already done".
+        /// fails; a failed query also keeps the file (bDeleteFile false) with the reason in errMsg.
         /// </summary>
         public bool CheckIsDone(string refno)
         {
@@ -657,6 +661,11 @@ namespace ra.port.eGatewayLib
             {
                 if (bIsExist) isDone = true;
                 else isDone = false;
+            }
+            else
+            {
+                bDeleteFile = false;
+                errMsg = PortSqlMethod.sqlMarine.GetErrorMsg;
             }
 
             return isDone;
