@@ -74,6 +74,7 @@ namespace eGatewayLib.Tests
 			string reply = File.ReadAllText(Assert.Single(Directory.GetFiles(cfg.outbox, "SCSCR0001*.xml")));
 			Assert.Contains("<STATUS>A</STATUS>", reply);
 			Assert.Contains("<CARGO_TYPE>GC</CARGO_TYPE>", reply);
+			Assert.DoesNotMatch("<DATE>\\s*</DATE>", reply);
 			Assert.Matches("<MACHINE>\\s*<TYPE>FL</TYPE>", reply);
 
 			string own2 = Receive(cfg, Gateway.Doc(cfg, "APPLY_SHIFT_CARGO.xml", "<APPLY>NEW", "<APPLY>CHANGE", "<SA>SA01", "<SA>SA09"), "SC_CHG.xml", null);

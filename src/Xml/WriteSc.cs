@@ -96,8 +96,7 @@ namespace ra.port.eGatewayLib.Xml
                     this.status.sender.fromID = senderMailbox;
                     this.status.sender.toID = ds.Tables["apply_shift_cargo_hdr"].Rows[0]["from_id"].ToString();
                     this.status.sender.docID = "SC";
-                    // The send date is left empty here.
-                    this.status.sender.sendDate = ""; 
+                    this.status.sender.sendDate = Utility.ConvertDateTimeToString(System.DateTime.Now);
                     this.status.sender.snrf = ds.Tables["apply_shift_cargo_hdr"].Rows[0]["snrf"].ToString();
                     this.status.auth.refNo = ds.Tables["apply_shift_cargo_hdr"].Rows[0]["refNo"].ToString();
                     this.status.auth.applyDate = ds.Tables["apply_shift_cargo_hdr"].Rows[0]["apply_on"].ToString();
