@@ -199,8 +199,14 @@ namespace ra.port.eGatewayLib.edi
             }
             finally
             {
+                // A file whose message was not fully written is removed, so no partial message
+                // is left to be sent.
                 if (CEdi != null)
+                {
                     CEdi.CloseFile();
+                    if (!retVal && File.Exists(Path.Combine(outBound, this.fileName)))
+                        File.Delete(Path.Combine(outBound, this.fileName));
+                }
             }
             return retVal;
         }

@@ -194,10 +194,15 @@ namespace ra.port.eGatewayLib.edi
 			}//End - catch
 			finally
 			{//Begin - finally
-				// CEdi stays null when the failure happens before line 174, so the check avoids
-				// closing a file that was never opened.
+				// CEdi stays null when a lookup fails first, so the check avoids closing a file
+				// that was never opened. A file whose message was not fully written is removed,
+				// so no partial message is left to be sent.
 				if(CEdi!=null)
+				{
 					CEdi.CloseFile();
+					if(!lRet && System.IO.File.Exists(System.IO.Path.Combine(outBound, fileName)))
+						System.IO.File.Delete(System.IO.Path.Combine(outBound, fileName));
+				}
 			}//End - finally
 			return lRet;
 		}//End - StartGenerateEDI()

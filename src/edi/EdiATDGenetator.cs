@@ -191,8 +191,14 @@ namespace ra.port.eGatewayLib.edi
             }
             finally
             {
+                // A file whose message was not fully written is removed, so no partial message
+                // is left to be sent.
                 if (CEdi != null)
+                {
                     CEdi.CloseFile();
+                    if (!lRet && System.IO.File.Exists(System.IO.Path.Combine(outBound, fileName)))
+                        System.IO.File.Delete(System.IO.Path.Combine(outBound, fileName));
+                }
             }
             return lRet;
         }

@@ -212,8 +212,15 @@ namespace ra.port.eGatewayLib.edi
 			}
 			finally
 			{
-				// CEdi is still null if a lookup failed first, so this guard is needed.
-				if (CEdi!=null) CEdi.CloseFile();
+				// CEdi is still null if a lookup failed first, so this guard is needed. A file
+				// whose message was not fully written is removed, so no partial message is left
+				// to be sent.
+				if (CEdi!=null)
+				{
+					CEdi.CloseFile();
+					if (!bResult && System.IO.File.Exists(System.IO.Path.Combine(outBound, fileName)))
+						System.IO.File.Delete(System.IO.Path.Combine(outBound, fileName));
+				}
 			}
 			return bResult;
 		}
