@@ -120,13 +120,13 @@ namespace eGatewayLib.Tests
 			ProcessSCN p = Approved(cfg, "SR7B02", vsl);
 			string scn = p.appSCN.scnInfo.scnNo, own = p.appSCN.appHeader.own_refNo;
 
-			// The update-ATA screen: berth and actual times go to the master and the application,
-			// then each message.
 			// an arrival message asked for before the arrival is recorded leaves no partial file
 			int files = Directory.GetFiles(cfg.outbox).Length;
 			string job = "";
 			Assert.False(new EdiATAGenetator("AGENT01", own, "SR7B02", "ROC123", "USER01", cfg.outbox, "custpwd").StartGenerateEDI("PORTGW", "CUSTOMS", ref job));
 			Assert.Equal(files, Directory.GetFiles(cfg.outbox).Length);
+			// The update-ATA screen: berth and actual times go to the master and the application,
+			// then each message.
 			p = Load(own);
 			PortOprtInfo call = p.appSCN.scnInfo.portOprtLst.Item(0);
 			call.berthNo = "B09";
